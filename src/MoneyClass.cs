@@ -1,0 +1,14 @@
+using UnityEngine;
+
+[System.Serializable]
+public class MoneyClass
+{	
+	/// <summary>
+	/// A money request with the object and function to call back afterwards.
+	/// </summary>
+	public  int mon ;
+	public  int blo ;
+	public  UseMoneyType type;
+	public  GameObject @object ;
+	public  string returnFunction;
+}

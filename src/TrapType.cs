@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// Starts at 1, so zero matches no member.
+/// </summary>
+[Serializable]
+public enum TrapType
+{
+	dici = 1,
+	qiangci = 2,
+}

@@ -1,0 +1,29 @@
+using Yuan;
+using System;
+using UnityEngine;
+using System.Collections;
+using UnityScript.Lang;
+using System.Collections.Generic;
+using Boo.Lang.Runtime;
+
+[Serializable]
+public class firedragon : MonoBehaviour
+{
+
+	public ParticleSystem[] emits;
+
+	/// <summary>
+	/// Plays every listed particle system 4.1 seconds after this coroutine starts.
+	/// </summary>
+	public virtual IEnumerator  StartEffect (){
+		yield return new WaitForSeconds((( float )4.100000));
+		for ( int i = 0; i < (emits).Length; i++ )
+		{
+			emits[i].Play();
+		}
+	}
+
+	public virtual void  Start (){}
+
+	public virtual void  Update (){ StartCoroutine(StartEffect()); }
+}
