@@ -238,7 +238,7 @@ public class ActiveSkill : MonoBehaviour {
 		if(SkillP[i].skillsound)
 			Playaudio(i);
 		switch(SkillP[i].TimeType) {
-		case SkillTimeType.Once:
+		case SkillTimeType.Fast:
 			skilltime=0.2f;
 			CanBreak=false;
 			SendMessage("CallAnimation", SkillP[i].animation.name);

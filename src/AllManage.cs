@@ -156,6 +156,8 @@ public class AllManage : Song
     public GameObject btnSoul;
     [NonSerialized]
     public static NewUseItemControl newUseItemCLStatic;  //使用物品
+    [NonSerialized]
+    public static RPCAll rpcalStatic;
     public bool isGoto;
     [NonSerialized]
     public static bool isDie;
@@ -239,7 +241,7 @@ public class AllManage : Song
     /// 通过YLanguage的ID设置文字
     /// </summary>
     /// <param name="Lab"></param>文字內容空间组件
-    public override void SetLabelLanguageAsID(UILabel Lab)
+    public virtual void SetLabelLanguageAsID(UILabel Lab)
     {
         if (!Lab) return;
         OldVal = Lab.text;
@@ -263,7 +265,7 @@ public class AllManage : Song
     /// <param name="itemID">做回调的物品ID</param>
     /// <param name="obj">做回调的对象</param>
     /// <param name="functionName">做回调的函数</param>
-    public override void TipsNewPower(CostPowerType type, int num1, int num2, string itemID, GameObject obj, string functionName)
+    public virtual void TipsNewPower(CostPowerType type, int num1, int num2, string itemID, GameObject obj, string functionName)
     {
         int i;
         for (i = 0; i < this.powerTipsReturnObj.Length; i++)
@@ -282,7 +284,7 @@ public class AllManage : Song
     /// objs[0] must be a CostPowerType; only objs[2] is passed to the callback. Entries are matched
     /// by type, so a later request of the same type overwrites the earlier caller.
     /// </summary>
-    public override void ReturnTipsPower(object[] objs)
+    public virtual void ReturnTipsPower(object[] objs)
     {
         CostPowerType type = new CostPowerType();
         type = (CostPowerType)objs[0];
@@ -304,7 +306,7 @@ public class AllManage : Song
     /// <param name="itemID">做回调的物品ID</param>
     /// <param name="obj">做回调的对象</param>
     /// <param name="functionName">做回调的函数</param>
-    public override void CostNewPower(CostPowerType type, int num1, int num2, string itemID, GameObject obj, string functionName)
+    public virtual void CostNewPower(CostPowerType type, int num1, int num2, string itemID, GameObject obj, string functionName)
     {
         int i;
         for (i = 0; i < this.powerReturnObj.Length; i++)
@@ -323,7 +325,7 @@ public class AllManage : Song
     /// Entries with a destroyed or unset object are skipped; every matching entry is called, not
     /// only the first.
     /// </summary>
-    public override void ReturnCostPower(CostPowerType type)
+    public virtual void ReturnCostPower(CostPowerType type)
     {
         for (int i = 0; i < this.powerReturnObj.Length; i++)
             if (type == this.powerReturnObj[i].type && this.powerReturnObj[i].obj != null)
@@ -342,7 +344,7 @@ public class AllManage : Song
     /// <param name="itemID">做回调的物品ID</param>
     /// <param name="obj">做回调的对象</param>
     /// <param name="functionName">做回调的函数（函数签名固定：void 函数名(int code,int mon,int bou,int zho)）</param>
-    public override void TipsMoney(UseMoneyType type, int num1, int num2, string itemID, GameObject obj, string functionName)
+    public virtual void TipsMoney(UseMoneyType type, int num1, int num2, string itemID, GameObject obj, string functionName)
     {
         int i;
         for (i = 0; i < this.allReturnTips.Length; i++)
@@ -361,7 +363,7 @@ public class AllManage : Song
     /// objs must hold the type followed by four ints, and the casts throw if any is missing or not
     /// boxed as int. The whole array goes to the callback as one argument.
     /// </summary>
-    public override void ReturnUseTips(object[] objs)
+    public virtual void ReturnUseTips(object[] objs)
     {
         UseMoneyType type = new UseMoneyType();
         type = (UseMoneyType)objs[0];
@@ -387,7 +389,7 @@ public class AllManage : Song
     /// <param name="itemID">做回调的物品ID</param>
     /// <param name="obj">做回调的对象</param>
     /// <param name="functionName">做回调的函数（函数签名固定：void 函数名(int code,int mon,int bou,int zho)）</param>
-    public override void UseNewMoney(UseMoneyType type, int num1, int num2, string itemID, GameObject obj, string functionName)
+    public virtual void UseNewMoney(UseMoneyType type, int num1, int num2, string itemID, GameObject obj, string functionName)
     {
         int i;
         for (i = 0; i < this.allReturnObj.Length; i++)
@@ -406,7 +408,7 @@ public class AllManage : Song
     /// Stops at the first matching live entry. A purchase from an NPC also reloads the inventory
     /// items after the callback is sent.
     /// </summary>
-    public override void ReturnUseMoney(UseMoneyType type)
+    public virtual void ReturnUseMoney(UseMoneyType type)
     {
         for (int i = 0; i < this.allReturnObj.Length; i++)
             if (type == this.allReturnObj[i].type && this.allReturnObj[i].obj != null)
@@ -434,7 +436,7 @@ public class AllManage : Song
     /// <param name="type">消费类型</param>
     /// <param name="object">回调对象</param>
     /// <param name="returnFunction">回调函数</param>
-    public override void UseMoney(int mon, int blo, UseMoneyType type, GameObject @object, string returnFunction)
+    public virtual void UseMoney(int mon, int blo, UseMoneyType type, GameObject @object, string returnFunction)
     {
         MoneyClass mcs = null;
         mcs = new MoneyClass();
@@ -447,7 +449,7 @@ public class AllManage : Song
         StartCoroutine(realUseMoney());
     }
 
-    public override void Update()
+    public virtual void Update()
     {
 
         // Retry timer for the spend queue. ptime is truncated to whole seconds, so the next check
@@ -465,7 +467,7 @@ public class AllManage : Song
     /// UseMoney or Update) return at once while one is already waiting on the server, so each
     /// request is only sent after the previous answer arrives.
     /// </summary>
-    public override IEnumerator realUseMoney()
+    public virtual IEnumerator realUseMoney()
     {
         //用户正在处理队列直接返回
         if (isMoneying)
@@ -531,25 +533,25 @@ public class AllManage : Song
 
 
 
-    public override void ActivitySet()
+    public virtual void ActivitySet()
     {
         InRoom.GetInRoomInstantiate().JoinActivity("5");
     }
-    public override void qingqiuzhanchang() //要求进入战场
+    public virtual void qingqiuzhanchang() //要求进入战场
     {
         InRoom.GetInRoomInstantiate().BattlefieldInfo();
     }
-    public override void addyu()
+    public virtual void addyu()
     {
         InvclStatic.AddBagItemAsID("y210433315172000000000000");
     }
 
-    public override void addKuangshi()   // 加矿石
+    public virtual void addKuangshi()   // 加矿石
     {
         InvclStatic.AddBagItemAsID("y425431325272000000000000");
     }
     //灵息提升等级
-    public override int[] SoulAddLevel(int nowQual, int nowLevel, int plusLevel)
+    public virtual int[] SoulAddLevel(int nowQual, int nowLevel, int plusLevel)
     {
         int[] result = new int[2];
         int plusLevel1 = 0;
@@ -568,7 +570,7 @@ public class AllManage : Song
         return result;
     }
     //灵息提升等级
-    public override int[] SoulAddExp(int nowQual, int nowLevel, int nowExp, int plusExp)
+    public virtual int[] SoulAddExp(int nowQual, int nowLevel, int nowExp, int plusExp)
     {
         int[] result = new int[3];
         int[] lQuailty = new int[2];
@@ -591,12 +593,12 @@ public class AllManage : Song
         result[2] = nowExp;
         return result;
     }
-    public override void TipsUpLevel(int plus, Transform point)
+    public virtual void TipsUpLevel(int plus, Transform point)
     {
         tsStatic.Show1(AllMge.Loc.Get("meg0213") + plus);
         StartCoroutine(AllResources.FontpoolStatic.SpawnEffect(13, point));
     }
-    public override IEnumerator TipsUpQual(int plus, Transform point)
+    public virtual IEnumerator TipsUpQual(int plus, Transform point)
     {
         // The quality prompt is delayed by half a second and the experience prompt by one second,
         // so they follow the level prompt in that order.
@@ -604,7 +606,7 @@ public class AllManage : Song
         StartCoroutine(AllResources.FontpoolStatic.SpawnEffect(14, point));
         tsStatic.Show1(AllMge.Loc.Get("meg0214") + plus);
     }
-    public override IEnumerator TipsUpExp(int plus)
+    public virtual IEnumerator TipsUpExp(int plus)
     {
         yield return new WaitForSeconds((float)1);
         tsStatic.Show1(AllMge.Loc.Get("meg0215") + plus);
@@ -614,7 +616,7 @@ public class AllManage : Song
     /// Returns an NGUI colour tag for qualities 1 to 4; any other value returns an empty string, so
     /// the text keeps its current colour.
     /// </summary>
-    public override string GetColorAsQuality(int qual)//通过品质值返回字符串颜色
+    public virtual string GetColorAsQuality(int qual)//通过品质值返回字符串颜色
     {
         string quaStr = string.Empty;
         switch (qual)
@@ -638,7 +640,7 @@ public class AllManage : Song
     ///     增加一个物品在玩家的背包
     /// </summary>
     public string useItemID;
-    public override void AddBagItem()
+    public virtual void AddBagItem()
     {
         InvclStatic.AddBagItemAsID(useItemID);
     }
@@ -648,7 +650,7 @@ public class AllManage : Song
     /// 0 for a match at the start, and that case counts as closed like a missing match. The id
     /// argument is not used.
     /// </summary>
-    public override bool IsGetPlace(string id)
+    public virtual bool IsGetPlace(string id)
     {
         int Status = InventoryControl.yt.Rows[0]["GetPlace"].YuanColumnText.IndexOf("511");
         //没开

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Boo.Lang.Runtime;
-using Boo.Lang.Runtime.DynamicDispatching;
 [System.Serializable]
 public class BagIteamLable : MonoBehaviour
 {

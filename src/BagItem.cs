@@ -97,7 +97,7 @@ public class BagItem : Song
         return UnityRuntimeServices.EmptyEnumerator;
     }
 
-    public override void OnPress()
+    public virtual void OnPress()
     {
         this.itemMove.SetJiaoHuan(this);
     }
@@ -106,7 +106,7 @@ public class BagItem : Song
     /// Clicking shows item details. Soul and Digest items use the soul panel or the plain info
     /// popup. Other items use the equipment info panel.
     /// </summary>
-    public override System.Collections.IEnumerator OnClick()
+    public virtual System.Collections.IEnumerator OnClick()
     {
         if (!RuntimeServices.EqualityOperator((object) this.inv, (object) null) && (UnityEngine.Object) this.EquepInfo != (UnityEngine.Object) null)
         {
@@ -179,14 +179,14 @@ public class BagItem : Song
         }
     }
 
-    public override void GetInvAsID(string id)
+    public virtual void GetInvAsID(string id)
     {
         InventoryItem item = new InventoryItem();
         item = AllResources.InvmakerStatic.GetItemInfo(id, item);
         this.SetInv(item);
     }
 
-    public override void GetItemID(AuctionSell auction)
+    public virtual void GetItemID(AuctionSell auction)
     {
         if (!RuntimeServices.EqualityOperator((object) null, (object) this.inv))
             auction.ItemID = this.inv.itemID;
@@ -197,7 +197,7 @@ public class BagItem : Song
     /// the slot it came from. The checks run in two groups: placement (bool1, bool2, bool3, bool5)
     /// and blocking (bool4, bool7, binding and level gates).
     /// </summary>
-    public override void OnDrop(GameObject go)
+    public virtual void OnDrop(GameObject go)
     {
         // Nothing is being dragged, so there is nothing to place.
         if (RuntimeServices.EqualityOperator((object) ItemMove.mInv, (object) null))
@@ -394,14 +394,14 @@ public class BagItem : Song
         }
     }
 
-    public override void YesMaiChu()
+    public virtual void YesMaiChu()
     {
         // Selling goes through a money confirmation. UseMoneyType 5 with amount 500 is sent, and
         // realYesMaiChu on this GameObject is the callback.
         AllManage.AllMge.UseNewMoney((yuan.YuanPhoton.UseMoneyType) 5, 500, 0, AllManage.inv.itemID, ((Component) this).gameObject, "realYesMaiChu");
     }
 
-    public override void realYesMaiChu()
+    public virtual void realYesMaiChu()
     {
         // The sale is reported to the server only if the item was really removed from the bag.
         // AllManage.inv is cleared either way.
@@ -413,7 +413,7 @@ public class BagItem : Song
         AllManage.inv = (InventoryItem) null;
     }
 
-    public override void YesMaiRu()
+    public virtual void YesMaiRu()
     {
         // A buy goes ahead for Formula or Rear items, during tutorial 5 step 1 when its check
         // passes, or when the player has enough blood and gold. AllManage.inv is cleared right
@@ -430,7 +430,7 @@ public class BagItem : Song
         AllManage.inv = (InventoryItem) null;
     }
 
-    public override void NoMai()
+    public virtual void NoMai()
     {
         AllManage.inv = (InventoryItem) null;
     }
@@ -439,7 +439,7 @@ public class BagItem : Song
     /// Same rules as the OnDrop equip checks, but for an item given directly. It reports the first
     /// failing reason to the player and returns whether the item can be equipped here.
     /// </summary>
-    public override bool OtherZhuangBei(InventoryItem otInv)
+    public virtual bool OtherZhuangBei(InventoryItem otInv)
     {
         bool flag = true;
         if (otInv.slotType == SlotType.Weapon1 && InventoryControl.yt.Rows[0]["SkillsBranch"].YuanColumnText != "0" && InventoryControl.yt.Rows[0]["SkillsBranch"].YuanColumnText != "3")
@@ -470,7 +470,7 @@ public class BagItem : Song
     /// <summary>
     /// The same check without any messages, for automatic equipping.
     /// </summary>
-    public override bool OtherZhuangBeiAuto(InventoryItem otInv)
+    public virtual bool OtherZhuangBeiAuto(InventoryItem otInv)
     {
         bool flag = true;
         if (otInv.slotType == SlotType.Weapon1 && InventoryControl.yt.Rows[0]["SkillsBranch"].YuanColumnText != "0" && InventoryControl.yt.Rows[0]["SkillsBranch"].YuanColumnText != "3")
@@ -482,7 +482,7 @@ public class BagItem : Song
     /// Unlike OnDrop and the two methods above, this variant applies the weapon branch rule to
     /// every Weapon1 item. That includes SkillsBranch "0" and "3".
     /// </summary>
-    public override bool OtherZhuangBeiAuto111(InventoryItem otInv)
+    public virtual bool OtherZhuangBeiAuto111(InventoryItem otInv)
     {
         bool flag = true;
         if (otInv.slotType == SlotType.Weapon1)
@@ -490,7 +490,7 @@ public class BagItem : Song
         return this.myType == otInv.slotType && otInv.professionType == InventoryControl.PlayerProfession && (UnityBuiltins.parseInt(InventoryControl.Plys.Level) >= otInv.itemLevel && UnityBuiltins.parseInt(InventoryControl.Plys.PVPPoint) >= otInv.needPVPPoint) && flag;
     }
 
-    public override void RealSetZHuangbei(InventoryItem otInv)
+    public virtual void RealSetZHuangbei(InventoryItem otInv)
     {
         this.SetInv(otInv);
         AllManage.InvclStatic.CopyToBagIt();
@@ -499,7 +499,7 @@ public class BagItem : Song
         this.invObj.SendMessage("UpdateBagItem", SendMessageOptions.DontRequireReceiver);
     }
 
-    public override void InvSave()
+    public virtual void InvSave()
     {
         AllManage.InvclStatic.CopyToBagIt();
         if (!(bool) ((UnityEngine.Object) this.invObj))
@@ -511,7 +511,7 @@ public class BagItem : Song
     /// Saves after a drop and, for soul and digest slots, refreshes the equipped and bag soul
     /// views.
     /// </summary>
-    public override void InvOnDrapSave()
+    public virtual void InvOnDrapSave()
     {
         AllManage.InvclStatic.CopyToBagIt();
         this.invObj.SendMessage("UpdateBagItem", SendMessageOptions.DontRequireReceiver);
@@ -530,7 +530,7 @@ public class BagItem : Song
     /// straight away. If the slot was full and canJiaoHuan is set, the old item goes back to
     /// ItemMove first, so it is not lost.
     /// </summary>
-    public override void SetInv(InventoryItem v)
+    public virtual void SetInv(InventoryItem v)
     {
         try
         {
@@ -690,14 +690,14 @@ public class BagItem : Song
             this.StartCoroutine_Auto(((SoulControl) this.invObj.GetComponent(typeof (SoulControl))).GoShowSoul(bagItemType.inv));
     }
 
-    public override void ColseWen()
+    public virtual void ColseWen()
     {
         if (!(bool) ((UnityEngine.Object) this.SpriteWen))
             return;
         this.SpriteWen.enabled = false;
     }
 
-    public override void ColseWenOther()
+    public virtual void ColseWenOther()
     {
         if ((bool) ((UnityEngine.Object) this.SpriteWen))
             this.SpriteWen.enabled = false;
@@ -708,7 +708,7 @@ public class BagItem : Song
         this.SpriteBiankuang.enabled = false;
     }
 
-    public override void showConsumablesNum()
+    public virtual void showConsumablesNum()
     {
         if (!(bool) ((UnityEngine.Object) this.labelItemNum))
             return;
@@ -722,7 +722,7 @@ public class BagItem : Song
     /// Starts dragging the item out of this slot. Multi-touch gestures are ignored, and soul or
     /// digest items cannot move while the soul panel is building.
     /// </summary>
-    public override void OnDrag(Vector2 delta)
+    public virtual void OnDrag(Vector2 delta)
     {
         if (UnityEngine.Input.touchCount >= 2)
             return;
@@ -791,7 +791,7 @@ public class BagItem : Song
     /// Empties the slot because the item was taken elsewhere. Unlike invClear, it saves and redraws
     /// the bag.
     /// </summary>
-    public override void OtherYiChu()
+    public virtual void OtherYiChu()
     {
         this.invSprite.enabled = false;
         if (!RuntimeServices.EqualityOperator((object) this.inv, (object) null))
@@ -821,7 +821,7 @@ public class BagItem : Song
     /// <summary>
     /// Clears the slot's visuals and item without saving the bag.
     /// </summary>
-    public override void invClear()
+    public virtual void invClear()
     {
         if (this.invSprite.enabled)
             this.invSprite.enabled = false;
@@ -837,7 +837,7 @@ public class BagItem : Song
     /// <summary>
     /// An item with an empty or null itemID counts as no item.
     /// </summary>
-    public override void OnEnable()
+    public virtual void OnEnable()
     {
         if (this.inv != null && string.IsNullOrEmpty(this.inv.itemID))
             this.inv = (InventoryItem) null;
@@ -847,7 +847,7 @@ public class BagItem : Song
     /// Same as SetInv(v) without clearing the drag in progress. Here the non-equipment frame uses
     /// the itemID grade for every grade, not itemQuality. sss is not read.
     /// </summary>
-    public override void SetInv(InventoryItem v, int sss)
+    public virtual void SetInv(InventoryItem v, int sss)
     {
         try
         {
@@ -986,7 +986,7 @@ public class BagItem : Song
             this.StartCoroutine_Auto(((SoulControl) this.invObj.GetComponent(typeof (SoulControl))).GoShowSoul(bagItemType.inv));
     }
 
-    public override void Main()
+    public virtual void Main()
     {
     }
 

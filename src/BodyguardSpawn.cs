@@ -33,7 +33,7 @@ public class BodyguardSpawn : MonoBehaviour
 	
 	public string monstername = string.Empty;
 	
-	private YuanMemoryDB.YuanRow rows1;
+	private yuan.YuanMemoryDB.YuanRow rows1;
 	
 	public virtual void Awake()
 	{
@@ -95,7 +95,7 @@ public class BodyguardSpawn : MonoBehaviour
 	/// <summary>
 	/// Returns the column as an int, or the default it when the lookup or parse fails.
 	/// </summary>
-	public virtual int GetSKInfoInt(string bd, int it, YuanMemoryDB.YuanRow rows)
+	public virtual int GetSKInfoInt(string bd, int it, yuan.YuanMemoryDB.YuanRow rows)
 	{
 		int index = 0;
 		try

@@ -88,7 +88,7 @@ public class CardControl : MonoBehaviour {
 		freeTimes = fTimes;
 		// Integer math, e.g. level 60 gives 60/5 = 12, clamped to 5..50, then 12 + 12*1/5 = 14
 		// when clickTimes is 0.
-		thisTimesCost = Mathf.Clamp(int.Parse(DungeonControl.level)/5, 5, 50);
+		thisTimesCost = Mathf.Clamp(DungeonControl.level/5, 5, 50);
 		thisTimesCost = thisTimesCost + thisTimesCost * (clickTimes +1) / 5;
 		
 		if(freeTimes > 0)
@@ -170,7 +170,7 @@ public class CardControl : MonoBehaviour {
 				nowCard.canClick = false;
 				nowBagIt.OtherYiChu();
 				nowBagIt.SetInv(getInv);
-				thisTimesCost = Mathf.Clamp((int.Parse(DungeonControl.level)/5), 5, 50);
+				thisTimesCost = Mathf.Clamp((DungeonControl.level/5), 5, 50);
 				thisTimesCost = thisTimesCost + thisTimesCost * (clickTimes +1) / 5;
 				if(freeTimes > 0){
 					for(j=0; j < LabelthisTimesCost.Length; j++)

@@ -1,4 +1,3 @@
-using Yuan;
 using System;
 using UnityEngine;
 using UnityScript.Lang;

@@ -114,7 +114,7 @@ public class CookControl : MonoBehaviour
 			this.ObjNoneFinsh.text=AllManage.AllMge.Loc.Get("info1176");
 		}
 	}
-	void  ReLoadFish (){
+	public virtual void  ReLoadFish (){
 		inv1 = InventoryControl.yt.Rows[0]["Inventory1"].YuanColumnText;
 		inv2 = InventoryControl.yt.Rows[0]["Inventory2"].YuanColumnText;
 		inv3 = InventoryControl.yt.Rows[0]["Inventory3"].YuanColumnText;
@@ -519,7 +519,7 @@ public class CookControl : MonoBehaviour
 			cdTime +=  1/maxTimesTieZhang*AllTime;
 		}
 	}
-	void  NeedCookLeve ( int Leve  ){
+	public virtual void  NeedCookLeve ( int Leve  ){
 		TextLeve.text = AllManage.AllMge.Loc.Get("info1216")+((Leve-1)*20);
 		// This stores the same (Leve-1)*20 threshold that KaoYuStart checks, as text for the tips
 		// shown on failure.

@@ -226,7 +226,7 @@ public class DungeonControl : Song
 		AllManage.dungclStatic = this;
 	}
 
-	public override string getMapName(string id)
+	public virtual string getMapName(string id)
 	{
 		YuanTable yuanTable = new YuanTable("123", "1233");
 		yuanTable.Add(this.yt1.SelectRowEqual("MapID", id));
@@ -236,7 +236,7 @@ public class DungeonControl : Song
 	/// <summary>
 	/// Returns true whenever the lookup and Add do not throw, whether or not a row was found.
 	/// </summary>
-	public override bool getMapNameIsNull(string id)
+	public virtual bool getMapNameIsNull(string id)
 	{
 		try
 		{
@@ -250,14 +250,14 @@ public class DungeonControl : Song
 		}
 	}
 
-	public override string getMapInfo(string id)
+	public virtual string getMapInfo(string id)
 	{
 		YuanTable yuanTable = new YuanTable("123", "1233");
 		yuanTable.Add(this.yt1.SelectRowEqual("MapID", id));
 		return yuanTable.Rows[0]["MapInfo"].YuanColumnText;
 	}
 
-	public override string getMapLevel(string id, int nandu)
+	public virtual string getMapLevel(string id, int nandu)
 	{
 		YuanTable yuanTable = new YuanTable("123", "1233");
 		yuanTable.Add(this.yt1.SelectRowEqual("MapID", id));
@@ -269,7 +269,7 @@ public class DungeonControl : Song
 	/// When the requested difficulty column is missing or not numeric, the difficulty 1 level is
 	/// used.
 	/// </summary>
-	public override int GetMapLevelAsMapID(string mapID, int nandu)
+	public virtual int GetMapLevelAsMapID(string mapID, int nandu)
 	{
 		YuanTable yuanTable = new YuanTable("MapLevelytGet", "idytGet");
 		yuanTable.Add(YuanUnityPhoton.GetYuanUnityPhotonInstantiate().ytMapLevel.SelectRowEqual("MapID", mapID));
@@ -343,7 +343,7 @@ public class DungeonControl : Song
 		return UnityRuntimeServices.EmptyEnumerator;
 	}
 
-	public override IEnumerator StartSetAttr()
+	public virtual IEnumerator StartSetAttr()
 	{
 		this.TimeStart = InRoom.GetInRoomInstantiate().serverTime.ToString();
 		DungeonControl.Kpower = true;
@@ -733,7 +733,7 @@ public class DungeonControl : Song
 	/// <summary>
 	/// Reruns the full setup, and only then clears the dungeon in the task system.
 	/// </summary>
-	public override IEnumerator YieldStartSetAttr()
+	public virtual IEnumerator YieldStartSetAttr()
 	{
 		yield return base.StartCoroutine_Auto(this.StartSetAttr());
 		AllManage.mtwStatic.ClearDungeon();
@@ -744,7 +744,7 @@ public class DungeonControl : Song
 	/// Rebuilds one tower floor from the boss tower table. It does this only on the tower map, and
 	/// any other map is left alone.
 	/// </summary>
-	public override void SetTowerMonsters(int towerNum)
+	public virtual void SetTowerMonsters(int towerNum)
 	{
 		if (this.isTowerMap())
 		{
@@ -755,7 +755,7 @@ public class DungeonControl : Song
 			this.BDEnemy3 = "0";
 			this.BDEnemy4 = "0";
 			this.allClear = false;
-			YuanMemoryDB.YuanRow yuanRow = null;
+			yuan.YuanMemoryDB.YuanRow yuanRow = null;
 			yuanRow = this.GetTowerTable(towerNum);
 			string monsterList = yuanRow["monsterlist"].YuanColumnText;
 			string bossId = yuanRow["bossid"].YuanColumnText;
@@ -886,17 +886,17 @@ public class DungeonControl : Song
 		}
 	}
 
-	public override bool isTowerMap()
+	public virtual bool isTowerMap()
 	{
 		return Application.loadedLevelName == "Map721";
 	}
 
-	public override YuanRow GetTowerTable(int towerNum)
+	public virtual YuanRow GetTowerTable(int towerNum)
 	{
 		return YuanUnityPhoton.GetYuanUnityPhotonInstantiate().ytBosstower.SelectRowEqual("id", towerNum.ToString());
 	}
 
-	public override void SetMonsterStaticRoom()
+	public virtual void SetMonsterStaticRoom()
 	{
 		PhotonNetwork.room.SetCustomProperties(DungeonControl.staticRoomSP);
 	}
@@ -905,21 +905,21 @@ public class DungeonControl : Song
 	/// Rebuilds the static skill list from the skill table each time. Any earlier contents are
 	/// discarded.
 	/// </summary>
-	public override void AddAllSkiss()
+	public virtual void AddAllSkiss()
 	{
 		DungeonControl.AllSkiss = new GameSkill[0];
 		this.fbxPrefab1 = (UnityEngine.GameObject)Resources.Load("MonsterSkillO1", typeof(GameObject));
 		this.fbxPrefab2 = (UnityEngine.GameObject)Resources.Load("MonsterSkillO2", typeof(GameObject));
-		YuanMemoryDB.YuanRow yuanRow;
+		yuan.YuanMemoryDB.YuanRow yuanRow;
 		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(this.TableGameSkill.Rows);
 		while (enumerator.MoveNext())
 		{
 			object current = enumerator.Current;
-			if (!(current is YuanMemoryDB.YuanRow))
+			if (!(current is yuan.YuanMemoryDB.YuanRow))
 			{
-				current = RuntimeServices.Coerce(current, typeof(YuanMemoryDB.YuanRow));
+				current = RuntimeServices.Coerce(current, typeof(yuan.YuanMemoryDB.YuanRow));
 			}
-			yuanRow = (YuanMemoryDB.YuanRow)current;
+			yuanRow = (yuan.YuanMemoryDB.YuanRow)current;
 			this.AddAS(yuanRow);
 			UnityRuntimeServices.Update(enumerator, yuanRow);
 		}
@@ -929,7 +929,7 @@ public class DungeonControl : Song
 	/// Grows the array by one and copies it for each row, which is quadratic in the number of
 	/// skills. Missing or non-numeric fields become 0.
 	/// </summary>
-	public override void AddAS(YuanMemoryDB.YuanRow rows)
+	public virtual void AddAS(yuan.YuanMemoryDB.YuanRow rows)
 	{
 		GameSkill[] aSs = null;
 		aSs = DungeonControl.AllSkiss;
@@ -998,7 +998,7 @@ public class DungeonControl : Song
 	/// <summary>
 	/// Any missing column or parse failure returns the given default instead of throwing.
 	/// </summary>
-	public override int GetSKInfoInt(YuanMemoryDB.YuanRow rows, string bd, int it)
+	public virtual int GetSKInfoInt(yuan.YuanMemoryDB.YuanRow rows, string bd, int it)
 	{
 		int result = 0;
 		try
@@ -1015,18 +1015,18 @@ public class DungeonControl : Song
 	/// <summary>
 	/// Returns null when no NPC row has this id. SetMonsterAsID then receives null.
 	/// </summary>
-	public override YuanMemoryDB.YuanRow GetNMRowAsID(string id)
+	public virtual yuan.YuanMemoryDB.YuanRow GetNMRowAsID(string id)
 	{
-		YuanMemoryDB.YuanRow yuanRow;
+		yuan.YuanMemoryDB.YuanRow yuanRow;
 		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(this.NPCInfo.Rows);
 		while (enumerator.MoveNext())
 		{
 			object current = enumerator.Current;
-			if (!(current is YuanMemoryDB.YuanRow))
+			if (!(current is yuan.YuanMemoryDB.YuanRow))
 			{
-				current = RuntimeServices.Coerce(current, typeof(YuanMemoryDB.YuanRow));
+				current = RuntimeServices.Coerce(current, typeof(yuan.YuanMemoryDB.YuanRow));
 			}
-			yuanRow = (YuanMemoryDB.YuanRow)current;
+			yuanRow = (yuan.YuanMemoryDB.YuanRow)current;
 			if (yuanRow["id"].YuanColumnText == id)
 			{
 				return yuanRow;
@@ -1039,18 +1039,18 @@ public class DungeonControl : Song
 	/// All item lookups scan linearly and return the first match, or an empty string when none
 	/// matches.
 	/// </summary>
-	public override string GetItemIDAsLevel(string level)
+	public virtual string GetItemIDAsLevel(string level)
 	{
-		YuanMemoryDB.YuanRow yuanRow;
+		yuan.YuanMemoryDB.YuanRow yuanRow;
 		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(this.StoreItem.Rows);
 		while (enumerator.MoveNext())
 		{
 			object current = enumerator.Current;
-			if (!(current is YuanMemoryDB.YuanRow))
+			if (!(current is yuan.YuanMemoryDB.YuanRow))
 			{
-				current = RuntimeServices.Coerce(current, typeof(YuanMemoryDB.YuanRow));
+				current = RuntimeServices.Coerce(current, typeof(yuan.YuanMemoryDB.YuanRow));
 			}
-			yuanRow = (YuanMemoryDB.YuanRow)current;
+			yuanRow = (yuan.YuanMemoryDB.YuanRow)current;
 			if (yuanRow["LevelID"].YuanColumnText == level)
 			{
 				return yuanRow["ItemID"].YuanColumnText;
@@ -1059,18 +1059,18 @@ public class DungeonControl : Song
 		return string.Empty;
 	}
 
-	public override string GetRewardItemIDAsLevel(string level)
+	public virtual string GetRewardItemIDAsLevel(string level)
 	{
-		YuanMemoryDB.YuanRow yuanRow;
+		yuan.YuanMemoryDB.YuanRow yuanRow;
 		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(this.StoreItem.Rows);
 		while (enumerator.MoveNext())
 		{
 			object current = enumerator.Current;
-			if (!(current is YuanMemoryDB.YuanRow))
+			if (!(current is yuan.YuanMemoryDB.YuanRow))
 			{
-				current = RuntimeServices.Coerce(current, typeof(YuanMemoryDB.YuanRow));
+				current = RuntimeServices.Coerce(current, typeof(yuan.YuanMemoryDB.YuanRow));
 			}
-			yuanRow = (YuanMemoryDB.YuanRow)current;
+			yuanRow = (yuan.YuanMemoryDB.YuanRow)current;
 			if (yuanRow["ItemType"].YuanColumnText == "5" && yuanRow["LevelID"].YuanColumnText == level)
 			{
 				return yuanRow["ItemID"].YuanColumnText;
@@ -1079,18 +1079,18 @@ public class DungeonControl : Song
 		return string.Empty;
 	}
 
-	public override string GetItemIDAsLevelAndType(string level, string Type)
+	public virtual string GetItemIDAsLevelAndType(string level, string Type)
 	{
-		YuanMemoryDB.YuanRow yuanRow;
+		yuan.YuanMemoryDB.YuanRow yuanRow;
 		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(this.StoreItem.Rows);
 		while (enumerator.MoveNext())
 		{
 			object current = enumerator.Current;
-			if (!(current is YuanMemoryDB.YuanRow))
+			if (!(current is yuan.YuanMemoryDB.YuanRow))
 			{
-				current = RuntimeServices.Coerce(current, typeof(YuanMemoryDB.YuanRow));
+				current = RuntimeServices.Coerce(current, typeof(yuan.YuanMemoryDB.YuanRow));
 			}
-			yuanRow = (YuanMemoryDB.YuanRow)current;
+			yuanRow = (yuan.YuanMemoryDB.YuanRow)current;
 			if (yuanRow["LevelID"].YuanColumnText == level && yuanRow["ItemType"].YuanColumnText == Type)
 			{
 				return yuanRow["ItemID"].YuanColumnText;
@@ -1102,18 +1102,18 @@ public class DungeonControl : Song
 	/// <summary>
 	/// Matches on the first 4 characters of ID, so shorter IDs throw.
 	/// </summary>
-	public override string GetItemNameAsID(string ID)
+	public virtual string GetItemNameAsID(string ID)
 	{
-		YuanMemoryDB.YuanRow yuanRow;
+		yuan.YuanMemoryDB.YuanRow yuanRow;
 		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(this.StoreItem.Rows);
 		while (enumerator.MoveNext())
 		{
 			object current = enumerator.Current;
-			if (!(current is YuanMemoryDB.YuanRow))
+			if (!(current is yuan.YuanMemoryDB.YuanRow))
 			{
-				current = RuntimeServices.Coerce(current, typeof(YuanMemoryDB.YuanRow));
+				current = RuntimeServices.Coerce(current, typeof(yuan.YuanMemoryDB.YuanRow));
 			}
-			yuanRow = (YuanMemoryDB.YuanRow)current;
+			yuanRow = (yuan.YuanMemoryDB.YuanRow)current;
 			if (yuanRow["ItemID"].YuanColumnText == ID.Substring(0, 4))
 			{
 				return yuanRow["Name"].YuanColumnText;
@@ -1122,18 +1122,18 @@ public class DungeonControl : Song
 		return string.Empty;
 	}
 
-	public override string GetItemLevelAsID(string ID)
+	public virtual string GetItemLevelAsID(string ID)
 	{
-		YuanMemoryDB.YuanRow yuanRow;
+		yuan.YuanMemoryDB.YuanRow yuanRow;
 		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(this.StoreItem.Rows);
 		while (enumerator.MoveNext())
 		{
 			object current = enumerator.Current;
-			if (!(current is YuanMemoryDB.YuanRow))
+			if (!(current is yuan.YuanMemoryDB.YuanRow))
 			{
-				current = RuntimeServices.Coerce(current, typeof(YuanMemoryDB.YuanRow));
+				current = RuntimeServices.Coerce(current, typeof(yuan.YuanMemoryDB.YuanRow));
 			}
-			yuanRow = (YuanMemoryDB.YuanRow)current;
+			yuanRow = (yuan.YuanMemoryDB.YuanRow)current;
 			if (yuanRow["ItemID"].YuanColumnText == ID)
 			{
 				return yuanRow["LevelID"].YuanColumnText;
@@ -1146,18 +1146,18 @@ public class DungeonControl : Song
 	/// Unlike GetItemNameAsID, this checks the length first, and IDs shorter than 4 return an empty
 	/// string.
 	/// </summary>
-	public override string GetItemValueAsID(string ID)
+	public virtual string GetItemValueAsID(string ID)
 	{
-		YuanMemoryDB.YuanRow yuanRow;
+		yuan.YuanMemoryDB.YuanRow yuanRow;
 		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(this.StoreItem.Rows);
 		while (enumerator.MoveNext())
 		{
 			object current = enumerator.Current;
-			if (!(current is YuanMemoryDB.YuanRow))
+			if (!(current is yuan.YuanMemoryDB.YuanRow))
 			{
-				current = RuntimeServices.Coerce(current, typeof(YuanMemoryDB.YuanRow));
+				current = RuntimeServices.Coerce(current, typeof(yuan.YuanMemoryDB.YuanRow));
 			}
-			yuanRow = (YuanMemoryDB.YuanRow)current;
+			yuanRow = (yuan.YuanMemoryDB.YuanRow)current;
 			if (ID.Length > 3 && yuanRow["ItemID"].YuanColumnText == ID.Substring(0, 4))
 			{
 				return yuanRow["ItemValue"].YuanColumnText;
@@ -1166,18 +1166,18 @@ public class DungeonControl : Song
 		return string.Empty;
 	}
 
-	public override string GetNPCNameAsID(string id)
+	public virtual string GetNPCNameAsID(string id)
 	{
-		YuanMemoryDB.YuanRow yuanRow;
+		yuan.YuanMemoryDB.YuanRow yuanRow;
 		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(this.NPCInfo.Rows);
 		while (enumerator.MoveNext())
 		{
 			object current = enumerator.Current;
-			if (!(current is YuanMemoryDB.YuanRow))
+			if (!(current is yuan.YuanMemoryDB.YuanRow))
 			{
-				current = RuntimeServices.Coerce(current, typeof(YuanMemoryDB.YuanRow));
+				current = RuntimeServices.Coerce(current, typeof(yuan.YuanMemoryDB.YuanRow));
 			}
-			yuanRow = (YuanMemoryDB.YuanRow)current;
+			yuanRow = (yuan.YuanMemoryDB.YuanRow)current;
 			if (yuanRow["id"].YuanColumnText == id)
 			{
 				return yuanRow["NPCName"].YuanColumnText;
@@ -1186,18 +1186,18 @@ public class DungeonControl : Song
 		return string.Empty;
 	}
 
-	public override string GetNPCNameAsbianhao(string id)
+	public virtual string GetNPCNameAsbianhao(string id)
 	{
-		YuanMemoryDB.YuanRow yuanRow;
+		yuan.YuanMemoryDB.YuanRow yuanRow;
 		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(this.NPCInfo.Rows);
 		while (enumerator.MoveNext())
 		{
 			object current = enumerator.Current;
-			if (!(current is YuanMemoryDB.YuanRow))
+			if (!(current is yuan.YuanMemoryDB.YuanRow))
 			{
-				current = RuntimeServices.Coerce(current, typeof(YuanMemoryDB.YuanRow));
+				current = RuntimeServices.Coerce(current, typeof(yuan.YuanMemoryDB.YuanRow));
 			}
-			yuanRow = (YuanMemoryDB.YuanRow)current;
+			yuanRow = (yuan.YuanMemoryDB.YuanRow)current;
 			if (yuanRow["NPCID"].YuanColumnText == id)
 			{
 				return yuanRow["NPCName"].YuanColumnText;
@@ -1206,18 +1206,18 @@ public class DungeonControl : Song
 		return string.Empty;
 	}
 
-	public override string GetNPCIDAsID(string id)
+	public virtual string GetNPCIDAsID(string id)
 	{
-		YuanMemoryDB.YuanRow yuanRow;
+		yuan.YuanMemoryDB.YuanRow yuanRow;
 		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(this.NPCInfo.Rows);
 		while (enumerator.MoveNext())
 		{
 			object current = enumerator.Current;
-			if (!(current is YuanMemoryDB.YuanRow))
+			if (!(current is yuan.YuanMemoryDB.YuanRow))
 			{
-				current = RuntimeServices.Coerce(current, typeof(YuanMemoryDB.YuanRow));
+				current = RuntimeServices.Coerce(current, typeof(yuan.YuanMemoryDB.YuanRow));
 			}
-			yuanRow = (YuanMemoryDB.YuanRow)current;
+			yuanRow = (yuan.YuanMemoryDB.YuanRow)current;
 			if (yuanRow["id"].YuanColumnText == id)
 			{
 				return yuanRow["NPCID"].YuanColumnText;
@@ -1230,7 +1230,7 @@ public class DungeonControl : Song
 	/// Reads from the first row of yt. An empty table throws inside the try and returns the
 	/// default.
 	/// </summary>
-	public override int GetBDInfoInt(string bd, int it)
+	public virtual int GetBDInfoInt(string bd, int it)
 	{
 		int result = 0;
 		try
@@ -1249,7 +1249,7 @@ public class DungeonControl : Song
 	/// be cleared and every maker must be clear. Ordinary enemy points are ignored, and an empty
 	/// scene returns false.
 	/// </summary>
-	public override bool isDungeonClear()
+	public virtual bool isDungeonClear()
 	{
 		bool flag;
 		flag = default(bool);
@@ -1283,7 +1283,7 @@ public class DungeonControl : Song
 	/// <summary>
 	/// Same as isDungeonClear, except that every spawn point counts, not just the bosses.
 	/// </summary>
-	public override bool isAutoAttackDungeonClear()
+	public virtual bool isAutoAttackDungeonClear()
 	{
 		bool flag;
 		flag = default(bool);
@@ -1317,7 +1317,7 @@ public class DungeonControl : Song
 	/// The inverse of isDungeonClear: the player may go back to town only while the dungeon is not
 	/// cleared.
 	/// </summary>
-	public override bool canBackTown()
+	public virtual bool canBackTown()
 	{
 		int result;
 		if (this.isDungeonClear())
@@ -1331,7 +1331,7 @@ public class DungeonControl : Song
 		return result != 0;
 	}
 
-	public override void LookBoss()
+	public virtual void LookBoss()
 	{
 		this.allClear = this.isDungeonClear();
 		// Map200 never rewards. The static alreadyRewards flag keeps a second clear from starting
@@ -1352,7 +1352,7 @@ public class DungeonControl : Song
 		}
 	}
 
-	public override IEnumerator LookTowerMonster()
+	public virtual IEnumerator LookTowerMonster()
 	{
 		this.allClear = this.isAutoAttackDungeonClear();
 		if (this.allClear)
@@ -1364,7 +1364,7 @@ public class DungeonControl : Song
 		yield break;
 	}
 
-	public override IEnumerator wanchengFuBen()
+	public virtual IEnumerator wanchengFuBen()
 	{
 		Debug.Log("K__________wanchengFuBen");
 		this.DungeonIsDone = true;
@@ -1414,7 +1414,7 @@ public class DungeonControl : Song
 		yield break;
 	}
 
-	public override bool lookIsNextMapLevel()
+	public virtual bool lookIsNextMapLevel()
 	{
 		GameObject[] array = null;
 		array = GameObject.FindGameObjectsWithTag("Enemy");
@@ -1432,7 +1432,7 @@ public class DungeonControl : Song
 		return false;
 	}
 
-	public override IEnumerator ShowTanKuang()
+	public virtual IEnumerator ShowTanKuang()
 	{
 		// alreadyRewards is static, so it survives scene reloads. When it is already set, the
 		// player gets only the leave countdown and no second reward.
@@ -1453,7 +1453,7 @@ public class DungeonControl : Song
 		yield break;
 	}
 
-	public override void FanHui()
+	public virtual void FanHui()
 	{
 		// The countdown to leave the dungeon is skipped in the main city.
 		if (UIControl.mapType != MapType.zhucheng)
@@ -1464,7 +1464,7 @@ public class DungeonControl : Song
 		}
 	}
 
-	public override IEnumerator Showwin()
+	public virtual IEnumerator Showwin()
 	{
 		AllManage.UICLStatic.showDeadYield = true;
 		AllManage.UICLStatic.MakePreWin();
@@ -1527,7 +1527,7 @@ public class DungeonControl : Song
 	/// While the next map is pending, the prompt is reopened every 5 seconds. Gtime holds the next
 	/// allowed time, truncated to whole seconds.
 	/// </summary>
-	public override void Update()
+	public virtual void Update()
 	{
 		if (!(Time.time <= this.Gtime) && this.isHeroDungeonGo)
 		{
@@ -1536,7 +1536,7 @@ public class DungeonControl : Song
 		}
 	}
 
-	public override void DoneCard()
+	public virtual void DoneCard()
 	{
 		if (AllManage.UICLStatic.GroundLiaoTian)
 		{
@@ -1648,7 +1648,7 @@ public class DungeonControl : Song
 	/// objs layout as read here: 0 = gold, 2 = card item IDs (at least 5), 3 = stars, 4 = total
 	/// score, 5 = PVE points, 6 = exp, 7 = blood, 8 = hero stones, 9 = team gold, 10 = team exp.
 	/// </summary>
-	public override IEnumerator returnDoneCard(object[] objs)
+	public virtual IEnumerator returnDoneCard(object[] objs)
 	{
 		AllManage.CardCLStatic.ObjBtns.SetActive(false);
 		// Consumes the flag so that a duplicate reply cannot replay the animation or grant
@@ -1835,7 +1835,7 @@ public class DungeonControl : Song
 		}
 	}
 
-	public override void btnShowEndCard()
+	public virtual void btnShowEndCard()
 	{
 		base.StartCoroutine_Auto(AllManage.CardCLStatic.GoShowCards(this.donecardinvs, 1));
 		AllManage.CardCLStatic.ObjParent.SetActive(false);
@@ -1858,7 +1858,7 @@ public class DungeonControl : Song
 	/// Appends a quality suffix to each non-empty reward ID on every call. It then builds 5 card
 	/// items of rising grade, with the last one being the map's random item when one exists.
 	/// </summary>
-	public override InventoryItem[] GetThisMapInventoryItems()
+	public virtual InventoryItem[] GetThisMapInventoryItems()
 	{
 		if (this.rewardItemStr[0] != string.Empty)
 		{
@@ -1922,25 +1922,25 @@ public class DungeonControl : Song
 		return items;
 	}
 
-	public override void NowDone()
+	public virtual void NowDone()
 	{
 		this.DoneCard();
 	}
 
-	public override void LaterDone()
+	public virtual void LaterDone()
 	{
 	}
 
 	/// <summary>
 	/// The potion count is mirrored to a global so that other UI can read it.
 	/// </summary>
-	public override void OneXuePing()
+	public virtual void OneXuePing()
 	{
 		this.TimesXuePing++;
 		AllManage.TimeXuepingNum = this.TimesXuePing;
 	}
 
-	public override void OneDead()
+	public virtual void OneDead()
 	{
 		this.TimesDead++;
 	}
@@ -1952,7 +1952,7 @@ public class DungeonControl : Song
 	/// "1011,5;". Entries of 2 characters or fewer are never matched, and empty entries are dropped
 	/// when the string is rebuilt.
 	/// </summary>
-	public override string DoSetThisMapXXAsID(int XX, string NowStr)
+	public virtual string DoSetThisMapXXAsID(int XX, string NowStr)
 	{
 		bool found = false;
 		string[] entries = null;
@@ -1994,7 +1994,7 @@ public class DungeonControl : Song
 	/// Returns false as soon as an entry whose key equals nowMap is found. It returns true when the
 	/// string holds no such entry, including when it is empty.
 	/// </summary>
-	public override bool LookThisMapIsDone(string nowMap, string NowStr)
+	public virtual bool LookThisMapIsDone(string nowMap, string NowStr)
 	{
 		string[] entries = null;
 		string[] parts = null;
@@ -2013,7 +2013,7 @@ public class DungeonControl : Song
 		return true;
 	}
 
-	public override IEnumerator DoneDungeon()
+	public virtual IEnumerator DoneDungeon()
 	{
 		base.StartCoroutine_Auto(AllManage.UIALLPCStatic.show26());
 		yield return null;
@@ -2221,7 +2221,7 @@ public class DungeonControl : Song
 		}
 	}
 
-	public override void EndNow()
+	public virtual void EndNow()
 	{
 		this.showJiSha = DungeonControl.DungeonJiSha;
 		this.showTime3 = this.timeSpawn.Seconds;
@@ -2241,7 +2241,7 @@ public class DungeonControl : Song
 	/// the target is reached or passed, and overshoot is snapped to iEnd. A start above the target
 	/// snaps down at once. With Lth 1, single digits are zero-padded, so 7 with ":" shows ":07".
 	/// </summary>
-	public override int ShowOneValuePlus(UILabel label, int iStart, int iEnd, int iPlus, string otherStr, int Lth)
+	public virtual int ShowOneValuePlus(UILabel label, int iStart, int iEnd, int iPlus, string otherStr, int Lth)
 	{
 		if (iStart < iEnd)
 		{
@@ -2270,12 +2270,12 @@ public class DungeonControl : Song
 		return iStart;
 	}
 
-	public override void OnApplicationExit()
+	public virtual void OnApplicationExit()
 	{
 		YuanUnityPhoton.GetYuanUnityPhotonInstantiate().peer.Disconnect();
 	}
 
-	public override void DungeonReLoad()
+	public virtual void DungeonReLoad()
 	{
 		if (this.ps == null && PlayerStatus.MainCharacter && PlayerStatus.MainCharacter)
 		{
@@ -2291,7 +2291,7 @@ public class DungeonControl : Song
 		}
 	}
 
-	public override IEnumerator canDungeonReLoad(bool isBool)
+	public virtual IEnumerator canDungeonReLoad(bool isBool)
 	{
 		if (isBool)
 		{
@@ -2319,12 +2319,12 @@ public class DungeonControl : Song
 		}
 	}
 
-	public override void DungeonNextLoad()
+	public virtual void DungeonNextLoad()
 	{
 		InRoom.GetInRoomInstantiate().IsTeamHead();
 	}
 
-	public override IEnumerator TeamHeadNextLoad()
+	public virtual IEnumerator TeamHeadNextLoad()
 	{
 		Loading.Level = "Map" + this.useNextMap;
 		Loading.AgainTimes++;
@@ -2341,7 +2341,7 @@ public class DungeonControl : Song
 		base.StartCoroutine_Auto(AllResources.ar.AllLoadLevel("Loading 1"));
 	}
 
-	public override IEnumerator desP()
+	public virtual IEnumerator desP()
 	{
 		// Waits until this client is no longer master before removing its networked objects.
 		while (PhotonNetwork.isMasterClient)
@@ -2351,7 +2351,7 @@ public class DungeonControl : Song
 		PhotonNetwork.DestroyPlayerObjects(PhotonNetwork.player);
 	}
 
-	public override IEnumerator DungeonClose()
+	public virtual IEnumerator DungeonClose()
 	{
 		InRoom.GetInRoomInstantiate().RemoveTempTeam();
 		// ReLevel must be set before closing, because it is the scene loaded next.
@@ -2366,7 +2366,7 @@ public class DungeonControl : Song
 		base.StartCoroutine_Auto(AllResources.ar.AllLoadLevel("Loading 1"));
 	}
 
-	public override void CreateOtherInvsSet()
+	public virtual void CreateOtherInvsSet()
 	{
 		InventoryItem item1 = null;
 		InventoryItem item2 = null;
@@ -2523,12 +2523,12 @@ public class DungeonControl : Song
 		}
 	}
 
-	public override void open1()
+	public virtual void open1()
 	{
 		this.QRopen1();
 	}
 
-	public override void QRopen1()
+	public virtual void QRopen1()
 	{
 		if (this.ps == null && PlayerStatus.MainCharacter)
 		{
@@ -2587,7 +2587,7 @@ public class DungeonControl : Song
 		this.ObjBaoXiang[0].SetActiveRecursively(false);
 	}
 
-	public override void open2()
+	public virtual void open2()
 	{
 		if (this.ps == null && PlayerStatus.MainCharacter)
 		{
@@ -2605,7 +2605,7 @@ public class DungeonControl : Song
 		}
 	}
 
-	public override void use2()
+	public virtual void use2()
 	{
 		// isBlood gates on the player holding enough blood. Nothing happens when the check fails.
 		if (this.ps.isBlood(Mathf.Clamp(UnityBuiltins.parseInt(this.ps.Level) / 5, 2, 22)))
@@ -2614,11 +2614,11 @@ public class DungeonControl : Song
 		}
 	}
 
-	public override void QRopen2()
+	public virtual void QRopen2()
 	{
 	}
 
-	public override void realQRopen2()
+	public virtual void realQRopen2()
 	{
 		InventoryItem item1 = null;
 		InventoryItem item2 = null;
@@ -2699,7 +2699,7 @@ public class DungeonControl : Song
 		this.ObjBaoXiang[1].SetActiveRecursively(false);
 	}
 
-	public override void open3()
+	public virtual void open3()
 	{
 		if (this.ps == null && PlayerStatus.MainCharacter)
 		{
@@ -2715,7 +2715,7 @@ public class DungeonControl : Song
 		}
 	}
 
-	public override void use3()
+	public virtual void use3()
 	{
 		if (this.ps.isBlood(Mathf.Clamp(UnityBuiltins.parseInt(this.ps.Level) / 5, 2, 22) * 2))
 		{
@@ -2723,7 +2723,7 @@ public class DungeonControl : Song
 		}
 	}
 
-	public override void QRopen3()
+	public virtual void QRopen3()
 	{
 		bool paid = false;
 		// Blood is deducted before any roll. Nothing is granted unless the payment succeeds.
@@ -2836,7 +2836,7 @@ public class DungeonControl : Song
 	/// clamped to 1..9 and ",01" appended. A better box divides the level by a smaller number. For
 	/// example, level 45 gives tier 2, 3 and 4 for boxes 1, 2 and 3. Any other BOXID returns null.
 	/// </summary>
-	public override string GetGemItem(int BOXID)
+	public virtual string GetGemItem(int BOXID)
 	{
 		string gemId = null;
 		if (BOXID == 1)
@@ -2854,7 +2854,7 @@ public class DungeonControl : Song
 		return gemId;
 	}
 
-	public override void SetObj(AwakeSet AS)
+	public virtual void SetObj(AwakeSet AS)
 	{
 		this.LabelZongFen = AS.LabelZongFen;
 		this.LabelExp = AS.LabelExp;
@@ -2876,7 +2876,7 @@ public class DungeonControl : Song
 		this.LabelHoreStone = AS.LabelHoreStone;
 	}
 
-	public override void SetObjWin(AwakeSet AS)
+	public virtual void SetObjWin(AwakeSet AS)
 	{
 		this.WinBordUI = AS.WinBordUI;
 		this.WinBord = AS.WinBord;
@@ -2885,24 +2885,24 @@ public class DungeonControl : Song
 		this.emits = AS.emits;
 	}
 
-	public override void show0()
+	public virtual void show0()
 	{
 		base.StartCoroutine_Auto(AllManage.UIALLPCStatic.show0());
 	}
 
-	public override void JiXuSaoDang()
+	public virtual void JiXuSaoDang()
 	{
 		this.show0();
 		AllManage.mtwStatic.SaoDangStart();
 	}
 
-	public override void AttackGuide()
+	public virtual void AttackGuide()
 	{
 		GameObject helpPrefab = (UnityEngine.GameObject)Resources.Load("Anchor - helproot", typeof(GameObject));
 		UnityEngine.Object.Instantiate(helpPrefab);
 	}
 
-	public override void CloseDoneCardButton()
+	public virtual void CloseDoneCardButton()
 	{
 		this.ObjSoulGroup.SetActiveRecursively(false);
 		this.ObjHeroGroup.SetActiveRecursively(false);
@@ -2913,7 +2913,7 @@ public class DungeonControl : Song
 	/// Drops a stone box only when the map has two or more bosses and some, but not all, are
 	/// cleared. A boss kill that finishes the map gives no box.
 	/// </summary>
-	public override void BossDileStoneBox(UnityEngine.Transform trans)
+	public virtual void BossDileStoneBox(UnityEngine.Transform trans)
 	{
 		bool dropBox = false;
 		int clearedBosses = 0;

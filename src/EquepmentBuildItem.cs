@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
-using AllManage;
+using static AllManage;
 using Boo.Lang.Runtime;
 using UnityEngine;
 

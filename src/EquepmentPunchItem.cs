@@ -22,9 +22,9 @@ public class EquepmentPunchItem :MonoBehaviour {
 	public virtual void  setInv ( InventoryItem  iv  ){
 		inv=iv;
 		string str = null;
-		// Only slots ordered before Bracelet get a colour prefix; for others str stays null and
+		// Only slots ordered before Wrist get a colour prefix; for others str stays null and
 		// the name shows uncoloured.
-		if(inv.slotType < SlotType.Bracelet){
+		if(inv.slotType < SlotType.Wrist){
 			if( inv.slotType == SlotType.Weapon1 || inv.slotType == SlotType.Weapon2 ){
 				// Quality 6 and above reuses lower colours by subtracting 4, so quality 7 uses
 				// useColor[3]; the weapon and non-weapon branches are identical.
@@ -63,7 +63,7 @@ public class EquepmentPunchItem :MonoBehaviour {
 			AllManage.AllMge.Keys.Add("info851");
 			AllManage.AllMge.SetLabelLanguageAsID(LabelisEqu) ;
 		}
-		if(inv.slotType < SlotType.Bracelet){
+		if(inv.slotType < SlotType.Wrist){
 			switch (inv.slotType) {
 		        case SlotType.Weapon1 :
 		        case SlotType.Weapon2:
@@ -84,7 +84,7 @@ public class EquepmentPunchItem :MonoBehaviour {
 		          break;
 		        }
 		}else{
-		       // This test reduces to slotType == Digest; every other slot from Bracelet on has
+		       // This test reduces to slotType == Digest; every other slot from Wrist on has
 		       // its frame hidden.
 		       if(inv.slotType != SlotType.Soul && inv.slotType == SlotType.Digest){
 		            SpriteBiankuang.spriteName="yanse1" ;

@@ -14,7 +14,7 @@ using yuan.YuanPhoton;
 public partial class InventoryControl : Song
 {
 	// Methods
-	public override void LookLiBaoItemAsID(string id)
+	public virtual void LookLiBaoItemAsID(string id)
 	{
 		string attribName = null;
 		string sosost = null;
@@ -90,7 +90,7 @@ public partial class InventoryControl : Song
 		useBagItem(id, 1);
 	}
 
-	public override void AddItemSwitch(string itemID)
+	public virtual void AddItemSwitch(string itemID)
 	{
 		// The two-character prefix picks the target store. 88 goes to the consumable string, 72 to
 		// mounts, 70 and 71 to coroutine-based bags, and anything else to the general bag.
@@ -116,7 +116,7 @@ public partial class InventoryControl : Song
 		}
 	}
 
-	public override void AddNewDaojuItemAsID(string id)
+	public virtual void AddNewDaojuItemAsID(string id)
 	{
 		AllManage.UICLStatic.CategoryTipsAsID(id);
 
@@ -191,7 +191,7 @@ public partial class InventoryControl : Song
 		SetDaoJuItem();
 	}
 
-	public override void SetDaoJuItem()
+	public virtual void SetDaoJuItem()
 	{
 		int i = 0;
 
@@ -207,7 +207,7 @@ public partial class InventoryControl : Song
 		}
 	}
 
-	public override IEnumerator SetRealDaoJuItemAsID(string id)
+	public virtual IEnumerator SetRealDaoJuItemAsID(string id)
 	{
 		if(DaojuGrid == null)
 		{
@@ -237,7 +237,7 @@ public partial class InventoryControl : Song
 		DaojuGrid.repositionNow = true;
 	}
 
-	public override void ClearDaoJuObj()
+	public virtual void ClearDaoJuObj()
 	{
 		int i = 0;
 		while(i < ObjArray.Length)
@@ -248,7 +248,7 @@ public partial class InventoryControl : Song
 		ObjArray = new UnityScript.Lang.Array().ToBuiltin(typeof(GameObject)) as GameObject[];
 	}
 
-	public override void AddNewDaoJuInArray(GameObject obj)
+	public virtual void AddNewDaoJuInArray(GameObject obj)
 	{
 		GameObject[] TempObjArray = null;
 
@@ -265,13 +265,13 @@ public partial class InventoryControl : Song
 		obj.transform.localScale = new Vector3(0.9f, 0.9f, 0.9f);
 	}
 
-	public override void SelectDaojuAsID(string myid, string myname, string myinfo, string icon)
+	public virtual void SelectDaojuAsID(string myid, string myname, string myinfo, string icon)
 	{
 		ItemInfoOn();
 		EquepInfo.ShouDaoJuItem(myid, myname, myinfo, icon);
 	}
 
-	public override void UseDaojuAsID(string id)
+	public virtual void UseDaojuAsID(string id)
 	{
 		if(this.ps == null && PlayerStatus.MainCharacter)
 		{
@@ -338,7 +338,7 @@ public partial class InventoryControl : Song
 		}
 	}
 
-	public override void YesPowerSolution()
+	public virtual void YesPowerSolution()
 	{
 		// useItemAttr holds the four-character ID set when the confirm dialog opened. It is
 		// cleared whether or not the request was sent, so a second confirm does nothing.
@@ -349,12 +349,12 @@ public partial class InventoryControl : Song
 		this.useItemAttr = string.Empty;
 	}
 
-	public override void returnPowerSolution(object[] objs)
+	public virtual void returnPowerSolution(object[] objs)
 	{
 		AllManage.tsStatic.Show("tips023");
 	}
 
-	public override void returnUseItemAsID(string id)
+	public virtual void returnUseItemAsID(string id)
 	{
 		if(id.Length > 2)
 		{
@@ -437,7 +437,7 @@ public partial class InventoryControl : Song
 		}
 	}
 
-	public override int NomDaojus(string id)
+	public virtual int NomDaojus(string id)
 	{
 		int num = 0;
 		int i = 0;
@@ -456,7 +456,7 @@ public partial class InventoryControl : Song
 		return num;
 	}
 
-	public override bool JianDaojusID(string id)
+	public virtual bool JianDaojusID(string id)
 	{
 		int i = 0;
 		int num2;
@@ -514,13 +514,13 @@ public partial class InventoryControl : Song
 		return aBool;
 	}
 
-	public override void StartGuiWei()
+	public virtual void StartGuiWei()
 	{
 		QieHuanBagBaoguo();
 		StartCoroutine(QieHuanEquepZhuangBei());
 	}
 
-	public override void UpDateSt()
+	public virtual void UpDateSt()
 	{ 
 		if(InRoom.GetInRoomInstantiate().serverTime.Hour < 10)
 		{
@@ -551,7 +551,7 @@ public partial class InventoryControl : Song
 		LabelTime.text = st1 + ":" + st2 + ":" + st3;
 	}
 
-	public override void Updateyt()
+	public virtual void Updateyt()
 	{ 
 		if(PhotonNetwork.connected)
 		{
@@ -746,7 +746,7 @@ public partial class InventoryControl : Song
 		}
 	}
 
-	public override void SetInitValue()
+	public virtual void SetInitValue()
 	{
 		// Missing or short inventory columns are reset to 15 empty slots, and EquipItem to 12. Any
 		// shorter value is discarded.
@@ -777,7 +777,7 @@ public partial class InventoryControl : Song
 		}
 	}
 
-	public override void SetEquipItem(string equStr)
+	public virtual void SetEquipItem(string equStr)
 	{ 
 		this.ClearEqupItem();
 		int i = 0;
@@ -819,7 +819,7 @@ public partial class InventoryControl : Song
 		this.sendACT_PlaySynAttr = true;
 	}
 
-	public override void ClearEqupItem()
+	public virtual void ClearEqupItem()
 	{
 		for(int i = 0; i < this.EquipIt.Length; i++)
 		{
@@ -830,7 +830,7 @@ public partial class InventoryControl : Song
 		}
 	}
 
-	public override IEnumerator JiaoYiOK()
+	public virtual IEnumerator JiaoYiOK()
 	{
 		InRoom.GetInRoomInstantiate().UpdateYuanTable("DarkSword2", yt, SystemInfo.deviceUniqueIdentifier);
 		// Polls every half second until the server confirms the save, then reloads the items.

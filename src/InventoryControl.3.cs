@@ -8,7 +8,7 @@ using yuan.YuanPhoton;
 
 public partial class InventoryControl : Song
 {
-    public override void AddBagItemRealUI(InventoryItem inv)
+    public virtual void AddBagItemRealUI(InventoryItem inv)
     {
         // Equipment, with slotType below 12, never stacks and takes the first empty slot. Higher
         // slot types are consumables.
@@ -120,7 +120,7 @@ public partial class InventoryControl : Song
     /// Concatenates the inventory columns for bags 1 up to level. Any level above 4, or below 1,
     /// reads all four bags.
     /// </summary>
-    public override string GetBagStrAsLevel(int level, string sss)
+    public virtual string GetBagStrAsLevel(int level, string sss)
     {
         switch (level)
         {
@@ -142,7 +142,7 @@ public partial class InventoryControl : Song
         }
         return sss;
     }
-    public override bool isBagFull()
+    public virtual bool isBagFull()
     {
         var ss = string.Empty;
         ss = this.GetBagStrAsLevel(PlayerInventoryNum, ss);
@@ -164,7 +164,7 @@ public partial class InventoryControl : Song
         // kept before it is truly full.
         return emptyCount <= 3;
     }
-    public override void AddBagItemAsID(string id)
+    public virtual void AddBagItemAsID(string id)
     {
         InventoryItem itemInfo = null;
         itemInfo = AllResources.InvmakerStatic.GetItemInfo(id, itemInfo);
@@ -173,7 +173,7 @@ public partial class InventoryControl : Song
             AddBagItem(itemInfo);
         }
     }
-    public override void YAddGold(int i)
+    public virtual void YAddGold(int i)
     {
         // ps is looked up lazily from the main character. If both are absent, only the later call
         // runs.
@@ -183,7 +183,7 @@ public partial class InventoryControl : Song
         AllManage.AllMge.UseNewMoney(UseMoneyType.Gold, i, 0, string.Empty, gameObject, string.Empty);
     }
 
-    public override void YAddBlood(int i)
+    public virtual void YAddBlood(int i)
     {
         if (ps == null && PlayerStatus.MainCharacter)
             ps = (PlayerStatus)PlayerStatus.MainCharacter.gameObject.GetComponent(typeof(PlayerStatus));
@@ -191,7 +191,7 @@ public partial class InventoryControl : Song
         AllManage.AllMge.UseNewMoney(UseMoneyType.Blood, i, 0, string.Empty, gameObject, string.Empty);
     }
 
-    public override void YAddPower(int i)
+    public virtual void YAddPower(int i)
     {
         if (ps == null && PlayerStatus.MainCharacter)
             ps = (PlayerStatus)PlayerStatus.MainCharacter.gameObject.GetComponent(typeof(PlayerStatus));
@@ -199,7 +199,7 @@ public partial class InventoryControl : Song
         // Power is added as the negated amount, so a positive i lowers power.
         ps.AddPower(i * -1);
     }
-    public override IEnumerator YesOpenshowCanEquep()
+    public virtual IEnumerator YesOpenshowCanEquep()
     {
         // If equipment is already worn there, the bag and equipment items are swapped. Otherwise
         // the bag item is removed before being worn.
@@ -222,7 +222,7 @@ public partial class InventoryControl : Song
         showCanEquepThisItem = false;
         yield break;
     }
-    public override void NoOpenshowCanEquep()
+    public virtual void NoOpenshowCanEquep()
     {
         showCanEquepThisItem = false;
     }
@@ -231,7 +231,7 @@ public partial class InventoryControl : Song
     /// when it is off. The first same-slot item, skipping index 1, decides the result. With no
     /// match the result is Force_NON.
     /// </summary>
-    public override int LookCanForceOver(InventoryItem Linv)
+    public virtual int LookCanForceOver(InventoryItem Linv)
     {
         var i = 0;
         int result;
@@ -289,7 +289,7 @@ public partial class InventoryControl : Song
         result = CommonDefine.Force_NON;
         return result;
     }
-    public override void LookCanEquepmentItem()
+    public virtual void LookCanEquepmentItem()
     {
         var i = 0;
         var j = 0;
@@ -349,7 +349,7 @@ public partial class InventoryControl : Song
             }
         }
     }
-    public override void LookCanEquepmentItem111()
+    public virtual void LookCanEquepmentItem111()
     {
         var i = 0;
         var j = 0;
@@ -392,7 +392,7 @@ public partial class InventoryControl : Song
             }
         }
     }
-    public override void LookHaveCanEquepmentItem111()
+    public virtual void LookHaveCanEquepmentItem111()
     {
         var i = 0;
         var j = 0;
@@ -429,7 +429,7 @@ public partial class InventoryControl : Song
             }
         }
     }
-    public override void LookHaveCanEquepmentItem()
+    public virtual void LookHaveCanEquepmentItem()
     {
         var i = 0;
         var j = 0;
@@ -478,7 +478,7 @@ public partial class InventoryControl : Song
     /// Repeats return false, and so do items whose WeaponType does not match SkillsBranch. Branches
     /// "0" and "3" skip the weapon test.
     /// </summary>
-    public override bool isAlreadyShowThisEquip(InventoryItem Uinv)
+    public virtual bool isAlreadyShowThisEquip(InventoryItem Uinv)
     {
         int i = 0;
         while (i < ArrayCanEquep.Count)
@@ -498,11 +498,11 @@ public partial class InventoryControl : Song
         ArrayCanEquep.Add(Uinv.itemID);
         return true;
     }
-    public override IEnumerator YesHaveEquep()
+    public virtual IEnumerator YesHaveEquep()
     {
         return new InventoryControl.pn(this).GetEnumerator();
     }
-    public override IEnumerator InsMainUI()
+    public virtual IEnumerator InsMainUI()
     {
         if (!(bool)AllManage.UICLStatic.objMainUI)
         {
@@ -525,7 +525,7 @@ public partial class InventoryControl : Song
         yield return null;
         yield break;
     }
-    public override bool OtherZhuangBeiAuto(InventoryItem otInv, int mID)
+    public virtual bool OtherZhuangBeiAuto(InventoryItem otInv, int mID)
     {
         // All four conditions must hold: slot type for that index, profession, level and PVP
         // points. Level and PVP point text is parsed with parseInt.
@@ -534,7 +534,7 @@ public partial class InventoryControl : Song
                     UnityBuiltins.parseInt(Plys.Level) >= otInv.itemLevel &&
                     UnityBuiltins.parseInt(Plys.PVPPoint) >= otInv.needPVPPoint;
     }
-    public override bool IsAlreadyDoneTaskID(string id)
+    public virtual bool IsAlreadyDoneTaskID(string id)
     {
         // mainPS is fetched lazily from the main character on first use.
         if (mainPS == null && PlayerStatus.MainCharacter)
@@ -550,7 +550,7 @@ public partial class InventoryControl : Song
         }
         return false;
     }
-    public override void AddBagItem(InventoryItem inv)
+    public virtual void AddBagItem(InventoryItem inv)
     {
         AllManage.UICLStatic.CategoryTipsAsID(inv.itemID);
         // Bags are tried in order 1 to PlayerInventoryNum. The bag selected last is the one
@@ -700,7 +700,7 @@ public partial class InventoryControl : Song
     /// <summary>
     /// The bag is refreshed even when nothing was removed.
     /// </summary>
-    public override void DesBagItemAsID(string id)
+    public virtual void DesBagItemAsID(string id)
     {
         InventoryItem itemInfo = null;
         itemInfo = AllResources.InvmakerStatic.GetItemInfo(id, itemInfo);
@@ -712,7 +712,7 @@ public partial class InventoryControl : Song
     /// Bags are searched in order 1 to 4 for the item. Removal then acts on the bag left selected,
     /// clearing only the first match.
     /// </summary>
-    public override bool DesBagItem(InventoryItem inv)
+    public virtual bool DesBagItem(InventoryItem inv)
     {
         bool found = false;
         if (!found)
@@ -764,7 +764,7 @@ public partial class InventoryControl : Song
         }
         return false;
     }
-    public override void fuzhi()
+    public virtual void fuzhi()
     {
         InventoryItem itemInfo = null;
         itemInfo = AllResources.InvmakerStatic.GetItemInfo("8401,12", itemInfo);
@@ -773,7 +773,7 @@ public partial class InventoryControl : Song
     /// <summary>
     /// True when any UI slot is empty.
     /// </summary>
-    public override bool jianchabaoguo()
+    public virtual bool jianchabaoguo()
     {
         int i = 0;
         while (i < this.BagIt.Length)
@@ -786,7 +786,7 @@ public partial class InventoryControl : Song
         }
         return false;
     }
-    public override bool jianchabaoguo(string itemID)
+    public virtual bool jianchabaoguo(string itemID)
     {
         int i = 0;
         while (i < this.BagIt.Length)
@@ -810,7 +810,7 @@ public partial class InventoryControl : Song
     /// True when the selected bag has an empty slot, or a partial stack (1 to 19) whose first five
     /// characters match inv.
     /// </summary>
-    public override bool jianchabaoguoForXiaoHao(InventoryItem inv)
+    public virtual bool jianchabaoguoForXiaoHao(InventoryItem inv)
     {
         int i = 0;
         while (i < this.bagInventorys.Length)

@@ -7,7 +7,7 @@ using yuan.YuanMemoryDB;
 
 public partial class InventoryControl : Song
 {
-	public override void  OthershowPlayerInfo ()
+	public virtual void  OthershowPlayerInfo ()
 	{
 		if (ps == null && PlayerStatus.MainCharacter && PlayerStatus.MainCharacter != null) {
 			ps = (PlayerStatus)PlayerStatus.MainCharacter.gameObject.GetComponent (typeof(PlayerStatus));
@@ -48,14 +48,14 @@ public partial class InventoryControl : Song
 		}
 	}
 
-	public override	string   GetiLabelYanSe (int str1, int str2)
+	public virtual	string   GetiLabelYanSe (int str1, int str2)
 	{
 		// NGUI colour tag: green when the other player's value is higher, red when it is lower, no
 		// tag when they are equal.
 		return str1 > str2 ? "[7fff00]" : str1 < str2 ? "[ff0000]" : "";
 	}
 
-	public override	void  AddBagItem2 (InventoryItem inv)
+	public virtual	void  AddBagItem2 (InventoryItem inv)
 	{
 		// Each SelectNoOpenBag call loads that bag's items into bagInventorys before the space
 		// check. Bags 1 to 4 are tried in order, and a bag beyond PlayerInventoryNum is not
@@ -156,7 +156,7 @@ public partial class InventoryControl : Song
 	/// Returns true when either of the first two equipped slots holds the requested weapon type and
 	/// is not the equipment being excluded by EquepmentID.
 	/// </summary>
-	public override		bool  CanSkillAsID (int type, int EquepmentID)
+	public virtual		bool  CanSkillAsID (int type, int EquepmentID)
 	{
 		if (EquipIt [0].inv != null && EquipIt [0].EquepmentID != EquepmentID && (int)EquipIt [0].inv.WeaponType == type) {
 			return true;
@@ -167,7 +167,7 @@ public partial class InventoryControl : Song
 		return false;
 	}
 
-	public override	bool  CanSkillAsID (int type)
+	public virtual	bool  CanSkillAsID (int type)
 	{
 		
 		// No weapon skills are allowed on Map200.
@@ -227,7 +227,7 @@ public partial class InventoryControl : Song
 
 
 
-	public override	bool  CanRemoveSkillAsID (int type)
+	public virtual	bool  CanRemoveSkillAsID (int type)
 	{
 		if (Application.loadedLevelName == "Map200") {
 			return false;
@@ -254,7 +254,7 @@ public partial class InventoryControl : Song
 		return false;
 	}
 
-	public override	void  openBox (string[] strs)
+	public virtual	void  openBox (string[] strs)
 	{
 		InventoryItem iii1 = null;
 		InventoryItem iii2 = null;
@@ -304,7 +304,7 @@ public partial class InventoryControl : Song
 		StartCoroutine (opBox.open (2, t1, t2, iii1, iii2, iii3, iii4, strb));
 	}
 
-	public override	void  reTitle ()
+	public virtual	void  reTitle ()
 	{
 		if (ps == null && PlayerStatus.MainCharacter) {
 			ps = (PlayerStatus)PlayerStatus.MainCharacter.gameObject.GetComponent (typeof(PlayerStatus));
@@ -322,7 +322,7 @@ public partial class InventoryControl : Song
 
 
 
-	public override	void  ShowLiangKuang (InventoryItem iv)
+	public virtual	void  ShowLiangKuang (InventoryItem iv)
 	{
 		for (int i = 0; (i < EquipIt.Length); (i)++) {
 			if ((EquipIt [i] && EquipIt [i].myType == iv.slotType)) {
@@ -331,7 +331,7 @@ public partial class InventoryControl : Song
 		}
 	}
 
-	public override	void  CloseLiangKuang ()
+	public virtual	void  CloseLiangKuang ()
 	{
 		for (int i = 0; (i < EquipIt.Length); (i)++) {
 			if ((EquipIt [i] && EquipIt [i].liangKuang.enabled)) {
@@ -340,7 +340,7 @@ public partial class InventoryControl : Song
 		}
 	}
 
-	public override	void  SelectNoOpenBag1 ()
+	public virtual	void  SelectNoOpenBag1 ()
 	{
 		BagID = 1;
 		ShowBagButton (BagID);
@@ -348,7 +348,7 @@ public partial class InventoryControl : Song
 		SetSelectBagItem (Inventory1);
 	}
 
-	public override	void  SelectNoOpenBag2 ()
+	public virtual	void  SelectNoOpenBag2 ()
 	{
 		if (PlayerInventoryNum >= 2) {
 			BagID = 2;
@@ -358,7 +358,7 @@ public partial class InventoryControl : Song
 		}
 	}
 
-	public override	void  SelectNoOpenBag3 ()
+	public virtual	void  SelectNoOpenBag3 ()
 	{
 		if (PlayerInventoryNum >= 3) {
 			BagID = 3;
@@ -368,7 +368,7 @@ public partial class InventoryControl : Song
 		}
 	}
 
-	public override	void  SelectNoOpenBag4 ()
+	public virtual	void  SelectNoOpenBag4 ()
 	{
 		if (PlayerInventoryNum >= 4) {
 			BagID = 4;
@@ -378,24 +378,24 @@ public partial class InventoryControl : Song
 		}
 	}
 
-	public override	void  Show16 ()
+	public virtual	void  Show16 ()
 	{
 		StartCoroutine (AllManage.UIALLPCStatic.show16 ());
 	}
 
-	public override	void  MakeInvItemRandom (object[] objs)
+	public virtual	void  MakeInvItemRandom (object[] objs)
 	{
 		AllResources.staticLT.MakeItemRandom (objs);
 	}
 
-	public override	void  ShowInvItemRandom (object[] objs)
+	public virtual	void  ShowInvItemRandom (object[] objs)
 	{
 		AllResources.staticLT.ShowItemRandom (objs);
 	}
 	
 	
 	
-	public override void AddNewRideItemAsID (string id)
+	public virtual void AddNewRideItemAsID (string id)
 	{
 		int i = 0;
 		int levelNum = 0;
@@ -450,7 +450,7 @@ public partial class InventoryControl : Song
 
 
 
-	public override void SetRideItem ()
+	public virtual void SetRideItem ()
 	{
 		int i = 0;
 		UseRideIDs = RideItemStr.Split (Fstr.ToCharArray ());
@@ -467,7 +467,7 @@ public partial class InventoryControl : Song
 
 
 
-	public override IEnumerator SetRealRideItemAsID (string id)
+	public virtual IEnumerator SetRealRideItemAsID (string id)
 	{			
 		if (!RideGrid) {
 			yield break;
@@ -490,7 +490,7 @@ public partial class InventoryControl : Song
 	}
 
 
-	public override IEnumerator ResetGridPanel ()
+	public virtual IEnumerator ResetGridPanel ()
 	{
 		RideGrid.transform.parent.localPosition = Vector3.zero;
 		UIPanel panel = (UIPanel)RideGrid.transform.parent.GetComponent (typeof(UIPanel));
@@ -504,7 +504,7 @@ public partial class InventoryControl : Song
 	
 
 
-	public override void ClearRideObj ()
+	public virtual void ClearRideObj ()
 	{
 		for (int i = 0; (i < ObjRideArray.Length); (i)++) {
 			UnityEngine.Object.Destroy (ObjRideArray [i]);
@@ -515,7 +515,7 @@ public partial class InventoryControl : Song
 	
 
 
-	public override void AddNewRideInArray (GameObject obj)
+	public virtual void AddNewRideInArray (GameObject obj)
 	{
 		GameObject[] kk = null;
 		kk = ObjRideArray;
@@ -528,7 +528,7 @@ public partial class InventoryControl : Song
 	
 	
 	
-	public override void SelectRideAsID (string myid, string myname, string myinfo, 
+	public virtual void SelectRideAsID (string myid, string myname, string myinfo, 
 	                                                string spName, string biankuangName, ItemRide SelectRide)
 	{
 		NowRideItem = SelectRide;
@@ -555,7 +555,7 @@ public partial class InventoryControl : Song
 
 
 
-	public override void RideButtonOn (string ID)
+	public virtual void RideButtonOn (string ID)
 	{
 		// "-1" and an empty string mean there is no mount. Otherwise the sprite name is "Ride_UI0"
 		// plus the parsed number, so an ID of "05" gives "Ride_UI05".
@@ -571,7 +571,7 @@ public partial class InventoryControl : Song
 
 
 
-	public override void RideButtonOff ()
+	public virtual void RideButtonOff ()
 	{
 		SpriteRideButton1.enabled = false;
 		SpriteRideButtonPar.SetActiveRecursively (false);
@@ -583,7 +583,7 @@ public partial class InventoryControl : Song
 
 
 
-	public override void RideUse ()
+	public virtual void RideUse ()
 	{		
 		if (ps == null && PlayerStatus.MainCharacter && PlayerStatus.MainCharacter) {
 			ps = (PlayerStatus)PlayerStatus.MainCharacter.gameObject.GetComponent (typeof(PlayerStatus));
@@ -619,7 +619,7 @@ public partial class InventoryControl : Song
 
 
 
-	public override YuanRow GetRideRowAsID (string id)
+	public virtual YuanRow GetRideRowAsID (string id)
 	{
 		foreach (YuanRow rows in PlayerPet.Rows) {
 			if (id.Length > 4 && rows["ItemID"].YuanColumnText == id) {

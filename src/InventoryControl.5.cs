@@ -13,7 +13,7 @@ public partial class InventoryControl : Song
 	/// Merges all four bag pages, stacks consumables and writes the result back, sorted and
 	/// compacted, into the row and the Inventory1-4 fields.
 	/// </summary>
-	public override void InventoryArrange()
+	public virtual void InventoryArrange()
 	{
 		// Skips sorting while more than one finger is on the screen.
 		if (Input.touchCount > 1) return;
@@ -145,7 +145,7 @@ public partial class InventoryControl : Song
 	/// Places one item in the first free slot of invStacking, merging stackable items into matching
 	/// stacks first.
 	/// </summary>
-	public override void SetInventoryStacking(InventoryItem inv)
+	public virtual void SetInventoryStacking(InventoryItem inv)
 	{
 		int count=0;
 		int count2=0;
@@ -233,7 +233,7 @@ public partial class InventoryControl : Song
 		}
 	}
 
-	public override System.Collections.IEnumerator AddBagSoulItemAsID(string ID)
+	public virtual System.Collections.IEnumerator AddBagSoulItemAsID(string ID)
 	{
 		// When the panel is not yet shown, it is opened and four frames are waited before the item
 		// is added, letting the panel start up first.
@@ -250,7 +250,7 @@ public partial class InventoryControl : Song
 		AllManage.SoulCLStatic.AddBagSoulItem(useInvSoul);
 	}
 
-	public override System.Collections.IEnumerator AddBagDigestItemAsID(string ID)
+	public virtual System.Collections.IEnumerator AddBagDigestItemAsID(string ID)
 	{
 		if (!AllManage.UIALLPCStatic.isSoul17())
 		{
@@ -269,7 +269,7 @@ public partial class InventoryControl : Song
 	/// Returns true only the first time an ID is seen and records it, so each hint is reported
 	/// once; TutorialsDetectionAsIDNoSave checks without recording.
 	/// </summary>
-	public override  bool TutorialsDetectionAsID(string ID)
+	public virtual  bool TutorialsDetectionAsID(string ID)
 	{
 		string[] completed=null;
 		completed = yt.Rows[0]["SpeakComplete"].YuanColumnText.Split(Fstr.ToCharArray());
@@ -285,7 +285,7 @@ public partial class InventoryControl : Song
 		return true;
 	}
 		
-	public override  bool TutorialsDetectionAsIDNoSave(string ID)
+	public virtual  bool TutorialsDetectionAsIDNoSave(string ID)
 	{
 		string[] completed=null;
 		completed = yt.Rows[0]["SpeakComplete"].YuanColumnText.Split(Fstr.ToCharArray());
@@ -303,7 +303,7 @@ public partial class InventoryControl : Song
 	/// obj[0] is the item ID and obj[1] the frame sprite, which gets a "yanse" name from the item's
 	/// quality.
 	/// </summary>
-	public override void SetYanSeAsID(object[] obj)
+	public virtual void SetYanSeAsID(object[] obj)
 	{
 		UISprite itemBox=null;
 		string itemID=null;
@@ -376,7 +376,7 @@ public partial class InventoryControl : Song
 		itemBox.spriteName = stest;
 	}
 
-	public override void CreateBotPlayer(object[] Objs)
+	public virtual void CreateBotPlayer(object[] Objs)
 	{
 		string mapName=null;
 		string level=null;
@@ -430,7 +430,7 @@ public partial class InventoryControl : Song
 		}
 	}
 
-	public override void CreateTeamPlayer(yuan.YuanMemoryDB.YuanTable ytFuben, int proid)
+	public virtual void CreateTeamPlayer(yuan.YuanMemoryDB.YuanTable ytFuben, int proid)
 	{
 		UnityEngine.GameObject stest=null;
 		string strWoman=null;
@@ -444,7 +444,7 @@ public partial class InventoryControl : Song
 	/// Builds the bot's gear list as 12 entries joined with ";"; index 1 is never filled and stays
 	/// an empty token.
 	/// </summary>
-	public override string GetRandomEqueps(string str, string ProID, string Level, string type)
+	public virtual string GetRandomEqueps(string str, string ProID, string Level, string type)
 	{
 		Equeps = new string[12];
 		Equeps[0] = AllResources.staticLT.MakeItemIDAsBot(Equeps[0], UnityScript.Lang.UnityBuiltins.parseInt(Level), UnityScript.Lang.UnityBuiltins.parseInt(ProID), UnityScript.Lang.UnityBuiltins.parseInt(type));
@@ -466,7 +466,7 @@ public partial class InventoryControl : Song
 		return str;
 	}
 
-	public override void SetItemIconAsID(object[] objs)
+	public virtual void SetItemIconAsID(object[] objs)
 	{
 		UitemID = (string)RuntimeServices.Coerce(objs[0], typeof(string));
 		UitemIcon = (UISprite) RuntimeServices.Coerce(objs[1], typeof(UISprite));
@@ -558,7 +558,7 @@ public partial class InventoryControl : Song
 		}
 	}
 
-	public override string GetProSpriteName()
+	public virtual string GetProSpriteName()
 	{
 		string proSprite=string.Empty;
 		string level=yt.Rows[0]["SkillsBranch"].YuanColumnText;
@@ -648,14 +648,14 @@ public partial class InventoryControl : Song
 		return proSprite;
 	}
 		
-	public override bool CanMapManaged(string str)
+	public virtual bool CanMapManaged(string str)
 	{
 		// Uses > 0, not >= 0, so a match at the very start of a record string does not count as
 		// cleared.
 		return yt.Rows[0]["DuplicateEvaNormal"].YuanColumnText.IndexOf(str) > 0 || yt.Rows[0]["DuplicateEvaElite"].YuanColumnText.IndexOf(str) > 0 || yt.Rows[0]["DuplicateEvaDungeon"].YuanColumnText.IndexOf(str) > 0;
 	}
 
-	public override void Main()
+	public virtual void Main()
 	{
 	}
 }

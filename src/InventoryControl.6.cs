@@ -9,8 +9,19 @@ public partial class InventoryControl : Song
 {
 	internal sealed partial class oh : GenericGenerator<WaitForSeconds>
 	{
+		internal InventoryControl cgn;
+		public oh(InventoryControl self_) { cgn = self_; }
+		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() { return new oi(cgn); }
 		internal sealed partial class oi : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
 		{
+			internal InventoryControl cgn;
+			internal int cgh;
+			internal bool cgi;
+			internal string cgj;
+			internal bool cgk;
+			internal int cgl;
+			internal bool cgm;
+			public oi(InventoryControl self_) { cgn = self_; }
 			public override bool MoveNext()
 			{
 				// Resumable state machine for the map-entry load. Case 0 fills fields from row 0

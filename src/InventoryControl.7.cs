@@ -1,6 +1,6 @@
 using System.Collections;
-using AllManage;
-using AllResources;
+using static AllManage;
+using static AllResources;
 using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
@@ -258,7 +258,7 @@ public partial class InventoryControl : Song
         [System.Serializable]
         internal sealed class pv : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
         {
-            internal YuanMemoryDB.YuanRow row;
+            internal yuan.YuanMemoryDB.YuanRow row;
 
             internal ItemRide itemRide;
 
@@ -306,12 +306,12 @@ public partial class InventoryControl : Song
                                 object current = rows.Current;
                                 // Rows are coerced to YuanRow because the table enumerates plain
                                 // objects.
-                                if (!(current is YuanMemoryDB.YuanRow))
+                                if (!(current is yuan.YuanMemoryDB.YuanRow))
                                 {
-                                    current = RuntimeServices.Coerce(current, typeof(YuanMemoryDB.YuanRow));
+                                    current = RuntimeServices.Coerce(current, typeof(yuan.YuanMemoryDB.YuanRow));
                                 }
 
-                                row = (YuanMemoryDB.YuanRow)current;
+                                row = (yuan.YuanMemoryDB.YuanRow)current;
                                 // Ids of four characters or fewer never match, so such ids add no
                                 // entry.
                                 if (id.Length > 4 && row["ItemID"].YuanColumnText == id)

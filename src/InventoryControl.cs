@@ -9,7 +9,6 @@ using Boo.Lang.Runtime;
 using yuan;
 using yuan.YuanMemoryDB;
 using yuan.YuanPhoton;
-using yuan.YuanCryptography;
 
 [Serializable]
 public partial class InventoryControl : Song {
@@ -440,7 +439,7 @@ public partial class InventoryControl : Song {
 
 	/* Player return to the main scene
 	 */
-	public override void RetrunYT()
+	public virtual void RetrunYT()
 	{
 		// This puts back the table saved in Awake's trial-map branch and sends the player to
 		// Map111 by way of the "Loading 1" scene.
@@ -461,7 +460,7 @@ public partial class InventoryControl : Song {
 	[NonSerialized]
 	public static bool isSkipTraining=false;
 
-	public override void SkipTraining()
+	public virtual void SkipTraining()
 	{
 		// The flag must be set before RetrunYT, because the return trip is the same one the timer
 		// in Start uses, and only this flag tells the two apart.
@@ -469,7 +468,7 @@ public partial class InventoryControl : Song {
 		RetrunYT();
 	}
 
-	public override IEnumerator desP()
+	public virtual IEnumerator desP()
 	{
 		// The player's network objects are destroyed only after this client stops being master
 		// client, checking once per frame.
@@ -480,6 +479,8 @@ public partial class InventoryControl : Song {
 	}
 
 	public override IEnumerator Start() {
+		// The map entry (oh): tables, bags and equipment from the player's row, then the player.
+		StartCoroutine_Auto(new oh(this).GetEnumerator());
 		long forLoop = 0L;
 		while(true) {
 			forLoop += 1;
@@ -501,7 +502,7 @@ public partial class InventoryControl : Song {
 		}
 	}
 
-	public override int GetVIPBagNum()
+	public virtual int GetVIPBagNum()
 	{
 		try{
 			// This finds the VIP row whose VIPType equals the "Serving" value and returns the
@@ -513,7 +514,7 @@ public partial class InventoryControl : Song {
 	}
 
 	// Normalize the IDs in the daoju string
-	public override void DaoJuNoBug()
+	public virtual void DaoJuNoBug()
 	{
 		// DaoJuItemStr must not be null here, because Split is called on it directly.
 		UseDaojuIDs = DaoJuItemStr.Split(Fstr.ToCharArray());

@@ -5,7 +5,7 @@ using UnityScript.Lang;
 
 public partial class InventoryControl : Song
 {
-    public override void SetObj(AwakeSet AS)
+    public virtual void SetObj(AwakeSet AS)
     {
         AllManage.jiaochengCLStatic.allJiaoCheng[0].obj[1] = AS.allJiaoCheng[0].obj[1];
         AllManage.jiaochengCLStatic.allJiaoCheng[0].obj[2] = AS.allJiaoCheng[0].obj[2];
@@ -188,7 +188,7 @@ public partial class InventoryControl : Song
         StartCoroutine_Auto(NextStart());
     }
     
-    public override System.Collections.IEnumerator NextStart()
+    public virtual System.Collections.IEnumerator NextStart()
     {
         // Waiting one frame lets the assigned transforms settle before the store positions are
         // read.
@@ -220,7 +220,7 @@ public partial class InventoryControl : Song
             RideButtonOn(UnityBuiltins.parseInt(yt.Rows[0]["SelectMounts"].YuanColumnText.Substring(2, 2)).ToString());
     }
     
-    public override void ReadVIPLevel()
+    public virtual void ReadVIPLevel()
     {
         LabelVIP.text = RuntimeServices.op_Addition(string.Empty, GetBDInfoInt("Serving", 0));
     }
@@ -228,7 +228,7 @@ public partial class InventoryControl : Song
     /// <summary>
     /// Returns the rank level of the first title matching name, or 0 when none matches.
     /// </summary>
-    public override int GetNPCRankLevelAsName(string name)
+    public virtual int GetNPCRankLevelAsName(string name)
     {
         foreach (yuan.YuanMemoryDB.YuanRow yuanRow in PlayerTitle.Rows)
         {
@@ -241,7 +241,7 @@ public partial class InventoryControl : Song
     /// <summary>
     /// Any text that fails to parse returns the fallback value it.
     /// </summary>
-    public override int GetRankLevelBDInfoInt(string bd, int it)
+    public virtual int GetRankLevelBDInfoInt(string bd, int it)
     {
         int result = 0;
 		try
@@ -255,7 +255,7 @@ public partial class InventoryControl : Song
 		}
    }
     
-    public override void SetEquepSoulItem(string invID)
+    public virtual void SetEquepSoulItem(string invID)
     {
         int num = 0;
         InventoryItem invForInvID = null;
@@ -283,7 +283,7 @@ public partial class InventoryControl : Song
         }
     }
     
-    public override void BuildEquepPes()
+    public virtual void BuildEquepPes()
     {
         // Slots 0 to 5 add equipment bonuses and slot 6 sets up the soul pet. Null slots are
         // skipped.
@@ -305,7 +305,7 @@ public partial class InventoryControl : Song
     /// themselves from 6 to 8. A level 10, quality 3 item with attribute 3 adds 30 to
     /// EquipStatus[5]. Attributes outside 1 to 8 add nothing.
     /// </summary>
-    public override void RealPes(InventoryItem inv)
+    public virtual void RealPes(InventoryItem inv)
     {
         int itemProAbt = inv.itemProAbt;
         if (itemProAbt == 1)
@@ -326,7 +326,7 @@ public partial class InventoryControl : Song
             EquipStatus[8] = EquipStatus[8] + inv.itemLevel * inv.itemQuality;
     }
     
-    public override void SetRealSoul(InventoryItem inv)
+    public virtual void SetRealSoul(InventoryItem inv)
     {
         rs.name = inv.itemName;
         rs.level = inv.itemLevel;
@@ -347,7 +347,7 @@ public partial class InventoryControl : Song
         }
     }
     
-    public override void UpdateSoulPet()
+    public virtual void UpdateSoulPet()
     {
         // While AllManage.SoulCLStatic is set, this method returns at once and changes nothing,
         // not even UpdatePetbool.
@@ -396,11 +396,11 @@ public partial class InventoryControl : Song
             yt.Rows[0]["EquipItemSoul"].YuanColumnText = soulPetInv.itemID;
     }
     
-    public override void UpdateSouPetItem()
+    public virtual void UpdateSouPetItem()
     {
     }
     
-    public override void GetTalkShow()
+    public virtual void GetTalkShow()
     {
         SpeakComplete = yt.Rows[0]["SpeakComplete"].YuanColumnText;
         useSpeakComplete = SpeakComplete.Split(Fstr.ToCharArray());
@@ -410,7 +410,7 @@ public partial class InventoryControl : Song
     /// The seen list is rebuilt into SpeakComplete as entries each followed by ";", and empty
     /// entries are dropped. The result is then stored in the player row.
     /// </summary>
-    public override void AddTalkShow(string str)
+    public virtual void AddTalkShow(string str)
     {
         SpeakComplete = string.Empty;
         string[] array = null;
@@ -433,7 +433,7 @@ public partial class InventoryControl : Song
     /// The list is reloaded from the player row on every call, so it reflects the last value stored
     /// there.
     /// </summary>
-    public override bool CanShowTalkAsMapID(string Mid)
+    public virtual bool CanShowTalkAsMapID(string Mid)
     {
         GetTalkShow();
         int num = 0;
@@ -443,7 +443,7 @@ public partial class InventoryControl : Song
         return false;
     }
     
-    public override void JianCeShan()
+    public virtual void JianCeShan()
     {
         // The indicator shows only when CanDailyBenefits is exactly "1".
         if (yt.Rows[0]["CanDailyBenefits"].YuanColumnText == "1")
@@ -456,7 +456,7 @@ public partial class InventoryControl : Song
     /// The bd column of row 0 is parsed as an integer. A missing column or a value that fails to
     /// parse returns it.
     /// </summary>
-    public override int GetBDInfoInt(string bd, int it)
+    public virtual int GetBDInfoInt(string bd, int it)
     {
         int result = 0;
 		try
@@ -475,7 +475,7 @@ public partial class InventoryControl : Song
     /// unit. An unknown unit or a time that fails to parse gives false, and a negative span counts
     /// as under.
     /// </summary>
-    public override bool LookTimesAs(string oldTime, string nowTime, string timeType, int timeValue)
+    public virtual bool LookTimesAs(string oldTime, string nowTime, string timeType, int timeValue)
     {
         TimeSpan timeSpan = default(TimeSpan);
         try
@@ -504,7 +504,7 @@ public partial class InventoryControl : Song
         }
     }
     
-    public override System.Collections.IEnumerator RewardShangXian()
+    public virtual System.Collections.IEnumerator RewardShangXian()
     {
         // The shangxian flag is cleared inside the try, so the reward is granted at most once per
         // session. If parsing throws before the flag is cleared, a later call can try again.
@@ -540,7 +540,7 @@ public partial class InventoryControl : Song
     /// Buttons below index bag show the active sprite and the rest show the other one. Errors are
     /// swallowed, so missing sprites leave the buttons as they are.
     /// </summary>
-    public override void SetPlayerInventoryNum(int bag)
+    public virtual void SetPlayerInventoryNum(int bag)
     {
         try
         {
@@ -558,7 +558,7 @@ public partial class InventoryControl : Song
         }
     }
     
-    public override System.Collections.IEnumerator GetOneFish(string id, int level)
+    public virtual System.Collections.IEnumerator GetOneFish(string id, int level)
     {
         // The PlayerStatus lookup is cached on first use. If there is no main character, ps stays
         // null.
@@ -581,13 +581,13 @@ public partial class InventoryControl : Song
         ShowFuYeLevel();
     }
     
-    public override void ShowFuYeLevel()
+    public virtual void ShowFuYeLevel()
     {
         if (AllManage.SkillCLStatic)
             AllManage.SkillCLStatic.ShowFuYeLevel();
     }
     
-    public override System.Collections.IEnumerator GetOneStone(string id, int level)
+    public virtual System.Collections.IEnumerator GetOneStone(string id, int level)
     {
         if (ps == null && PlayerStatus.MainCharacter)
             ps = (PlayerStatus)PlayerStatus.MainCharacter.gameObject.GetComponent(typeof(PlayerStatus));
@@ -605,7 +605,7 @@ public partial class InventoryControl : Song
         ShowFuYeLevel();
     }
     
-    public override void Costjinbi(int num)
+    public virtual void Costjinbi(int num)
     {
         if (ps == null && PlayerStatus.MainCharacter)
             ps = (PlayerStatus)PlayerStatus.MainCharacter.gameObject.GetComponent(typeof(PlayerStatus));

@@ -58,8 +58,8 @@ public class Inventorymaker:MonoBehaviour{
 	private string itemNametemp;
 	private int typ;
 	private int wei;
-	public YuanMemoryDB.YuanTable StoreItem=new YuanMemoryDB.YuanTable("StoreItem","id");
-	public YuanMemoryDB.YuanTable PlayerPet = new YuanMemoryDB.YuanTable("PlayerPet1", "id");
+	public yuan.YuanMemoryDB.YuanTable StoreItem=new yuan.YuanMemoryDB.YuanTable("StoreItem","id");
+	public yuan.YuanMemoryDB.YuanTable PlayerPet = new yuan.YuanMemoryDB.YuanTable("PlayerPet1", "id");
 	public bool mm;
 	public string[] WeaponTypeStr;
 	public string[] ProfessionTypeStr;
@@ -839,7 +839,7 @@ public class Inventorymaker:MonoBehaviour{
 	/// </summary>
 	public virtual InventoryItem GetFormulaInfo(string useID,InventoryItem inv) {
 			string itemID;
-			YuanMemoryDB.YuanRow Formular = null;
+			yuan.YuanMemoryDB.YuanRow Formular = null;
 			bool isPeiFang=false;
 
 			if(useID.Substring(0,1)=="J"){
@@ -990,7 +990,7 @@ public class Inventorymaker:MonoBehaviour{
 			// by the first 9 characters of the id.
 			if(isPeiFang)inv.itemName=Formular["BlueprintName"].YuanColumnText;
 			else inv.itemName=GetPeiFangNameAsID(useID);
-			YuanMemoryDB.YuanRow hero=null;
+			yuan.YuanMemoryDB.YuanRow hero=null;
 			hero=GetPeiFangAsBlueprintID(useID);
 			// A hero badge cost is only set when the HeroStone column is non-empty.
 			if(hero!=null&& hero["HeroStone"].YuanColumnText!=string.Empty)inv.needHeroBadge=int.Parse(hero["HeroStone"].YuanColumnText);
@@ -1010,13 +1010,13 @@ public class Inventorymaker:MonoBehaviour{
 	/// int.Parse calls turn into an exception.
 	/// </summary>
 	public virtual string GetItemIDAsStr(string selectStr,string selectID,string str) {
-			foreach(YuanMemoryDB.YuanRow row in StoreItem.Rows){
+			foreach(yuan.YuanMemoryDB.YuanRow row in StoreItem.Rows){
 				if(row[selectStr].YuanColumnText==selectID)return row[str].YuanColumnText;
 			}
 			return string.Empty;
 		}
 	public virtual string GetPacksLevelAsStr(string selectStr,string selectID,string str) {
-		foreach (YuanMemoryDB.YuanRow row in StoreItem.Rows)
+		foreach (yuan.YuanMemoryDB.YuanRow row in StoreItem.Rows)
 		{
 			if (row[selectStr].YuanColumnText == selectID)
 				return row[str].YuanColumnText;
@@ -1025,7 +1025,7 @@ public class Inventorymaker:MonoBehaviour{
 	}
 	public virtual string GetPetIDAsStr(string selectStr, string selectID, string str)
 	{
-		foreach (YuanMemoryDB.YuanRow row in PlayerPet.Rows)
+		foreach (yuan.YuanMemoryDB.YuanRow row in PlayerPet.Rows)
 		{
 			// Only characters 0..1 and 5 of the key are compared, so variants differing elsewhere
 			// share one row. The first match wins.
@@ -1036,7 +1036,7 @@ public class Inventorymaker:MonoBehaviour{
 	}
 	public virtual string GetRideIDAsStr(string selectStr, string selectID, string str)
 	{
-		foreach (YuanMemoryDB.YuanRow row in PlayerPet.Rows)
+		foreach (yuan.YuanMemoryDB.YuanRow row in PlayerPet.Rows)
 		{
 			if (row[selectStr].YuanColumnText == selectID)
 				return row[str].YuanColumnText;
@@ -1971,11 +1971,11 @@ public class Inventorymaker:MonoBehaviour{
 	/// </summary>
 	public virtual float GetCombatAsType(abtType type,int iValue) {
 			switch(type){
-				case abtType.baoji:
+				case abtType.Critical:
 					return iValue*2;
-				case abtType.zhuanzhu:
+				case abtType.Focus:
 					return iValue*0.8f;
-				case abtType.def:
+				case abtType.Defense:
 					return iValue*0.2f;
 				case abtType.liliang:
 					return iValue*0.5f;
@@ -2024,22 +2024,22 @@ public class Inventorymaker:MonoBehaviour{
 		
 			// All rows are scanned and the last row whose first 9 characters match wins. With no
 			// match the placeholder name stays.
-			foreach(YuanMemoryDB.YuanRow row in yunt.ytBlueprint.Rows){
+			foreach(yuan.YuanMemoryDB.YuanRow row in yunt.ytBlueprint.Rows){
 				if(row["BlueprintID"].YuanColumnText.Substring(0,9)==id.Substring(0,9)){
 					str=row["BlueprintName"].YuanColumnText;
 				}
 			}
 			return str;
 		}
-	public virtual YuanMemoryDB.YuanRow GetPeiFangAsID(string id) {
-		foreach(YuanMemoryDB.YuanRow row in YuanUnityPhoton.GetYuanUnityPhotonInstantiate().ytBlueprint.Rows){
+	public virtual yuan.YuanMemoryDB.YuanRow GetPeiFangAsID(string id) {
+		foreach(yuan.YuanMemoryDB.YuanRow row in YuanUnityPhoton.GetYuanUnityPhotonInstantiate().ytBlueprint.Rows){
 			if(row["id"].YuanColumnText==id)return row;
 		}
 		return null;
 	}
-	public virtual YuanMemoryDB.YuanRow GetPeiFangAsBlueprintID(string BlueprintID) {
+	public virtual yuan.YuanMemoryDB.YuanRow GetPeiFangAsBlueprintID(string BlueprintID) {
 		string str=string.Empty;
-		foreach(YuanMemoryDB.YuanRow row in YuanUnityPhoton.GetYuanUnityPhotonInstantiate().ytBlueprint.Rows){
+		foreach(yuan.YuanMemoryDB.YuanRow row in YuanUnityPhoton.GetYuanUnityPhotonInstantiate().ytBlueprint.Rows){
 			str=string.Empty;
 			str=row["BlueprintID"].YuanColumnText;
 			// Only the first 8 characters are compared, and the first matching row is returned.

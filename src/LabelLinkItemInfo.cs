@@ -97,7 +97,7 @@ public class LabelLinkItemInfo : UnityEngine.MonoBehaviour
 
 	public virtual void LookRideItemInfo(string id)
 	{
-		YuanMemoryDB.YuanRow yuanRow = null;
+		yuan.YuanMemoryDB.YuanRow yuanRow = null;
 		yuanRow = AllManage.InvclStatic.GetRideRowAsID(id);
 		// Mount ids with no matching row leave the panel unchanged.
 		if (!(yuanRow == null)) {

@@ -421,11 +421,11 @@ public class LootTable : MonoBehaviour
 		}
 		else
 		{
-			YuanMemoryDB.YuanRow[] array = null;
+			yuan.YuanMemoryDB.YuanRow[] array = null;
 			UnityScript.Lang.Array array2 = new UnityScript.Lang.Array();
 			array = InventoryControl.GameItem.SelectRowsEqual("ItemLevel", objs[0].ToString());
 			int num3 = 0;
-			YuanMemoryDB.YuanRow[] array3 = array;
+			yuan.YuanMemoryDB.YuanRow[] array3 = array;
 			int length = array3.Length;
 			while (num3 < length)
 			{
@@ -449,15 +449,15 @@ public class LootTable : MonoBehaviour
 			// indexing the empty array fails.
 			if ((object)array2 != null)
 			{
-				YuanMemoryDB.YuanRow yuanRow = null;
+				yuan.YuanMemoryDB.YuanRow yuanRow = null;
 				int num4 = 0;
 				num4 = UnityEngine.Random.Range(0, array2.Count);
 				object obj = array2[num4];
-				if (!(obj is YuanMemoryDB.YuanRow))
+				if (!(obj is yuan.YuanMemoryDB.YuanRow))
 				{
-					obj = RuntimeServices.Coerce(obj, typeof(YuanMemoryDB.YuanRow));
+					obj = RuntimeServices.Coerce(obj, typeof(yuan.YuanMemoryDB.YuanRow));
 				}
-				yuanRow = (YuanMemoryDB.YuanRow)obj;
+				yuanRow = (yuan.YuanMemoryDB.YuanRow)obj;
 				// The prize code is the table ItemID, ",01,", then the level passed in objs[0].
 				useStr = RuntimeServices.op_Addition(RuntimeServices.op_Addition(yuanRow["ItemID"].YuanColumnText, ",01,"), objs[0]);
 			}

@@ -98,7 +98,7 @@ public class MainPersonStatus : XmlControl
     /// This returns true when the id is not yet recorded, which is the reverse of
     /// LookEveryDayActivityIsDone.
     /// </summary>
-    public override bool EveryDayActivityIsGet(string id)
+    public virtual bool EveryDayActivityIsGet(string id)
     {
         StrEveryDayActivity = DBEveryDayActivity.Split(FStr.ToCharArray());
         int i = 0;
@@ -113,7 +113,7 @@ public class MainPersonStatus : XmlControl
         return true;
     }
 
-    public override IEnumerator PrivateStatusInit()
+    public virtual IEnumerator PrivateStatusInit()
     {
         // These frames let the shared managers and the saved row become ready before they are
         // read.
@@ -172,7 +172,7 @@ public class MainPersonStatus : XmlControl
         }
     }
 
-    public override PrivateTask GetPrivateTask(string id)
+    public virtual PrivateTask GetPrivateTask(string id)
     {
         for (int i = 0; i < player.nowTask.Length; i++)
         {
@@ -184,7 +184,7 @@ public class MainPersonStatus : XmlControl
         return null;
     }
 
-    public override int GetBDInfoInt(string bd, int it)
+    public virtual int GetBDInfoInt(string bd, int it)
     {
         int gold = 0;
         try
@@ -200,7 +200,7 @@ public class MainPersonStatus : XmlControl
         }
     }
 
-    public override void SetPlayer(string taskID, string CompletTask, string GetPlace)
+    public virtual void SetPlayer(string taskID, string CompletTask, string GetPlace)
     {
         int i = 0;
         string[] arr = null;
@@ -262,7 +262,7 @@ public class MainPersonStatus : XmlControl
     /// This re-reads the saved row, not player.nowTask, and returns true when no held task has this
     /// id.
     /// </summary>
-    public override bool LookTaskIsGet(string nowID)
+    public virtual bool LookTaskIsGet(string nowID)
     {
         DBTaskStr = (string)InventoryControl.yt.Rows[0]["Task"].YuanColumnText;
         string[] arr = null;
@@ -284,7 +284,7 @@ public class MainPersonStatus : XmlControl
         return true;
     }
 
-    public override void CreateTaskObject(ProducedObject prd)
+    public virtual void CreateTaskObject(ProducedObject prd)
     {
         // Task objects are created only for the local player's own view.
         if (!photonView || !PlayerUtil.isMine(GetComponent<PlayerStatus>().instanceID))
@@ -298,7 +298,7 @@ public class MainPersonStatus : XmlControl
         MainTW.CreateTaskObjectManager(prd.task, prd);
     }
 
-    public override void AddNewTask(MainTask task, int doneNum)
+    public virtual void AddNewTask(MainTask task, int doneNum)
     {
         MainTask task_ = task;
         // LookTaskIsDone returns true when the id is not yet in the finished list, so only new
@@ -322,7 +322,7 @@ public class MainPersonStatus : XmlControl
         }
     }
 
-    public override IEnumerator returnAddNewTask(string taskid)
+    public virtual IEnumerator returnAddNewTask(string taskid)
     {
         // Matching entries are blanked, not removed, so the array never shrinks.
         if (InventoryControl.priyt != null && requestNewTask != null)
@@ -350,7 +350,7 @@ public class MainPersonStatus : XmlControl
         AllManage.UICLStatic.isOpenNpcTalk = false;
     }
 
-    public override bool SetAnyTask(MainTask task, int doneNum)
+    public virtual bool SetAnyTask(MainTask task, int doneNum)
     {
         if (MainTW == null)
         {
@@ -416,7 +416,7 @@ public class MainPersonStatus : XmlControl
         return false;
     }
 
-    public override void FangQiTask(MainTask task)
+    public virtual void FangQiTask(MainTask task)
     {
         MainTask task_ = task;
         PanelStatic.StaticBtnGameManager.RunOpenLoading(() =>
@@ -425,7 +425,7 @@ public class MainPersonStatus : XmlControl
         });
     }
 
-    public override IEnumerator returnTaskGiveUpAsID(string taskid)
+    public virtual IEnumerator returnTaskGiveUpAsID(string taskid)
     {
         // The task looked up here is not used afterwards, so in practice only the reload below has
         // an effect.
@@ -437,7 +437,7 @@ public class MainPersonStatus : XmlControl
         yield return StartCoroutine(PrivateStatusInit());
     }
 
-    public override void UpdateEveryDayActivity(string id)
+    public virtual void UpdateEveryDayActivity(string id)
     {
         if (EveryDayActivityIsGet(id))
         {
@@ -454,7 +454,7 @@ public class MainPersonStatus : XmlControl
         }
     }
 
-    public override void UpdateDBTaskStr()
+    public virtual void UpdateDBTaskStr()
     {
         DBTaskStr = string.Empty;
         for (int i = 0; i < player.nowTask.Length; i++)
@@ -472,7 +472,7 @@ public class MainPersonStatus : XmlControl
         }
     }
 
-    public override void UpdateDBGetPlace()
+    public virtual void UpdateDBGetPlace()
     {
         DBGetPlace = string.Empty;
         for (int i = 0; i < player.doneTaskMap.Length; i++)
@@ -491,7 +491,7 @@ public class MainPersonStatus : XmlControl
         }
     }
 
-    public override void UpdateDBCompletTask()
+    public virtual void UpdateDBCompletTask()
     {
         DBCompletTask = string.Empty;
         for (int i = 0; i < player.doneTaskID.Length; i++)
@@ -506,12 +506,12 @@ public class MainPersonStatus : XmlControl
         }
     }
 
-    public override void  AddNewDoneObject(MainTask task)
+    public virtual void  AddNewDoneObject(MainTask task)
     {
         InRoom.GetInRoomInstantiate().TaskAddNumsAsID(task.id);
     }
 
-    public override IEnumerator returnTaskAddNumsAsID(string taskid)
+    public virtual IEnumerator returnTaskAddNumsAsID(string taskid)
     {
         // The reload runs first so that the progress shown below comes from the server-updated
         // row.
@@ -559,7 +559,7 @@ public class MainPersonStatus : XmlControl
         }
     }
 
-    public override bool LookTaskIsTips(string taskid)
+    public virtual bool LookTaskIsTips(string taskid)
     {
         for (int i = 0; i < tipsComplete.Count; i++)
         {
@@ -571,7 +571,7 @@ public class MainPersonStatus : XmlControl
         return false;
     }
 
-    public override void ShowShouJiTaskNum(string taskid, int num)
+    public virtual void ShowShouJiTaskNum(string taskid, int num)
     {
         for (int i = 0; i < player.nowTask.Length; i++)
         {
@@ -605,11 +605,11 @@ public class MainPersonStatus : XmlControl
         }
     }
 
-    public override void Update()
+    public virtual void Update()
     {        
     }
 
-    public override IEnumerator returnTaskComplet(string taskid)
+    public virtual IEnumerator returnTaskComplet(string taskid)
     {
         MainTask task = MainTW.GetTaskAsId(taskid);
         if (InventoryControl.priyt != null && requestComplet != null)
@@ -625,7 +625,7 @@ public class MainPersonStatus : XmlControl
         yield return StartCoroutine(PrivateStatusInit());
     }
 
-    public override void FirstClickGOBtn()
+    public virtual void FirstClickGOBtn()
     {
         // The first-time guide runs only for a level-1 character with all three task records
         // empty, on the level named Map111.
@@ -634,7 +634,7 @@ public class MainPersonStatus : XmlControl
             MainTW.FirstDaoHang();
         }
     }
-    public override bool CanAddTask()
+    public virtual bool CanAddTask()
     {
         bool i = false;
         for (int j = 0; j < player.nowTask.Length; j++)
@@ -647,7 +647,7 @@ public class MainPersonStatus : XmlControl
         return i;
     }
 
-    public override int GetPlayerNowTaskAsID(string id)
+    public virtual int GetPlayerNowTaskAsID(string id)
     {
         for (int i = 0; i < player.nowTask.Length; i++)
         {
@@ -660,7 +660,7 @@ public class MainPersonStatus : XmlControl
         return 0;
     }
 
-    public override int GetPlayerDoneTaskIDLength()
+    public virtual int GetPlayerDoneTaskIDLength()
     {
         if (player.doneTaskID != null)
         {
@@ -669,7 +669,7 @@ public class MainPersonStatus : XmlControl
         return 0;
     }
 
-    public override void setNowTask(MainTask task)
+    public virtual void setNowTask(MainTask task)
     {
         if (task != null)
         {
@@ -682,7 +682,7 @@ public class MainPersonStatus : XmlControl
     /// This returns true when the id is NOT in the finished list, so a true result means the task
     /// may still be taken or completed.
     /// </summary>
-    public override bool LookTaskIsDone(string id)
+    public virtual bool LookTaskIsDone(string id)
     {
         string[] arrr = player.doneTaskID;
         int i = 0;
@@ -698,7 +698,7 @@ public class MainPersonStatus : XmlControl
         return true;
     }
 
-    public override bool LookEveryDayActivityIsDone(string id)
+    public virtual bool LookEveryDayActivityIsDone(string id)
     {
         string[] arrr = StrEveryDayActivity;
         int i = 0;
@@ -714,7 +714,7 @@ public class MainPersonStatus : XmlControl
         return false;
     }
 
-    public override void LookisGoOn()
+    public virtual void LookisGoOn()
     {
         if (navMA.enabled)
         {
@@ -722,7 +722,7 @@ public class MainPersonStatus : XmlControl
         }
     }
 
-    public override void GoWayNow()
+    public virtual void GoWayNow()
     {
         if (nowTaskGo != null && PlayerUtil.isMine(GetComponent<PlayerStatus>().instanceID))
         {
@@ -782,7 +782,7 @@ public class MainPersonStatus : XmlControl
         }
     }
 
-    public override IEnumerator GoWay()
+    public virtual IEnumerator GoWay()
     {
         if (nowTaskGo != null && PlayerUtil.isMine(GetComponent<PlayerStatus>().instanceID))
         {
@@ -871,7 +871,7 @@ public class MainPersonStatus : XmlControl
         }
     }
 
-    public override void YesDaoHang()
+    public virtual void YesDaoHang()
     {
         for (int i = 0; i < player.nowTask.Length; i++)
         {
@@ -954,7 +954,7 @@ public class MainPersonStatus : XmlControl
         }
     }
 
-    public override IEnumerator YesDaoHangTipsPower(bool isBool)
+    public virtual IEnumerator YesDaoHangTipsPower(bool isBool)
     {
         if (isBool)
         {
@@ -1015,12 +1015,12 @@ public class MainPersonStatus : XmlControl
         PhotonNetwork.DestroyPlayerObjects(PhotonNetwork.player);
     }
 
-    public override void SetNowPortal(TriggerLoadLevel nowPortal)
+    public virtual void SetNowPortal(TriggerLoadLevel nowPortal)
     {
         nowTriggerLL = nowPortal;
     }
 
-    public override void NoDaoHang()
+    public virtual void NoDaoHang()
     {
         // The portal route is offered on refusal only when the current portal's flag is set.
         if (nowTriggerLL!=null&& nowTriggerLL.@bool)
@@ -1029,7 +1029,7 @@ public class MainPersonStatus : XmlControl
         }
     }
 
-    public override IEnumerator GoWay1()
+    public virtual IEnumerator GoWay1()
     {
         if (navMA.enabled==true)
         {
@@ -1052,7 +1052,7 @@ public class MainPersonStatus : XmlControl
             }
         }
     }
-    public override IEnumerator returnLevel()
+    public virtual IEnumerator returnLevel()
     {
         if (PlayerUtil.isMine(GetComponent<PlayerStatus>().instanceID))
         {

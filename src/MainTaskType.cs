@@ -16,4 +16,5 @@ public enum MainTaskType
 	PVPWin = 8,
 	WaKuang = 9,
 	Robot = 10,
+	zhijiezhaobuju = 11,
 }

@@ -33,7 +33,7 @@ public class MainTaskWork : XmlControl
         public int xingxing;
     }
 
-    public override void Awake()
+    public virtual void Awake()
     {
         AllManage.mtwStatic = this;
         // The scene name is expected to carry a three-character map ID starting at index 3. A name
@@ -199,7 +199,7 @@ public class MainTaskWork : XmlControl
     string Fstr = ";";
 
 
-    public override void Main()
+    public virtual void Main()
     {
        
     }
@@ -291,7 +291,7 @@ public class MainTaskWork : XmlControl
         }
     }
 
-    public override void TaskCreateRobot()
+    public virtual void TaskCreateRobot()
     {
         for (int i = 0; i < myTask.Length; i++)
         {
@@ -306,7 +306,7 @@ public class MainTaskWork : XmlControl
     }
 
     //该函数用于显示MainPS.player的任务信息
-    public override void UICLShowTaskInfo()
+    public virtual void UICLShowTaskInfo()
     {
         if (MainPS.player != null)
         {
@@ -319,7 +319,7 @@ public class MainTaskWork : XmlControl
     }
 
     //触发到NPC，且NPC可触发信息；7、主要是跟新信息；过程是3-4-5-6实现的
-    public override void TriggerInfoValue(MainTask task, TaskValueType type)
+    public virtual void TriggerInfoValue(MainTask task, TaskValueType type)
     {
         // Dialogue is only advanced while the player controller is disabled. A trigger that fires
         // while the player is moving freely is ignored.
@@ -330,7 +330,7 @@ public class MainTaskWork : XmlControl
 
     }
 
-    public override void FirstDaoHang()
+    public virtual void FirstDaoHang()
     {
         if (null == beginnersGuide)
         {
@@ -342,11 +342,11 @@ public class MainTaskWork : XmlControl
         }
     }
 
-    public override void ClickGoBtn(string str)
+    public virtual void ClickGoBtn(string str)
     {
     }
 
-    public override void CreateBeginnerGuid()
+    public virtual void CreateBeginnerGuid()
     {
         // The prefab must exist under Resources with exactly this name; otherwise the cast of a
         // null load result leads to a null reference on the next line.
@@ -360,7 +360,7 @@ public class MainTaskWork : XmlControl
     }
 
     //此函数会更新所有任务的信息,包括任务NPC、物体
-    public override void TaskInfoValue(MainTask task, TaskValueType type)
+    public virtual void TaskInfoValue(MainTask task, TaskValueType type)
     {
         //遍历本场景的所有任务，判断任务是否在pp.nowTask数组包含的任务中（id相同）
         for (int i = 0; i < myTask.Length; i++)
@@ -410,7 +410,7 @@ public class MainTaskWork : XmlControl
         }
     }
     //此函数会更新所有任务的信息，不包括任务NPC、物体
-    public override void TaskInfoValue(MainTask[] tasks, TaskValueType type)
+    public virtual void TaskInfoValue(MainTask[] tasks, TaskValueType type)
     {
         foreach (MainTask myt in tasks)
         {
@@ -431,7 +431,7 @@ public class MainTaskWork : XmlControl
         }
     }
 
-    public override void DoneJiaoCheng(int JCID)
+    public virtual void DoneJiaoCheng(int JCID)
     {
         for (int i = 0; i < myTask.Length; i++)
         {
@@ -446,7 +446,7 @@ public class MainTaskWork : XmlControl
         }
     }
 
-    public override void DoneDungeon(string mapID, int mapLevel)
+    public virtual void DoneDungeon(string mapID, int mapLevel)
     {
         for (int i = 0; i < myTask.Length; i++)
         {
@@ -476,7 +476,7 @@ public class MainTaskWork : XmlControl
         }
     }
 
-    public override void DoneKiller()
+    public virtual void DoneKiller()
     {
         for (int i = 0; i < myTask.Length; i++)
         {
@@ -500,7 +500,7 @@ public class MainTaskWork : XmlControl
         }
     }
 
-    public override void DoneWin()
+    public virtual void DoneWin()
     {
         for (int i = 0; i < myTask.Length; i++)
         {
@@ -519,7 +519,7 @@ public class MainTaskWork : XmlControl
         }
     }
 
-    public override void DoneWaKuang(string KuangID)
+    public virtual void DoneWaKuang(string KuangID)
     {
         for (int i = 0; i < myTask.Length; i++)
         {
@@ -552,7 +552,7 @@ public class MainTaskWork : XmlControl
         }
     }
 
-    public override void TaskInfoStepStart()
+    public virtual void TaskInfoStepStart()
     {
         // The first dialogue is used while taking the task (progress 0–1) and the second one while
         // handing it in (progress 2). Index Length-2 is the final prompt line; the last entry is
@@ -590,7 +590,7 @@ public class MainTaskWork : XmlControl
         }
     }
 
-    public override void InTaskInfoStep()
+    public virtual void InTaskInfoStep()
     {
         stepValue = "StepZero";
         UICL.ShowFindWay(OneTask);
@@ -843,7 +843,7 @@ public class MainTaskWork : XmlControl
     /// This is the variant used when an item NPC opens the task. Progress 1 and 2 both show the
     /// first dialogue's prompt line, and only the mode differs (1 accept, 2 complete).
     /// </summary>
-    public override void itemTaskInfoStepStart()
+    public virtual void itemTaskInfoStepStart()
     {
         switch (OneTask.jindu)
         {
@@ -861,7 +861,7 @@ public class MainTaskWork : XmlControl
     }
 
     //为了完成任务框panel的UI操作，所需需要在player中加入任务进度参数；7、更新任务
-    public override void TaskObjectMakerDes()
+    public virtual void TaskObjectMakerDes()
     {
         SceneTaskObjectMaker[] sotm = null;
         // Every existing marker object is removed before new ones are made. Without this, each
@@ -875,7 +875,7 @@ public class MainTaskWork : XmlControl
         }
     }
 
-    public override void TaskObjectMakerInit(MainPlayerStatus player)
+    public virtual void TaskObjectMakerInit(MainPlayerStatus player)
     {
         //销毁之前产生物体
         TaskObjectMakerDes();
@@ -993,7 +993,7 @@ public class MainTaskWork : XmlControl
         PopInit = true;
     }
 
-    public override void ProducePop(string id, int i)
+    public virtual void ProducePop(string id, int i)
     {
         //生成实例后赋值监听id
         if (os.Length > 1)
@@ -1003,7 +1003,7 @@ public class MainTaskWork : XmlControl
     }
 
     //检查任务是否完成
-    public override bool TaskIsNotDone(MainTask task, MainPlayerStatus player)
+    public virtual bool TaskIsNotDone(MainTask task, MainPlayerStatus player)
     {
         int z;
         int j = 0;
@@ -1034,7 +1034,7 @@ public class MainTaskWork : XmlControl
     }
 
     //根据ID返回在myTask数组中位置
-    public override int GetMyTaskTaskAsID(string id)
+    public virtual int GetMyTaskTaskAsID(string id)
     {
         // Null entries are skipped. An id that is not found returns 0, which callers cannot tell
         // apart from a real match at index 0.
@@ -1047,7 +1047,7 @@ public class MainTaskWork : XmlControl
     }
 
     //生成任务物体+参数
-    public override void TaskObjectProduce(MainPlayerStatus player, string thisID)
+    public virtual void TaskObjectProduce(MainPlayerStatus player, string thisID)
     {
         // An empty array is built and then replaced at once by a scene search, so every call
         // searches the scene again for spawn points.
@@ -1170,7 +1170,7 @@ public class MainTaskWork : XmlControl
         }
     }
 
-    public override bool CreateTaskObjectManager(MainTask task, ProducedObject prd)
+    public virtual bool CreateTaskObjectManager(MainTask task, ProducedObject prd)
     {
         for (int i = 0; i < myTask.Length; i++)
         {
@@ -1227,7 +1227,7 @@ public class MainTaskWork : XmlControl
         return false;
     }
 
-    public override void LookNowItemTask()
+    public virtual void LookNowItemTask()
     {
         if ((bool)MainPS)
         {
@@ -1245,7 +1245,7 @@ public class MainTaskWork : XmlControl
     }
 
     //检查物品栏是否存在该ID,物品+1/显示物品已有数量
-    public override bool LookItemTask(string taskid)
+    public virtual bool LookItemTask(string taskid)
     {
         string strs;
         LookUsetask = GetTaskAsId(taskid);
@@ -1279,7 +1279,7 @@ public class MainTaskWork : XmlControl
     }
 
     //检查物品栏是否存在该ID,物品+1/显示物品已有数量
-    public override bool LookItemTask(string taskid, string ItemID)
+    public virtual bool LookItemTask(string taskid, string ItemID)
     {
         LookUsetask = GetTaskAsId(taskid);
         if (LookUsetask != null)
@@ -1303,7 +1303,7 @@ public class MainTaskWork : XmlControl
         return false;
     }
 
-    public override void JianChaItem(string ItemID)
+    public virtual void JianChaItem(string ItemID)
     {
         if ((bool)MainPS)
         {
@@ -1320,7 +1320,7 @@ public class MainTaskWork : XmlControl
         }
     }
 
-    public override void DoneLookItem(string taskID)
+    public virtual void DoneLookItem(string taskID)
     {
         for (int i = 0; i < myTask.Length; i++)
         {
@@ -1335,7 +1335,7 @@ public class MainTaskWork : XmlControl
         }
     }
 
-    public override IEnumerator DJshow(string str)
+    public virtual IEnumerator DJshow(string str)
     {
         // The one-second delay lets the completion dialogue close before the effect plays.
         yield return new WaitForSeconds(1);
@@ -1344,7 +1344,7 @@ public class MainTaskWork : XmlControl
             StartCoroutine(AllManage.timeDJStatic.Show(this.gameObject, "LaterDaojiReturn", "NowDaojiReturn", 6, "messages022", "messages023", "messages024", false));
     }
 
-    public override IEnumerator NowDaojiReturn()
+    public virtual IEnumerator NowDaojiReturn()
     {
         // In a dungeon whose boss is still alive, the player is asked first. ReturnTownNoBoss runs
         // only if they confirm.
@@ -1375,7 +1375,7 @@ public class MainTaskWork : XmlControl
         }
     }
 
-    public override IEnumerator ReturnTownNoBoss()
+    public virtual IEnumerator ReturnTownNoBoss()
     {
         // Three frames pass so that the confirm dialogue that called this has closed first.
         yield return null;
@@ -1419,11 +1419,11 @@ public class MainTaskWork : XmlControl
         PhotonNetwork.DestroyPlayerObjects(PhotonNetwork.player);
     }
 
-    public override void LaterDaojiReturn()
+    public virtual void LaterDaojiReturn()
     {
     }
 
-    public override void FangQiAs(MainTask tsk)
+    public virtual void FangQiAs(MainTask tsk)
     {
         MainPS.FangQiTask(tsk);
         //清除掉npc和同伴的信息
@@ -1452,7 +1452,7 @@ public class MainTaskWork : XmlControl
         }
     }
 
-    public override void FangQiAsID(string tskID)
+    public virtual void FangQiAsID(string tskID)
     {
         foreach (MainTask tk in myTask)
         {
@@ -1480,7 +1480,7 @@ public class MainTaskWork : XmlControl
         }
     }
 
-    public override void FangQiHuoDong(MainTask tsk)
+    public virtual void FangQiHuoDong(MainTask tsk)
     {
         string strs;
         string[] strs1;
@@ -1514,7 +1514,7 @@ public class MainTaskWork : XmlControl
     }
 
     //检查背包DB是否有该物品，有则消耗，return 是否消耗成功
-    public override bool GetAndUseTaskItem(string id, int num, string taskid)
+    public virtual bool GetAndUseTaskItem(string id, int num, string taskid)
     {
         bool j = false;
         int i = 0;
@@ -1574,13 +1574,13 @@ public class MainTaskWork : XmlControl
         return false;
     }
 
-    public override void ShowBagItem()
+    public virtual void ShowBagItem()
     {
 
         StartCoroutine(invcl.ReInitItemItemNo());
     }
 
-    public override GameObject CreateNPC(MainTask task)
+    public virtual GameObject CreateNPC(MainTask task)
     {
         gv = new GameValue();
         gv.task = task;
@@ -1589,7 +1589,7 @@ public class MainTaskWork : XmlControl
         return AllManage.npcclStatic.SetNPCTask(gv);
     }
 
-    public override GameObject CreateNPCLook(MainTask task)
+    public virtual GameObject CreateNPCLook(MainTask task)
     {
         gv = new GameValue();
         gv.task = task;
@@ -1598,7 +1598,7 @@ public class MainTaskWork : XmlControl
         return AllManage.npcclStatic.SetNPCTask(gv);
     }
 
-    public override void CreateMonster(MainTask task)
+    public virtual void CreateMonster(MainTask task)
     {
         // The prefab name is "5", then characters 1–2 of the NPC ID, then "00". An NPC ID of
         // "1230" gives "52300". Changing the template on the prefab asset affects every later
@@ -1617,7 +1617,7 @@ public class MainTaskWork : XmlControl
     }
 
     //默认任务处产生物体
-    public override void CreateMonster(MainTask task, ProducedObject prd)
+    public virtual void CreateMonster(MainTask task, ProducedObject prd)
     {
         prefab = (GameObject)Resources.Load("5" + dgcl.GetNPCIDAsID(int.Parse(task.doneType.Substring(0, 4)).ToString()).Substring(1, 2) + "00", typeof(GameObject));
         gv = new GameValue();
@@ -1640,7 +1640,7 @@ public class MainTaskWork : XmlControl
         }
     }
 
-    public override GameObject CreateMonster(MainTask task, ProducedObject prd, Vector3 pos, int MonsterID)
+    public virtual GameObject CreateMonster(MainTask task, ProducedObject prd, Vector3 pos, int MonsterID)
     {
         prefab = (GameObject)Resources.Load("5" + dgcl.GetNPCIDAsID(int.Parse(task.doneType.Substring(0, 4)).ToString()).Substring(1, 2) + "00", typeof(GameObject));
         gv = new GameValue();
@@ -1671,7 +1671,7 @@ public class MainTaskWork : XmlControl
 
     }
 
-    public override void CreateDaoda(MainTask task)
+    public virtual void CreateDaoda(MainTask task)
     {
 
         if (Dobj == null)
@@ -1688,7 +1688,7 @@ public class MainTaskWork : XmlControl
         obj.SendMessage("SetTask", gv, SendMessageOptions.DontRequireReceiver);
     }
 
-    public override GameObject CreateNPCItem(MainTask task)
+    public virtual GameObject CreateNPCItem(MainTask task)
     {
 
         // The NPC item layout is shifted by one character from the task layout: ID is 0–4, x is
@@ -1712,7 +1712,7 @@ public class MainTaskWork : XmlControl
     }
 
     //任务导航处理
-    public override void FindWay(PrivateTask pt)
+    public virtual void FindWay(PrivateTask pt)
     {
         MainTaskWork dhg = this;
 
@@ -1890,7 +1890,7 @@ public class MainTaskWork : XmlControl
         }
     }
 
-    public override IEnumerator FindToAttack()
+    public virtual IEnumerator FindToAttack()
     {
         // Each call raises findTimes. After the half-second wait only the latest call acts, so
         // repeated Go presses start one attack.
@@ -1916,7 +1916,7 @@ public class MainTaskWork : XmlControl
     }
 
     //GO按钮后去导航
-    public override void GoFindAndTishi(Vector3 vec, MainTask tsk)
+    public virtual void GoFindAndTishi(Vector3 vec, MainTask tsk)
     {
         MainPS.gameObject.SendMessage("UdateAgentTargets", vec, SendMessageOptions.DontRequireReceiver);
     }
@@ -1955,7 +1955,7 @@ public class MainTaskWork : XmlControl
         return closest.transform;
     }
 
-    public override void HuaFeiFanHui()
+    public virtual void HuaFeiFanHui()
     {
         // The confirmation shows level × 200, for example level 12 → 2400, but the charge below
         // passes only the level; the server presumably applies the multiplier.
@@ -1969,11 +1969,11 @@ public class MainTaskWork : XmlControl
         HuaFeiFanHui11();
     }
 
-    public override void nofanhui()
+    public virtual void nofanhui()
     {
     }
 
-    public override void HuaFeiFanHui11()
+    public virtual void HuaFeiFanHui11()
     {
         if (ps == null)
         {
@@ -1986,7 +1986,7 @@ public class MainTaskWork : XmlControl
             AllManage.AllMge.UseNewMoney(yuan.YuanPhoton.UseMoneyType.acc, int.Parse(InventoryControl.yt.Rows[0]["PlayerLevel"].YuanColumnText), 0, string.Empty, this.gameObject, "realHuaFeiFanHui11");
     }
 
-    public override IEnumerator realHuaFeiFanHui11()
+    public virtual IEnumerator realHuaFeiFanHui11()
     {
         InRoom.GetInRoomInstantiate().ActivityPVPRemove();
         MainPersonStatus.FindWayID = ttsk.id;
@@ -2001,7 +2001,7 @@ public class MainTaskWork : XmlControl
         StartCoroutine(AllResources.ar.AllLoadLevel("Loading 1"));
     }
 
-    public override Transform FindSceneObjectAsID(string id)
+    public virtual Transform FindSceneObjectAsID(string id)
     {
         TriggerSts = (TriggerStone[])FindObjectsOfType(typeof(TriggerStone));
         for (int x = 0; x < TriggerSts.Length; x++)
@@ -2014,7 +2014,7 @@ public class MainTaskWork : XmlControl
         return null;
     }
 
-    public override void GoToChuanSongMenAsTask(MainTask tsk)
+    public virtual void GoToChuanSongMenAsTask(MainTask tsk)
     {
         //去传送门的类型为1，也就是npc是对话型；采集运输、去物品都是同一个导航
         if (tsk.taskType != MainTaskType.jiaocheng)
@@ -2038,7 +2038,7 @@ public class MainTaskWork : XmlControl
         }
     }
 
-    public override void FindWay(Vector3 vec)
+    public virtual void FindWay(Vector3 vec)
     {
         //右侧信息信息导航使用
         if (UIControl.mapType != MapType.jingjichang)
@@ -2048,7 +2048,7 @@ public class MainTaskWork : XmlControl
         }
     }
 
-    public override void Gochuansong()
+    public virtual void Gochuansong()
     {
         if (UIControl.mapType != MapType.jingjichang)
             if (chuansongObj)
@@ -2058,7 +2058,7 @@ public class MainTaskWork : XmlControl
             }
     }
 
-    public override void Gochuansong1()
+    public virtual void Gochuansong1()
     {
         if (UIControl.mapType != MapType.jingjichang)
             if (chuansongObj1)
@@ -2068,7 +2068,7 @@ public class MainTaskWork : XmlControl
             }
     }
 
-    public override void FindNPC(MainTask task)
+    public virtual void FindNPC(MainTask task)
     {
         if (UIControl.mapType != MapType.jingjichang)
         {
@@ -2084,7 +2084,7 @@ public class MainTaskWork : XmlControl
         }
     }
 
-    public override void SelectYouMapItem(string mapid, int nandu)
+    public virtual void SelectYouMapItem(string mapid, int nandu)
     {
         int i = 0;
         TaskSceneIcon tk = null;
@@ -2114,7 +2114,7 @@ public class MainTaskWork : XmlControl
     }
 
     //选择一个右侧地图
-    public override void SelectOneMap(string mapID, int nandu)
+    public virtual void SelectOneMap(string mapID, int nandu)
     {
         bool bd = true;
         // Slot 2 (the hero difficulty) starts hidden each time, and MapYouObj is emptied before
@@ -2250,7 +2250,7 @@ public class MainTaskWork : XmlControl
     }
 
     //默认删除右侧多余地图图标
-    public override void MapYouObjInit()
+    public virtual void MapYouObjInit()
     {
         // The array is only replaced here; the icons are reused slot objects and are not
         // destroyed.
@@ -2258,13 +2258,13 @@ public class MainTaskWork : XmlControl
     }
 
     //获取临时队伍信息，根据ID号，导航
-    public override void SetPaiDuiAsID(string teamid)
+    public virtual void SetPaiDuiAsID(string teamid)
     {
         btnGM.GetTempTeam();
         useTeamID = teamid;
     }
 
-    public override void SetPaiDuiAsID2()
+    public virtual void SetPaiDuiAsID2()
     {
         foreach (BtnTeamForCreate team in btnGM.listBtnTeamForTask)
         {
@@ -2306,19 +2306,19 @@ public class MainTaskWork : XmlControl
         }
     }
 
-    public override void setnowMen(TriggerLoadLevel nm)
+    public virtual void setnowMen(TriggerLoadLevel nm)
     {
         nowMen = nm;
     }
 
-    public override void setnowMenBool(bool @bool)
+    public virtual void setnowMenBool(bool @bool)
     {
         if (nowMen)
             nowMen.barOpen = @bool;
     }
 
     //开启传送门
-    public override IEnumerator OpenChuanSongMen(MainPlayerStatus player, int nandu)
+    public virtual IEnumerator OpenChuanSongMen(MainPlayerStatus player, int nandu)
     {
         // Elite difficulty is blocked while the server switch reads "0".
         if (nandu == 1 && InRoom.GetInRoomInstantiate().GetServerSwitchString(yuan.YuanPhoton.BenefitsType.LockElite) == "0")
@@ -2535,7 +2535,7 @@ public class MainTaskWork : XmlControl
     }
 
     //右侧选择地图完毕，选择队伍
-    public override void SelectMapRigthAsID(string str, int nd, TaskSceneIcon TSI)
+    public virtual void SelectMapRigthAsID(string str, int nd, TaskSceneIcon TSI)
     {
         nowTSI = TSI;
         Vector3 rightPos = transRightInfo.localPosition;
@@ -2670,7 +2670,7 @@ public class MainTaskWork : XmlControl
     }
 
     //GO按钮去右侧地图选中关卡
-    public override void GoMapRigthAsInt()
+    public virtual void GoMapRigthAsInt()
     {
         if (nowTSI != null)
         {
@@ -2692,7 +2692,7 @@ public class MainTaskWork : XmlControl
         StartCoroutine(AllManage.UICLStatic.StoreOpenMoveOn());
     }
 
-    public override void GoSaoDang()
+    public virtual void GoSaoDang()
     {
         // A full bag blocks sweeping because sweeps give items.
         if (AllManage.InvclStatic.isBagFull())
@@ -2750,7 +2750,7 @@ public class MainTaskWork : XmlControl
     }
 
 
-    public override void ShowUseMoney()
+    public virtual void ShowUseMoney()
     {
         // Difficulty 2 uses cost mode 2 and its own callback; all others use mode 1.
         if (SaoDangNanDu != 2)
@@ -2759,25 +2759,25 @@ public class MainTaskWork : XmlControl
             AllManage.AllMge.TipsMoney(yuan.YuanPhoton.UseMoneyType.SaoDangCost, int.Parse(AllManage.dungclStatic.getMapLevel(SaoDangMapID, SaoDangNanDu)), 2, string.Empty, this.gameObject, "ShowTipsNowTwo");
     }
 
-    public override void ShowTipsNow(object[] objs)
+    public virtual void ShowTipsNow(object[] objs)
     {
         string ss = null;
         ss = string.Format("{0} {1} {2}", AllManage.AllMge.Loc.Get("info1224"), objs[2], AllManage.AllMge.Loc.Get("meg0081"));
         AllManage.qrStatic.ShowQueRen(this.gameObject, "returnMoneyNow", string.Empty, ss);
     }
 
-    public override void ShowTipsNowTwo(object[] objs)
+    public virtual void ShowTipsNowTwo(object[] objs)
     {
         string ss = null;
         ss = string.Format("{0} {1} {2}", AllManage.AllMge.Loc.Get("info1224"), objs[2], AllManage.AllMge.Loc.Get("meg0081"));
         AllManage.qrStatic.ShowQueRen(this.gameObject, "returnMoneyNowTwo", string.Empty, ss);
     }
 
-    public override void ClickMapNoSao()
+    public virtual void ClickMapNoSao()
     {
     }
 
-    public override IEnumerator YesSao()
+    public virtual IEnumerator YesSao()
     {
         yield return null;
         if (nowTSI != null)
@@ -2791,7 +2791,7 @@ public class MainTaskWork : XmlControl
         }
     }
 
-    public override void SaoDangStart()
+    public virtual void SaoDangStart()
     {
         // These behaviour values are set before every sweep start, whether or not any sweeps
         // remain.
@@ -2821,31 +2821,31 @@ public class MainTaskWork : XmlControl
         }
     }
 
-    public override void realSaoDangStart()
+    public virtual void realSaoDangStart()
     {
         // The sweep countdown lasts 180 seconds, with callbacks for speed-up, give up and finish.
         StartCoroutine(AllManage.SaoDangDJstatic.Show(this.gameObject, "OtherNowSao", "GiveUpSaoDang", "NowSaoDang", 180, "messages034", "messages035", "messages036", false));
     }
 
-    public override void NowSaoDang()
+    public virtual void NowSaoDang()
     {
         AllManage.AllMge.CostNewPower(yuan.YuanPhoton.CostPowerType.SaoDangPowerCost, costSaoDangPower, 0, string.Empty, this.gameObject, "ShowUseMoney");
     }
 
-    public override void returnMoneyNow()
+    public virtual void returnMoneyNow()
     {
         // Loading is shown while the server runs the hunt, with cost mode 1.
         PanelStatic.StaticBtnGameManager.RunOpenLoading(new System.Action(() => InRoom.GetInRoomInstantiate().getHuntingMap(
             int.Parse(dungcl.getMapLevel(SaoDangMapID, SaoDangNanDu)), SaoDangMapID, SaoDangNanDu, 1)));
     }
 
-    public override void returnMoneyNowTwo()
+    public virtual void returnMoneyNowTwo()
     {
         PanelStatic.StaticBtnGameManager.RunOpenLoading(new System.Action(() => InRoom.GetInRoomInstantiate().getHuntingMap(
             int.Parse(dungcl.getMapLevel(SaoDangMapID, SaoDangNanDu)), SaoDangMapID, SaoDangNanDu, 2)));
     }
 
-    public override void returnNowSaoDang()
+    public virtual void returnNowSaoDang()
     {
         AllManage.dungclStatic.mtwMapID = SaoDangMapID;
         DungeonControl.NowMapLevel = SaoDangNanDu;
@@ -2855,20 +2855,20 @@ public class MainTaskWork : XmlControl
 
 
 
-    public override void ClearDungeon()
+    public virtual void ClearDungeon()
     {
         AllManage.SaoDangDJstatic.parentTanKuang.SetActiveRecursively(false);
         AllManage.dungclStatic.DoneCard();
         AllManage.tsStatic.Show("tips074");
     }
 
-    public override void GiveUpSaoDang()
+    public virtual void GiveUpSaoDang()
     {
         AllManage.SaoDangDJstatic.parentTanKuang.SetActiveRecursively(false);
         AllManage.tsStatic.Show("tips075");
     }
 
-    public override void OtherNowSao()
+    public virtual void OtherNowSao()
     {
         if (PlayerPrefs.GetInt("ConsumerTip", 0) == 1)
             AllManage.AllMge.TipsMoney(yuan.YuanPhoton.UseMoneyType.RmSaoDangCost, DungeonControl.level, 0, string.Empty, this.gameObject, "buyNowSaoTips");
@@ -2876,12 +2876,12 @@ public class MainTaskWork : XmlControl
             buyNowSao();
     }
 
-    public override void buyNowSaoTips(object[] objs)
+    public virtual void buyNowSaoTips(object[] objs)
     {
         AllManage.qrStatic.ShowBuyQueRen1(this.gameObject, "buyNowSao", string.Empty, AllManage.AllMge.Loc.Get("info305") + string.Empty + objs[2] + AllManage.AllMge.Loc.Get("info306") + string.Empty);
     }
 
-    public override void buyNowSao()
+    public virtual void buyNowSao()
     {
         if (ps == null)
         {
@@ -2891,7 +2891,7 @@ public class MainTaskWork : XmlControl
         AllManage.AllMge.UseNewMoney(yuan.YuanPhoton.UseMoneyType.RmSaoDangCost, DungeonControl.level, 0, string.Empty, this.gameObject, "realbuyNowSao");
     }
 
-    public override void realbuyNowSao()
+    public virtual void realbuyNowSao()
     {
         InRoom.GetInRoomInstantiate().SetSetPlayerBehavior(yuan.YuanPhoton.PlayerBehaviorType.CacheCancelAttackStone, (40).ToString());
         // Each bought speed-up adds one to the sweep dialog's count, then charges stamina again.
@@ -2899,7 +2899,7 @@ public class MainTaskWork : XmlControl
         NowSaoDang();
     }
 
-    public override void GoMapRightTeam()
+    public virtual void GoMapRightTeam()
     {
         //跳转正常---------
         if (nowTSI != null)
@@ -2915,7 +2915,7 @@ public class MainTaskWork : XmlControl
     }
 
 
-    public override void GoMapTeamRetrun()
+    public virtual void GoMapTeamRetrun()
     {
 
         // The team panel is closed only when no team leader confirmation is pending; otherwise
@@ -2939,7 +2939,7 @@ public class MainTaskWork : XmlControl
         }
     }
 
-    public override void MapRightObjInit()
+    public virtual void MapRightObjInit()
     {
         MapYouObjInit();
         for (int i = 0; i < MapRightObj.length; i++)
@@ -2951,25 +2951,25 @@ public class MainTaskWork : XmlControl
         MapRightObj = new UnityScript.Lang.Array(0);
     }
 
-    public override void ShowDoneTaskName(string str)
+    public virtual void ShowDoneTaskName(string str)
     {
         particDoneTask.Emit();
         AllManage.tsStatic.Show1("[ffff00] " + AllManage.AllMge.Loc.Get("messages152") + str + AllManage.AllMge.Loc.Get("messages153"));
         AllManage.tsStatic.LiaoTian(AllManage.AllMge.Loc.Get("messages152") + str + AllManage.AllMge.Loc.Get("messages153"), Color.yellow);
     }
 
-    public override void ShowGetTaskName(string str)
+    public virtual void ShowGetTaskName(string str)
     {
         AllManage.tsStatic.Show1("[ffff00] " + AllManage.AllMge.Loc.Get("messages152") + str + AllManage.AllMge.Loc.Get("messages154"));
         AllManage.tsStatic.LiaoTian(AllManage.AllMge.Loc.Get("messages152") + str + AllManage.AllMge.Loc.Get("messages154"), Color.yellow);
     }
 
-    public override void ShowGetItemName(string str)
+    public virtual void ShowGetItemName(string str)
     {
         AllManage.tsStatic.LiaoTian(AllManage.AllMge.Loc.Get("info278") + str, Color.yellow);
     }
 
-    public override void InTaskInfoStep1()
+    public virtual void InTaskInfoStep1()
     {
         if (Step >= OneTask.dialog.Length - 1 && OneTask.jindu == 0 && !isItemNPC)
         {
@@ -3191,11 +3191,11 @@ public class MainTaskWork : XmlControl
     }
 
     //首次提示-引导WAA
-    public override void BeginnerGuideClickTalkBtn()
+    public virtual void BeginnerGuideClickTalkBtn()
     {
     }
 
-    public override void SetObj(AwakeSet AS)
+    public virtual void SetObj(AwakeSet AS)
     {
         MapYouParent = AS.MapYouParent;
         UiGidYou = AS.UiGidYou;
@@ -3219,7 +3219,7 @@ public class MainTaskWork : XmlControl
         LabelTemTeamGO = AS.LabelTemTeamGO;
     }
 
-    public override IEnumerator show0()
+    public virtual IEnumerator show0()
     {
         yield return null;
         yield return null;
@@ -3234,7 +3234,7 @@ public class MainTaskWork : XmlControl
 
     public PanelActivity pa;
     public MainTask HDtsk;
-    public override void SetHuoDongTask()
+    public virtual void SetHuoDongTask()
     {
         int i = 0;
         MainTask tsk = null;
@@ -3391,7 +3391,7 @@ public class MainTaskWork : XmlControl
         }
     }
 
-    public override int GetTaskLevel(string str)
+    public virtual int GetTaskLevel(string str)
     {
         try
         {
@@ -3409,7 +3409,7 @@ public class MainTaskWork : XmlControl
         }
     }
 
-    public override void BtnTaskTempTeamAdd()
+    public virtual void BtnTaskTempTeamAdd()
     {
         // A new temp team is made only if no team state is pending; otherwise the current one is
         // left first.
@@ -3427,7 +3427,7 @@ public class MainTaskWork : XmlControl
         }
     }
 
-    public override void AddActivitiesTask(string taskid)
+    public virtual void AddActivitiesTask(string taskid)
     {
         // The taskid argument is ignored; the last server task ID is used.
         StartCoroutine(MainPS.returnAddNewTask(serverNowTaskID));

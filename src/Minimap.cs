@@ -155,7 +155,7 @@ public class Minimap : Song
     /// Rebuilds the boss markers from scratch and destroys any earlier ones, so calling it again
     /// does not leave stale dots. Only boss1 and boss2 spawn points get a marker.
     /// </summary>
-    public override void CreateBossDot()
+    public virtual void CreateBossDot()
     {
         int i;
         int j;
@@ -197,7 +197,7 @@ public class Minimap : Song
     /// Marker i follows BossSptArray[i]. A spawn whose Transform has been destroyed has its marker
     /// parked at y 300.
     /// </summary>
-    public override void UpdateBossPosition()
+    public virtual void UpdateBossPosition()
     {
         for (int i = 0; i < BossSptArray.Count; i++)
         {
@@ -227,7 +227,7 @@ public class Minimap : Song
     /// Only NPCs with canFuhao get a task marker. As with the boss markers, earlier markers are
     /// destroyed before rebuilding.
     /// </summary>
-    public override void CreateTaskDot()
+    public virtual void CreateTaskDot()
     {
         int i;
         int j;
@@ -272,7 +272,7 @@ public class Minimap : Song
             TaskTrans[j].localPosition = new Vector3(TaskTrans[j].localPosition.x, TaskTrans[j].localPosition.y, 0);
         }
     }
-    public override void UpdateTaskPosition()
+    public virtual void UpdateTaskPosition()
     {
         for (int i = 0; i < TaskSptArray.Count; i++)
         {
@@ -297,7 +297,7 @@ public class Minimap : Song
     /// One scan runs before GreatReddot because the number of red dots is taken from MonsterSpt.
     /// The repeating rescans and position updates reuse those dots.
     /// </summary>
-    public override void upMonsterdots()
+    public virtual void upMonsterdots()
     {
         UpdateMonster();
         GreatReddot();
@@ -307,7 +307,7 @@ public class Minimap : Song
     /// <summary>
     /// Seven teammate dots are made once and reused. Teammates beyond the seventh are not drawn.
     /// </summary>
-    public override void CreatTeamDot()
+    public virtual void CreatTeamDot()
     {
         PlayerSpt = new Transform[7];
         for (int i = 0; i < 7; i++)
@@ -319,7 +319,7 @@ public class Minimap : Song
             PlayerSpt[i].localPosition = new Vector3(PlayerSpt[i].localPosition.x, PlayerSpt[i].localPosition.y, 0);
         }
     }
-    public override void Updateteamposition()
+    public virtual void Updateteamposition()
     {
         // In the arena (jingjichang), teammates are matched by PVP team name. Elsewhere they are
         // matched by TeamID.
@@ -414,7 +414,7 @@ public class Minimap : Song
         return player;
     }
 
-    public override void ChangeRemoteNum(int i)
+    public virtual void ChangeRemoteNum(int i)
     {
         remotenum = i;
     }
@@ -422,7 +422,7 @@ public class Minimap : Song
     /// Stores this client's own cell ID for SeePlayer, then broadcasts it. PhotonTargets.All
     /// includes the sender, so its own table is updated as well.
     /// </summary>
-    public override void UpDatePositiontable(int PlayerID, string PositionID)
+    public virtual void UpDatePositiontable(int PlayerID, string PositionID)
     {
         selfppID = PositionID;
         photonView.RPC("SynPositiontable", PhotonTargets.All, PlayerID, PositionID);
@@ -432,7 +432,7 @@ public class Minimap : Song
     /// Entries are keyed by Photon player ID. A repeated ID overwrites the older cell.
     /// </summary>
     [RPC()]
-    public override void SynPositiontable(int PlayerID, string PositionID)
+    public virtual void SynPositiontable(int PlayerID, string PositionID)
     {
         if (Positiontable.ContainsKey(PlayerID))
             Positiontable[PlayerID] = PositionID;
@@ -445,7 +445,7 @@ public class Minimap : Song
     /// +1 to form the nine neighbouring cells. For example, "1520" gives the IDs from "1419" to
     /// "1621". The parts are not zero-padded.
     /// </summary>
-    public override void SeePlayer()
+    public virtual void SeePlayer()
     {
         int i;
         for (i = 0; i < 3; i++)
@@ -493,7 +493,7 @@ public class Minimap : Song
     /// qualifies, nothing else is added. Otherwise the free slots are filled with live objects
     /// tagged Enemy, limited to the array length, which equals the spawn count.
     /// </summary>
-    public override void UpdateMonster()
+    public virtual void UpdateMonster()
     {
         MonsterSp = (MonsterSpawn[])FindObjectsOfType(typeof(MonsterSpawn));
         Monsters = GameObject.FindGameObjectsWithTag("Enemy");
@@ -523,7 +523,7 @@ public class Minimap : Song
     /// <summary>
     /// NPC dots are placed once and never moved, which suits NPCs that stay in place.
     /// </summary>
-    public override void UpdateNPCposition()
+    public virtual void UpdateNPCposition()
     {
         NPC = GameObject.FindGameObjectsWithTag("NPC");
         Transform[] NPCSpt = null;
@@ -547,7 +547,7 @@ public class Minimap : Song
     /// The first TriggerLoadLevel is shown as ePortal, falling back to the TriggerExit when there
     /// is none. A second TriggerLoadLevel, if present, is shown as mPortal.
     /// </summary>
-    public override void UpdatePortalosition()
+    public virtual void UpdatePortalosition()
     {
         Portal = (TriggerLoadLevel[])FindObjectsOfType(typeof(TriggerLoadLevel));
         ExitPortal = (TriggerExit)FindObjectOfType(typeof(TriggerExit));
@@ -587,7 +587,7 @@ public class Minimap : Song
     /// The dot count is fixed by MonsterSpt at creation time. Later calls to UpdateMonster do not
     /// add or remove dots.
     /// </summary>
-    public override void GreatReddot()
+    public virtual void GreatReddot()
     {
         Monsterdot = new Transform[MonsterSpt.Length];
         for (int i = 0; i < MonsterSpt.Length; i++)
@@ -603,7 +603,7 @@ public class Minimap : Song
     /// A null slot in MonsterSpt parks its dot at y 200. Any exception thrown during the pass ends
     /// that pass silently.
     /// </summary>
-    public override void Updateposition()
+    public virtual void Updateposition()
     {
         try
         {
@@ -629,7 +629,7 @@ public class Minimap : Song
     /// The position is truncated to whole units before mapping, so the dot and the coordinate label
     /// show the same values.
     /// </summary>
-    public override void UpSelfdot()
+    public virtual void UpSelfdot()
     {
         if (PlayerStatus.MainCharacter)
         {

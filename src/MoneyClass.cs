@@ -1,4 +1,5 @@
 using UnityEngine;
+using yuan.YuanPhoton;
 
 [System.Serializable]
 public class MoneyClass

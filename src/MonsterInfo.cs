@@ -8,7 +8,7 @@ public class MonsterInfo : MonoBehaviour
     public GameNMInfo monsterInfo;
     public int useALevel;
 
-    public virtual void SetMonsterInfo(YuanMemoryDB.YuanRow rows)
+    public virtual void SetMonsterInfo(yuan.YuanMemoryDB.YuanRow rows)
     {
         // Picks a level change of -1, 0 or 1 and a RandLevel of 0 to 9, since Random.Range on ints
         // excludes the upper bound.
@@ -19,7 +19,7 @@ public class MonsterInfo : MonoBehaviour
     /// Builds monsterInfo from one table row, pushes level, type, map and level change to
     /// MonsterStatus, then loads skills only for levels below 3.
     /// </summary>
-    public virtual void SetMonsterInfo(YuanMemoryDB.YuanRow rows, int UsedLevelChange, int RandLevel, int NumPlayer)
+    public virtual void SetMonsterInfo(yuan.YuanMemoryDB.YuanRow rows, int UsedLevelChange, int RandLevel, int NumPlayer)
     {
         monsterInfo = new GameNMInfo();
         monsterInfo.name = rows["NPCName"].YuanColumnText;
@@ -62,7 +62,7 @@ public class MonsterInfo : MonoBehaviour
     /// Returns the fallback when the column is absent or the text can't be parsed, so a bad cell
     /// gives 0 rather than stopping the load.
     /// </summary>
-    public virtual int GetSKInfoInt(string bd, int it, YuanMemoryDB.YuanRow rows)
+    public virtual int GetSKInfoInt(string bd, int it, yuan.YuanMemoryDB.YuanRow rows)
     {
         try
         {

@@ -310,17 +310,17 @@ public class OtherPlayerInfo : MonoBehaviour {
 		}
 		switch(hAttr.hType)
 		{
-		case(holeType.atk):
+		case(holeType.Attack):
 			// value/EquipBei is float division, so the result is truncated once per addition.
 			EquipStatus[0] = (int)(EquipStatus[0] + value/EquipBei);
 			break;
-		case(holeType.zhuanzhu):
+		case(holeType.Focus):
 			EquipStatus[3] = (int)(EquipStatus[3] + value/EquipBei);
 			break;
-		case(holeType.baoji):
+		case(holeType.Critical):
 			EquipStatus[4] = (int)(EquipStatus[4] + value/EquipBei);
 			break;
-		case(holeType.def):
+		case(holeType.Defense):
 			EquipStatus[2] = (int)(EquipStatus[2] + value/EquipBei);
 			break;
 		case(holeType.mokang):

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityScript.Lang;
 using yuan.YuanPhoton;
+using yuan.YuanMemoryDB;
 
 /// <summary>
 /// Drives the PvP panel's duel and battlefield entries, the arena and offline-opponent buttons, and

@@ -101,7 +101,7 @@ public class PlayerAI : Song {
 	}
 	
 	public
-	override void SwitchAttack()
+	virtual void SwitchAttack()
 	{
 		if (UnityEngine.PlayerPrefs.GetInt("AutoAttack", 0) == 1)
 		{
@@ -114,7 +114,7 @@ public class PlayerAI : Song {
 	}
 	
 	public
-	override void AutoAttackSimple()
+	virtual void AutoAttackSimple()
 	{
 		if (AllManage.SkillCLStatic == null)
 		{
@@ -135,7 +135,7 @@ public class PlayerAI : Song {
 	}
 	
 	public
-	override void AutoTrusteeship()
+	virtual void AutoTrusteeship()
 	{
 		if (AllManage.dungclStatic.isAutoAttackDungeonClear())
 		{
@@ -163,7 +163,7 @@ public class PlayerAI : Song {
 	}
 	
 	public
-	override System.Collections.IEnumerator StartAI()
+	virtual System.Collections.IEnumerator StartAI()
 	{
 		if (!AutoAI && Status)
 		{
@@ -283,7 +283,7 @@ public class PlayerAI : Song {
 	}
 	
 	public
-	override bool GetCondition()
+	virtual bool GetCondition()
 	{
 		if (joy == null && PlayerStatus.MainCharacter)
 		{
@@ -385,13 +385,13 @@ public class PlayerAI : Song {
 	}
 	
 	public
-	override void Update()
+	virtual void Update()
 	{
 		
 	}
 	
 	public
-	override void GouMai()
+	virtual void GouMai()
 	{
 		if (UnityEngine.PlayerPrefs.GetInt("ConsumerTip", 0) == 1)
 		{
@@ -404,7 +404,7 @@ public class PlayerAI : Song {
 	}
 	
 	public
-	override void YesMai()
+	virtual void YesMai()
 	{
 		if (Status == null && PlayerStatus.MainCharacter)
 		{
@@ -414,20 +414,20 @@ public class PlayerAI : Song {
 	}
 	
 	public
-	override void realYesMai()
+	virtual void realYesMai()
 	{
 		InRoom.GetInRoomInstantiate().SetSetPlayerBehavior(yuan.YuanPhoton.PlayerBehaviorType.client_AI_Pause__stype_int__value_string, 38.ToString());
 		AddTuoGuanTime();
 	}
 	
 	public
-	override void NoMai()
+	virtual void NoMai()
 	{
 		
 	}
 	
 	public
-	override void AddTuoGuanTime()
+	virtual void AddTuoGuanTime()
 	{
 		if (Status == null && PlayerStatus.MainCharacter)
 		{
@@ -439,7 +439,7 @@ public class PlayerAI : Song {
 	}
 	
 	public
-	override int CanSeeTarget()
+	virtual int CanSeeTarget()
 	{
 		var a = this;
 		targetp = a.FindClosestEnemy();
@@ -460,7 +460,7 @@ public class PlayerAI : Song {
 	}
 	
 	public
-	override System.Collections.IEnumerator Idle()
+	virtual System.Collections.IEnumerator Idle()
 	{
 		// When no enemy is known, the nearest uncleared spawn point that can still spawn is used
 		// as the destination.
@@ -498,7 +498,7 @@ public class PlayerAI : Song {
 	}
 	
 	public
-	override System.Collections.IEnumerator FindTarget()
+	virtual System.Collections.IEnumerator FindTarget()
 	{
 		TempPos = FindClosestEnemy().position;
 		// AttackFindeWayPos is computed here, but the agent is sent to TempPos itself.
@@ -519,13 +519,13 @@ public class PlayerAI : Song {
 	}
 	
 	public
-	override void UseXueping()
+	virtual void UseXueping()
 	{
 		xuepinbutton.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 	}
 	
 	public
-	override System.Collections.IEnumerator Attack()
+	virtual System.Collections.IEnumerator Attack()
 	{
 		// The effective speed is the product of the base agent speed and both controller
 		// multipliers. For example, 3.5 × 1 × 1.2 gives 4.2.
@@ -627,13 +627,13 @@ public class PlayerAI : Song {
 	}
 	
 	public
-	override void Attackn()
+	virtual void Attackn()
 	{
 		StartCoroutine_Auto(AllManage.SkillCLStatic.AttackSimple());
 	}
 	
 	public
-	override void Findway(
+	virtual void Findway(
 	UnityEngine.Vector3 targetPosition)
 	{
 		agent.enabled =true;
@@ -726,7 +726,7 @@ public class PlayerAI : Song {
 	}
 	
 	public
-	override bool BreakAutoAttack()
+	virtual bool BreakAutoAttack()
 	{
 		if (joy == null && PlayerStatus.MainCharacter)
 		{
@@ -749,13 +749,13 @@ public class PlayerAI : Song {
 	}
 	
 	public
-	override float GetStarspeed()
+	virtual float GetStarspeed()
 	{
 		return Starspeed;
 	}
 	
 	public
-	override void StopAutoAttack()
+	virtual void StopAutoAttack()
 	{
 		// This only clears the flags. The running loop ends when it next calls GetCondition, which
 		// returns false while AutoAIType is AutoNON.

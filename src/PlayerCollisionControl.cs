@@ -12,7 +12,7 @@ public class PlayerCollisionControl : XmlControl
     /// <summary>
     /// Empty coroutine with no start-up work.
     /// </summary>
-    public virtual IEnumerator Start()
+    public override IEnumerator Start()
     {
         yield break;
     }

@@ -387,7 +387,7 @@ public class PlayerInfoInit : MonoBehaviour {
 		int value = 0;
 		// The socket id is "81" + hole type + value. The whole table is scanned and the last match
 		// wins. If nothing matches, value stays 0.
-		foreach(YuanMemoryDB.YuanRow row in InventoryControl.GameItem.Rows){
+		foreach(yuan.YuanMemoryDB.YuanRow row in InventoryControl.GameItem.Rows){
 			string temp = null;
 			temp = "81"+((int)hAttr.hType).ToString()+hAttr.hValue.ToString();
 			if(row["ItemID"].YuanColumnText==temp){
@@ -396,18 +396,18 @@ public class PlayerInfoInit : MonoBehaviour {
 		}
 		
 		switch(hAttr.hType){
-			case holeType.atk:
+			case holeType.Attack:
 				// value and EquipBei are int and float, so the division is float and is truncated
 				// once.
 				EquipStatus[0] = (int)(EquipStatus[0] + value/EquipBei);
 				break;
-			case holeType.zhuanzhu:
+			case holeType.Focus:
 				EquipStatus[3] = (int)(EquipStatus[3] + value/EquipBei);
 				break;
-			case holeType.baoji:
+			case holeType.Critical:
 				EquipStatus[4] =(int)(EquipStatus[4] + value/EquipBei);
 				break;
-			case holeType.def:
+			case holeType.Defense:
 				EquipStatus[2] = (int)(EquipStatus[2] + value/EquipBei);
 				break;
 			case holeType.mokang:

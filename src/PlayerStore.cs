@@ -1,5 +1,4 @@
 using UnityEngine;
-using EventCallbackSystem;
 using yuan;
 using yuan.YuanPhoton;
 

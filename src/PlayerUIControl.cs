@@ -1,5 +1,4 @@
 using UnityEngine;
-using EventCallbackSystem;
 
 [System.Serializable]
 public class PlayerUIControl : MonoBehaviour

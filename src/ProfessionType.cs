@@ -9,4 +9,5 @@ public enum ProfessionType
 	Soldier = 1,
 	Robber = 2,
 	Master = 3,
+	NON = 0,
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using yuan.YuanMemberDatabase;
 
 
 	[System.Serializable]

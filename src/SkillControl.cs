@@ -103,7 +103,7 @@ public class SkillControl : MonoBehaviour
 	{
         for (var i = 0; i < personSkills.Length; i++)
 		{
-			foreach( YuanMemoryDB.YuanRow row in YuanUnityPhoton.GetYuanUnityPhotonInstantiate().ytPlayerSkill.Rows )
+			foreach( yuan.YuanMemoryDB.YuanRow row in YuanUnityPhoton.GetYuanUnityPhotonInstantiate().ytPlayerSkill.Rows )
 			{
 				if (row["proType"].YuanColumnText == InventoryControl.yt.Rows[0]["ProID"].YuanColumnText && row["skillId"].YuanColumnText == i.ToString())
 				{
@@ -118,7 +118,7 @@ public class SkillControl : MonoBehaviour
 	/// fields by ",". Field 3 is the required player level and field 2 the gold cost, so
 	/// "a,b,200,10" gives level 10 and gold 200.
 	/// </summary>
-	public virtual void rearSkillInit(YuanMemoryDB.YuanRow rows,PersonSkill personSkill)
+	public virtual void rearSkillInit(yuan.YuanMemoryDB.YuanRow rows,PersonSkill personSkill)
 	{
 		string[] unixStr = null;
 		string[] Ustr={";"};

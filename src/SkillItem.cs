@@ -56,7 +56,7 @@ public class SkillItem : Song
 	public bool thisSkillCanUpDate;
     public GameObject[] ZhiXianButtonParent;
 
-	public IEnumerator Start()
+	public override IEnumerator Start()
 	{
 		// Bar slots start empty and wait for SetButton to refill them from saved data.
 		if(myType == MoveType.to)

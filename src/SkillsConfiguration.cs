@@ -17,7 +17,7 @@ public class SkillsConfiguration : MonoBehaviour {
 	public ActiveSkill aSkillRangerTiShen;
 	public ActiveSkill aSkillMasterTiShen;
 	[System.NonSerialized]
-	public static YuanMemoryDB.YuanTable PlayerSkill = new YuanMemoryDB.YuanTable("ytPlayerSkill1","id");
+	public static yuan.YuanMemoryDB.YuanTable PlayerSkill = new yuan.YuanMemoryDB.YuanTable("ytPlayerSkill1","id");
 	
 	public virtual void Start () {
 		// Replaces the static placeholder table with the shared loaded one before any class tables

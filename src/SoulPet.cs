@@ -34,7 +34,7 @@ public class SoulPet : MonoBehaviour {
 		
 		SoulPetAI SoulAI = (SoulPetAI)cc.GetComponent(typeof(SoulPetAI));
 		SoulAI.Settargetm(transform);
-		SoulAI.rs = SoulCon.rs;
+		SoulAI.Soul = SoulCon.rs;
 		
 		ExitGames.Client.Photon.Hashtable _values = new ExitGames.Client.Photon.Hashtable();
 		_values.Add("Pet", i);

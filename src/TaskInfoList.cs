@@ -37,12 +37,12 @@ public class TaskInfoList : Song
     public UIPanel TaskPanel;
     public UIControl uicl;
 
-    public virtual void Awake()
+    public override void Awake()
     {
         AllManage.taskILStatic = this;
     }
 
-    public virtual IEnumerator Start()
+    public override IEnumerator Start()
     {
         nowTaskInfo = null;
         TweenTaskAll.Play(false);

@@ -62,7 +62,7 @@ public class TaskJiaoChengControl : Song
         return UnityRuntimeServices.EmptyEnumerator;
     }
 
-    public override void CreateRobot()
+    public virtual void CreateRobot()
     {
         // The flag is cleared before and after PlayerShowInfo so robots are created at most once
         // per trip to the instructor map.
@@ -77,7 +77,7 @@ public class TaskJiaoChengControl : Song
             canInstantiatePlayer = false;
     }
 
-    public override IEnumerator CreateRobot2()
+    public virtual IEnumerator CreateRobot2()
     {
         if (TaskJiaoChengControl.canInstantiatePlayer)
             TaskJiaoChengControl.canInstantiatePlayer = false;
@@ -138,7 +138,7 @@ public class TaskJiaoChengControl : Song
             TaskJiaoChengControl.canInstantiatePlayer = false;
     }
 
-    public override void CreateTeamPlayer(yuan.YuanMemoryDB.YuanTable ytFuben, int proid)
+    public virtual void CreateTeamPlayer(yuan.YuanMemoryDB.YuanTable ytFuben, int proid)
     {
         GameObject clone = null;
         string teamName = null;
@@ -175,7 +175,7 @@ public class TaskJiaoChengControl : Song
         clone.SendMessage("SetPlayerInfoAsYt", ytFuben, SendMessageOptions.DontRequireReceiver);
     }
 
-    public override IEnumerator SelectJiaoChengAsID(int id)
+    public virtual IEnumerator SelectJiaoChengAsID(int id)
     {
         JiaoChengID = id;
         step = 0;
@@ -223,7 +223,7 @@ public class TaskJiaoChengControl : Song
         StartCoroutine_Auto(ShowJiaoCheng());
     }
 
-    public override void Update()
+    public virtual void Update()
     {
         // Keeps main button 1 shown every frame during step 0 of lesson 3, since the lesson points
         // at it.
@@ -231,34 +231,34 @@ public class TaskJiaoChengControl : Song
             AllManage.UICLStatic.ButtonsShowZhu[1].SetActiveRecursively(true);
     }
 
-    public override void charBarText()
+    public virtual void charBarText()
     {
         AllManage.tsStatic.LiaoTian(AllManage.AllMge.Loc.Get("info731"), Color.red);
     }
 
-    public override void TeamJiaoCheng1()
+    public virtual void TeamJiaoCheng1()
     {
         AllManage.qrStatic.ShowQueRen(gameObject, "YesTeam", string.Empty, "info730");
     }
 
-    public override IEnumerator YesTeam()
+    public virtual IEnumerator YesTeam()
     {
         charBarText();
         yield return new WaitForSeconds(2f);
         StartCoroutine_Auto(NextStep());
     }
 
-    public override void TeamJiaoCheng2()
+    public virtual void TeamJiaoCheng2()
     {
         AllManage.qrStatic.ShowQueRen(gameObject, "YesFuben", string.Empty, "info732");
     }
 
-    public override void YesFuben()
+    public virtual void YesFuben()
     {
         StartCoroutine_Auto(NextStep());
     }
 
-    public override void InstructorsGO()
+    public virtual void InstructorsGO()
     {
         // The flag survives the scene change so Start in the next scene creates the helper robots.
         TaskJiaoChengControl.canInstantiatePlayer = true;
@@ -274,7 +274,7 @@ public class TaskJiaoChengControl : Song
         StartCoroutine_Auto(AllResources.ar.AllLoadLevel("Loading 1"));
     }
 
-    public override IEnumerator ShowJiaoCheng()
+    public virtual IEnumerator ShowJiaoCheng()
     {
         LabelLeft.text = AllManage.AllMge.Loc.Get(allJiaoCheng[JiaoChengID].str[step]);
         LabelRight.text = AllManage.AllMge.Loc.Get(allJiaoCheng[JiaoChengID].str[step]);
@@ -395,7 +395,7 @@ public class TaskJiaoChengControl : Song
         }
     }
 
-    public override IEnumerator ButtonGenSui()
+    public virtual IEnumerator ButtonGenSui()
     {
         isGen = true;
         // Runs once per frame until NextStep clears isGen at the end of a lesson; isGen also keeps
@@ -432,7 +432,7 @@ public class TaskJiaoChengControl : Song
         }
     }
 
-    public override IEnumerator GiveUpJiaoCheng(string taskID)
+    public virtual IEnumerator GiveUpJiaoCheng(string taskID)
     {
         yield return null;
         yield return null;
@@ -445,7 +445,7 @@ public class TaskJiaoChengControl : Song
             StartCoroutine_Auto(AllManage.UIALLPCStatic.show0());
     }
 
-    public override IEnumerator NextStep()
+    public virtual IEnumerator NextStep()
     {
         // For these steps the hint must not forward OnClick to the target object; lesson 13
         // instead calls the gamble panel directly, and the other listed steps only advance the
@@ -514,7 +514,7 @@ public class TaskJiaoChengControl : Song
         }
     }
 
-    public override void DoNext()
+    public virtual void DoNext()
     {
         // Taps are swallowed while ptime lies in the future, which keeps a second tap from
         // advancing lesson 13 again while the gamble panel is still entering.
@@ -527,7 +527,7 @@ public class TaskJiaoChengControl : Song
         StartCoroutine_Auto(NextStep());
     }
 
-    public override bool DoHaveFish()
+    public virtual bool DoHaveFish()
     {
         // The four bag columns are joined and split on ';'. An item counts as the fishing item
         // when its first two digits are 8 and 2, e.g. "82..." matches. Empty entries are skipped.

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using yuan.YuanMemoryDB;
-using ClassLibrary1;
 
 [Serializable()]
 public class TaskNowControl : MonoBehaviour

@@ -708,7 +708,7 @@ public class TimeDaoJi : Song
 
 	public bool ButtonCanClose;
 
-	public virtual IEnumerator Start()
+	public override IEnumerator Start()
 	{
 		parentTanKuang.SetActiveRecursively(false);
 		canShowMeFirst = false;

@@ -10,7 +10,7 @@ public class ThirdPersonTask : XmlControl
 {
     public XmlControl.TaskData taskObj;
 
-    public virtual IEnumerator Start()
+    public override IEnumerator Start()
     {
         return UnityRuntimeServices.EmptyEnumerator;
     }

@@ -3,13 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 [System.Serializable]
-public enum TrapType
-{ 
-	dici,//地刺
-	qiangci,//墙刺
-}
-
-[System.Serializable]
 public class TrapAI : MonoBehaviour
 {
     public GameObject tweenDiCI; // 地刺动画

@@ -446,7 +446,7 @@ public class UIAllPanelControl : MonoBehaviour
     {
         // Array.IndexOf throws ArgumentNullException if RemoveList is null, so the list must be
         // assigned even when it is empty.
-        return Array.IndexOf(RemoveList, str) > -1;
+        return System.Array.IndexOf(RemoveList, str) > -1;
     }
 
     public virtual IEnumerator show0()

@@ -4,7 +4,7 @@ public partial class UIControl : Song {
 	internal sealed partial class aro : Boo.Lang.GenericGenerator<object> {
 		[System.Serializable]
 		internal sealed class arp : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
-			internal UIControl.anv guildClosure;
+			internal UIControl.GuildTableRequest guildClosure;
 			internal UIControl owner;
 			private System.Collections.Generic.IEnumerator<object> steps;
 			public arp(UIControl self_) => owner = self_;
@@ -15,13 +15,13 @@ public partial class UIControl : Song {
 				return false;
 			}
 			private System.Collections.Generic.IEnumerator<object> Run() {
-				guildClosure = new UIControl.anv();
+				guildClosure = new UIControl.GuildTableRequest();
 				// Appends the opponent's player ID plus a trailing ";" to the running list, so the
 				// stored value grows by one entry per duel, e.g. "12;" then "12;34;".
 				InventoryControl.yt.Rows[0]["pvp1PlayerID"].YuanColumnText = InventoryControl.yt.Rows[0]["pvp1PlayerID"].YuanColumnText + UIControl.ytPVP.Rows[0]["PlayerID"].YuanColumnText + ";";
-				guildClosure.ekw = UIControl.ytPVP.Rows[0]["GuildID"].YuanColumnText;
-				if (guildClosure.ekw != string.Empty) {
-					PanelStatic.StaticBtnGameManager.RunOpenLoading(new System.Action(new UIControl.anw(guildClosure, owner).Invoke));
+				guildClosure.tableId = UIControl.ytPVP.Rows[0]["GuildID"].YuanColumnText;
+				if (guildClosure.tableId != string.Empty) {
+					PanelStatic.StaticBtnGameManager.RunOpenLoading(new System.Action(new UIControl.GuildTableCallback(guildClosure, owner).Invoke));
 					while (owner.ytGuild.IsUpdate) yield return null;
 					AllManage.tsStatic.RefreshBaffleOff();
 					UIControl.GuildLevel = UnityScript.Lang.UnityBuiltins.parseInt(owner.ytGuild.Rows[0]["GuildLevel"].YuanColumnText);
@@ -507,30 +507,6 @@ public partial class UIControl : Song {
 				InRoom.isMessageQueueRunning = false;
 				PhotonNetwork.LeaveRoom();
 				owner.StartCoroutine_Auto(AllResources.ar.AllLoadLevel("Loading 1"));
-			}
-		}
-	}
-	[System.Serializable]
-	internal sealed partial class asn : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
-		internal int exv;
-		internal UIControl exw;
-		public asn(int instanceID, UIControl self_) {
-			exv = instanceID;
-			exw = self_;
-		}
-		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() => new UIControl.asn.aso(exv, exw);
-		[System.Serializable]
-		internal sealed partial class aso : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
-			internal UnityEngine.GameObject exx;
-			internal UnityEngine.Vector3 exy;
-			internal UnityEngine.Vector3 exz;
-			internal UnityEngine.Vector3 eya;
-			internal UnityEngine.Vector3 eyb;
-			internal int eyc;
-			internal UIControl eyd;
-			public aso(int instanceID, UIControl self_) {
-				eyc = instanceID;
-				eyd = self_;
 			}
 		}
 	}

@@ -7,17 +7,7 @@ using static UnityScript.Lang.UnityBuiltins;
 
 public partial class UIControl : Song
 {
-	/// <summary>
-	/// Runs the scene-opening coroutine to completion before StartInstance, so instance setup sees
-	/// whatever that step prepares.
-	/// </summary>
-	public override IEnumerator Start()
-{
-		yield return (object)StartCoroutine(OpenDuplicateTheScene());
-		StartInstance();
-		yield break;
-}
-	public override IEnumerator OpenYaoQing()
+	public virtual IEnumerator OpenYaoQing()
 {
 		if (canOpenViewAsTaskID())
 		{
@@ -32,76 +22,34 @@ public partial class UIControl : Song
 		}
 		yield break;
 }
-	public override IEnumerator StartlookShowZhuButtons(int rtime)
-{
-		// While _showingHit is set, no unlock check runs and the request is dropped, not queued.
-		if (_showingHit)
-		{
-			yield break;
-		}
-		// Only the newest request runs. UpDateLevelShowZhuButtons bumps startButtonTime before
-		// starting this, so a call carrying an older count does nothing.
-		if (rtime == startButtonTime)
-		{
-			// The takid argument is never read by the checks themselves; each coroutine scans its
-			// own slot range of buttonsActives.
-			StartCoroutine_Auto(lookCanShowRealButtonAsID(AllManage.AllMge.Loc.Get("TaskID1061")));
-			StartCoroutine_Auto(lookCanShowRealButtonAsIDActive(Loading.ActiveName));
-			StartCoroutine_Auto(lookCanShowRealButtonAsID(AllManage.AllMge.Loc.Get("TaskID1063")));
-			StartCoroutine_Auto(lookCanShowRealButtonAsID(AllManage.AllMge.Loc.Get("TaskID1064")));
-		}
-		yield break;
-}
-	public override void UpDateLevelShowZhuButtons()
+	/// <summary>Hides the main buttons not yet unlocked and reveals the newly unlocked ones (ars).</summary>
+	public virtual IEnumerator StartlookShowZhuButtons(int rtime) { return new ars(rtime, this).GetEnumerator(); }
+	public virtual void UpDateLevelShowZhuButtons()
 {
 		// Increment first so the coroutine started next carries the latest token. See the token
 		// check in StartlookShowZhuButtons.
 		startButtonTime++;
 		StartCoroutine_Auto(StartlookShowZhuButtons(startButtonTime));
 }
-	public override IEnumerator lookCanShowRealButtonAsID(string takid)
+	public virtual IEnumerator lookCanShowRealButtonAsID(string takid)
 {
-		// Waits one frame so the level and Loading.taskLink reflect this frame's changes before
+		// Waits one frame so the level and the done tasks reflect this frame's changes before
 		// slots are tested.
 		yield return null;
-		if (!taskactivate)
-		{
-			taskactivate = Loading.taskactivate;
-		}
+		if (MainPlayerS == null) MainPlayerS = (MainPersonStatus)PlayerStatus.MainCharacter.gameObject.GetComponent(typeof(MainPersonStatus));
 		// Slots 0 to 5 form the first group. The scan stops at the first slot that passes and
 		// enables one button.
 		for (int id = 0; id < 6; id++)
 		{
-			if (GetRealButtonsActiveAsID(id, AllManage.psStatic.pl.Level, Loading.taskLink, buttonsActives))
+			if (GetRealButtonsActiveAsID(id, parseInt(AllManage.psStatic.Level), MainPlayerS.player.doneTaskID, buttonsActives))
 			{
 				// The button index comes from the player's level bracket, not from the slot that
 				// passed. GetRealButtonsID always returns 0 to 5, so Realbuild needs at least six
 				// entries.
-				int rid = GetRealButtonsID(AllManage.psStatic.pl.Level);
+				int rid = GetRealButtonsID(parseInt(AllManage.psStatic.Level));
 				Realbuild[rid].gameObject.active = true;
 				break;
 			}
-		}
-		yield break;
-}
-	public override IEnumerator lookCanShowRealButtonAsIDActive(string takid)
-{
-		yield return null;
-		if (!taskactivate)
-		{
-			taskactivate = Loading.taskactivate;
-		}
-		// Slots 6 to 11 form the second group, so buttonsActives must have at least 12 entries.
-		int j = 6;
-		while (j < 12)
-		{
-			if (GetRealButtonsActiveAsID(j, AllManage.psStatic.pl.Level, Loading.taskLink, buttonsActives))
-			{
-				int rid = GetRealButtonsID(AllManage.psStatic.pl.Level);
-				Realbuild[rid].gameObject.active = true;
-				break;
-			}
-			j++;
 		}
 		yield break;
 }
@@ -109,7 +57,7 @@ public partial class UIControl : Song
 	/// A slot passes on a level threshold (lv &gt;= attr1) or on its task id (attr2) appearing in
 	/// tsk. A null task list never passes a task slot, and any other activeType returns false.
 	/// </summary>
-	public override bool GetRealButtonsActiveAsID(int id, int lv, string[] tsk, ButtonsActive[] bat)
+	public virtual bool GetRealButtonsActiveAsID(int id, int lv, string[] tsk, ButtonsActive[] bat)
 {
 		bool result = false;
 		int i = 0;
@@ -140,13 +88,13 @@ public partial class UIControl : Song
 		}
 		return result;
 }
-	public override int GetRealButtonsID(int level)
+	public virtual int GetRealButtonsID(int level)
 {
 		// Level brackets map to button indexes. For example, level 5 gives 0, level 9 gives 1,
 		// level 11 gives 2, level 19 gives 3, level 29 gives 4, and level 30 or more gives 5.
 		return level < 6 ? 0 : (level < 10 ? 1 : (level < 12 ? 2 : (level < 20 ? 3 : (level < 30 ? 4 : 5))));
 }
-	public override IEnumerator TeamTest()
+	public virtual IEnumerator TeamTest()
 {
 		bool mm = false;
 		// Asks the server for the team table only if it has not been filled yet. The loop below
@@ -174,7 +122,7 @@ public partial class UIControl : Song
 		}
 		yield break;
 }
-	public override void UseTuoLi()
+	public virtual void UseTuoLi()
 {
 		// Unstuck teleport is disabled on Map200.
 		if (Application.loadedLevelName == "Map200")
@@ -204,11 +152,11 @@ public partial class UIControl : Song
 			AllManage.tsStatic.Show(AllManage.AllMge.Loc.Get("info1227") + StrTim);
 		}
 }
-	public override void NowDivorced()
+	public virtual void NowDivorced()
 {
 		PlayerStatus.MainCharacter.position = StartPoint.position;
 }
-	public override void UseOutOf()
+	public virtual void UseOutOf()
 {
 		if (TuoLi)
 		{
@@ -230,7 +178,7 @@ public partial class UIControl : Song
 			}
 		}
 }
-	public override void ShowTeam(YuanTable reTable)
+	public virtual void ShowTeam(YuanTable reTable)
 {
 		// The team panel is not shown in the arena or in dungeons.
 		if (mapType == MapType.jingjichang || mapType == MapType.fuben)
@@ -275,7 +223,7 @@ public partial class UIControl : Song
 			}
 		}
 }
-	public override void ShowTeamID(string teamID)
+	public virtual void ShowTeamID(string teamID)
 {
 		if (ps == null && PlayerStatus.MainCharacter && PlayerStatus.MainCharacter)
 		{
@@ -294,12 +242,12 @@ public partial class UIControl : Song
 			Loading.TeamID = "-1";
 		}
 }
-	public override void DesTeamID()
+	public virtual void DesTeamID()
 {
 		ps.SetTeamID(-1);
 		Loading.TeamID = string.Empty;
 }
-	public override void ShowTeamHeadID(string teamHeadID)
+	public virtual void ShowTeamHeadID(string teamHeadID)
 {
 		MyTeamHeadID = teamHeadID;
 		// Row 0 of InventoryControl.yt is the local player, so the leader sprite is shown only
@@ -309,7 +257,7 @@ public partial class UIControl : Song
 			SpriteMyTeamHeadID.enabled = true;
 		}
 }
-	public override void SelectTeamMe()
+	public virtual void SelectTeamMe()
 {
 		if (PlayerInfo.canInviteGoPVE)
 		{
@@ -320,7 +268,7 @@ public partial class UIControl : Song
 			StartCoroutine_Auto(SelectTeamPlayerAsID(string.Empty + ps.PlayerID));
 		}
 }
-	public override IEnumerator SelectTeamPlayerAsID(string id)
+	public virtual IEnumerator SelectTeamPlayerAsID(string id)
 {
 		yield return null;
 		OnSelectTeamPlayerID = id;
@@ -344,23 +292,23 @@ public partial class UIControl : Song
 		}
 		yield break;
 }
-	public override void TeamZhuanYi()
+	public virtual void TeamZhuanYi()
 {
 		InRoom.GetInRoomInstantiate().TeamPlayerUp(OnSelectTeamPlayerID);
 }
-	public override void TeamTiChu()
+	public virtual void TeamTiChu()
 {
 		InRoom.GetInRoomInstantiate().TeamRemove(OnSelectTeamPlayerID);
 }
-	public override void TeamTuiChu()
+	public virtual void TeamTuiChu()
 {
 		InRoom.GetInRoomInstantiate().TeamRemove(InventoryControl.yt.Rows[0]["PlayerID"].YuanColumnText);
 }
-	public override void TeamJieSan()
+	public virtual void TeamJieSan()
 {
 		InRoom.GetInRoomInstantiate().TeamDissolve();
 }
-	public override void AddNewTeamPlayer(string name, int Pessn, int level, string playerID)
+	public virtual void AddNewTeamPlayer(string name, int Pessn, int level, string playerID)
 {
 		for (int i = 0; i < UITeam.Length; i++)
 		{
@@ -378,7 +326,7 @@ public partial class UIControl : Song
 			}
 		}
 }
-	public override PlayerStatus FindPlayerAsName(string name)
+	public virtual PlayerStatus FindPlayerAsName(string name)
 {
 		PlayerStatus[] availableObjs = (PlayerStatus[])PlayerStatus.FindObjectsOfType(typeof(PlayerStatus));
 		// Returns null when no PlayerStatus in the scene has this name, for example when that
@@ -388,7 +336,7 @@ public partial class UIControl : Song
 			return up.PlayerName == name;
 		});
 }
-	public override void Update()
+	public virtual void Update()
 {
 		UseOutOf();
 		if (mapType == MapType.jingjichang && !InRoom.GetInRoomInstantiate().ServerConnected)
@@ -482,7 +430,7 @@ public partial class UIControl : Song
 			ObjMagic.transform.localPosition = new Vector3(ObjMagic.transform.localPosition.x, 3000, ObjMagic.transform.localPosition.z);
 		}
 }
-	public override IEnumerator UseYaoPing()
+	public virtual IEnumerator UseYaoPing()
 {
 		if (mapType == MapType.zhucheng)
 		{
@@ -502,7 +450,7 @@ public partial class UIControl : Song
 		}
 		yield break;
 }
-	public override void UpLevelYaoShui()
+	public virtual void UpLevelYaoShui()
 {
 		// Upgrades are allowed only below level 9. Level changes happen in realUpLevelYaoShui, the
 		// callback that runs after payment.
@@ -519,14 +467,14 @@ public partial class UIControl : Song
 			AllManage.tsStatic.Show("tips082");
 		}
 }
-	public override void realUpLevelYaoShui()
+	public virtual void realUpLevelYaoShui()
 {
 		invcl.VipYaoPingLevel = invcl.VipYaoPingLevel + 1;
 		InventoryControl.yt.Rows[0]["SolutionLevel"].YuanColumnText = string.Empty + invcl.VipYaoPingLevel;
 		InventoryControl.yt.Rows[0]["SolutionTime"].YuanColumnText = string.Empty + InRoom.GetInRoomInstantiate().serverTime;
 		ShowYaoShuiIcon(invcl.VipYaoPingLevel);
 }
-	public override void ShowXiePing()
+	public virtual void ShowXiePing()
 {
 		if (mapType == MapType.zhucheng && invcl.VipYaoPing <= 0)
 		{
@@ -537,14 +485,14 @@ public partial class UIControl : Song
 			}
 		}
 }
-	public override void ShowYaoShuiIcon(int lv)
+	public virtual void ShowYaoShuiIcon(int lv)
 {
 		if (SpriteYaoShui.spriteName != "YaoShui0" + lv)
 		{
 			SpriteYaoShui.spriteName = "YaoShui0" + lv;
 		}
 }
-	public override void UseYaoPingAsNum(int i, int level)
+	public virtual void UseYaoPingAsNum(int i, int level)
 {
 		if (ps == null && PlayerStatus.MainCharacter && PlayerStatus.MainCharacter)
 		{
@@ -608,11 +556,11 @@ public partial class UIControl : Song
 			}
 		}
 }
-	public override void FullYaoShuiTips(object[] objs)
+	public virtual void FullYaoShuiTips(object[] objs)
 {
 		AllManage.qrStatic.ShowBuyQueRen1(base.gameObject, "FullYaoShui", "FullYaoShuiNo", AllManage.AllMge.Loc.Get("info298") + string.Empty + objs[2] + AllManage.AllMge.Loc.Get("info308") + string.Empty);
 }
-	public override void UseYaoPingAsNum1(int i, int level)
+	public virtual void UseYaoPingAsNum1(int i, int level)
 {
 		if (ps == null && PlayerStatus.MainCharacter && PlayerStatus.MainCharacter)
 		{
@@ -631,13 +579,13 @@ public partial class UIControl : Song
 			AllManage.AllMge.SetLabelLanguageAsID(LabelXuePing);
 		}
 }
-	public override IEnumerator FullYaoShuiNo()
+	public virtual IEnumerator FullYaoShuiNo()
 {
 		yield return new WaitForSeconds(3);
 		ISbool = false;
 		yield break;
 }
-	public override IEnumerator FullYaoShui()
+	public virtual IEnumerator FullYaoShui()
 {
 		if (ps == null && PlayerStatus.MainCharacter && PlayerStatus.MainCharacter)
 		{
@@ -659,7 +607,7 @@ public partial class UIControl : Song
 		ISbool = false;
 		yield break;
 }
-	public override void realFullYaoShui()
+	public virtual void realFullYaoShui()
 {
 		if (PlayerStatus.MainCharacter != null)
 		{
@@ -670,7 +618,7 @@ public partial class UIControl : Song
 			useBloodXue++;
 		}
 }
-	public override void PlusXuePing()
+	public virtual void PlusXuePing()
 {
 		if (ps == null && PlayerStatus.MainCharacter && PlayerStatus.MainCharacter != null)
 		{
@@ -682,12 +630,12 @@ public partial class UIControl : Song
 		AllManage.AllMge.UseNewMoney(UseMoneyType.UPGRADE_HPBOTTLE, parseInt(ps.Level), AllManage.InvclStatic.VipYaoPingLevel, string.Empty, base.gameObject, "realPlusXuePing");
 		ShowYaoShuiIcon(invcl.VipYaoPingLevel);
 }
-	public override void realPlusXuePing()
+	public virtual void realPlusXuePing()
 {
 		PluseYaoPing(1);
 		ShowYaoShuiIcon(invcl.VipYaoPingLevel);
 }
-	public override void PluseYaoPing(int num)
+	public virtual void PluseYaoPing(int num)
 {
 		invcl.VipYaoPing = invcl.VipYaoPing + num;
 		// The potion count is capped at maxXuePingNum.
@@ -699,7 +647,7 @@ public partial class UIControl : Song
 		LabelXuePing.text = invcl.VipYaoPing.ToString() + "/" + AllManage.InvclStatic.maxXuePingNum;
 		ShowYaoShuiIcon(invcl.VipYaoPingLevel);
 }
-	public override void CopySP()
+	public virtual void CopySP()
 {
 		if (PhotonNetwork.room != null && PhotonNetwork.room.customProperties != null && PhotonNetwork.room.customProperties.Count > 0)
 		{
@@ -712,7 +660,7 @@ public partial class UIControl : Song
 			}
 		}
 }
-	public override IEnumerator TaskGroundBack()
+	public virtual IEnumerator TaskGroundBack()
 {
 		// Waits three frames so a click that set isTaskGroundBack during this period can prevent
 		// the panel from tweening back. The flag is then cleared for the next click.
@@ -727,23 +675,23 @@ public partial class UIControl : Song
 		isTaskGroundBack = false;
 		yield break;
 }
-	public override void UIDisconnect()
+	public virtual void UIDisconnect()
 {
 		AllManage.qrStatic.ShowQueRen(base.gameObject, "ReturnMainSecence", "messages004");
 }
-	public override void DisconnectGround()
+	public virtual void DisconnectGround()
 {
 		AllManage.qrStatic.ShowQueRen(base.gameObject, "ReturnMainSecence", "messages005");
 }
-	public override void Disconnectleave()
+	public virtual void Disconnectleave()
 {
 		AllManage.qrStatic.ShowQueRen(base.gameObject, "ReturnMainSecence", "messages006");
 }
-	public override void DisconnectZhanChang()
+	public virtual void DisconnectZhanChang()
 {
 		AllManage.qrStatic.ShowQueRen(base.gameObject, "ReturnMainTown", "messages006");
 }
-	public override IEnumerator ReturnMainTown()
+	public virtual IEnumerator ReturnMainTown()
 {
 		// Returns to the recorded level, or to Login-1 when none is recorded.
 		if (DungeonControl.ReLevel != string.Empty)
@@ -774,7 +722,7 @@ public partial class UIControl : Song
 		StartCoroutine_Auto(AllResources.ar.AllLoadLevel("Loading 1"));
 		yield break;
 }
-	public override IEnumerator ShowLiaoTian()
+	public virtual IEnumerator ShowLiaoTian()
 {
 		// Chat needs level 5. The main UI prefab is created once, and the code waits for LiaoTian
 		// to register itself, plus two more frames.
@@ -807,7 +755,7 @@ public partial class UIControl : Song
 			ScroBvCtrl.SetActiveRecursively(true);
 		}
 }
-	public override void CloseLiaoTian()
+	public virtual void CloseLiaoTian()
 {
 		if ((bool)GroundLiaoTian)
 		{
@@ -818,7 +766,7 @@ public partial class UIControl : Song
 			show0();
 		}
 }
-	public override IEnumerator OpenLiaoTianOne(object mObj)
+	public virtual IEnumerator OpenLiaoTianOne(object mObj)
 {
 		// This waits for ShowLiaoTian, and a player below level 5 receives only its tip. The chat
 		// widgets are then activated here regardless.
@@ -830,7 +778,7 @@ public partial class UIControl : Song
 		PanelStatic.StaticBtnGameManager.RunShowOne(mObj);
 		yield break;
 }
-	public override void CloseWenHao()
+	public virtual void CloseWenHao()
 {
 }
 }

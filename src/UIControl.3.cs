@@ -14,7 +14,7 @@ public partial class UIControl : Song
 	/// leave the room and pause Photon messages before loading. If the order changes, room-side
 	/// calls can run after the room is gone.
 	/// </summary>
-	public override IEnumerator ReturnMainSecence()
+	public virtual IEnumerator ReturnMainSecence()
 	{
 		Loading.Level = "Login-1";
 		InRoom.GetInRoomInstantiate().SetPhotonMasterClient ();
@@ -30,12 +30,12 @@ public partial class UIControl : Song
 	/// Waits until this client is no longer master, then removes its networked objects. If
 	/// mastership never moves, this loops forever.
 	/// </summary>
-	public override IEnumerator desP(){
+	public virtual IEnumerator desP(){
 		while(PhotonNetwork.isMasterClient)yield return null;
 		PhotonNetwork.DestroyPlayerObjects(PhotonNetwork.player);
 	}
 	
-	public override void ShowXunLian () {
+	public virtual void ShowXunLian () {
 		// A server switch value of "0" turns the training panel off entirely. Otherwise each call
 		// toggles the panel open or shut.
 		if(InRoom.GetInRoomInstantiate().GetServerSwitchString(BenefitsType.KuaiSu)=="0"){
@@ -53,35 +53,35 @@ public partial class UIControl : Song
 			CloseXunLian();
 		}
 	}
-	public override void CloseXunLian () {
+	public virtual void CloseXunLian () {
 		isXunLian = false;
 		TransBag.localPosition=new Vector3(TransBag.localPosition.x,0.0f,TransBag.localPosition.z);
 	}
-	public override void FindOreStone (TriggerStone ts) {
+	public virtual void FindOreStone (TriggerStone ts) {
 		wkcl.FindStone(ts);
 	}
-	public override void ExitOreStone () {
+	public virtual void ExitOreStone () {
 		wkcl.ExitStone();
 	}
-	public override void ExitFish () {
+	public virtual void ExitFish () {
 		wkcl.ExitFish();
 	}
-	public override void ExitBox () {
+	public virtual void ExitBox () {
 		wkcl.ExitBox();
 	}
-	public override void ExitFood(){
+	public virtual void ExitFood(){
 		wkcl.ExitFood();
 	}
-	public override void ExitFlag () {
+	public virtual void ExitFlag () {
 		wkcl.ExitFlag();
 	}
-	public override void ExitWaK () {
+	public virtual void ExitWaK () {
 		wkcl.ExitWaK();
 	}
 	/// <summary>
 	/// Being interrupted stops gathering and also dismounts.
 	/// </summary>
-	public override void BeiDaDuan () {
+	public virtual void BeiDaDuan () {
 		wkcl.DaDuanStone();
 		ButtonZhuCL.DaDuanRide ();
 	}
@@ -89,7 +89,7 @@ public partial class UIControl : Song
 	/// <summary>
 	/// useBB is not read. Only the map type decides which of the two question-mark icons shows.
 	/// </summary>
-	public override void showWenHao (bool useBB) {
+	public virtual void showWenHao (bool useBB) {
 		if(mapType == MapType.zhucheng){
 			TransWenhao[1].gameObject.transform.localPosition = new Vector3(TransWenhao[1].gameObject.transform.localPosition.x,0.0f,TransWenhao[1].gameObject.transform.localPosition.z);
 			TransWenhao[0].gameObject.transform.localPosition = new Vector3(TransWenhao[0].gameObject.transform.localPosition.x,3000.0f,TransWenhao[0].gameObject.transform.localPosition.z);
@@ -102,7 +102,7 @@ public partial class UIControl : Song
 	/// Ids 1 to 3 choose the class portrait and resource bar. Any other id leaves the current
 	/// sprites as they are.
 	/// </summary>
-	public override void showPlayer(int id){
+	public virtual void showPlayer(int id){
 		switch (id) {
 		    case 1:
 			SpritePlayer.spriteName = "head-zhanshi";
@@ -126,7 +126,7 @@ public partial class UIControl : Song
 	/// Hides the arena button group, starts the panel switch, then waits two frames so that switch
 	/// runs before the dialog fields are filled.
 	/// </summary>
-	public override IEnumerator TaskInfoKuangOn(TaskDialog log, MainTask OneTask, bool isGO, int step){
+	public virtual IEnumerator TaskInfoKuangOn(TaskDialog log, MainTask OneTask, bool isGO, int step){
 		if(ButtonJingJi){
 			ButtonJingJi.parent.transform.localPosition = new Vector3(ButtonJingJi.parent.localPosition.x, 3000.0f, ButtonJingJi.parent.localPosition.z);
 		}
@@ -192,7 +192,7 @@ public partial class UIControl : Song
 		
 	}
 
-	public override void ShowFindWay(MainTask OneTask){
+	public virtual void ShowFindWay(MainTask OneTask){
 		DoingTask = OneTask;
 		ShowFindWayButton.SetActiveRecursively(true);
 	}
@@ -201,7 +201,7 @@ public partial class UIControl : Song
 	/// Starts pathing with progress set to 1. Any failure only hides the Go button and nothing
 	/// else.
 	/// </summary>
-	public override void FindDoingWay(){
+	public virtual void FindDoingWay(){
 		try{
 			MainTW.isGUanBi=true;
 			NextTaskKuangOn=true;
@@ -218,81 +218,13 @@ public partial class UIControl : Song
 
 	}
 
-	/// <summary>
-	/// Fills one NPC task slot per task. tasks must not be longer than NPCtaskItem, or the loop
-	/// indexes past the slots. Slots beyond tasks.Length keep their old state.
-	/// </summary>
-	public override IEnumerator OpenNPC (MainTask[] tasks, string str) {
-		int index;
-		
-		for (index = 0; index < tasks.Length; index++) {
-			NPCtaskItem[index].TaskID=tasks[index].taskID;
-			NPCtaskItem[index].myTask=tasks[index];
-			NPCtaskItem[index].imagestr = str;
-			((Component)NPCtaskItem[index]).gameObject.SetActiveRecursively(true);
-			NPCtaskItem[index].jiashu = 0;
-			NPCtaskItem[index]._TextList[0].text = tasks[index].name;
-			int i;
-			for(i=1;i<NPCtaskItem[index]._TextList.Length;i++){
-				NPCtaskItem[index]._TextList[i].text = tasks[index].description;
-			}
-			// i is reused from the text loop. It is 1 for any progress other than 1.
-			i = (tasks[index].jindu != 1) ? 1 : 0;
-			if (i==1)
-			{
-				if(tasks[index].jindu == 0){
-					BiXuShui.canshu=0;
-					NPCtaskItem[index].jiashu = (int)BiXuShui.GetNowTaskLevel(BiXuShui.Lv);
-					// Odd-indexed text entries get alpha 0 and then 255. The second write wins,
-					// and 255 is far above Color's usual 0 to 1 range.
-					for(int j=1;j<NPCtaskItem[index]._TextList.Length;j+=2){
-						NPCtaskItem[index]._TextList[j].color = new Color(NPCtaskItem[index]._TextList[j].color.r, NPCtaskItem[index]._TextList[j].color.g, NPCtaskItem[index]._TextList[j].color.b, 0.0f);
-						NPCtaskItem[index]._TextList[j].color = new Color(NPCtaskItem[index]._TextList[j].color.r, NPCtaskItem[index]._TextList[j].color.g, NPCtaskItem[index]._TextList[j].color.b, 255f);
-					}
-					 // The reward id is the base task experience id plus the task's required
-					 // level. For example, a base of 1000 and needLevel 12 gives 1012.
-					 NPCtaskItem[index].Reward = int.Parse(CommonDefine.NPC_TaskExpID) + tasks[index].needLevel;
-					 NPCtaskItem[index].exp = tasks[index].exp;
-					 NPCtaskItem[index].golds = tasks[index].gold;
-					 
-				}
-				else if(tasks[index].jindu == 2){ 
-					BiXuShui.canshu=0;
-					NPCtaskItem[index].jiashu = (int)BiXuShui.GetNowTaskLevel(BiXuShui.Lv);
-					for(int j=1;j<NPCtaskItem[index]._TextList.Length;j+=2){
-						NPCtaskItem[index]._TextList[j].color = new Color(NPCtaskItem[index]._TextList[j].color.r, NPCtaskItem[index]._TextList[j].color.g, NPCtaskItem[index]._TextList[j].color.b, 0.0f);
-						NPCtaskItem[index]._TextList[j].color = new Color(NPCtaskItem[index]._TextList[j].color.r, NPCtaskItem[index]._TextList[j].color.g, NPCtaskItem[index]._TextList[j].color.b, 255f);
-					}
-				}
-				else if(tasks[index].jindu == 3){ 
-					BiXuShui.canshu=0;
-					NPCtaskItem[index].jiashu = (int)BiXuShui.GetNowTaskLevel(BiXuShui.Lv);
-					for(int j=1;j<NPCtaskItem[index]._TextList.Length;j+=2){
-						NPCtaskItem[index]._TextList[j].color = new Color(NPCtaskItem[index]._TextList[j].color.r, NPCtaskItem[index]._TextList[j].color.g, NPCtaskItem[index]._TextList[j].color.b, 0.0f);
-						NPCtaskItem[index]._TextList[j].color = new Color(NPCtaskItem[index]._TextList[j].color.r, NPCtaskItem[index]._TextList[j].color.g, NPCtaskItem[index]._TextList[j].color.b, 255f);
-					}
-				}
-			}else if(tasks[index].jindu == 1){
-				// The reward is Repute times its factor plus Prestige times its factor. For
-				// example, 100 × 0.5 + 20 × 2 = 90.
-				NPCtaskItem[index].Reward = (float)PlayerStatus.Repute * float.Parse(CommonDefine.ASK_NPC_TaskReputeValue) + (float)PlayerStatus.Prestige * float.Parse(CommonDefine.ASK_NPC_TaskPrestigeValue);
-				BiXuShui.canshu=0;
-				NPCtaskItem[index].jiashu = (int)BiXuShui.GetNowTaskLevel(BiXuShui.Lv);
-				for(int j=1;j<NPCtaskItem[index]._TextList.Length;j+=2){
-					NPCtaskItem[index]._TextList[j].color = new Color(NPCtaskItem[index]._TextList[j].color.r, NPCtaskItem[index]._TextList[j].color.g, NPCtaskItem[index]._TextList[j].color.b, 0.0f);
-					NPCtaskItem[index]._TextList[j].color = new Color(NPCtaskItem[index]._TextList[j].color.r, NPCtaskItem[index]._TextList[j].color.g, NPCtaskItem[index]._TextList[j].color.b, 255f);
-				}
-			}
-		}
-		if (isOpenNPC)
-		if(AllManage.UIALLPCStatic.NPCRoot.active)NPCRoot.goWindow();
-		yield break;
-	}
+	/// <summary>Shows the NPC's talk text and its task list (apl).</summary>
+	public virtual IEnumerator OpenNPC (MainTask[] tasks, string str) { return new apl(tasks, str, this).GetEnumerator(); }
 
 	/// <summary>
 	/// True if any visible slot holds a task whose progress is not 1.
 	/// </summary>
-	public override bool IsMoreTaskCanGet () {
+	public virtual bool IsMoreTaskCanGet () {
 		int i;
 		for (i = 0; i < NPCtaskItem.Length; i++) {
 			if (((Component)NPCtaskItem[i]).active && NPCtaskItem[i].myTask != null && NPCtaskItem[i].myTask.jindu!=1) {
@@ -302,7 +234,7 @@ public partial class UIControl : Song
 		return false;
 	}
 
-	public override void GetNowNpcID(string id){
+	public virtual void GetNowNpcID(string id){
 		NowNPCID = id;
 		// NPCControl is looked up once and then cached.
 		if(!npcl)
@@ -310,12 +242,12 @@ public partial class UIControl : Song
 		nowNPC = npcl.GetNPCAsID (NowNPCID);
 	}
 
-	public override void TaskInfoNext(){
+	public virtual void TaskInfoNext(){
 		MainTW.stepIsServer=false; 
 		MainTW.InTaskInfoStep1(); 
 	}
 
-	public override void TaskKuangBack () {
+	public virtual void TaskKuangBack () {
 		StartCoroutine (AllManage.UIALLPCStatic.show0()); 
 		LabelNPCTalk.text=string.Empty;
 	}
@@ -324,7 +256,7 @@ public partial class UIControl : Song
 	/// Waits for the panel switch to finish, unlike TaskInfoKuangOn which starts it without
 	/// waiting.
 	/// </summary>
-	public override IEnumerator NPCTalk (string str) {
+	public virtual IEnumerator NPCTalk (string str) {
 		if(ButtonJingJi){
 			ButtonJingJi.parent.transform.localPosition = new Vector3(ButtonJingJi.parent.localPosition.x, 3000.0f, ButtonJingJi.parent.localPosition.z);
 		}
@@ -348,7 +280,7 @@ public partial class UIControl : Song
 		((Component)NPCGroup[1]).gameObject.active=true;
 	}
 
-	public override IEnumerator SHowNPCTalk (string str, NPCFunctions npcType, string NPCname){
+	public virtual IEnumerator SHowNPCTalk (string str, NPCFunctions npcType, string NPCname){
 		if(ButtonJingJi){
 			ButtonJingJi.parent.transform.localPosition = new Vector3(ButtonJingJi.parent.localPosition.x, 3000.0f, ButtonJingJi.parent.localPosition.z);
 		}
@@ -429,35 +361,35 @@ public partial class UIControl : Song
 		}
 	}
 
-	public override void PaiDui2v2 () {
+	public virtual void PaiDui2v2 () {
 		// Uses the first row of the inventory table as the player's record. The last argument is
 		// the team size.
 		InRoom.GetInRoomInstantiate().PVPTeamCreate(InventoryControl.yt.Rows[0]["Corps2v2ID"].YuanColumnText, 2);
 	}
 
-	public override void PaiDui4v4 () {
+	public virtual void PaiDui4v4 () {
 		InRoom.GetInRoomInstantiate().PVPTeamCreate(InventoryControl.yt.Rows[0]["Corps4v4ID"].YuanColumnText, 4);
 	}
 
-	public override void ShuaXinCity () {
+	public virtual void ShuaXinCity () {
 	}
 
-	public override void ShuaXinXueDi () {
+	public virtual void ShuaXinXueDi () {
 		refOnePvp.GetLegionOneList();
 		Battlefield1.SetActiveRecursively(true);
 		((Component)NPCGroup[0]).gameObject.SetActiveRecursively(false);
 		((Component)NPCGroup[1]).gameObject.SetActiveRecursively(false);
 	}
 
-	public override void CreateChengQu () {
+	public virtual void CreateChengQu () {
 		BtnGM.BtnAddLegionOneMapCity();
 	}
 
-	public override void CreateXueDi () {
+	public virtual void CreateXueDi () {
 		BtnGM.BtnAddLegionOneMapOut();
 	}
 
-	public override void NpcFunc () {
+	public virtual void NpcFunc () {
 		// PlayerStatus is fetched once, and only when the main character exists.
 		if(ps==null && PlayerStatus.MainCharacter)
 		ps = (PlayerStatus)((Component)PlayerStatus.MainCharacter).gameObject.GetComponent(typeof(PlayerStatus));
@@ -504,7 +436,7 @@ public partial class UIControl : Song
 		}
 	}
 
-	public override IEnumerator UICLenable () {
+	public virtual IEnumerator UICLenable () {
 		yield return null;
 		yield return null;
 		yield return null;
@@ -526,7 +458,7 @@ public partial class UIControl : Song
 		}
 	}
 
-	public override void StartPeiDui () {
+	public virtual void StartPeiDui () {
 		InRoom.GetInRoomInstantiate().LegionPVPAddQueue();
 	}
 
@@ -534,7 +466,7 @@ public partial class UIControl : Song
 	/// Codes "1" and "8" change the UI state directly. "2" and "4" ask the player to confirm.
 	/// pvpstr is saved for JiaRuYes and JiaRuNo.
 	/// </summary>
-	public override void WanChengPeiDui (string pvp) {
+	public virtual void WanChengPeiDui (string pvp) {
 		pvpstr = pvp;
 		switch (pvpstr) {
 		case "1":
@@ -553,19 +485,19 @@ public partial class UIControl : Song
 
 	}
 
-	public override void NewWanChengPeiDui () {
+	public virtual void NewWanChengPeiDui () {
 		AllManage.qrStatic.ShowQueRen(((Component)this).gameObject,"YesPeiDui","NoPeiDui","info1019");
 	}
 
-	public override void closeNewWanChengPeiDui () {
+	public virtual void closeNewWanChengPeiDui () {
 		AllManage.qrStatic.myObj.SetActiveRecursively(false);
 	}
 
-	public override void YesPeiDui () {
+	public virtual void YesPeiDui () {
 		InRoom.GetInRoomInstantiate().SendLegionPVPInfo(1);
 	}
 
-	public override void NoPeiDui () {
+	public virtual void NoPeiDui () {
 		InRoom.GetInRoomInstantiate().SendLegionPVPInfo(2); 
 		// Cancels a pending battlefield only if an id was recorded, then clears the id so it is
 		// not cancelled twice.
@@ -575,17 +507,17 @@ public partial class UIControl : Song
 		}
 	}
 
-	public override void BattlefieldTimeOut () {
+	public virtual void BattlefieldTimeOut () {
 		// Closes the confirm box only when it belongs to this matchmaking prompt, then resets the
 		// duel state and shows a timeout notice.
 		if(AllManage.qrStatic.returnFunctionY=="YesPeiDui" && AllManage.qrStatic.myObj.active)AllManage.qrStatic.myObj.SetActiveRecursively(false);if(null!=AllManage.UICLStatic.pvpcl)AllManage.UICLStatic.pvpcl.SetDuelType(1);AllManage.tsStatic.Show1(AllManage.AllMge.Loc.Get("info987"));
 	}
 
-	public override void SetDuelType (int type) {
+	public virtual void SetDuelType (int type) {
 		if(null!=AllManage.UICLStatic.pvpcl)AllManage.UICLStatic.pvpcl.SetDuelType(type);
 	}
 
-	public override void OpenDoor () {
+	public virtual void OpenDoor () {
 		DoorWasOpen = true;
 		Gate[] Gates = (Gate[])UnityEngine.Object.FindObjectsOfType(typeof(Gate));
 		for(int n1=0;n1<(Gates).Length;n1++)
@@ -604,7 +536,7 @@ public partial class UIControl : Song
 		AllManage.tsStatic.Show("tips085");	
 	}
 
-	public override void EnterOpen(string[] str){
+	public virtual void EnterOpen(string[] str){
 		StartCoroutine (PVPGO(str));
 		Opendoor = true;
 	}
@@ -613,7 +545,7 @@ public partial class UIControl : Song
 	/// Same as OpenDoor, but uses the immediate gate open and skips the room property and the
 	/// notice.
 	/// </summary>
-	public override void OpenDoorNow () {
+	public virtual void OpenDoorNow () {
 		DoorWasOpen = true;
 		int n1 = 0;
 		Gate[] Gates = (Gate[])UnityEngine.Object.FindObjectsOfType(typeof(Gate));
@@ -628,11 +560,11 @@ public partial class UIControl : Song
 		}
 	}
 
-	public override void JiaRuYes () {
+	public virtual void JiaRuYes () {
 		if(pvpstr=="8")InRoom.GetInRoomInstantiate().SendLegionInfo(true); else InRoom.GetInRoomInstantiate().SendLegionPVPInfo(1);
 	}
 
-	public override void JiaRuNo () {
+	public virtual void JiaRuNo () {
 		if(pvpstr=="8")InRoom.GetInRoomInstantiate().SendLegionInfo(false); else InRoom.GetInRoomInstantiate().SendLegionPVPInfo(2);
 	}
 
@@ -641,7 +573,7 @@ public partial class UIControl : Song
 	/// type, 5 team head id, 6 battlefield kind, 7 battlefield id, 10 instance id, 11 start time.
 	/// The array must hold at least 12 entries or the first read throws.
 	/// </summary>
-	public override IEnumerator PVPGO(string[] str){
+	public virtual IEnumerator PVPGO(string[] str){
 		DateTime myTime=default(System.DateTime);
 		BattlefieldStarTime=str[11];
 		// DateTime.Parse uses the current culture, so str[11] must be in a format that culture
@@ -729,7 +661,7 @@ public partial class UIControl : Song
 			StartCoroutine(AllResources.ar.AllLoadLevel("Loading 1"));
 	}
 
-	public override IEnumerator YaoQingGO(object[] objs){
+	public virtual IEnumerator YaoQingGO(object[] objs){
 		string mapStr = (string)objs[0];
 		InviteGoPVEID = Convert.ToInt32(objs[1]);
 		// The first 6 characters of the map string name the level to load, so the string must be
@@ -749,7 +681,7 @@ public partial class UIControl : Song
 		
 	}
 
-	public override void PVPBattlefieldGo(){
+	public virtual void PVPBattlefieldGo(){
 		((PlayerStatus)invcl.ps).PVPmyTeam=myTeam;
 		if(mapType==MapType.zhucheng)
 		DungeonControl.ReLevel = Application.loadedLevelName;
@@ -759,7 +691,7 @@ public partial class UIControl : Song
 		StartCoroutine(AllResources.ar.AllLoadLevel("Loading 1"));
 	}
 
-	public override void PVPTeamJieSan () {
+	public virtual void PVPTeamJieSan () {
 		InRoom.GetInRoomInstantiate().PVPTeamDissolve();
 	}
 

@@ -6,22 +6,22 @@ using yuan.YuanPhoton;
 public partial class UIControl : Song
 {
 
-    public override void PVPTeamJieSanDone()
+    public virtual void PVPTeamJieSanDone()
     {
         myTeam = string.Empty;
     }
 
-    public override void ShowFuBenQR()
+    public virtual void ShowFuBenQR()
     {
         AllManage.qrStatic.ShowQueRen(gameObject, "YesFuBen", "NoFuBen", "messages008");
     }
    
-    public override void YesFuBen()
+    public virtual void YesFuBen()
     {
         InRoom.GetInRoomInstantiate().SendTeamTeamInfo(true);
     }
 	
-	public override void NoFuBen()
+	public virtual void NoFuBen()
     {
         InRoom.GetInRoomInstantiate().SendTeamTeamInfo(false);
     }
@@ -33,7 +33,7 @@ public partial class UIControl : Song
     /// Level "Map105" and nandu "2". A wrong type or a shorter array throws an exception at the
     /// cast or the index.
     /// </summary>
-    public override IEnumerator GoLinShiFuBen(object[] objs)
+    public virtual IEnumerator GoLinShiFuBen(object[] objs)
     {
         // 进入地下城.
         var team = (int)objs[0];
@@ -63,7 +63,7 @@ public partial class UIControl : Song
         StartCoroutine(AllResources.ar.AllLoadLevel("Loading 1"));
     }
 
-    public override IEnumerator OpenStoreAsType(int tp)
+    public virtual IEnumerator OpenStoreAsType(int tp)
     {
         //主界面打开特效只打开一次
         if (!objMainUI)
@@ -118,14 +118,14 @@ public partial class UIControl : Song
         TransStores[3].localPosition = new Vector3(0, TransStores[3].localPosition.y, TransStores[3].localPosition.z);
     }
 
-    public override void returnStore()
+    public virtual void returnStore()
     {
         transEquep.localPosition = new Vector3(transEquep.localPosition.x, 1000, transEquep.localPosition.z);
         if (TransStores[0])
         TransStores[0].localPosition = new Vector3(TransStores[0].localPosition.x, 0, TransStores[0].localPosition.z);
     }
 
-    public override void CloseStore()
+    public virtual void CloseStore()
     {
         if (TransStores[0])
             TransStores[0].localPosition = new Vector3(TransStores[0].localPosition.x, 1000, TransStores[0].localPosition.z);
@@ -134,7 +134,7 @@ public partial class UIControl : Song
         StartCoroutine(AllManage.UIALLPCStatic.show0());
     }
 
-    public override void ShowTaskInfoList(MainPlayerStatus Player, MainTask task)
+    public virtual void ShowTaskInfoList(MainPlayerStatus Player, MainTask task)
     {
         TinfoList.SetNowTasklist(Player);
 
@@ -142,24 +142,24 @@ public partial class UIControl : Song
             NPCFunctionsButton.SetActiveRecursively(false);
     }
 
-    public override void ShowCanGetTaskInfo(MainTask task)
+    public virtual void ShowCanGetTaskInfo(MainTask task)
     {
         TinfoList.SetCanGetTaskInfo(task);
     }
-    public override void shuchu1()
+    public virtual void shuchu1()
     {
     }
 
-    public override void shuchu2()
+    public virtual void shuchu2()
     {
     }
 
-    public override void XunLianMoveOn()
+    public virtual void XunLianMoveOn()
     {
         StartCoroutine(AllManage.UIALLPCStatic.show22());
     }
 
-    public override IEnumerator StoreMoveOn()
+    public virtual IEnumerator StoreMoveOn()
     {
 		if (null != PanelStatic.StaticWarnings.warningAllEnterClose)
             PanelStatic.StaticWarnings.warningAllEnterClose.Close();
@@ -203,13 +203,13 @@ public partial class UIControl : Song
         }
     }
 
-    public override void CloseStoreMoveOn()
+    public virtual void CloseStoreMoveOn()
     {
         if (ObjBuyStore)
             ObjBuyStore.SetActive(false);
     }
 
-    public override IEnumerator SkillMoveOn()
+    public virtual IEnumerator SkillMoveOn()
     {
         if (canOpenViewAsTaskID())
         {
@@ -219,7 +219,7 @@ public partial class UIControl : Song
         }
     }
 
-    public override IEnumerator XunLianOverMoveOn()
+    public virtual IEnumerator XunLianOverMoveOn()
     {
         if (canOpenViewAsTaskID())
         {
@@ -229,7 +229,7 @@ public partial class UIControl : Song
         }
     }
 
-    public override void XunLianOverMoveOnNew()
+    public virtual void XunLianOverMoveOnNew()
     {
         if (canOpenViewAsTaskID())
         {
@@ -243,7 +243,7 @@ public partial class UIControl : Song
     /// Calls PlayerSelectXunLian every second frame while isShow is true. On the fifth call it
     /// clears isShow and resets isNum, so each run makes at most five attempts.
     /// </summary>
-    public override IEnumerator ShowxunLian()
+    public virtual IEnumerator ShowxunLian()
     {
         while (isShow)
         {
@@ -259,7 +259,7 @@ public partial class UIControl : Song
         }
     }
  
-    public override IEnumerator yingmoOverMoveOn()
+    public virtual IEnumerator yingmoOverMoveOn()
     {
         if (canOpenViewAsTaskID())
         {
@@ -270,7 +270,7 @@ public partial class UIControl : Song
         }
     }
 
-    public override IEnumerator StoreOpenMoveOn()
+    public virtual IEnumerator StoreOpenMoveOn()
     {
         if (canOpenViewAsTaskID())
         {
@@ -289,7 +289,7 @@ public partial class UIControl : Song
         }
     }
 
-    public override IEnumerator TaskMoveOn()
+    public virtual IEnumerator TaskMoveOn()
     {
         if (canOpenViewAsTaskID())
         {
@@ -303,7 +303,7 @@ public partial class UIControl : Song
     /// Unlike SkillMoveOn, the bag, PVP and battle views do nothing at all while a tween is already
     /// running (isGo).
     /// </summary>
-    public override IEnumerator BagMoveOn()
+    public virtual IEnumerator BagMoveOn()
     {
         if (canOpenViewAsTaskID() && !isGo)
         {
@@ -312,7 +312,7 @@ public partial class UIControl : Song
         }
     }
 
-    public override IEnumerator PVPMoveOn()
+    public virtual IEnumerator PVPMoveOn()
     {
         if (canOpenViewAsTaskID() && !isGo)
         {
@@ -321,7 +321,7 @@ public partial class UIControl : Song
         }
     }
 
-    public override IEnumerator BattleMoveOn()
+    public virtual IEnumerator BattleMoveOn()
     {
         if (canOpenViewAsTaskID() && !isGo)
         {
@@ -336,7 +336,7 @@ public partial class UIControl : Song
     /// done. The player is blocked with message info747 only when every listed task is received and
     /// "11" is done.
     /// </summary>
-    public override bool canOpenViewAsTaskID()
+    public virtual bool canOpenViewAsTaskID()
     {
         if (!MainTW.MainPS.LookTaskIsGet("11") || !MainTW.MainPS.LookTaskIsGet("111") ||
             !MainTW.MainPS.LookTaskIsDone("11") || !MainTW.MainPS.LookTaskIsGet("13") ||
@@ -354,7 +354,7 @@ public partial class UIControl : Song
     /// <summary>
     /// Same rule for a single task: the view may open unless the task is both received and done.
     /// </summary>
-    public override bool canOpenViewAsTaskID(string id)
+    public virtual bool canOpenViewAsTaskID(string id)
     {
         if (!MainTW.MainPS.LookTaskIsGet(id) || !MainTW.MainPS.LookTaskIsDone(id))
             return true;
@@ -365,17 +365,17 @@ public partial class UIControl : Song
         }
     }
 
-    public override void TsNotO()
+    public virtual void TsNotO()
     {
         AllManage.tsStatic.Show1(AllManage.AllMge.Loc.Get("info778"));
     }
 
-    public override void SetMainUI(GameObject obj)
+    public virtual void SetMainUI(GameObject obj)
     {
         objMainUI = obj;
     }
 
-    public override IEnumerator MainTweenMove()
+    public virtual IEnumerator MainTweenMove()
     {
         int istimes = 0;
         Hashtable OpentHast = new Hashtable();
@@ -416,7 +416,7 @@ public partial class UIControl : Song
     }
 
     //关闭引导步骤界面
-    public override void closeNewPlayerInfo()
+    public virtual void closeNewPlayerInfo()
     {
         for (int a = 0 ; a<ParentYuan.Length;a++)
         {
@@ -427,7 +427,7 @@ public partial class UIControl : Song
         }
     }
 
-    public override void reMoveGround()
+    public virtual void reMoveGround()
     {
         // Runs only while boolisBag is set, and clears it at the end, so repeated calls do
         // nothing.
@@ -461,7 +461,7 @@ public partial class UIControl : Song
         }
     }
 
-    public override void sdGuiWei()
+    public virtual void sdGuiWei()
     {
         if (TransStores[0])
         TransStores[0].localPosition = new Vector3(0, TransStores[0].localPosition.y, TransStores[0].localPosition.z);
@@ -474,7 +474,7 @@ public partial class UIControl : Song
     /// Map200 never allows a return. In Map311 the battlefield is left, and then the normal return
     /// flow continues.
     /// </summary>
-    public override IEnumerator returnLevel()
+    public virtual IEnumerator returnLevel()
     {
         if (Application.loadedLevelName == "Map200")
             yield break;
@@ -547,7 +547,7 @@ public partial class UIControl : Song
             StartCoroutine(nowYesReturn());
     }
 
-    public override void TowerReturn()
+    public virtual void TowerReturn()
     {
         StartCoroutine(WowerFloorlose());
         StartCoroutine(nowYesReturn());
@@ -557,7 +557,7 @@ public partial class UIControl : Song
     /// Runs as the confirmation callback. Waiting three frames lets the dialog close before the
     /// scene starts to unload.
     /// </summary>
-    public override IEnumerator ReturnTownNoBoss()
+    public virtual IEnumerator ReturnTownNoBoss()
     {
         yield return null;
         yield return null;
@@ -598,13 +598,13 @@ public partial class UIControl : Song
     /// Returning costs money that scales with the player's level, read from the first row of the
     /// player table. realYesReturn runs only if the payment succeeds.
     /// </summary>
-    public override void YesReturn()
+    public virtual void YesReturn()
     {
         //蒙克斯回返回都需要消费金币
         AllManage.AllMge.UseNewMoney(UseMoneyType.FallGemReturnTown, UnityScript.Lang.UnityBuiltins.parseInt(InventoryControl.yt.Rows[0]["PlayerLevel"].YuanColumnText), 0, string.Empty, gameObject, "realYesReturn");
     }
 
-    public override IEnumerator realYesReturn()
+    public virtual IEnumerator realYesReturn()
     {
         // Unlike returnLevel, this check does not accept rewardIsDone as a way past canBackTown.
         if (!AllManage.dungclStatic.canBackTown()) //此地下城无法返回主城提示
@@ -634,7 +634,7 @@ public partial class UIControl : Song
     /// Return with no checks and no cost. It is used by the PVP and tower paths and by forced
     /// returns.
     /// </summary>
-    public override IEnumerator nowYesReturn()
+    public virtual IEnumerator nowYesReturn()
     {
         InRoom.GetInRoomInstantiate().SetSetPlayerBehavior(PlayerBehaviorType.Task, 42.ToString());
         AllManage.UICLStatic.RemoveAllTeam();
@@ -654,16 +654,16 @@ public partial class UIControl : Song
         StartCoroutine(AllResources.ar.AllLoadLevel("Loading 1"));
     }
 
-    public override void NoReturn()
+    public virtual void NoReturn()
     {
     }
 
-    public override void show0()
+    public virtual void show0()
     {
         StartCoroutine(AllManage.UIALLPCStatic.show0());
     }
 
-    public override void SetObj(AwakeSet AS)
+    public virtual void SetObj(AwakeSet AS)
     {
         TweenTask = AS.TweenTask;
         LabeltaskNPC = AS.LabeltaskNPC;
@@ -698,41 +698,41 @@ public partial class UIControl : Song
         NPCPanel2 = AS.NPCPanel2;  
     }
 
-    public override void getPlayerParameters(TransactionParameters parameters)
+    public virtual void getPlayerParameters(TransactionParameters parameters)
     {
         TP = parameters;
         JiaoYi(TP.playerID);
     }
 
-    public override void JiaoYi(string from)
+    public virtual void JiaoYi(string from)
     {
         BFI.ShowInfoButton(gameObject,"isJiaoYi");
     }
 
     //询问是否接受对方的交易请求
-    public override void isJiaoYi()
+    public virtual void isJiaoYi()
     {
         AllManage.qrStatic.ShowQueRen1(gameObject, "YesJiaoYi", "NoJiaoYi", TP.playerName + AllManage.AllMge.Loc.Get("info282"));
     }
 
-    public override void YesJiaoYi()
+    public virtual void YesJiaoYi()
     {
         //接受交易请求
         BtnGameManaB.SongSendTransactionRequest(yuan.YuanPhoton.ReturnCode.OK, TP.requstType, TP.playerID, "DarkSword2", "PlayerInfo");
 
     }
 
-    public override void NoJiaoYi()
+    public virtual void NoJiaoYi()
     {
         BtnGameManaB.SongSendTransactionRequest(yuan.YuanPhoton.ReturnCode.NO, TP.requstType, TP.playerID, "DarkSword2", "PlayerInfo");
     }
   
-    public override void beijujue(string name)
+    public virtual void beijujue(string name)
     {
         AllManage.tsStatic.Show1(name + AllManage.AllMge.Loc.Get("messages155"));
     }
 
-    public override IEnumerator ShowJiaoYi(string id)
+    public virtual IEnumerator ShowJiaoYi(string id)
     {
         StartCoroutine(AllManage.UIALLPCStatic.show25());
         yield return null;
@@ -754,7 +754,7 @@ public partial class UIControl : Song
     }
 
     //生产
-    public override void produceReslist()
+    public virtual void produceReslist()
     {
         if (Application.loadedLevelName == "Map200")
             return;
@@ -775,7 +775,7 @@ public partial class UIControl : Song
         }
     }
 
-    public override void produceReslist1()
+    public virtual void produceReslist1()
     {
         if (Application.loadedLevelName == "Map200")
             return;
@@ -793,7 +793,7 @@ public partial class UIControl : Song
     }
 
     //开启制造功能
-    public override void yesZhiZao()
+    public virtual void yesZhiZao()
     {
         if (ps == null && PlayerStatus.MainCharacter)
             ps = PlayerStatus.MainCharacter.gameObject.GetComponent(typeof(PlayerStatus)) as PlayerStatus;
@@ -803,7 +803,7 @@ public partial class UIControl : Song
         AllManage.AllMge.UseNewMoney(UseMoneyType.zhizhao, 0, 0, string.Empty, gameObject, "realyesZhiZao");
     }
 
-    public override void realyesZhiZao()
+    public virtual void realyesZhiZao()
     {
         InRoom.GetInRoomInstantiate().SetSetPlayerBehavior(PlayerBehaviorType.Task, 17.ToString());
         // The flag is changed only in the local player row. This method does not send it anywhere.
@@ -812,12 +812,12 @@ public partial class UIControl : Song
     }
 
     //开启灵魂功能
-    public override void kaiQiSoul()
+    public virtual void kaiQiSoul()
     {
         StartCoroutine(AllManage.UIALLPCStatic.show17());
     }
 
-    public override void yesSoul()
+    public virtual void yesSoul()
     {
         if (ps == null && PlayerStatus.MainCharacter)
             ps = PlayerStatus.MainCharacter.gameObject.GetComponent(typeof(PlayerStatus)) as PlayerStatus;
@@ -825,14 +825,14 @@ public partial class UIControl : Song
         AllManage.AllMge.UseNewMoney(UseMoneyType.linghun, 0, 0, string.Empty, gameObject, "realyesSoul");
     }
 
-    public override void realyesSoul()
+    public virtual void realyesSoul()
     {
         InRoom.GetInRoomInstantiate().SetSetPlayerBehavior(PlayerBehaviorType.Task, 25.ToString());
         InventoryControl.yt.Rows[0]["isOpenSoul"].YuanColumnText = "1";
         kaiQiSoul();
     }
 
-    public override void kaiBaoShi() //镶嵌宝石
+    public virtual void kaiBaoShi() //镶嵌宝石
     {
         if (Application.loadedLevelName == "Map200")
             return;
@@ -844,7 +844,7 @@ public partial class UIControl : Song
         }
     }
 
-    public override void kaiBaoShi1()
+    public virtual void kaiBaoShi1()
     {
         if (Application.loadedLevelName == "Map200")
             return;
@@ -858,7 +858,7 @@ public partial class UIControl : Song
         }
     }
 
-    public override void yesBaoShi()
+    public virtual void yesBaoShi()
     {
         if (ps == null && PlayerStatus.MainCharacter)
             ps = PlayerStatus.MainCharacter.gameObject.GetComponent(typeof(PlayerStatus)) as PlayerStatus;
@@ -866,7 +866,7 @@ public partial class UIControl : Song
         AllManage.AllMge.UseNewMoney(UseMoneyType.baoshi, 0, 0, string.Empty, gameObject, "realyesBaoShi");
     }
 
-    public override void realyesBaoShi()
+    public virtual void realyesBaoShi()
     {
         InRoom.GetInRoomInstantiate().SetSetPlayerBehavior(PlayerBehaviorType.Task, 14.ToString());
         InventoryControl.yt.Rows[0]["isOpenInlay"].YuanColumnText = "1";
@@ -875,7 +875,7 @@ public partial class UIControl : Song
     }
 
     //烹饪
-    public override IEnumerator cookReslist()
+    public virtual IEnumerator cookReslist()
     {
         if (InRoom.GetInRoomInstantiate().GetServerSwitchString(BenefitsType.CloseCookboxTask) == "0")
         {
@@ -899,7 +899,7 @@ public partial class UIControl : Song
     /// <summary>
     /// 开启烹饪任务
     /// </summary>
-    public override void yesCook()
+    public virtual void yesCook()
     {
         if (ps == null && PlayerStatus.MainCharacter)
             ps = PlayerStatus.MainCharacter.gameObject.GetComponent(typeof(PlayerStatus)) as PlayerStatus;

@@ -5,21 +5,20 @@ using System.Collections.Generic;
 using UnityEngine;
 using yuan;
 using yuan.YuanPhoton;
-using yuan.LitJson;
 using yuan.YuanMemoryDB;
 using UnityScript.Lang;
 using Boo.Lang.Runtime;
 
 public partial class UIControl : Song
 {
-	public override void realyesCook()
+	public virtual void realyesCook()
 	{
 		InRoom.GetInRoomInstantiate().SetSetPlayerBehavior(PlayerBehaviorType.UpdateYuanTableForServerTime, UnityBuiltins.parseInt(31).ToString());
 		InventoryControl.yt.Rows[0]["isOpenCooking"].YuanColumnText = "1";
 		StartCoroutine_Auto(cookReslist());
 	}
 
-	public override void RemoveAllTeam()
+	public virtual void RemoveAllTeam()
 	{
 		// Fetches the PlayerStatus only when ps is still unset. ps.PlayerID is read below without
 		// a further check.
@@ -34,11 +33,11 @@ public partial class UIControl : Song
 		InRoom.GetInRoomInstantiate().LegionRemove(ps.PlayerID.ToString());
 	}
 
-	public override void CopyRoomSPTable()
+	public virtual void CopyRoomSPTable()
 	{
 	}
 
-	public override void YaoQingFuben(YuanTable useyt)
+	public virtual void YaoQingFuben(YuanTable useyt)
 	{
 		// Helpers cannot be invited in the arena or field maps.
 		if (mapType == MapType.jingjichang || mapType == MapType.yewai)
@@ -56,7 +55,7 @@ public partial class UIControl : Song
 		}
 	}
 
-	public override void YesFuben()
+	public virtual void YesFuben()
 	{
 		if ((UnityEngine.Object)ps == (UnityEngine.Object)null && (bool)(UnityEngine.Object)PlayerStatus.MainCharacter)
 		{
@@ -78,7 +77,7 @@ public partial class UIControl : Song
 		isYtFuben = true;
 	}
 
-	public override void YaoQingPVP(YuanTable useyt)
+	public virtual void YaoQingPVP(YuanTable useyt)
 	{
 		ytPVP = useyt;
 		// Splits the list of players already challenged. An empty list gives one empty entry,
@@ -131,14 +130,14 @@ public partial class UIControl : Song
 	/// Skips all the limit checks in YaoQingPVP. Clearing GuildID makes YesPVP take the no-guild
 	/// branch and set GuildLevel to -1.
 	/// </summary>
-	public override void YaoQingPVPRobotytShaDow(YuanTable useyt)
+	public virtual void YaoQingPVPRobotytShaDow(YuanTable useyt)
 	{
 		ytPVP = useyt;
 		ytPVP.Rows[0]["GuildID"].YuanColumnText = string.Empty;
 		AllManage.qrStatic.ShowQueRen1(((Component)this).gameObject, "YesPVP", string.Empty, RuntimeServices.op_Addition(AllManage.AllMge.Loc.Get("info283"), (object)(10 - ps.pvpNum)));
 	}
 
-	public override void YesChongPVP()
+	public virtual void YesChongPVP()
 	{
 		AllManage.AllMge.UseNewMoney(UseMoneyType.NeedPVPtimes, 0, 0, string.Empty, ((Component)this).gameObject, "realYesChongPVP");
 	}
@@ -148,7 +147,7 @@ public partial class UIControl : Song
 	/// reset only when PvPYingmoTimes is not "0". The success tip waits one second after the server
 	/// request.
 	/// </summary>
-	public override IEnumerator realYesChongPVP()
+	public virtual IEnumerator realYesChongPVP()
 	{
 		if (InventoryControl.yt.Rows[0]["PvPYingmoTimes"].YuanColumnText != "0")
 		{
@@ -168,17 +167,17 @@ public partial class UIControl : Song
 	/// Runs after the duel is confirmed. It records the opponent and the duel count, saves the
 	/// table, then leaves the Photon room and loads the arena through the "Loading 1" scene.
 	/// </summary>
-	public override IEnumerator YesPVP()
+	public virtual IEnumerator YesPVP()
 	{
-		GuildIdHolder guildIdHolder;
+		GuildTableRequest guildIdHolder;
 		// Each challenged PlayerID is appended with a trailing ";" (for example "12;34;").
 		// YaoQingPVP splits this string to refuse a second duel with the same player.
 		InventoryControl.yt.Rows[0]["pvp1PlayerID"].YuanColumnText = RuntimeServices.op_Addition(RuntimeServices.op_Addition(InventoryControl.yt.Rows[0]["pvp1PlayerID"].YuanColumnText, ytPVP.Rows[0]["PlayerID"].YuanColumnText), ";");
-		guildIdHolder = new GuildIdHolder();
-		guildIdHolder.guildID = ytPVP.Rows[0]["GuildID"].YuanColumnText;
-		if (guildIdHolder.guildID != string.Empty)
+		guildIdHolder = new GuildTableRequest();
+		guildIdHolder.tableId = ytPVP.Rows[0]["GuildID"].YuanColumnText;
+		if (guildIdHolder.tableId != string.Empty)
 		{
-			PanelStatic.StaticBtnGameManager.RunOpenLoading(new GuildTableLoader(guildIdHolder, this).Invoke);
+			PanelStatic.StaticBtnGameManager.RunOpenLoading(new GuildTableCallback(guildIdHolder, this).Invoke);
 			// Waits until the guild table has loaded, because GuildLevel is read from its first
 			// row right after the loop.
 			while (ytGuild.IsUpdate)
@@ -233,7 +232,7 @@ public partial class UIControl : Song
 		StartCoroutine_Auto(AllResources.ar.AllLoadLevel("Loading 1"));
 	}
 
-	public override IEnumerator YesStartPVP()
+	public virtual IEnumerator YesStartPVP()
 	{
 		GameObject obj = null;
 		// Waits for the main character, then creates the opponent at the object tagged "end" and
@@ -249,12 +248,12 @@ public partial class UIControl : Song
 		PVP321 = false;
 	}
 
-	public override void OpenOfflinePlayer()
+	public virtual void OpenOfflinePlayer()
 	{
 		StartCoroutine_Auto(yingmoOverMoveOn());
 	}
 
-	public override void SongLoadLevel(int level)
+	public virtual void SongLoadLevel(int level)
 	{
 		alljoy.DontJump = true;
 		// DontJump is set before the level load starts, as in YesPVP.
@@ -262,7 +261,7 @@ public partial class UIControl : Song
 		AllResources.isLoadGUI = false;
 	}
 
-	public override IEnumerator StartlookShowZhuButtonsNoWait(int rtime)
+	public virtual IEnumerator StartlookShowZhuButtonsNoWait(int rtime)
 	{
 		// Stops after 60 one-second waits, or sooner once startButtonTime changes. showPlayerlook
 		// runs only if no newer call has bumped the counter, so only the latest request acts.
@@ -279,7 +278,7 @@ public partial class UIControl : Song
 		}
 	}
 
-	public override void UpDateLevelShowZhuButtonsNoWait()
+	public virtual void UpDateLevelShowZhuButtonsNoWait()
 	{
 		// Incrementing first gives this request a unique token; any coroutine still running with
 		// an older token will skip its final action.
@@ -287,7 +286,7 @@ public partial class UIControl : Song
 		StartCoroutine_Auto(StartlookShowZhuButtonsNoWait(startButtonTime));
 	}
 
-	public override void ShowAllTeamPlayer()
+	public virtual void ShowAllTeamPlayer()
 	{
 		if (mapType == MapType.jingjichang || mapType == MapType.fuben)
 		{
@@ -295,12 +294,12 @@ public partial class UIControl : Song
 		}
 	}
 
-	public override IEnumerator SetTeamList(string equStr)
+	public virtual IEnumerator SetTeamList(string equStr)
 	{
-		return new TeamListRoutine(this).GetEnumerator();
+		return new aru(this).GetEnumerator();
 	}
 
-	public override void addtmItem(TeamItem tm)
+	public virtual void addtmItem(TeamItem tm)
 	{
 		TeamItem[] array = null;
 		array = tmItemArray;
@@ -314,7 +313,7 @@ public partial class UIControl : Song
 		tmItemArray[Extensions.get_length(tmItemArray) - 1] = tm;
 	}
 
-	public override void tmClear()
+	public virtual void tmClear()
 	{
 		for (int i = 0; i < Extensions.get_length(tmItemArray); i++)
 		{
@@ -327,7 +326,7 @@ public partial class UIControl : Song
 		tmItemArray = (TeamItem[])new UnityScript.Lang.Array(0).ToBuiltin(typeof(TeamItem));
 	}
 
-	public override void SelectPlayerSendMessage(string from, string str)
+	public virtual void SelectPlayerSendMessage(string from, string str)
 	{
 		for (int i = 0; i < Extensions.get_length(tmItemArray); i++)
 		{
@@ -338,7 +337,7 @@ public partial class UIControl : Song
 		}
 	}
 
-	public override IEnumerator TeamMessageUp(string str)
+	public virtual IEnumerator TeamMessageUp(string str)
 	{
 		TransTeamMessageUp.localScale = new Vector3(1f, 1f, 1f);
 		int myTimes = 0;
@@ -367,7 +366,7 @@ public partial class UIControl : Song
 	/// <summary>
 	/// Works the same way as TeamMessageUp, for the lower bubble.
 	/// </summary>
-	public override IEnumerator TeamMessageDown(string str)
+	public virtual IEnumerator TeamMessageDown(string str)
 	{
 		TransTeamMessageDown.localScale = new Vector3(1f, 1f, 1f);
 		int myTimes = 0;
@@ -389,7 +388,7 @@ public partial class UIControl : Song
 		}
 	}
 
-	public override void CategoryTipsAsID(string id)
+	public virtual void CategoryTipsAsID(string id)
 	{
 		// The first call after contShowCategoryTips is cleared only sets the flag again and shows
 		// nothing; later calls show the tip.
@@ -430,7 +429,7 @@ public partial class UIControl : Song
 		}
 	}
 
-	public override void MoveDaoHang1()
+	public virtual void MoveDaoHang1()
 	{
 		bagAllParent.active = true;
 		Vector3 bagPosition = TransBag.localPosition;
@@ -455,7 +454,7 @@ public partial class UIControl : Song
 		StartCoroutine_Auto(AllManage.InvclStatic.QieHuanEquepZhuangBei());
 	}
 
-	public override void MoveDaoHang2()
+	public virtual void MoveDaoHang2()
 	{
 		// The panel for index 1 opens only from level 40.
 		if (UnityBuiltins.parseInt(AllManage.psStatic.Level) < 40)
@@ -469,7 +468,7 @@ public partial class UIControl : Song
 		TransPlayerInfo[1].localPosition = infoPosition;
 	}
 
-	public override void MoveDaoHang3()
+	public virtual void MoveDaoHang3()
 	{
 		Vector3 jinengPosition = ButtonJineng.localPosition;
 		jinengPosition.y = 1000;
@@ -483,7 +482,7 @@ public partial class UIControl : Song
 		TransPlayerInfo[1].localPosition = infoPosition;
 	}
 
-	public override void MoveDaoHang4()
+	public virtual void MoveDaoHang4()
 	{
 		Vector3 jinengPosition = ButtonJineng.localPosition;
 		jinengPosition.y = 1000;
@@ -497,7 +496,7 @@ public partial class UIControl : Song
 		TransPlayerInfo[1].localPosition = infoPosition;
 	}
 
-	public override void MoveDaoHang5()
+	public virtual void MoveDaoHang5()
 	{
 		Vector3 jinengPosition = ButtonJineng.localPosition;
 		jinengPosition.y = 1000;
@@ -511,7 +510,7 @@ public partial class UIControl : Song
 		TransPlayerInfo[1].localPosition = infoPosition;
 	}
 
-	public override void MoveDaoHang6()
+	public virtual void MoveDaoHang6()
 	{
 		Vector3 jinengPosition = ButtonJineng.localPosition;
 		jinengPosition.y = 1000;
@@ -525,7 +524,7 @@ public partial class UIControl : Song
 		TransPlayerInfo[1].localPosition = infoPosition;
 	}
 
-	public override void MoveDaoHang7()
+	public virtual void MoveDaoHang7()
 	{
 		// Does nothing in Map200 or while mTime is still ahead of Time.time.
 		if (!(Application.loadedLevelName == "Map200") && !(mTime > Time.time))
@@ -544,7 +543,7 @@ public partial class UIControl : Song
 		}
 	}
 
-	public override void MoveDaoHang8()
+	public virtual void MoveDaoHang8()
 	{
 		Vector3 jinengPosition = ButtonJineng.localPosition;
 		jinengPosition.y = 1000;
@@ -562,7 +561,7 @@ public partial class UIControl : Song
 		}
 	}
 
-	public override void MoveDaoHang9()
+	public virtual void MoveDaoHang9()
 	{
 		// A switch value of "0" from the server keeps panel 8 closed and shows a tip instead.
 		if (InRoom.GetInRoomInstantiate().GetServerSwitchString(BenefitsType.ActiveArenaInYewai) == "0")
@@ -580,7 +579,7 @@ public partial class UIControl : Song
 	/// 3000 and deactivating it. Panels are created from PreYuanStr on first use, and the prefab
 	/// loaded from Resources is cached in PreYuan.
 	/// </summary>
-	public override void TweenControl(TweenPosition tp)
+	public virtual void TweenControl(TweenPosition tp)
 	{
 		TeamObj.SetActiveRecursively(false);
 		invcl.BagGuiWei();
@@ -648,7 +647,7 @@ public partial class UIControl : Song
 		}
 	}
 
-	public override IEnumerator PlayerSelectInfo()
+	public virtual IEnumerator PlayerSelectInfo()
 	{
 		PlayerInfoDetailsOn();
 		PlayerInfoSelectOne(0);
@@ -664,7 +663,7 @@ public partial class UIControl : Song
 		}
 	}
 
-	public override IEnumerator PlayerSelectSkill()
+	public virtual IEnumerator PlayerSelectSkill()
 	{
 		if (Application.loadedLevelName == "Map811" || Application.loadedLevelName == "Map812")
 		{
@@ -698,13 +697,13 @@ public partial class UIControl : Song
 		}
 	}
 
-	public override void PlayerSelectSkillMe()
+	public virtual void PlayerSelectSkillMe()
 	{
 		((Component)AllManage.UIALLPCStatic.parentSkill).gameObject.SetActiveRecursively(true);
 		PlayerInfoSelectOne(1);
 	}
 
-	public override void PlayerSelectChengjiu()
+	public virtual void PlayerSelectChengjiu()
 	{
 		Vector3 detailsPosition = TransPlayerDetails[0].localPosition;
 		detailsPosition.y = 3000;
@@ -716,7 +715,7 @@ public partial class UIControl : Song
 		StartCoroutine_Auto(AllManage.UIALLPCStatic.show31());
 	}
 
-	public override void PlayerSelectXunLian()
+	public virtual void PlayerSelectXunLian()
 	{
 		// Skips the switch when the tab already shows the "UIB_Tab_A" sprite, meaning it is
 		// already selected.
@@ -733,7 +732,7 @@ public partial class UIControl : Song
 		}
 	}
 
-	public override void PlayerInfoSelectOne(int select)
+	public virtual void PlayerInfoSelectOne(int select)
 	{
 		for (int i = 0; i < Extensions.get_length(TransPlayerInfo); i++)
 		{
@@ -758,7 +757,7 @@ public partial class UIControl : Song
 		}
 	}
 
-	public override void ChangePlayerInfoDetails()
+	public virtual void ChangePlayerInfoDetails()
 	{
 		if (!boolPlayerInfoDetails)
 		{

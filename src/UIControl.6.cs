@@ -9,7 +9,7 @@ public partial class UIControl : Song
     /// at y = 3000, off screen. boolPlayerInfoDetails is false while the details panel is showing,
     /// and the Off method reverses all of this.
     /// </summary>
-    public override void PlayerInfoDetailsOn()
+    public virtual void PlayerInfoDetailsOn()
     {
         this.ObjBackGroundPar.Play();
         this.boolPlayerInfoDetails = false;
@@ -22,7 +22,7 @@ public partial class UIControl : Song
         this.SpritePlayerDetailsButton.spriteName = "UIH_Minor_Button_N";
     }
 
-    public override void PlayerInfoDetailsOff()
+    public virtual void PlayerInfoDetailsOff()
     {
         this.ObjBackGroundPar.Stop();
         this.boolPlayerInfoDetails = true;
@@ -35,7 +35,7 @@ public partial class UIControl : Song
         this.SpritePlayerDetailsButton.spriteName = "UIH_Minor_Button_A";
     }
 
-    public override void ChangePlayerInfoRide()
+    public virtual void ChangePlayerInfoRide()
     {
         // The ride panel can be toggled only while its server switch is not "0".
         // boolPlayerInfoRide true means the panel is closed, so true leads to On and false leads
@@ -53,7 +53,7 @@ public partial class UIControl : Song
         this.PlayerInfoRideOn();
     }
 
-    public override void PlayerInfoRideOn()
+    public virtual void PlayerInfoRideOn()
     {
         this.boolPlayerInfoRide = false;
         Vector3 localPosition = this.TransPlayerRide[0].localPosition;
@@ -65,7 +65,7 @@ public partial class UIControl : Song
         this.SpritePlayerRideButton.spriteName = "UIH_Minor_Button_N";
     }
 
-    public override void PlayerInfoRideOff()
+    public virtual void PlayerInfoRideOff()
     {
         this.boolPlayerInfoRide = true;
         Vector3 localPosition = this.TransPlayerRide[0].localPosition;
@@ -80,7 +80,7 @@ public partial class UIControl : Song
         this.SpritePlayerRideButton.spriteName = "UIH_Minor_Button_A";
     }
 
-    public override void showBuild()
+    public virtual void showBuild()
     {
         // Leaves at once in Map200. The same check is made again below, so the second test never
         // changes the result.
@@ -117,7 +117,7 @@ public partial class UIControl : Song
         }
     }
 
-    public override void showHole()
+    public virtual void showHole()
     {
         if (InRoom.GetInRoomInstantiate().GetServerSwitchString((BenefitsType)30) == "0")
         {
@@ -127,7 +127,7 @@ public partial class UIControl : Song
         this.StartCoroutine_Auto(AllManage.UIALLPCStatic.show18());
     }
 
-    public override void showProduct()
+    public virtual void showProduct()
     {
         if (InRoom.GetInRoomInstantiate().GetServerSwitchString((BenefitsType)29) == "0")
         {
@@ -137,29 +137,29 @@ public partial class UIControl : Song
         this.StartCoroutine_Auto(AllManage.UIALLPCStatic.show3());
     }
 
-    public override void OtherShowTask()
+    public virtual void OtherShowTask()
     {
         this.TinfoList.showInfo();
     }
 
-    public override void OtherShowActivity()
+    public virtual void OtherShowActivity()
     {
         this.StartCoroutine_Auto(AllManage.UIALLPCStatic.show8());
     }
 
-    public override void OtherShowDuel()
+    public virtual void OtherShowDuel()
     {
         this.StartCoroutine_Auto(AllManage.UIALLPCStatic.show20());
         this.pvpcl.SetParent(this.OtherShowDuelParent1, this.OtherShowDuelParent2, this.OtherShowDuelParent3);
     }
 
-    public override void OtherShowOffLinePlayer()
+    public virtual void OtherShowOffLinePlayer()
     {
         this.OtherObjPVP.SendMessage("Select4", SendMessageOptions.DontRequireReceiver);
         this.StartCoroutine_Auto(AllManage.UIALLPCStatic.show29());
     }
 
-    public override void ButtonShowPVPInfo()
+    public virtual void ButtonShowPVPInfo()
     {
         InRoom.GetInRoomInstantiate().BattlefieldInfo();
         this.boolShowPVPInfo = true;
@@ -170,7 +170,7 @@ public partial class UIControl : Song
     /// once, and only when this client asked for it. Replies that arrive without a request are
     /// dropped.
     /// </summary>
-    public override void RetrunShowPVPInfo(object[] objs)
+    public virtual void RetrunShowPVPInfo(object[] objs)
     {
         if (AllManage.areCLStatic && this.boolShowPVPInfo)
         {
@@ -179,7 +179,7 @@ public partial class UIControl : Song
         }
     }
 
-    public override void ReturnShowPVPWin(object[] objs)
+    public virtual void ReturnShowPVPWin(object[] objs)
     {
         if (AllManage.areCLStatic)
         {
@@ -187,7 +187,7 @@ public partial class UIControl : Song
         }
     }
 
-    public override void ReturnBattlefieldScoreInfo(object[] objs)
+    public virtual void ReturnBattlefieldScoreInfo(object[] objs)
     {
         if (AllManage.areCLStatic)
         {
@@ -195,7 +195,7 @@ public partial class UIControl : Song
         }
     }
 
-    public override void ReturnEquepmentBuild(bool @bool)
+    public virtual void ReturnEquepmentBuild(bool @bool)
     {
         if (EquepmentBuildControl.me)
         {
@@ -207,7 +207,7 @@ public partial class UIControl : Song
         }
     }
 
-    public override void ReturnEquepmentBuildRefresh()
+    public virtual void ReturnEquepmentBuildRefresh()
     {
         if (EquepmentBuildControl.me)
         {
@@ -215,7 +215,7 @@ public partial class UIControl : Song
         }
     }
 
-    public override void ReturnEquepmentHole()
+    public virtual void ReturnEquepmentHole()
     {
         if (EquepmentPunchControl.me)
         {
@@ -223,7 +223,7 @@ public partial class UIControl : Song
         }
     }
 
-    public override void ReturnEquepmentProdece()
+    public virtual void ReturnEquepmentProdece()
     {
         if (InventoryProduceControl.me)
         {
@@ -231,7 +231,7 @@ public partial class UIControl : Song
         }
     }
 
-    public override void ReturnTraining(int[] its)
+    public virtual void ReturnTraining(int[] its)
     {
         if (XunLianControl.me)
         {
@@ -239,7 +239,7 @@ public partial class UIControl : Song
         }
     }
 
-    public override void ReturnTrainingSave()
+    public virtual void ReturnTrainingSave()
     {
         if (XunLianControl.me)
         {
@@ -247,7 +247,7 @@ public partial class UIControl : Song
         }
     }
 
-    public override void ReturnPVPBossHP(int[] hps)
+    public virtual void ReturnPVPBossHP(int[] hps)
     {
         if (AllManage.areCLStatic)
         {
@@ -255,7 +255,7 @@ public partial class UIControl : Song
         }
     }
 
-    public override void ReturnActivityBoosHP(int hp)
+    public virtual void ReturnActivityBoosHP(int hp)
     {
         // The boss item is looked up only when no cached reference is held, and the result is
         // cached. If no BattlefieldCityItem exists in the scene, the HP value is dropped.
@@ -269,11 +269,11 @@ public partial class UIControl : Song
         }
     }
 
-    public override void ReturnActivityBossResult()
+    public virtual void ReturnActivityBossResult()
     {
     }
 
-    public override void retrunGetStoreList9(string[] strs)
+    public virtual void retrunGetStoreList9(string[] strs)
     {
         if (AllManage.invCangKuStatic)
         {
@@ -281,7 +281,7 @@ public partial class UIControl : Song
         }
     }
 
-    public override void returnGetStoreList3(string[] strs)
+    public virtual void returnGetStoreList3(string[] strs)
     {
         if (AllManage.invCangKuStatic)
         {
@@ -289,22 +289,22 @@ public partial class UIControl : Song
         }
     }
 
-    public override void retrunReturnAddExperienceF(int e)
+    public virtual void retrunReturnAddExperienceF(int e)
     {
         PlayerStatus.MainCharacter.gameObject.SendMessage("ReturnAddExperienceF", e, SendMessageOptions.DontRequireReceiver);
     }
 
-    public override void retrunReturnUpDateLevelF(string[] strs)
+    public virtual void retrunReturnUpDateLevelF(string[] strs)
     {
         PlayerStatus.MainCharacter.gameObject.SendMessage("ReturnUpDateLevelF", SendMessageOptions.DontRequireReceiver);
     }
 
-    public override void SkillRetrun()
+    public virtual void SkillRetrun()
     {
         AllManage.SkillCLStatic.STitem = this.STitem;
     }
 
-    public override void SkillObjREtrun()
+    public virtual void SkillObjREtrun()
     {
         AllManage.SkillObjDet.skim1 = this.skim1;
         AllManage.SkillObjDet.skim2 = this.skim2;
@@ -312,22 +312,22 @@ public partial class UIControl : Song
         AllManage.SkillObjDet.skim4 = this.skim4;
     }
 
-    public override void retrunDoneCard(object[] objs)
+    public virtual void retrunDoneCard(object[] objs)
     {
         this.StartCoroutine_Auto(AllManage.dungclStatic.returnDoneCard(objs));
     }
 
-    public override void retrunOpenCard(string id)
+    public virtual void retrunOpenCard(string id)
     {
         AllManage.CardCLStatic.RealOpenCard(id);
     }
 
-    public override void retrunPVPCard(object[] objs)
+    public virtual void retrunPVPCard(object[] objs)
     {
         AllManage.areCLStatic.returnDuelCard(objs);
     }
 
-    public override void ReturnPVPisFall(int pvpStone)
+    public virtual void ReturnPVPisFall(int pvpStone)
     {
         AllManage.areCLStatic.ReturnPVPisFall(pvpStone);
     }
@@ -337,7 +337,7 @@ public partial class UIControl : Song
     /// record the server task id first, so the step handler reads it. StepTutorials passes the id
     /// to the main character instead.
     /// </summary>
-    public override void returnTaskComplet(string taskid)
+    public virtual void returnTaskComplet(string taskid)
     {
         this.secObj.SendMessage("SectionTask", taskid, SendMessageOptions.DontRequireReceiver);
         if (AllManage.mtwStatic.stepValue == "StepZero")
@@ -362,7 +362,7 @@ public partial class UIControl : Song
     /// isWayAddTask is set to true at the start. Pathing to the task begins after the 0.5 s wait
     /// only if nothing has cleared that flag in the meantime and no guide is running (isGen).
     /// </summary>
-    public override System.Collections.IEnumerator returnAddNewTask(string taskid)
+    public virtual System.Collections.IEnumerator returnAddNewTask(string taskid)
     {
         this.isWayAddTask = true;
         AllManage.UICLStatic.isOpenNpcTalk = false;
@@ -389,7 +389,7 @@ public partial class UIControl : Song
     /// Waits 0.5 s after adding the task, then shows the task screen and starts pathing, so the
     /// screen and pathing use the newly added task.
     /// </summary>
-    public override System.Collections.IEnumerator returnAddActivitiesTask(string taskid)
+    public virtual System.Collections.IEnumerator returnAddActivitiesTask(string taskid)
     {
         AllManage.mtwStatic.AddActivitiesTask(taskid);
         yield return new WaitForSeconds(0.5f);
@@ -397,42 +397,42 @@ public partial class UIControl : Song
         AllManage.taskILStatic.FindWay();
     }
 
-    public override void returnActivitiesTaskComplet(string taskid)
+    public virtual void returnActivitiesTaskComplet(string taskid)
     {
         PlayerStatus.MainCharacter.SendMessage("returnTaskComplet", taskid, SendMessageOptions.DontRequireReceiver);
     }
 
-    public override void returnTaskGiveUpAsID(string taskid)
+    public virtual void returnTaskGiveUpAsID(string taskid)
     {
         PlayerStatus.MainCharacter.SendMessage("returnTaskGiveUpAsID", taskid, SendMessageOptions.DontRequireReceiver);
     }
 
-    public override void returnTaskAddNumsAsID(string taskid)
+    public virtual void returnTaskAddNumsAsID(string taskid)
     {
         PlayerStatus.MainCharacter.SendMessage("returnTaskAddNumsAsID", taskid, SendMessageOptions.DontRequireReceiver);
     }
 
-    public override void ReturnUseMoney(UseMoneyType type)
+    public virtual void ReturnUseMoney(UseMoneyType type)
     {
         AllManage.AllMge.ReturnUseMoney(type);
     }
 
-    public override void ReturnUseTips(object[] objs)
+    public virtual void ReturnUseTips(object[] objs)
     {
         AllManage.AllMge.ReturnUseTips(objs);
     }
 
-    public override void ReturnCostPower(CostPowerType type)
+    public virtual void ReturnCostPower(CostPowerType type)
     {
         AllManage.AllMge.ReturnCostPower(type);
     }
 
-    public override void ReturnTipsPower(object[] objs)
+    public virtual void ReturnTipsPower(object[] objs)
     {
         AllManage.AllMge.ReturnTipsPower(objs);
     }
 
-    public override void ReturnTipsNoPower()
+    public virtual void ReturnTipsNoPower()
     {
         bool flag = false;
         // Scans only the first row's "Item" column, which holds entries separated by ';'. An empty
@@ -462,17 +462,17 @@ public partial class UIControl : Song
         }
     }
 
-    public override void UseDaoju()
+    public virtual void UseDaoju()
     {
         AllManage.InvclStatic.UseDaojuAsID(this.StrID);
     }
 
-    public override void UseShangdian()
+    public virtual void UseShangdian()
     {
         this.StartCoroutine_Auto(AllManage.UICLStatic.StoreOpenMoveOn());
     }
 
-    public override System.Collections.IEnumerator ReturnActivityJoinSuccess(string mapID)
+    public virtual System.Collections.IEnumerator ReturnActivityJoinSuccess(string mapID)
     {
         // The Photon message queue is paused before anything else so that no incoming room
         // messages are handled while this map is being left and the next level loads.
@@ -505,7 +505,7 @@ public partial class UIControl : Song
     /// static mapInstanceID. objs[0] is coerced to a string through the Boo runtime when it is not
     /// already one, so both string and non-string map ids are accepted.
     /// </summary>
-    public override System.Collections.IEnumerator ReturnActivityJoinSuccess(object[] objs)
+    public virtual System.Collections.IEnumerator ReturnActivityJoinSuccess(object[] objs)
     {
         object mapObj = objs[0];
         if (!(mapObj is string))
@@ -531,7 +531,7 @@ public partial class UIControl : Song
         this.StartCoroutine_Auto(AllResources.ar.AllLoadLevel("Loading 1"));
     }
 
-    public override void ReturnEquipmentResolve(bool @bool)
+    public virtual void ReturnEquipmentResolve(bool @bool)
     {
         if (AllManage.equipBreakCL)
         {
@@ -539,7 +539,7 @@ public partial class UIControl : Song
         }
     }
 
-    public override void ReturnSellAll()
+    public virtual void ReturnSellAll()
     {
         if (AllManage.equipBreakCL)
         {
@@ -552,7 +552,7 @@ public partial class UIControl : Song
     /// fetched only when it is null or empty and is then cached. Because 99999 is the starting
     /// distance, NPCs farther than that are never picked, and index 0 is used then.
     /// </summary>
-    public override void OneNPCTalk()
+    public virtual void OneNPCTalk()
     {
         float single = 99999f;
         int num = 0;
@@ -576,7 +576,7 @@ public partial class UIControl : Song
         }
     }
 
-    public override void OneNPCTalkNoClick()
+    public virtual void OneNPCTalkNoClick()
     {
         float single = 99999f;
         int num = 0;
@@ -601,7 +601,7 @@ public partial class UIControl : Song
         }
     }
 
-    public override void ShowTaskInfoList()
+    public virtual void ShowTaskInfoList()
     {
         this.TinfoList.showInfo();
     }
@@ -611,7 +611,7 @@ public partial class UIControl : Song
     /// info335" and -20 gives "info552 20 info335", using the absolute value. Zero produces no
     /// text.
     /// </summary>
-    public override void CharBarTextMoney(int[] ints)
+    public virtual void CharBarTextMoney(int[] ints)
     {
         int num = 0;
         int num1 = 0;
@@ -656,7 +656,7 @@ public partial class UIControl : Song
         }
     }
 
-    public override void CharBarTextStone(int[] ints)
+    public virtual void CharBarTextStone(int[] ints)
     {
         int num = 0;
         int num1 = 0;
@@ -702,7 +702,7 @@ public partial class UIControl : Song
     /// "info552" and a negative one uses "info554". It is shown as a red tip instead of in the chat
     /// bars.
     /// </summary>
-    public override void CharBarTextPower(int ints)
+    public virtual void CharBarTextPower(int ints)
     {
         int num = 0;
         string empty = string.Empty;
@@ -726,7 +726,7 @@ public partial class UIControl : Song
     /// objs must hold four entries, each a string-to-string dictionary or something coercible to
     /// one. Each must have the "propPrice" and "propName" keys, or the indexer throws.
     /// </summary>
-    public override void ReturnPayGameRole(object[] objs)
+    public virtual void ReturnPayGameRole(object[] objs)
     {
         object obj = objs[0];
         if (!(obj is System.Collections.Generic.Dictionary<string, string>))
@@ -762,7 +762,7 @@ public partial class UIControl : Song
         AllManage.buyStoreControl.LabelBloodName4.text = UIControl.dicGetResult4["propName"];
     }
 
-    public override void setTDPurchase(object[] objs)
+    public virtual void setTDPurchase(object[] objs)
     {
         int num = 0;
         UseMoneyType useMoneyType = 0;
@@ -770,7 +770,7 @@ public partial class UIControl : Song
         useMoneyType = (UseMoneyType)objs[1];
     }
 
-    public override void BattlefieldNotifyExit(string battlefieldLabel)
+    public virtual void BattlefieldNotifyExit(string battlefieldLabel)
     {
         // A juedou duel is won by this side when the battlefield that exits is not this player's
         // team (myTeamInfo).
@@ -780,12 +780,12 @@ public partial class UIControl : Song
         }
     }
 
-    public override void ShowInvite()
+    public virtual void ShowInvite()
     {
         AllManage.UIALLPCStatic.show34();
     }
 
-    public override void ShowSectionTip()
+    public virtual void ShowSectionTip()
     {
         this.StartCoroutine_Auto(AllManage.UIALLPCStatic.show41());
     }
@@ -794,7 +794,7 @@ public partial class UIControl : Song
     /// The section tip prefab is loaded and placed under parentSection the first time only. Later
     /// calls just activate the same instance.
     /// </summary>
-    public override void show41()
+    public virtual void show41()
     {
         if (this.objSection == null)
         {
@@ -810,7 +810,7 @@ public partial class UIControl : Song
     /// <summary>
     /// objSection must already exist, which means show41 has run, before this is called.
     /// </summary>
-    public override void SectionClose()
+    public virtual void SectionClose()
     {
         this.objSection.SetActive(false);
         if (this.BtnJumpNext)
@@ -827,7 +827,7 @@ public partial class UIControl : Song
         }
     }
 
-    public override void PGetOutOf()
+    public virtual void PGetOutOf()
     {
         if (UIControl.mapType != MapType.zhucheng)
         {
@@ -837,7 +837,7 @@ public partial class UIControl : Song
         }
     }
 
-    public override void TeamHeadNextLoad()
+    public virtual void TeamHeadNextLoad()
     {
         if (UIControl.mapType == MapType.fuben)
         {
@@ -845,12 +845,12 @@ public partial class UIControl : Song
         }
     }
 
-    public override void SDKSongLoadOut()
+    public virtual void SDKSongLoadOut()
     {
         AllResources.ar.SongLoadOut();
     }
 
-    public override void ShowBoom()
+    public virtual void ShowBoom()
     {
         if (UIControl.mapType == MapType.zhucheng)
         {
@@ -862,14 +862,14 @@ public partial class UIControl : Song
         }
     }
 
-    public override void SetCourseStepObject(Transform trans)
+    public virtual void SetCourseStepObject(Transform trans)
     {
         // Requires allJiaoCheng to have at least 11 entries, and entry 10 to have an obj array of
         // at least two.
         AllManage.jiaochengCLStatic.allJiaoCheng[10].obj[1] = trans.gameObject;
     }
 
-    public override void CloseNPCtaskItem()
+    public virtual void CloseNPCtaskItem()
     {
         for (int i = 0; i < (int)this.NPCtaskItem.Length; i++)
         {
@@ -886,11 +886,11 @@ public partial class UIControl : Song
         }
     }
 
-    public override void CloseBoom()
+    public virtual void CloseBoom()
     {
     }
 
-    public override void CloseDoneCardButton()
+    public virtual void CloseDoneCardButton()
     {
         AllManage.dungclStatic.CloseDoneCardButton();
     }
@@ -900,7 +900,7 @@ public partial class UIControl : Song
     /// int, int]. The name is coerced to a string when needed, and duel[0] goes to the confirmation
     /// box.
     /// </summary>
-    public override void DuelInvite(object[] duel)
+    public virtual void DuelInvite(object[] duel)
     {
         if (UIControl.mapType == MapType.yewai)
         {
@@ -917,18 +917,18 @@ public partial class UIControl : Song
         }
     }
 
-    public override void YesDuel()
+    public virtual void YesDuel()
     {
         // 1 sends acceptance to the server and 2 sends refusal.
         ServerRequest.requestAcceptDuel(1);
     }
 
-    public override void NoDuel()
+    public virtual void NoDuel()
     {
         ServerRequest.requestAcceptDuel(2);
     }
 
-    public override void duelInviteError(string msg)
+    public virtual void duelInviteError(string msg)
     {
         AllManage.tsStatic.Show1(msg);
     }

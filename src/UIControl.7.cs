@@ -6,7 +6,7 @@ public partial class UIControl : Song
     /// hostile and drops the flag stone between the two players. Total delay before the duel starts
     /// is four seconds.
     /// </summary>
-    public override System.Collections.IEnumerator StartDuel(int instanceID) {
+    public virtual System.Collections.IEnumerator StartDuel(int instanceID) {
         this.TextThree.SetActive(true);
         yield return new UnityEngine.WaitForSeconds(1);
         this.TextThree.SetActive(false);
@@ -52,7 +52,7 @@ public partial class UIControl : Song
     /// above 2. It does not stop earlier, so the target's y must be at or below 2 for the loop to
     /// end.
     /// </summary>
-    public override System.Collections.IEnumerator FlagDown(UnityEngine.Vector3 from, UnityEngine.Vector3 to) {
+    public virtual System.Collections.IEnumerator FlagDown(UnityEngine.Vector3 from, UnityEngine.Vector3 to) {
         bool isDone = true;
         this.objStone.transform.position = from;
         while (isDone) {
@@ -64,7 +64,7 @@ public partial class UIControl : Song
             yield return new UnityEngine.WaitForSeconds(0.1f);
         }
     }
-    public override void RefuseDuel() {
+    public virtual void RefuseDuel() {
         AllManage.tsStatic.Show1(AllManage.AllMge.Loc.Get("info1134"));
     }
     /// <summary>
@@ -72,7 +72,7 @@ public partial class UIControl : Song
     /// opponent to "Player", reset HP, clear buffs on both sides and park the flag out of view
     /// after three seconds.
     /// </summary>
-    public override System.Collections.IEnumerator DuelWin(int instanceID) {
+    public virtual System.Collections.IEnumerator DuelWin(int instanceID) {
         UnityEngine.GameObject go = ObjectAccessor.getAOIObject(instanceID);
         go.tag = "Player";
         go.SendMessage("SetEnemytag", "Enemy", UnityEngine.SendMessageOptions.DontRequireReceiver);
@@ -88,7 +88,7 @@ public partial class UIControl : Song
         // exist from StartDuel, or this line throws.
         this.objStone.transform.position = new UnityEngine.Vector3(999, 999, 999);
     }
-    public override System.Collections.IEnumerator DuelLose(int instanceID) {
+    public virtual System.Collections.IEnumerator DuelLose(int instanceID) {
         UnityEngine.GameObject go = ObjectAccessor.getAOIObject(instanceID);
         go.tag = "Player";
         go.SendMessage("SetEnemytag", "Enemy", UnityEngine.SendMessageOptions.DontRequireReceiver);
@@ -101,7 +101,7 @@ public partial class UIControl : Song
         this.StartCoroutine_Auto(AllManage.UIALLPCStatic.show0());
         this.objStone.transform.position = new UnityEngine.Vector3(999, 999, 999);
     }
-    public override void RefreshTempTeamButton() {
+    public virtual void RefreshTempTeamButton() {
         // The labels change only while a head confirmation is pending with a map id. The else
         // branch also runs when LabelTemTeamReturn is null, and then it dereferences that null
         // label.
@@ -117,7 +117,7 @@ public partial class UIControl : Song
     /// A pending head confirmation is spent on the next map instance id: it is sent to the team,
     /// and the pending flag and map id are cleared before the id is stored.
     /// </summary>
-    public override void saveMapInstanceID(int id) {
+    public virtual void saveMapInstanceID(int id) {
         if (UIControl.boolTeamHeadYes) {
             InRoom.GetInRoomInstantiate().TempTeamHeadGoMap(id);
             UIControl.boolTeamHeadYes = false;
@@ -129,19 +129,19 @@ public partial class UIControl : Song
     /// Always asks for confirmation. TempTeamNewPlayerAdd sets the same state but asks only in the
     /// main city (zhucheng).
     /// </summary>
-    public override void DungeonTeamHeadYes(string mapid) {
+    public virtual void DungeonTeamHeadYes(string mapid) {
         this.isTempHead = true;
         UIControl.boolTeamHeadYes = true;
         UIControl.TeamHeadYesOKmapid = mapid;
         AllManage.qrStatic.ShowQueRen1(this.gameObject, "TeamHeadYesOK", "TeamHeadYesNO", AllManage.AllMge.Loc.Get("info1139"));
     }
-    public override void TempTeamNewPlayerAdd(string mapid) {
+    public virtual void TempTeamNewPlayerAdd(string mapid) {
         this.isTempHead = true;
         UIControl.TeamHeadYesOKmapid = mapid;
         UIControl.boolTeamHeadYes = true;
         if (UIControl.mapType == MapType.zhucheng) AllManage.qrStatic.ShowQueRen1(this.gameObject, "TeamHeadYesOK", "TeamHeadYesNO", AllManage.AllMge.Loc.Get("info1140"));
     }
-    public override System.Collections.IEnumerator TeamHeadYesOK() {
+    public virtual System.Collections.IEnumerator TeamHeadYesOK() {
         if (!string.IsNullOrEmpty(UIControl.TeamHeadYesOKmapid)) {
             // Scene name is "Map" plus the first three characters of the map id. The difficulty is
             // the single character at index 4. The id must be at least 5 characters long, or
@@ -165,23 +165,23 @@ public partial class UIControl : Song
             this.StartCoroutine_Auto(AllResources.ar.AllLoadLevel("Loading 1"));
         }
     }
-    public override void TeamHeadYesNO() {
+    public virtual void TeamHeadYesNO() {
     }
-    public override void AddTempTeamTeamPlayerYes() {
+    public virtual void AddTempTeamTeamPlayerYes() {
         AllManage.tsStatic.Show1(AllManage.AllMge.Loc.Get("info1141"));
     }
     /// <summary>
     /// objects[0] is the map instance id (int) and objects[1] is the map id string. This call marks
     /// the player as a member, not the head, even though it sets boolTeamHeadYes.
     /// </summary>
-    public override void AddTempTeamYesDo(object[] objects) {
+    public virtual void AddTempTeamYesDo(object[] objects) {
         this.isTempHead = false;
         UIControl.boolTeamHeadYes = true;
         UIControl.tempTeammapInstensID = (int)Boo.Lang.Runtime.RuntimeServices.UnboxInt32(objects[0]);
         UIControl.tempTeamPlayerGoMapID = (string)Boo.Lang.Runtime.RuntimeServices.Coerce(objects[1], typeof(string));
         if (UIControl.mapType == MapType.zhucheng) AllManage.qrStatic.ShowQueRen1(this.gameObject, "TeamPlayerYesOK", "TeamPlayerYesNO", AllManage.AllMge.Loc.Get("info1155"));
     }
-    public override System.Collections.IEnumerator TeamPlayerYesOK() {
+    public virtual System.Collections.IEnumerator TeamPlayerYesOK() {
         // This checks only for an empty string. A null tempTeamPlayerGoMapID passes the check and
         // then throws on Substring.
         if (UIControl.tempTeamPlayerGoMapID != string.Empty) {
@@ -199,15 +199,15 @@ public partial class UIControl : Song
             this.StartCoroutine_Auto(AllResources.ar.AllLoadLevel("Loading 1"));
         }
     }
-    public override void TeamPlayerYesNO() {
+    public virtual void TeamPlayerYesNO() {
         InRoom.GetInRoomInstantiate().TempTeamPlayerRemove();
     }
-    public override void TempTeamHeadRemove() {
+    public virtual void TempTeamHeadRemove() {
         this.TempTeamInit();
         this.RefreshTempTeamButton();
         AllManage.tsStatic.Show1(AllManage.AllMge.Loc.Get("info1144"));
     }
-    public override void TempTeamPlayerRemove() {
+    public virtual void TempTeamPlayerRemove() {
         this.TempTeamInit();
         this.RefreshTempTeamButton();
         AllManage.tsStatic.Show1(AllManage.AllMge.Loc.Get("info1143"));
@@ -216,29 +216,29 @@ public partial class UIControl : Song
     /// Resets every temporary-team field. RefreshTempTeamButton relies on boolTeamHeadYes and
     /// TeamHeadYesOKmapid being cleared here.
     /// </summary>
-    public override void TempTeamInit() {
+    public virtual void TempTeamInit() {
         UIControl.TeamHeadYesOKmapid = string.Empty;
         UIControl.tempTeamPlayerGoMapID = string.Empty;
         UIControl.tempTeammapInstensID = 0;
         this.isTempHead = false;
         UIControl.boolTeamHeadYes = false;
     }
-    public override void SelectChannel(int channel) {
+    public virtual void SelectChannel(int channel) {
         // Asks for confirmation only when the chosen channel differs from the current map
         // instance; otherwise it shows a message.
         if (UIControl.nowSelectChannel != this.nowmapInstanceID) AllManage.qrStatic.ShowQueRen1(this.gameObject, "YesSelectChannel", "NoSelectChannel", AllManage.AllMge.Loc.Get("info1156")); else AllManage.tsStatic.Show1(AllManage.AllMge.Loc.Get("messages159"));
     }
-    public override void YesSelectChannel() {
+    public virtual void YesSelectChannel() {
         ServerRequest.requestCanAddToInsMap(UIControl.nowSelectChannel);
     }
-    public override void NowSelectChannel(bool @bool) {
+    public virtual void NowSelectChannel(bool @bool) {
         AllManage.tsStatic.Show1(AllManage.AllMge.Loc.Get("messages158"));
     }
     /// <summary>
     /// Reloads the current scene at difficulty 1. The channel is stored first so that it is still
     /// set after the scene loads.
     /// </summary>
-    public override System.Collections.IEnumerator NowGoSelectChannel(int channel) {
+    public virtual System.Collections.IEnumerator NowGoSelectChannel(int channel) {
         UIControl.nowSelectChannel = channel;
         Loading.Level = UnityEngine.Application.loadedLevelName;
         Loading.nandu = "1";
@@ -253,14 +253,14 @@ public partial class UIControl : Song
         InRoom.isMessageQueueRunning = false;
         this.StartCoroutine_Auto(AllResources.ar.AllLoadLevel("Loading 1"));
     }
-    public override void NoSelectChannel() {
+    public virtual void NoSelectChannel() {
         UIControl.nowSelectChannel = 0;
     }
     /// <summary>
     /// towerInfo[0] is the tower floor number and towerInfo[1] is the difficulty. The tower always
     /// loads scene Map721.
     /// </summary>
-    public override System.Collections.IEnumerator TrappedtowerLoadLevel(int[] towerInfo) {
+    public virtual System.Collections.IEnumerator TrappedtowerLoadLevel(int[] towerInfo) {
         int difficulty = 0;
         UIControl.towerNum = towerInfo[0];
         difficulty = towerInfo[1];
@@ -277,21 +277,21 @@ public partial class UIControl : Song
         PhotonNetwork.LeaveRoom();
         this.StartCoroutine_Auto(AllResources.ar.AllLoadLevel("Loading 1"));
     }
-    public override System.Collections.IEnumerator TrappedtowerCallMonsterAsNum(int num) {
-        return new atd(num, this).GetEnumerator();
+    public virtual System.Collections.IEnumerator TrappedtowerCallMonsterAsNum(int num) {
+        return tell(num);
     }
     /// <summary>
     /// If the tower panel does not exist yet, opens it and waits frame by frame until
     /// TrapTower.instance is set, then shows the result.
     /// </summary>
-    public override System.Collections.IEnumerator TowerFloorFinish() {
+    public virtual System.Collections.IEnumerator TowerFloorFinish() {
         if (TrapTower.instance) TrapTower.instance.OpenTowerPanel(true); else {
             this.ShowTowerPanel();
             while (!TrapTower.instance) yield return null;
             TrapTower.instance.OpenTowerPanel(true);
         }
     }
-    public override System.Collections.IEnumerator WowerFloorlose() {
+    public virtual System.Collections.IEnumerator WowerFloorlose() {
         if (TrapTower.instance) TrapTower.instance.OpenTowerPanel(false); else {
             this.ShowTowerPanel();
             while (!TrapTower.instance) yield return null;
@@ -300,30 +300,30 @@ public partial class UIControl : Song
         // Reports the failure only after the lose panel is open.
         ServerRequest.requestTowerFailed();
     }
-    public override void ShowTowerPanel() {
+    public virtual void ShowTowerPanel() {
         this.StartCoroutine_Auto(AllManage.UIALLPCStatic.show47());
     }
-    public override void Show9() {
+    public virtual void Show9() {
         this.StartCoroutine_Auto(AllManage.UIALLPCStatic.show9());
     }
-    public override void SetActivityBossHPMax(int hp) {
+    public virtual void SetActivityBossHPMax(int hp) {
         UIControl.ActivityBossHPMax = hp;
     }
-    public override void SetmapState(int state) {
+    public virtual void SetmapState(int state) {
         this.nowmapState = state;
     }
-    public override void RetrunsmeltGetNum(int num) {
+    public virtual void RetrunsmeltGetNum(int num) {
         if (AllManage.SoulCLStatic) AllManage.SoulCLStatic.RerequestSmeltGetNum(num);
     }
-    public override void Retrunsmelt(int num) {
+    public virtual void Retrunsmelt(int num) {
         if (AllManage.SoulCLStatic) AllManage.SoulCLStatic.ReturnrequestSmelt(num);
     }
-    public override void AnlaysUseSoul(int num) {
+    public virtual void AnlaysUseSoul(int num) {
         if (AllManage.SoulCLStatic) AllManage.SoulCLStatic.SetSoulBuildLabel();
         PlayerStatus.MainCharacter.SendMessage("RefreshSoul", UnityEngine.SendMessageOptions.DontRequireReceiver);
         AllManage.tsStatic.Show1(AllManage.AllMge.Loc.Get("info552") + num + AllManage.AllMge.Loc.Get("info553"));
     }
-    public override void ClickRightMapGo(object[] objs) {
+    public virtual void ClickRightMapGo(object[] objs) {
         // objs[2] == 3 means go to the level objs[0] at objs[1]; any other value returns to the
         // current sweep.
         if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(objs[2], 3)) this.StartCoroutine_Auto(AllManage.stictaskSceneIcon.RealGoLevelLeft1((string)Boo.Lang.Runtime.RuntimeServices.Coerce(objs[0], typeof(string)), Boo.Lang.Runtime.RuntimeServices.UnboxInt32(objs[1]))); else this.MainTW.returnNowSaoDang();
@@ -351,13 +351,13 @@ public partial class UIControl : Song
     internal void RequestBuyInfo() {
         InRoom.GetInRoomInstantiate().GetBuyInfor(TableRead.strPageName);
     }
-    public override void EverydayAnimAction(int id) {
+    public virtual void EverydayAnimAction(int id) {
         AllManage.everyDayAction.GoAsID(id);
     }
-    public override void DuelFaild() {
+    public virtual void DuelFaild() {
         if (AllManage.areCLStatic) AllManage.areCLStatic.JueDouWin(false);
     }
-    public override void BuildSuccessful() {
+    public virtual void BuildSuccessful() {
         if (EquepmentBuildControl.me) EquepmentBuildControl.me.SendMessage("SuccessfulNow", UnityEngine.SendMessageOptions.DontRequireReceiver);
     }
     [System.Serializable]
@@ -450,48 +450,6 @@ public partial class UIControl : Song
             }
         }
     }
-    [System.Serializable]
-    internal sealed partial class SpawnRoutine : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
-    {
-        public SpawnRoutine(UIControl self_) {
-            this.self_ = self_;
-        }
-        internal UIControl self_;
-        public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() {
-            return new UIControl.SpawnRoutine.SpawnEnumerator(this.self_);
-        }
-        [System.Serializable]
-        internal sealed partial class SpawnEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
-        {
-            public SpawnEnumerator(UIControl self_) {
-                this.self_ = self_;
-            }
-            internal string name;
-            internal UnityEngine.GameObject go;
-            internal bool boolshow;
-            internal int temptimek;
-            internal int temptime;
-            internal int temp;
-            internal UnityEngine.Vector3 temppos1;
-            internal int i;
-            internal UnityEngine.Vector3 temppos2;
-            internal int n;
-            internal UnityEngine.Vector3 temppos3;
-            internal int k;
-            internal UnityEngine.Vector3 temppos4;
-            internal int t;
-            internal UnityEngine.Vector3 temppos5;
-            internal int ij;
-            internal UnityEngine.Vector3 temppos6;
-            internal int ik;
-            internal UnityEngine.Vector3 temppos7;
-            internal int ji;
-            internal UnityEngine.Vector3 temppos8;
-            internal int ki;
-            internal UnityEngine.Vector3 temppos;
-            internal UIControl self_;
-        }
-    }
-    public override void Main() {
+    public virtual void Main() {
     }
 }

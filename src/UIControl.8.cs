@@ -377,7 +377,7 @@ public partial class UIControl : Song
         if (UnityBuiltins.parseInt(ps.Level.Substring(0, 1)) < 10) kk = 2; else kk = UnityBuiltins.parseInt(ps.Level.Substring(0, 1)) * 2;
         // The actual refill is carried out by the "realFullYaoShui" callback on this object once
         // the money request completes.
-        AllManage.AllMge.UseNewMoney(YuanPhoton.UseMoneyType.YaoPingMonney, useBloodXue, 0, string.Empty, gameObject, "realFullYaoShui");
+        AllManage.AllMge.UseNewMoney(yuan.YuanPhoton.UseMoneyType.YaoPingMonney, useBloodXue, 0, string.Empty, gameObject, "realFullYaoShui");
         yield return new WaitForSeconds(3f);
         ISbool = false;
     }

@@ -4,7 +4,12 @@ using UnityScript.Lang;
 
 public partial class UIControl : Song {
 	internal sealed partial class aoz : Boo.Lang.GenericGenerator<object> {
+		internal UIControl enx;
+		public aoz(UIControl self_) { enx = self_; }
+		public override System.Collections.Generic.IEnumerator<object> GetEnumerator() { return new UIControl.aoz.apa(enx); }
 		internal sealed partial class apa : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
+			internal UIControl enx;
+			public apa(UIControl self_) { enx = self_; }
 			public override bool MoveNext()
 			{
 				switch ( _state )
@@ -17,8 +22,6 @@ public partial class UIControl : Song {
 						// destroyed.
 						InRoom.isMessageQueueRunning = false;
 						PhotonNetwork.LeaveRoom();
-						// The coroutine runs on enx instead of this enumerator's owner, so the
-						// load keeps going even if the UI object is torn down with the room.
 						enx.StartCoroutine_Auto(AllResources.ar.AllLoadLevel("Loading 1"));
 						YieldDefault(1);
 						return false;
@@ -602,8 +605,8 @@ public partial class UIControl : Song {
 			{
 				switch ( _state )
 				{
-					// There is no case for state 0. A fresh enumerator returns false at once, so
-					// this routine never reaches state 4 unless _state is set elsewhere.
+					case 0:
+						return YieldDefault(2);
 					case 2:
 						return YieldDefault(3);
 					case 3:

@@ -221,7 +221,7 @@ public partial class UIControl : Song
 
 	public UIFilledSprite SpriteYaoCD;
 
-	public abv UpXuePing;
+	public UIXuePingControl UpXuePing;
 
 	public UISprite SpriteYaoShui;
 
@@ -863,7 +863,7 @@ public partial class UIControl : Song
 		}
 	}
 
-	public override void MakePreWin()
+	public virtual void MakePreWin()
 	{
 		WinSource.enabled = true;
 		WinSource.Play();
@@ -879,7 +879,7 @@ public partial class UIControl : Song
 		}
 	}
 
-	public override void MakePreDead()
+	public virtual void MakePreDead()
 	{
 		// Same guard as the win panel: one death panel per UIControl instance.
 		if (PreDead == null)
@@ -891,7 +891,7 @@ public partial class UIControl : Song
 		}
 	}
 
-	public override void MakePreArena()
+	public virtual void MakePreArena()
 	{
 		// Same guard: one arena panel per UIControl instance.
 		if (PreJingji == null)
@@ -907,7 +907,7 @@ public partial class UIControl : Song
 	/// The leader follows only into dungeon maps; city ("1"), arena ("3"/"4") and field ("7") names
 	/// are skipped. The stored name is cleared either way so it is acted on at most once.
 	/// </summary>
-	public override void DuiZHangGoFB()
+	public virtual void DuiZHangGoFB()
 	{
 		if (!(teamHeadMapName == string.Empty))
 		{
@@ -925,7 +925,7 @@ public partial class UIControl : Song
 	/// throw in Substring(0, 6); a seventh character is the difficulty, and anything after it is an
 	/// activity id.
 	/// </summary>
-	public override void DuiYuanGoFB(object[] objs)
+	public virtual void DuiYuanGoFB(object[] objs)
 	{
 		string text = string.Empty;
 		object obj = objs[0];
@@ -959,7 +959,7 @@ public partial class UIControl : Song
 		}
 	}
 
-	public override IEnumerator DuiYuanGenYes()
+	public virtual IEnumerator DuiYuanGenYes()
 	{
 		// A pending activity id takes priority: the member joins the activity and none of the
 		// dungeon load settings are applied.
@@ -995,7 +995,7 @@ public partial class UIControl : Song
 	}
 
 	//创建副本队长及队员进副本操作
-	public override IEnumerator CZGoLinShiFuBen(object[] objs)
+	public virtual IEnumerator CZGoLinShiFuBen(object[] objs)
 	{
 		string map = null;
 		int nandu = 0;
@@ -1028,7 +1028,7 @@ public partial class UIControl : Song
 		StartCoroutine_Auto(AllResources.ar.AllLoadLevel("Loading 1"));
 	}
 
-	public override IEnumerator DuiYuanGenNo()
+	public virtual IEnumerator DuiYuanGenNo()
 	{
 		// A declined invite only does anything inside a dungeon at difficulty 5. The member then
 		// dissolves the PVP/temporary team and loads back to the scene saved in ReLevel.
@@ -1057,7 +1057,7 @@ public partial class UIControl : Song
 		}
 	}
 
-	public override void ButtonsPVP()
+	public virtual void ButtonsPVP()
 	{
 		// In an arena map the card panel is shown for either arena type; elsewhere the PVP menu
 		// coroutine opens instead.
@@ -1080,7 +1080,7 @@ public partial class UIControl : Song
 		}
 	}
 
-	public override void Cost()
+	public virtual void Cost()
 	{
 		// The PlayerStatus is looked up lazily once and cached. If no main character exists yet,
 		// ps stays null and the call below it throws.

@@ -70,7 +70,7 @@ public class WaKControl:Song
 		yield break;
 	}
 
-	public override void FindStone(TriggerStone ts)
+	public virtual void FindStone(TriggerStone ts)
 	{
 		// busy is set as soon as a target is found, before any timer starts. Every Get, Fall and
 		// Exit path clears it.
@@ -124,7 +124,7 @@ public class WaKControl:Song
 		}
 	}
 	
-	public override IEnumerator StartWaK()
+	public virtual IEnumerator StartWaK()
 	{
 		if(ag == null &&PlayerStatus.MainCharacter != null)
 			ag = PlayerStatus.MainCharacter.gameObject.GetComponent(typeof(agentLocomotion)) as agentLocomotion;//获取组件列表
@@ -161,7 +161,7 @@ public class WaKControl:Song
 		}
 	}
 	
-	public override void GetWaK()
+	public virtual void GetWaK()
 	{
 		waTime = 0;
 		WaStoneIng = false;
@@ -178,7 +178,7 @@ public class WaKControl:Song
 		
 	}
 	
-	public override void FallWaK()
+	public virtual void FallWaK()
 	{
 		if(nowStone)
 			nowStone.SendMessage("Reset",SendMessageOptions.DontRequireReceiver);		
@@ -192,7 +192,7 @@ public class WaKControl:Song
 		busy = false;
 	}
 	
-	public override void ExitWaK()
+	public virtual void ExitWaK()
 	{
 		if(nowStone)
 			nowStone.SendMessage("Reset",SendMessageOptions.DontRequireReceiver);		
@@ -209,7 +209,7 @@ public class WaKControl:Song
 	
 	//****************************************************************************************************************
 	
-	public override IEnumerator StartWaBox()
+	public virtual IEnumerator StartWaBox()
 	{
 		if(ag == null &&PlayerStatus.MainCharacter != null)
 			ag = PlayerStatus.MainCharacter.gameObject.GetComponent(typeof(agentLocomotion)) as agentLocomotion;//获取组件列表
@@ -236,7 +236,7 @@ public class WaKControl:Song
 		}
 	}
 	
-	public override void GetBox()
+	public virtual void GetBox()
 	{
 		if(nowStone)
 			nowStone.PlayerAni("idle");
@@ -254,7 +254,7 @@ public class WaKControl:Song
 		
 	}
 	
-	public override void FallBox()
+	public virtual void FallBox()
 	{
 		if(nowStone)
 			nowStone.PlayerAni("idle0");
@@ -268,7 +268,7 @@ public class WaKControl:Song
 		busy = false;
 	}
 	
-	public override void ExitBox()
+	public virtual void ExitBox()
 	{
 		if(nowStone)
 			nowStone.PlayerAni("idle0");
@@ -284,7 +284,7 @@ public class WaKControl:Song
 	}
 	
 	
-	public override void Getreward()
+	public virtual void Getreward()
 	{
 		if(ps == null &&PlayerStatus.MainCharacter != null && PlayerStatus.MainCharacter)
 			ps = PlayerStatus.MainCharacter.gameObject.GetComponent(typeof(PlayerStatus)) as PlayerStatus;//获取组件列表
@@ -352,7 +352,7 @@ public class WaKControl:Song
 	}
 	//*****************************************************************************************************************************************************************
 	
-	public override IEnumerator StartEatFood()
+	public virtual IEnumerator StartEatFood()
 	{
 		if(ag == null &&PlayerStatus.MainCharacter != null)
 			ag = PlayerStatus.MainCharacter.gameObject.GetComponent(typeof(agentLocomotion)) as agentLocomotion;//获取组件列表
@@ -396,7 +396,7 @@ public class WaKControl:Song
 		ps.Eating = false;
 	}
 	
-	public override IEnumerator StartWaFood()
+	public virtual IEnumerator StartWaFood()
 	{
 		if(ag == null &&PlayerStatus.MainCharacter != null)
 			ag = PlayerStatus.MainCharacter.gameObject.GetComponent(typeof(agentLocomotion)) as agentLocomotion;//获取组件列表
@@ -428,7 +428,7 @@ public class WaKControl:Song
 		ps.Eating = false;
 	}
 	
-	public override void GetFood()
+	public virtual void GetFood()
 	{
 		PlayerStatus.MainCharacter.SendMessage("stopanimation","eat");
 		waTime = 0;
@@ -448,7 +448,7 @@ public class WaKControl:Song
 		
 	}
 	
-	public override void FallFood()
+	public virtual void FallFood()
 	{
 		PlayerStatus.MainCharacter.SendMessage("stopanimation","eat");
 		PlayerStatus.MainCharacter.SendMessage("StopEat");
@@ -462,7 +462,7 @@ public class WaKControl:Song
 		busy = false;
 	}
 	
-	public override void ExitFood()
+	public virtual void ExitFood()
 	{
 		waTime = 0;
 		WaStoneIng = false;
@@ -476,7 +476,7 @@ public class WaKControl:Song
 	}
 	
 	//**********************************************************************************************************************************************
-	public override IEnumerator StartWaFlag()
+	public virtual IEnumerator StartWaFlag()
 	{
 		if(ag == null &&PlayerStatus.MainCharacter != null)
 			ag = PlayerStatus.MainCharacter.gameObject.GetComponent(typeof(agentLocomotion)) as agentLocomotion;//获取组件列表
@@ -502,7 +502,7 @@ public class WaKControl:Song
 		}
 	}
 	
-	public override void GetFlag()
+	public virtual void GetFlag()
 	{
 		waTime = 0;
 		WaStoneIng = false;
@@ -526,7 +526,7 @@ public class WaKControl:Song
 		busy = false;
 	}
 	
-	public override void FallFlag()
+	public virtual void FallFlag()
 	{
 		TiaoFlag.gameObject.SetActiveRecursively(false);
 		AllManage.tsStatic.Show("tips003");
@@ -537,7 +537,7 @@ public class WaKControl:Song
 		busy = false;
 	}
 	
-	public override void ExitFlag()
+	public virtual void ExitFlag()
 	{
 		waTime = 0;
 		UIFilledSpriteFlagGuang.fillAmount = 0;
@@ -550,7 +550,7 @@ public class WaKControl:Song
 	}
 	//**************************************************************************************************************************
 	
-	public override void StartWaFish()
+	public virtual void StartWaFish()
 	{
 		if(ag == null &&PlayerStatus.MainCharacter != null)
 			ag = PlayerStatus.MainCharacter.gameObject.GetComponent(typeof(agentLocomotion)) as agentLocomotion;//获取组件列表
@@ -574,7 +574,7 @@ public class WaKControl:Song
 	
 	
 	
-	public override void GetFish()
+	public virtual void GetFish()
 	{
 		if(!nowStone)
 			return;
@@ -637,7 +637,7 @@ public class WaKControl:Song
 		busy = false;
 	}
 	
-	public override IEnumerator GoStartFish()
+	public virtual IEnumerator GoStartFish()
 	{
 		PlayerStatus.MainCharacter.SendMessage("Startloop","fishing");
 		int levelF;
@@ -692,7 +692,7 @@ public class WaKControl:Song
 	}
 	
 	
-	public override void FallFish()
+	public virtual void FallFish()
 	{
 		PlayerStatus.MainCharacter.SendMessage("stopanimation","fishing");
 		UIFilledSpriteFishGuang.fillAmount = 1;
@@ -705,7 +705,7 @@ public class WaKControl:Song
 		busy = false;
 	}
 	
-	public override void ExitFish()
+	public virtual void ExitFish()
 	{
 		UIFilledSpriteFishGuang.fillAmount = 1;
 		WaStoneIng = false;
@@ -717,7 +717,7 @@ public class WaKControl:Song
 	}
 	//*********************************************************************************************************************
 	
-	public override IEnumerator StartWaStone()
+	public virtual IEnumerator StartWaStone()
 	{
 		if(ag == null &&PlayerStatus.MainCharacter != null)
 			ag = PlayerStatus.MainCharacter.gameObject.GetComponent(typeof(agentLocomotion)) as agentLocomotion;//获取组件列表
@@ -743,7 +743,7 @@ public class WaKControl:Song
 		}
 	}
 	
-	public override void GetStone()
+	public virtual void GetStone()
 	{
 		waTime = 0;
 		WaStoneIng = false;
@@ -768,7 +768,7 @@ public class WaKControl:Song
 		busy = false;
 	}
 	
-	public override void ExitStone()
+	public virtual void ExitStone()
 	{
 		waTime = 0;
 		WaStoneIng = false;
@@ -781,7 +781,7 @@ public class WaKControl:Song
 		
 	}
 	
-	public override void DaDuanStone()
+	public virtual void DaDuanStone()
 	{
 		if(ps == null &&PlayerStatus.MainCharacter != null && PlayerStatus.MainCharacter)
 			ps = PlayerStatus.MainCharacter.gameObject.GetComponent(typeof(PlayerStatus)) as PlayerStatus;//获取组件列表
@@ -829,7 +829,7 @@ public class WaKControl:Song
 	}
 	
 	
-	public override void BreakRide()
+	public virtual void BreakRide()
 	{
 		// Both messages are optional, so a character without these handlers is not an error.
 		PlayerStatus.MainCharacter.SendMessage("DaDuan",SendMessageOptions.DontRequireReceiver);

@@ -1,0 +1,109 @@
+// Stand-in for the game's server: what happens in a map. Actions, skills and monster decisions
+// are passed on to every client in the map; monster and defence-ball health are kept here.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace GameServer
+{
+	public partial class Server
+	{
+		void HandleMap(Op op, Session s, object[] a, Reply r)
+		{
+			switch (op)
+			{
+			case Op.SyncAct: ToMap(s, op, a[0], a[1], a[2]); break;
+			case Op.UseSkill: ToMap(s, s, op, a[0], a[1], a[2], a[3], s.InstanceID); break;
+			case Op.AddToMap:
+				r.Args = new object[] { s.InstanceID };
+				// The others in the map learn who came, with the values PlayerInfoInit.SetBasisValue reads.
+				foreach (Session o in Sessions.Values.Where(x => x != s && x.Map == s.Map && x.Row != null))
+				{
+					o.Peer.SendEvent(Basis(s));
+					s.Peer.SendEvent(Basis(o));
+				}
+				break;
+			case Op.SetCurHP: s.HP = I(a[0]); r.Args = new object[] { s.HP }; break;
+			case Op.AcceptDuel: r.Args = new object[] { I(a[0]), s.InstanceID }; break;
+			case Op.CanAddToInsMap: r.Args = new object[] { Sessions.Values.Any(x => x != s && x.InstanceID == I(a[0])) }; break;
+			case Op.TowerFloorFinish:
+				TowerExp(s, r, I(a[0]));
+				break;
+			case Op.MonsterSpawnArea:
+				int id = nextID++;
+				monsterHP[id] = I(a[2]);
+				// The spawn point's answer: MonsterID, active, HP (or count), and its own info string back.
+				ToMap(s, op, I(a[0]), I(a[1]), new string[] { id.ToString(), "1", I(a[1]) >= 0 ? a[2].ToString() : "1", (string)a[3] });
+				break;
+			case Op.MonsterDecision: ToMap(s, op, a[0], a[1], a[2]); break;
+			case Op.MonsterDamaged:
+				int mid = I(a[0]), hp;
+				if (!monsterHP.TryGetValue(mid, out hp)) break;
+				hp = monsterHP[mid] = Math.Max(0, hp - I(a[1]));
+				string[] info = ((string)a[2]).Split(',');
+				// On death: the killer (first field of the damage info) and the reward roll.
+				ToMap(s, op, mid, hp, a[2], new int[] { I(info[0]), random.Next(100) });
+				if (hp == 0) monsterHP.Remove(mid);
+				break;
+			case Op.MonsterRemove: monsterHP.Remove(I(a[0])); break;
+			case Op.MonsterHate:
+				// hatred >= 0 adds to a player's hate, -1 removes the player (0: everyone). Top five go back.
+				Dictionary<int, int> hate;
+				if (!hates.TryGetValue(I(a[0]), out hate)) hates[I(a[0])] = hate = new Dictionary<int, int>();
+				if (I(a[2]) >= 0) { int h; hate.TryGetValue(I(a[1]), out h); hate[I(a[1])] = h + I(a[2]); }
+				else if (I(a[1]) == 0) hate.Clear();
+				else hate.Remove(I(a[1]));
+				var top = hate.OrderByDescending(x => x.Value).Take(5).ToList();
+				string[] who = new string[5], much = new string[5];
+				for (int k = 0; k < 5; k++) { who[k] = k < top.Count ? top[k].Key.ToString() : "-999"; much[k] = k < top.Count ? top[k].Value.ToString() : "0"; }
+				ToMap(s, op, I(a[0]), who, much);
+				break;
+			case Op.SummonSkull: monsterHP[nextID++] = I(a[1]); break;
+			case Op.BattlefieldKill:
+			case Op.BattlefieldDie:
+			case Op.BattlefieldGetFlag:
+				// Kills score for the team; a flag taken changes hands. Everyone in the map sees the score.
+				if (op == Op.BattlefieldKill) { s.Kills++; score[s.Team]++; }
+				if (op == Op.BattlefieldDie) s.Deaths++;
+				if (op == Op.BattlefieldGetFlag) { Flags("Red").Remove((string)a[0]); Flags("Blue").Remove((string)a[0]); Flags(s.Team).Add((string)a[0]); }
+				ToMap(s, Op.BattlefieldScore, score["Red"], score["Blue"], Flags("Blue").ToList(), Flags("Red").ToList());
+				break;
+			case Op.BattlefieldInfo:
+				var players = Sessions.Values.Where(x => x.Map == s.Map && x.Row != null).Select(x => new Dictionary<string, string> {
+					{ "name", x.Row["PlayerName"].YuanColumnText }, { "teamLabel", x.Team }, { "kill", x.Kills.ToString() }, { "die", x.Deaths.ToString() },
+					{ "score", x.Kills.ToString() }, { "pvpPoint", x.Row["PVPPoint"].YuanColumnText } }).ToArray();
+				r.Args = new object[] { score["Red"].ToString(), score["Blue"].ToString(), Flags("Red").Count.ToString(), Flags("Blue").Count.ToString(), players.Length.ToString(), players };
+				break;
+			case Op.BattlefieldExit: s.Kills = s.Deaths = 0; break;
+			case Op.PVPisFall: r.Args = new object[] { I(s.Row["PVPPoint"].YuanColumnText) }; break;
+			case Op.ActivityPVPAdd: r.Args = new object[] { a[0] }; break;
+			}
+		}
+
+		readonly Dictionary<int, Dictionary<int, int>> hates = new Dictionary<int, Dictionary<int, int>>();
+		readonly Dictionary<string, int> score = new Dictionary<string, int> { { "Red", 0 }, { "Blue", 0 } };
+		readonly Dictionary<string, List<string>> flags = new Dictionary<string, List<string>>();
+		List<string> Flags(string team) { List<string> l; if (!flags.TryGetValue(team, out l)) flags[team] = l = new List<string>(); return l; }
+
+		ExitGames.Client.Photon.EventData Basis(Session o)
+		{
+			var row = o.Row;
+			object[] v = { I(row["ProID"].YuanColumnText), row["PlayerName"].YuanColumnText, row["EquipItem"].YuanColumnText,
+				row["EquipItemSoul"].YuanColumnText, I(row["SkillsBranch"].YuanColumnText), row["Skill"].YuanColumnText,
+				I(row["PlayerLevel"].YuanColumnText), I(row["Stamina"].YuanColumnText), I(row["Strength"].YuanColumnText),
+				I(row["Agility"].YuanColumnText), I(row["Intellect"].YuanColumnText), I(row["Focus"].YuanColumnText),
+				I(row["PlayerID"].YuanColumnText), o.Team, o.HP, row["SelectTitle"].YuanColumnText, row["Title"].YuanColumnText,
+				row["Serving"].YuanColumnText, row["GuildName"].YuanColumnText, o.Team, row["SelectMounts"].YuanColumnText != "" ? 1 : 0,
+				row["SelectMounts"].YuanColumnText, o.HP, 0, 0, I(row["Rank"].YuanColumnText), 0 };
+			return new ExitGames.Client.Photon.EventData { Code = (byte)Op.AddToMap, Parameters = new System.Collections.Generic.Dictionary<byte, object> { { Key.Args, new object[] { o.InstanceID, v } } } };
+		}
+
+		/// <summary>A tower floor's experience, from the Bosstower row of that floor.</summary>
+		void TowerExp(Session s, Reply r, int floor)
+		{
+			var row = Row("Bosstower", "id", floor.ToString());
+			if (row == null) { r.Code = 5; r.Message = "no floor " + floor; return; }
+			r.Args = new object[] { I(row["exp"].YuanColumnText) };
+		}
+	}
+}

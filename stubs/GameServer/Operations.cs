@@ -1,0 +1,367 @@
+// Stand-in for the game's server: the answer to each operation, from the request, the saved
+// character row and the tables. Item IDs are read as the client reads them: [2..3] level,
+// [4] quality, [15..17] build value, [18] hole count, [19..24] three 2-character sockets.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using yuan.YuanMemoryDB;
+
+namespace GameServer
+{
+	public partial class Server
+	{
+		// The character's item slots: EquipItem holds 12, each bag 15, every entry ends with ';'.
+		static readonly string[] SlotColumns = { "EquipItem", "Inventory1", "Inventory2", "Inventory3", "Inventory4" };
+		static readonly int[] SlotCounts = { 12, 15, 15, 15, 15 };
+		static readonly string[] QualityNames = { "White", "Green", "Blue", "Purple", "Orange" };
+
+		static List<string> Slots(Session s)
+		{
+			List<string> l = new List<string>();
+			for (int c = 0; c < SlotColumns.Length; c++)
+			{
+				string[] e = s.Row[SlotColumns[c]].YuanColumnText.Split(';');
+				for (int i = 0; i < SlotCounts[c]; i++) l.Add(i < e.Length ? e[i] : "");
+			}
+			return l;
+		}
+
+		static void SaveSlots(Session s, Reply r, List<string> l)
+		{
+			int k = 0;
+			for (int c = 0; c < SlotColumns.Length; c++)
+			{
+				string text = "";
+				for (int i = 0; i < SlotCounts[c]; i++) text += l[k++] + ";";
+				if (text != s.Row[SlotColumns[c]].YuanColumnText) Set(s, r, SlotColumns[c], text);
+			}
+		}
+
+		/// <summary>The slot at index when it holds invID, else the first bag slot holding it.</summary>
+		static int Find(List<string> l, string invID, int index)
+		{
+			if (index >= 0 && index < l.Count && l[index] == invID) return index;
+			int i = l.IndexOf(invID, 12);
+			if (i < 0) throw new InvalidOperationException("no item " + invID);
+			return i;
+		}
+
+		/// <summary>Puts an item in the first free bag slot of the opened bags.</summary>
+		static void AddItem(Session s, Reply r, List<string> l, string itemID)
+		{
+			int bags = Math.Max(1, Math.Min(4, I(s.Row["InventoryNum"].YuanColumnText)));
+			int i = l.IndexOf("", 12);
+			if (i < 0 || i >= 12 + 15 * bags) throw new InvalidOperationException("bag full");
+			l[i] = itemID;
+		}
+
+		static string Digits(int value, int width) { return Math.Max(0, value).ToString().PadLeft(width, '0'); }
+
+		/// <summary>Marrow gold and iron that resolving this item gives, from the Equipmentresolve row of its level.</summary>
+		void Resolve(Session s, Reply r, string item)
+		{
+			int level = int.Parse(item.Substring(2, 2)), q = int.Parse(item.Substring(4, 1));
+			if (q >= 6) q -= 4;
+			YuanRow row = Tables["Equipmentresolve"].Rows.Where(x => I(x["level"].YuanColumnText) <= level)
+				.OrderBy(x => I(x["level"].YuanColumnText)).LastOrDefault();
+			if (row == null || q < 1 || q > 5) return;
+			Set(s, r, "MarrowGold", (I(s.Row["MarrowGold"].YuanColumnText) + I(row["Gold" + QualityNames[q - 1]].YuanColumnText)).ToString());
+			Set(s, r, "MarrowIron", (I(s.Row["MarrowIron"].YuanColumnText) + I(row["Iron" + QualityNames[q - 1]].YuanColumnText)).ToString());
+		}
+
+		static bool IsEquipment(string item) { return item.Length >= 25 && item[0] < '7'; }
+
+		YuanRow Character(string playerID) { return Players.Rows.FirstOrDefault(x => x["PlayerID"].YuanColumnText == playerID); }
+
+		void Handle(Op op, Session s, object[] a, Reply r)
+		{
+			if (op > Op.BindDevice && s.Row == null) throw new InvalidOperationException("no character chosen");
+			List<string> slots;
+			int i;
+			switch (op)
+			{
+			case Op.Tables:
+				Dictionary<string, YuanTable> all = new Dictionary<string, YuanTable>();
+				foreach (YuanTable t in Tables.Values)
+					if (t.TableName != "PlayerInfo" && t.TableName != "Account") all[t.TableName] = CopyOf(t.TableName, t.Key, t.Rows);
+				r.Args = new object[] { all };
+				break;
+			case Op.Login:
+				YuanRow account = Row("Account", "userId", (string)a[0]);
+				if (account == null || account["password"].YuanColumnText != (string)a[1]) { r.Code = 1; r.Message = "wrong account or password"; break; }
+				r.Args = new object[] { Guid.NewGuid().ToString("N") };
+				r.Table = CopyOf("PlayerInfo", "PlayerID", Players.Rows.Where(x => x["UserInfo_userId"].YuanColumnText == (string)a[0]));
+				break;
+			case Op.SendID:
+				YuanRow c = Character((string)a[0]);
+				if (c == null) throw new InvalidOperationException("no character " + a[0]);
+				// The device check: only a device bound through BindDevice may play the character.
+				if (c["deviceID"].YuanColumnText != (string)a[5]) { r.Code = 4; r.Message = "device not bound"; break; }
+				s.Row = c;
+				s.InstanceID = nextID++;
+				Dictionary<string, string> switches = new Dictionary<string, string>();
+				foreach (YuanRow w in Tables["ServerSwitch"].Rows) switches[w["BenefitsType"].YuanColumnText] = w["Value"].YuanColumnText;
+				Dictionary<string, int> parms = new Dictionary<string, int>();
+				foreach (YuanRow w in Tables["ClientParms"].Rows) parms[w["Name"].YuanColumnText] = I(w["Value"].YuanColumnText);
+				r.Args = new object[] { s.InstanceID, DateTime.Now, switches, parms };
+				break;
+			case Op.BindDevice:
+				foreach (YuanRow row in Players.Rows.Where(x => x["UserInfo_userId"].YuanColumnText == (string)a[0]))
+					row["deviceID"].YuanColumnText = (string)a[1];
+				break;
+			case Op.SetPlayerBehavior: Behaviours.Add(a[0] + ":" + a[1]); break;
+			case Op.UpdateYuanTable:
+				YuanTable saved = (YuanTable)a[2];
+				if ((string)a[1] == "PlayerInfo")
+					foreach (YuanRow row in saved.Rows)
+					{
+						YuanRow mine = Character(row["PlayerID"].YuanColumnText);
+						// deviceID, the account and the wallet are the server's own: the client cannot set them.
+						if (mine != null)
+							foreach (YuanColumn col in row)
+								if (col.ColumnName != "deviceID" && col.ColumnName != "UserInfo_userId" && col.ColumnName != "Money" && col.ColumnName != "Bloodstone")
+									mine[col.ColumnName].YuanColumnText = col.YuanColumnText;
+					}
+				else Saved[(string)a[1] + ":" + (saved.Rows.Count > 0 ? saved.Rows[0][saved.Key].YuanColumnText : "")] = saved;
+				break;
+			case Op.UseMoney:
+			case Op.CostPower:
+				// The price is what the client asks: num1 gold and num2 bloodstone (for power: num1 points of Power).
+				if (op == Op.UseMoney) { if (Pay(s, r, -I(a[1]), -I(a[2]))) r.Args = new object[] { a[0] }; }
+				else
+				{
+					int power = I(s.Row["Power"].YuanColumnText) - I(a[1]);
+					if (power < 0) { r.Code = 13; r.Message = "not enough power"; break; }
+					Set(s, r, "Power", power.ToString());
+					r.Args = new object[] { a[0] };
+				}
+				break;
+			case Op.ShowMoney:
+				bool enough = I(s.Row["Money"].YuanColumnText) >= I(a[1]) && I(s.Row["Bloodstone"].YuanColumnText) >= I(a[2]);
+				r.Args = new object[] { a[0], enough ? 0 : 13, I(a[1]), I(a[2]), 0 };
+				break;
+			case Op.ShowPower: r.Args = new object[] { a[0], I(s.Row["Power"].YuanColumnText) >= I(a[1]) ? 0 : 13, I(a[1]) }; break;
+			case Op.ClientMoney: Pay(s, r, I((string)a[0]), I((string)a[1])); break;
+			case Op.AddTili: r.Args = new object[] { I(s.Row["Power"].YuanColumnText) }; break;
+			case Op.SetHonor: Set(s, r, (string)a[0], (I(s.Row[(string)a[0]].YuanColumnText) + I(a[1])).ToString()); break;
+			case Op.PlayerInMap:
+			case Op.InGameRoom: s.Map = (string)a[0]; break;
+			case Op.EquepmentBuild:
+				slots = Slots(s);
+				i = Find(slots, (string)a[0], I(a[1]));
+				if (!Pay(s, r, I(a[3]), I(a[4]))) break;
+				// The build value grows by the quality's step, as EquepmentBuildControl.BuildOneID shows.
+				int q = int.Parse(slots[i].Substring(4, 1));
+				if (q >= 6) q -= 4;
+				int step = q == 1 ? 0 : q == 2 ? 4 : q == 3 ? 8 : q == 4 || q == 5 ? 12 : 6;
+				slots[i] = slots[i].Substring(0, 15) + Digits(int.Parse(slots[i].Substring(15, 3)) + step * I(a[2]), 3) + slots[i].Substring(18, 7);
+				SaveSlots(s, r, slots);
+				Set(s, r, "EquipUpdateNum", (I(s.Row["EquipUpdateNum"].YuanColumnText) + 1).ToString());
+				r.Args = new object[] { true };
+				break;
+			case Op.EquepmentHole:
+				slots = Slots(s);
+				i = Find(slots, (string)a[0], I(a[1]));
+				if (I(a[2]) >= 3) { r.Code = 5; r.Message = "all holes open"; break; }
+				slots[i] = slots[i].Substring(0, 18) + (I(a[2]) + 1) + slots[i].Substring(19);
+				SaveSlots(s, r, slots);
+				break;
+			case Op.EquepmentMosaic:
+				slots = Slots(s);
+				i = Find(slots, (string)a[0], I(a[1]));
+				int hole = I(a[2]), stone = slots.IndexOf((string)a[3], 12);
+				if (stone < 0 || hole < 1 || hole > int.Parse(slots[i].Substring(18, 1))) { r.Code = 5; r.Message = "no stone or hole"; break; }
+				if (!Pay(s, r, I(a[4]), I(a[5]))) break;
+				// A socket holds the stone's type and level, characters 2 and 3 of its ID.
+				slots[i] = slots[i].Substring(0, 17 + 2 * hole) + slots[stone].Substring(2, 2) + slots[i].Substring(19 + 2 * hole);
+				slots[stone] = "";
+				SaveSlots(s, r, slots);
+				break;
+			case Op.EquepmentProduce:
+				YuanRow blueprint = Row("Blueprint", "id", (string)a[0]);
+				slots = Slots(s);
+				i = slots.IndexOf((string)a[0], 12);
+				if (blueprint == null || i < 0) { r.Code = 5; r.Message = "no blueprint"; break; }
+				if (!Pay(s, r, I(a[1]), I(a[2]))) break;
+				slots[i] = blueprint["BlueprintID"].YuanColumnText;
+				SaveSlots(s, r, slots);
+				Set(s, r, "MakeExp", (I(s.Row["MakeExp"].YuanColumnText) + 1).ToString());
+				break;
+			case Op.EquipmentResolve:
+				slots = Slots(s);
+				i = Find(slots, (string)a[0], -1);
+				Resolve(s, r, slots[i]);
+				slots[i] = "";
+				SaveSlots(s, r, slots);
+				r.Args = new object[] { true };
+				break;
+			case Op.EquipmentResolveAll:
+			case Op.EquipmentSellAll:
+				slots = Slots(s);
+				int gold = 0;
+				for (i = 12; i < slots.Count; i++)
+				{
+					if (!IsEquipment(slots[i]) || int.Parse(slots[i].Substring(4, 1)) > I(a[0])) continue;
+					if (op == Op.EquipmentResolveAll) Resolve(s, r, slots[i]);
+					else gold += I(Tables["GameItem"].Rows.Where(x => slots[i].StartsWith(x["ItemID"].YuanColumnText)).Select(x => x["ItemValue"].YuanColumnText).FirstOrDefault());
+					slots[i] = "";
+				}
+				SaveSlots(s, r, slots);
+				if (gold > 0) Pay(s, r, gold, 0);
+				r.Args = new object[] { true };
+				break;
+			case Op.BuyStore:
+			case Op.GetRandomItem:
+				slots = Slots(s);
+				string bought = op == Op.BuyStore ? (string)a[5] : RandomItem(I(a[1]));
+				if (!Pay(s, r, I(a[2]), I(a[3]))) break;
+				AddItem(s, r, slots, bought);
+				SaveSlots(s, r, slots);
+				r.Args = new object[] { new string[] { bought } };
+				break;
+			case Op.GetBuyInfor: r.Table = CopyOf("GameItem", "id", Tables["GameItem"].Rows); break;
+			case Op.UseItem:
+				// Item entries are "IIII,NN": one of the stack is used up.
+				List<string> items = s.Row["Item"].YuanColumnText.Split(';').ToList();
+				i = items.FindIndex(x => x.StartsWith((string)a[0] + ","));
+				if (i < 0) { r.Code = 5; r.Message = "no item " + a[0]; break; }
+				int left = I(items[i].Substring(5)) - 1;
+				items[i] = left > 0 ? (string)a[0] + "," + Digits(left, 2) : "";
+				Set(s, r, "Item", string.Join(";", items.Where(x => x != "")) + ";");
+				r.Args = new object[] { a[0] };
+				break;
+			case Op.TaskAccepted:
+			case Op.TaskGiveUp:
+			case Op.TaskAddNums:
+			case Op.TaskComplete:
+				// Task entries are "id,jindu,doneNum;" as MainPersonStatus writes them.
+				List<string> tasks = s.Row["Task"].YuanColumnText.Split(';').Where(x => x != "").ToList();
+				i = tasks.FindIndex(x => x.Split(',')[0] == (string)a[0]);
+				if (op == Op.TaskAccepted && i < 0) tasks.Add(a[0] + ",0,0");
+				if (op != Op.TaskAccepted && i < 0) { r.Code = 5; r.Message = "no task " + a[0]; break; }
+				if (op == Op.TaskAddNums) { string[] f = tasks[i].Split(','); tasks[i] = f[0] + "," + f[1] + "," + (I(f[2]) + 1); }
+				if (op == Op.TaskGiveUp || op == Op.TaskComplete) tasks.RemoveAt(i);
+				if (op == Op.TaskComplete) Set(s, r, "CompletTask", s.Row["CompletTask"].YuanColumnText + a[0] + ";");
+				Set(s, r, "Task", string.Concat(tasks.Select(x => x + ";")));
+				r.Args = new object[] { a[0] };
+				break;
+			case Op.Training:
+			case Op.QuickTraining:
+				// The change of each stat, rolled within the Training row's range; kept or dropped by TrainingSave.
+				YuanRow train = Row("Training", "id", op == Op.Training ? (string)a[0] : "quick");
+				if (train == null || (op == Op.Training && !Pay(s, r, I(a[1]), I(a[2])))) { if (r.Code == 0) { r.Code = 5; r.Message = "no training"; } break; }
+				string[] stats = { "Stamina", "Strength", "Agility", "Intellect", "Focus" };
+				s.Training = stats.Select(x => random.Next(I(train["Min"].YuanColumnText), I(train["Max"].YuanColumnText) + 1)).ToArray();
+				r.Args = new object[] { s.Training };
+				break;
+			case Op.ShowTrainingInfo: r.Args = new object[] { s.Training ?? new int[5] }; break;
+			case Op.TrainingSave:
+				if (I(a[0]) == 1 && s.Training != null)
+				{
+					string[] st = { "Stamina", "Strength", "Agility", "Intellect", "Focus" };
+					for (i = 0; i < 5; i++) Set(s, r, st[i], (I(s.Row[st[i]].YuanColumnText) + s.Training[i]).ToString());
+				}
+				s.Training = null;
+				break;
+			case Op.DoneCard:
+				// Rewards from the run: gold and bloodstone picked up, stars by deaths, five cards from its item list.
+				int stars = Math.Max(1, Math.Min(5, 5 - I(a[0])));
+				s.Cards = ((string)a[7]).Split(';', ',').Where(x => x != "").ToList();
+				string[] cards = Enumerable.Range(0, 5).Select(k => s.Cards.Count > 0 ? s.Cards[k % s.Cards.Count] : "").ToArray();
+				Pay(s, r, I(a[8]), I(a[9]));
+				r.Args = new object[] { I(a[8]), 0, cards, stars, stars * 400f, 0, 0, I(a[9]), 0, 0, 0 };
+				break;
+			case Op.OpenCard:
+				if (s.Cards.Count == 0) { r.Code = 5; r.Message = "no card"; break; }
+				string card = s.Cards[random.Next(s.Cards.Count)];
+				slots = Slots(s);
+				if (IsEquipment(card)) { AddItem(s, r, slots, card); SaveSlots(s, r, slots); }
+				r.Args = new object[] { card };
+				break;
+			case Op.DoneCardPVP:
+				YuanRow field = Tables["Battlefield"].Rows.ElementAtOrDefault(I(a[1]));
+				string[] pvpCards = field == null ? new string[0] : field["CardItems"].YuanColumnText.Split(';').Where(x => x != "").ToArray();
+				r.Args = new object[] { pvpCards, I(s.Row["PVPPoint"].YuanColumnText) };
+				break;
+			case Op.JoinActivity:
+				YuanRow act = Row("Activity", "id", (string)a[0]);
+				if (act == null) { r.Code = 5; r.Message = "no activity"; break; }
+				r.Args = new object[] { act["MapID"].YuanColumnText, nextID++ };
+				break;
+			case Op.ActivityHitBoss: r.Args = new object[] { HitBoss("activity", I(a[0])) }; break;
+			case Op.BattlefieldHitBoss:
+				HitBoss((string)a[0], I(a[1]));
+				r.Args = new object[] { new int[] { HitBoss("Red", 0), HitBoss("Blue", 0) } };
+				break;
+			case Op.DefenceBattleStart:
+				ballHP = I(a[0]);
+				defenceStart = DateTime.Now;
+				r.Args = new object[] { 0 };
+				break;
+			case Op.BallApplyDamage:
+				ballHP -= I(a[0]);
+				r.Args = new object[] { ballHP };
+				break;
+			case Op.GetTable:
+				YuanTable t0;
+				r.Table = Saved.TryGetValue((string)a[1] + ":" + a[0], out t0) ? CopyOf(t0.TableName, t0.Key, t0.Rows) : new YuanTable((string)a[1], "id");
+				break;
+			case Op.GetMyTeams: r.Table = new YuanTable((string)a[1], "PlayerID"); break;
+			case Op.TempTeamAdd: Join(s, "TempTeam", (string)a[0]); break;
+			case Op.LegionOneAdd: Join(s, "LegionOne", (string)a[0]); break;
+			case Op.LegionPVPAddQueue: Join(s, "LegionOne", "Random"); break;
+			case Op.RemoveTempTeam: Leave(s, "TempTeam"); break;
+			case Op.LegionOneRemove: Leave(s, "LegionOne"); break;
+			case Op.GetTempTeam: r.Table = CopyOf("TempTeam", "id", List("TempTeam").Where(x => x["Place"].YuanColumnText == (string)a[0])); break;
+			case Op.GetLegionOneList: r.Table = CopyOf("LegionOne", "PlayerID", List("LegionOne")); break;
+			case Op.GetRankOne:
+				List<YuanRow> ranked = Players.Rows.OrderByDescending(x => I(x["ListsPoint"].YuanColumnText)).ToList();
+				r.Args = new object[] { ranked.FindIndex(x => x["PlayerID"].YuanColumnText == (string)a[1]) + 1 };
+				break;
+			case Op.HuntingMap:
+				YuanRow map = Row("MapLevel", "MapID", (string)a[1]);
+				if (map == null) { r.Code = 5; r.Message = "no map"; break; }
+				break;
+			default:
+				HandleMap(op, s, a, r);
+				break;
+			}
+		}
+
+		/// <summary>The players waiting in a list (temp teams, single battlefield players), one row each.</summary>
+		List<YuanRow> List(string name)
+		{
+			List<YuanRow> l;
+			if (!Lists.TryGetValue(name, out l)) Lists[name] = l = new List<YuanRow>();
+			return l;
+		}
+
+		void Leave(Session s, string list) { List(list).RemoveAll(x => x["PlayerID"].YuanColumnText == s.Row["PlayerID"].YuanColumnText); }
+
+		void Join(Session s, string list, string place)
+		{
+			Leave(s, list);
+			YuanRow row = new YuanRow();
+			row["id"].YuanColumnText = (nextID++).ToString();
+			row["Place"].YuanColumnText = place;
+			foreach (string c in new[] { "PlayerID", "PlayerName", "PlayerLevel", "ProID" }) row[c].YuanColumnText = s.Row[c].YuanColumnText;
+			List(list).Add(row);
+		}
+
+		/// <summary>An item of the level from GameItem, picked at random.</summary>
+		string RandomItem(int level)
+		{
+			List<YuanRow> rows = Tables["GameItem"].Rows.Where(x => I(x["ItemLevel"].YuanColumnText) <= level).ToList();
+			if (rows.Count == 0) throw new InvalidOperationException("no item of level " + level);
+			return rows[random.Next(rows.Count)]["ItemID"].YuanColumnText;
+		}
+
+		/// <summary>A boss's health after a hit; it starts from the BossHP column of the Activity table.</summary>
+		int HitBoss(string boss, int damage)
+		{
+			int hp;
+			if (!bossHP.TryGetValue(boss, out hp)) hp = I(Tables["Activity"].Rows[0]["BossHP"].YuanColumnText);
+			return bossHP[boss] = Math.Max(0, hp - damage);
+		}
+	}
+}

@@ -1,0 +1,135 @@
+// Stand-in for the game's server: in-process, registered at a loopback address through the Photon
+// peer stand-in. It loads its tables from the CSV files beside it (Data/), holds one account
+// whose characters are PlayerInfo rows, keeps what the client saves, and answers each operation
+// from the request and its tables. It decides no game rule beyond what the request carries.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using ExitGames.Client.Photon;
+using yuan.YuanMemoryDB;
+
+namespace GameServer
+{
+	public partial class Server : ILocalPhotonServer
+	{
+		/// <summary>One connected client: its character, server instance ID and map.</summary>
+		public class Session
+		{
+			public PhotonPeer Peer;
+			public YuanRow Row;
+			public int InstanceID;
+			public string Map = "";
+			public int HP;
+			public int[] Training;
+			public List<string> Cards = new List<string>();
+			public string Team = "Red";
+			public int Kills, Deaths;
+		}
+
+		public readonly Dictionary<string, YuanTable> Tables = new Dictionary<string, YuanTable>();
+		public readonly Dictionary<PhotonPeer, Session> Sessions = new Dictionary<PhotonPeer, Session>();
+		// Tables the client saved that are not character rows (Corps…), by table name.
+		public readonly Dictionary<string, YuanTable> Saved = new Dictionary<string, YuanTable>();
+		public readonly List<string> Behaviours = new List<string>();
+		// Lists of waiting players by name (TempTeam, LegionOne).
+		public readonly Dictionary<string, List<YuanRow>> Lists = new Dictionary<string, List<YuanRow>>();
+		readonly Dictionary<int, int> monsterHP = new Dictionary<int, int>();
+		readonly Dictionary<string, int> bossHP = new Dictionary<string, int>();
+		int nextID = 1000, ballHP;
+		DateTime defenceStart;
+		readonly Random random = new Random();
+
+		public YuanTable Players { get { return Tables["PlayerInfo"]; } }
+
+		public static Server Start(string address)
+		{
+			Server s = new Server(Path.Combine(AppContext.BaseDirectory, "GameServer", "Data"));
+			LocalPhotonServers.Register(address, s);
+			return s;
+		}
+
+		public Server(string dataFolder)
+		{
+			foreach (string f in Directory.GetFiles(dataFolder, "*.csv"))
+			{
+				YuanTable t = Csv.Load(f);
+				Tables[t.TableName] = t;
+			}
+		}
+
+		public void OnConnect(PhotonPeer peer) { Sessions[peer] = new Session { Peer = peer }; }
+		public void OnDisconnect(PhotonPeer peer) { Sessions.Remove(peer); }
+
+		/// <summary>One answer in the making: its args, the saved-row columns changed, a table.</summary>
+		public class Reply
+		{
+			public short Code;
+			public string Message;
+			public object[] Args;
+			public Dictionary<string, string> Row;
+			public YuanTable Table;
+		}
+
+		public void OnOperationRequest(PhotonPeer peer, OperationRequest request)
+		{
+			Session s;
+			if (!Sessions.TryGetValue(peer, out s)) return;
+			object v;
+			object[] a = request.Parameters.TryGetValue(Key.Args, out v) ? (object[])v : new object[0];
+			Reply r = new Reply();
+			try { Handle((Op)request.OperationCode, s, a, r); }
+			catch (Exception e) { r.Code = 2; r.Message = e.Message; }
+			Dictionary<byte, object> p = new Dictionary<byte, object>();
+			if (r.Args != null) p[Key.Args] = r.Args;
+			if (r.Row != null) p[Key.Row] = r.Row;
+			if (r.Table != null) p[Key.Table] = r.Table;
+			if (request.Parameters.TryGetValue(Key.Serial, out v)) p[Key.Serial] = v;
+			peer.SendResponse(new OperationResponse { OperationCode = request.OperationCode, ReturnCode = r.Code, DebugMessage = r.Message, Parameters = p });
+		}
+
+		/// <summary>Sends an event to every client in this session's map (the sender too).</summary>
+		void ToMap(Session s, Op op, params object[] args) { ToMap(s, null, op, args); }
+
+		void ToMap(Session s, Session except, Op op, params object[] args)
+		{
+			foreach (Session o in Sessions.Values.ToList())
+				if (o.Map == s.Map && o != except)
+					o.Peer.SendEvent(new EventData { Code = (byte)op, Parameters = new Dictionary<byte, object> { { Key.Args, args } } });
+		}
+
+		static int I(object o) { return Convert.ToInt32(o); }
+		static int I(string s) { int i; return int.TryParse(s, out i) ? i : 0; }
+
+		/// <summary>Writes a saved-row column and records it for the answer.</summary>
+		static void Set(Session s, Reply r, string col, string value)
+		{
+			s.Row[col].YuanColumnText = value;
+			if (r.Row == null) r.Row = new Dictionary<string, string>();
+			r.Row[col] = value;
+		}
+
+		/// <summary>Adds gold and bloodstone (negative: a cost). Refuses with 13 when either would go below zero.</summary>
+		static bool Pay(Session s, Reply r, int gold, int blood)
+		{
+			int money = I(s.Row["Money"].YuanColumnText) + gold, stone = I(s.Row["Bloodstone"].YuanColumnText) + blood;
+			if (money < 0 || stone < 0) { r.Code = 13; r.Message = "not enough money"; return false; }
+			if (gold != 0) Set(s, r, "Money", money.ToString());
+			if (blood != 0) Set(s, r, "Bloodstone", stone.ToString());
+			return true;
+		}
+
+		YuanRow Row(string table, string column, string value)
+		{
+			YuanTable t;
+			return Tables.TryGetValue(table, out t) ? t.Rows.FirstOrDefault(x => x[column].YuanColumnText == value) : null;
+		}
+
+		static YuanTable CopyOf(string name, string key, IEnumerable<YuanRow> rows)
+		{
+			YuanTable t = new YuanTable(name, key);
+			foreach (YuanRow row in rows) t.Add(row.CopyTo());
+			return t;
+		}
+	}
+}
