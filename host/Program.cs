@@ -1,11 +1,108 @@
-// The start: plays the Unity player's part for this game (see README).
+// The start: plays the Unity player's part for this game (see README): boots, then reads a
+// player's commands from standard input, one a line.
 using System;
+using System.Collections;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Object = UnityEngine.Object;
 
 public static class Program
 {
     public static int Main(string[] args)
     {
-        Console.WriteLine("host: the start is not written yet");
+        Boot.Run();
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            line = line.Trim();
+            if (line == string.Empty) continue;
+            if (line == "quit") break;
+            try { Console.WriteLine(Commands.Run(line)); }
+            catch (Exception e) { Console.WriteLine("error: " + (e.InnerException ?? e).Message); }
+        }
         return 0;
+    }
+}
+
+/// <summary>The commands through which a user acts as a player would.</summary>
+public static class Commands
+{
+    static readonly Assembly Game = typeof(AllResources).Assembly;
+
+    public static string Run(string line)
+    {
+        var parts = line.Split(new[] { ' ' }, 2);
+        string rest = parts.Length > 1 ? parts[1].Trim() : string.Empty;
+        switch (parts[0])
+        {
+            case "add":
+                var types = rest.Split(' ').Where(s => s != string.Empty).Select(TypeOf).ToArray();
+                var go = Scene.Make(types[0].Name, null, types);
+                foreach (var c in go.GetComponents<Component>()) if (c.GetType().Assembly == Game) Scene.Wire(c, 2);
+                Scene.WakeAll();
+                return "added " + go.name;
+            case "send":
+                var a = rest.Split(new[] { ' ' }, 3);
+                var target = Live(TypeOf(a[0]));
+                if (a.Length > 2) target.SendMessage(a[1], a[2]); else target.SendMessage(a[1]);
+                UnityEngine.Player.Frame();
+                return "sent " + a[1];
+            case "set":
+                var s = rest.Split(new[] { ' ' }, 2);
+                var dot = s[0].IndexOf('.');
+                var type = TypeOf(s[0].Substring(0, dot));
+                object owner = typeof(Component).IsAssignableFrom(type) ? Live(type) : null;
+                var m = type.GetMember(s[0].Substring(dot + 1), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static).First();
+                var mt = m is FieldInfo fi ? fi.FieldType : ((PropertyInfo)m).PropertyType;
+                object value = Convert.ChangeType(s.Length > 1 ? s[1] : string.Empty, mt);
+                if (m is FieldInfo f) f.SetValue(f.IsStatic ? null : owner, value);
+                else ((PropertyInfo)m).SetValue(((PropertyInfo)m).GetMethod.IsStatic ? null : owner, value);
+                return "set " + s[0];
+            case "show":
+                return Show(rest);
+            case "frames":
+                int n = int.Parse(rest);
+                for (int i = 0; i < n; i++) UnityEngine.Player.Frame();
+                return n + " frames";
+        }
+        return "unknown command: " + parts[0];
+    }
+
+    static Type TypeOf(string name) =>
+        Game.GetType(name) ?? typeof(GameObject).Assembly.GetType(name) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + name)
+        ?? throw new ArgumentException("no type " + name);
+
+    static Component Live(Type t) => (Component)Object.FindObjectOfType(t) ?? throw new ArgumentException("no live " + t.Name);
+
+    /// <summary>Type.member[.member|[index]|["key"]]...: a static member, or one of the live component of that type.</summary>
+    static string Show(string path)
+    {
+        var tokens = System.Text.RegularExpressions.Regex.Matches(path, @"[^.\[\]]+|\[[^\]]*\]").Select(x => x.Value).ToList();
+        var type = TypeOf(tokens[0]);
+        object cur = null;
+        var first = type.GetMember(tokens[1], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static).First();
+        bool isStatic = first is FieldInfo ff ? ff.IsStatic : first is PropertyInfo pp && pp.GetMethod.IsStatic;
+        if (!isStatic) cur = Live(type);
+        cur = Member(cur, type, tokens[1]);
+        foreach (var tok in tokens.Skip(2))
+        {
+            if (cur == null) return "null";
+            if (tok.StartsWith("["))
+            {
+                string key = tok.Substring(1, tok.Length - 2);
+                object k = key.StartsWith("\"") ? key.Trim('"') : (object)int.Parse(key);
+                if (cur is Array arr) cur = arr.GetValue((int)k);
+                else cur = cur.GetType().GetProperties().First(p => p.GetIndexParameters().Length == 1 && p.GetIndexParameters()[0].ParameterType == k.GetType()).GetValue(cur, new[] { k });
+            }
+            else cur = Member(cur, cur.GetType(), tok);
+        }
+        return cur == null ? "null" : cur is IEnumerable e && !(cur is string) ? string.Join(", ", e.Cast<object>()) : cur.ToString();
+    }
+
+    static object Member(object owner, Type type, string name)
+    {
+        var m = type.GetMember(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy).First();
+        return m is FieldInfo f ? f.GetValue(owner) : ((PropertyInfo)m).GetValue(owner);
     }
 }

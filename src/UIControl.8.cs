@@ -79,7 +79,7 @@ public partial class UIControl : Song
         string openDoorState = null;
         if (PhotonNetwork.room != null)
         {
-            object tm = ((RoomInfo)PhotonNetwork.room).customProperties[OpenDoor];
+            object tm = ((RoomInfo)PhotonNetwork.room).customProperties["OpenDoor"];
             if (!(tm is string)) tm = RuntimeServices.Coerce(tm, typeof(string));
             openDoorState = (string)tm;
         }
@@ -88,7 +88,7 @@ public partial class UIControl : Song
         // consulted when no room value was found.
         if (!RuntimeServices.EqualityOperator(DungeonControl.staticRoomSP, null) && openDoorState == null)
         {
-            object tt = DungeonControl.staticRoomSP[OpenDoor];
+            object tt = DungeonControl.staticRoomSP["OpenDoor"];
             if (!(tt is string)) tt = RuntimeServices.Coerce(tt, typeof(string));
             openDoorState = (string)tt;
         }
@@ -99,7 +99,7 @@ public partial class UIControl : Song
             // and the exception is swallowed.
             try
             {
-                DungeonControl.staticRoomSP.Add(OpenDoor, "0");
+                DungeonControl.staticRoomSP.Add("OpenDoor", "0");
             }
             catch (System.Exception)
             {

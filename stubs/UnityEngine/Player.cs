@@ -13,6 +13,10 @@ namespace UnityEngine
         public static Action<string, GameObject> OnPrefab;
         /// <summary>The build's level names, by index (Application.LoadLevel(int), loadedLevel).</summary>
         public static List<string> Levels = new List<string>();
+        /// <summary>Told of each exception a script throws (after it is logged), so the host can name the failing step.</summary>
+        public static Action<Exception, MonoBehaviour> OnException;
+        /// <summary>How many coroutines of this behaviour are still running.</summary>
+        public static int CoroutinesOf(MonoBehaviour mb) => s_Coroutines.Count(c => c.m_Owner == mb && !c.m_Done);
 
         internal static readonly List<GameObject> s_Objects = new List<GameObject>();
         internal static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
@@ -141,6 +145,7 @@ namespace UnityEngine
             string where = script != null ? script.GetType().Name + " on '" + (script.m_GameObject?.name) + "'" : "?";
             string frame = e.StackTrace?.Split('\n').FirstOrDefault()?.Trim();
             Debug.LogError(e.GetType().Name + ": " + e.Message + " (" + where + ")" + (frame != null ? "\n  " + frame : ""));
+            OnException?.Invoke(e, script);
         }
     }
 
