@@ -16,8 +16,8 @@ public static class Boot
     static string step = "start";
     static Action<string> report = Console.WriteLine;
 
-    /// <summary>Runs the boot; returns true when the main UI started within maxFrames.</summary>
-    public static bool Run(int maxFrames = 3000, Action<string> reporter = null)
+    /// <summary>Runs the boot; returns true when the main UI started (or, loginOnly, the login ended) within maxFrames.</summary>
+    public static bool Run(int maxFrames = 3000, Action<string> reporter = null, bool loginOnly = false)
     {
         if (reporter != null) report = reporter;
         Steps.Clear();
@@ -35,6 +35,7 @@ public static class Boot
         step = "log in";
         if (!Until(() => BtnManager.passID != string.Empty && Object.FindObjectOfType(typeof(BtnPlayer)) != null, maxFrames)) return false;
         Reached("logged in");
+        if (loginOnly) return true; // stops at the character list (tests of the selection)
         step = "select character";
         var select = (SongSelect)Object.FindObjectOfType(typeof(SongSelect));
         select.SendMessage("StartGame");

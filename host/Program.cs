@@ -44,23 +44,34 @@ public static class Commands
                 return "added " + go.name;
             case "send":
                 var a = rest.Split(new[] { ' ' }, 3);
-                var target = Live(TypeOf(a[0]));
-                if (a.Length > 2) target.SendMessage(a[1], a[2]); else target.SendMessage(a[1]);
+                var target = Target(a[0]);
+                // An argument "@name" is the object of that name (a drop hands on the dragged object).
+                if (a.Length > 2) target.SendMessage(a[1], a[2].StartsWith("@") ? GameObject.Find(a[2].Substring(1)) : Arg(target, a[1], a[2])); else target.SendMessage(a[1]);
                 UnityEngine.Player.Frame();
                 return "sent " + a[1];
             case "set":
                 var s = rest.Split(new[] { ' ' }, 2);
                 var dot = s[0].IndexOf('.');
-                var type = TypeOf(s[0].Substring(0, dot));
-                object owner = typeof(Component).IsAssignableFrom(type) ? Live(type) : null;
+                var type = TypeOf(s[0].Substring(0, dot).Split('@')[0]);
+                // Input.<axis> 0.5 or Input.<key> true: what a player's hand does on the stick or keyboard.
+                if (type == typeof(Input))
+                {
+                    string v0 = s.Length > 1 ? s[1] : "true", n0 = s[0].Substring(dot + 1);
+                    if (bool.TryParse(v0, out bool down)) Input.SetKey(n0, down); else Input.SetAxis(n0, float.Parse(v0));
+                    return "set " + s[0];
+                }
                 var m = type.GetMember(s[0].Substring(dot + 1), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static).First();
                 var mt = m is FieldInfo fi ? fi.FieldType : ((PropertyInfo)m).PropertyType;
-                object value = Convert.ChangeType(s.Length > 1 ? s[1] : string.Empty, mt);
-                if (m is FieldInfo f) f.SetValue(f.IsStatic ? null : owner, value);
-                else ((PropertyInfo)m).SetValue(((PropertyInfo)m).GetMethod.IsStatic ? null : owner, value);
+                object value = mt.IsEnum ? Enum.Parse(mt, s[1]) : Convert.ChangeType(s.Length > 1 ? s[1] : string.Empty, mt);
+                if (m is FieldInfo f) f.SetValue(f.IsStatic ? null : Target(s[0].Substring(0, dot)), value);
+                else ((PropertyInfo)m).SetValue(((PropertyInfo)m).GetMethod.IsStatic ? null : Target(s[0].Substring(0, dot)), value);
                 return "set " + s[0];
             case "show":
                 return Show(rest);
+            case "server": // `server down` / `server up`: this machine's game server stops or comes back
+                if (rest == "down") ExitGames.Client.Photon.LocalPhotonServers.Unregister(Boot.Address);
+                else ExitGames.Client.Photon.LocalPhotonServers.Register(Boot.Address, Boot.Server);
+                return "server " + rest;
             case "frames":
                 int n = int.Parse(rest);
                 for (int i = 0; i < n; i++) UnityEngine.Player.Frame();
@@ -73,17 +84,32 @@ public static class Commands
         Game.GetType(name) ?? typeof(GameObject).Assembly.GetType(name) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + name)
         ?? throw new ArgumentException("no type " + name);
 
+    /// <summary>Type or Type@name: the live component of that type, on the object of that name when one is given.</summary>
+    static Component Target(string spec)
+    {
+        var at = spec.Split('@');
+        return at.Length < 2 ? Live(TypeOf(at[0])) : GameObject.Find(at[1])?.GetComponent(TypeOf(at[0])) ?? throw new ArgumentException("no live " + spec);
+    }
+
+    // The argument of a message whose receiver takes a number (a button handing on its index) is that number.
+    static object Arg(Component target, string method, string text)
+    {
+        var p = target.GetComponents<Component>().SelectMany(c => c.GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
+            .Where(m => m.Name == method && m.GetParameters().Length == 1).Select(m => m.GetParameters()[0].ParameterType).FirstOrDefault();
+        return p != null && p.IsPrimitive ? Convert.ChangeType(text, p) : text;
+    }
+
     static Component Live(Type t) => (Component)Object.FindObjectOfType(t) ?? throw new ArgumentException("no live " + t.Name);
 
     /// <summary>Type.member[.member|[index]|["key"]]...: a static member, or one of the live component of that type.</summary>
     static string Show(string path)
     {
         var tokens = System.Text.RegularExpressions.Regex.Matches(path, @"[^.\[\]]+|\[[^\]]*\]").Select(x => x.Value).ToList();
-        var type = TypeOf(tokens[0]);
+        var type = TypeOf(tokens[0].Split('@')[0]);
         object cur = null;
         var first = type.GetMember(tokens[1], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static).First();
         bool isStatic = first is FieldInfo ff ? ff.IsStatic : first is PropertyInfo pp && pp.GetMethod.IsStatic;
-        if (!isStatic) cur = Live(type);
+        if (!isStatic) cur = Target(tokens[0]);
         cur = Member(cur, type, tokens[1]);
         foreach (var tok in tokens.Skip(2))
         {

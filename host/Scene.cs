@@ -33,9 +33,9 @@ public static class Scene
         new[] { typeof(TiShi) }, new[] { typeof(QueRen) }, new[] { typeof(UIControl) }, new[] { typeof(InventoryControl) },
         new[] { typeof(UIAllPanelControl) }, new[] { typeof(DungeonControl) }, new[] { typeof(MainTaskWork) },
         new[] { typeof(TaskJiaoChengControl) }, new[] { typeof(TaskInfoList) }, new[] { typeof(NPCControl) },
-        new[] { typeof(SkillControl) }, new[] { typeof(SkillObjectDetails) }, new[] { typeof(PlayerUIControl) },
-        new[] { typeof(ArenaControl) }, new[] { typeof(ItemMove) }, new[] { typeof(Minimap) }, new[] { typeof(AwakeSet) },
-        new[] { typeof(RPCAll) },
+        new[] { typeof(PlayerUIControl) },
+        new[] { typeof(ArenaControl) }, new[] { typeof(ItemMove) }, new[] { typeof(MapCamera) }, new[] { typeof(Minimap) }, new[] { typeof(AwakeSet) },
+        new[] { typeof(RPCAll) }, new[] { typeof(PlayerAI) }, new[] { typeof(EquipEnhance) },
     };
 
     /// <summary>What each prefab that the game loads from Resources holds.</summary>
@@ -43,6 +43,27 @@ public static class Scene
     {
         ["AllResources"] = new[] { typeof(AllResources), typeof(EffectGamepool), typeof(Buffefmanage), typeof(PickupGamepool),
             typeof(LootTable), typeof(Inventorymaker), typeof(Fontpool), typeof(ReGamePool) },
+        // A monster's shot (MonsterAI.AcceptShoot).
+        ["BulletObject1"] = new[] { typeof(PhotonView), typeof(SphereCollider), typeof(Rigidbody), typeof(Bulletobject), typeof(BulletNetInit) },
+        ["PanelBlood"] = new[] { typeof(BuyStoreControl), typeof(BuyStore) },
+        ["Anchor - Skill"] = new[] { typeof(SkillControl), typeof(SkillObjectDetails) },
+        ["Anchor - Branch"] = new[] { typeof(BranchControl) },
+        ["RidePre"] = new[] { typeof(ItemRide) },
+        ["SoulPet"] = new[] { typeof(PhotonView), typeof(Animation), typeof(NavMeshAgent), typeof(SoulPetAI), typeof(SoulPetSkill) },
+        ["Anchor - NowTask"] = new[] { typeof(TaskNowControl) },
+        ["Anchor - BeginnersGuide"] = new[] { typeof(BeginnersGuide) },
+        ["Anchor - Exhibition"] = new[] { typeof(ExhibitionControl) },
+        // The rows that the forge, punch and break down panels copy for each listed item.
+        ["EquepmentBuildItem"] = new[] { typeof(EquepmentBuildItem) }, ["EquepmentPunchItem"] = new[] { typeof(EquepmentPunchItem) },
+        ["EquepmentStoneItem"] = new[] { typeof(EquepmentStoneItem) }, ["EquipmentBreakdownItem"] = new[] { typeof(EquipmentBreakdownItem) },
+        ["Anchor - HeCheng"] = new[] { typeof(InventoryProduceControl), typeof(ProduceUIControl) },
+        ["Anchor - Cook"] = new[] { typeof(CookControl) },
+        // The main UI's panels whose controllers others call (UIAllPanelControl.mi, PanelGamble.panelGamble...).
+        ["Anchor - Mail"] = new[] { typeof(MailInfo) },
+        ["Anchor - Activity"] = new[] { typeof(PanelActivity) },
+        ["Anchor - DailyBenefits"] = new[] { typeof(DailyBenefitsPanelSelect) },
+        ["Anchor - Gamble"] = new[] { typeof(PanelGamble) },
+        ["Anchor - OfflinePlayer"] = new[] { typeof(PanelOfflinePlayer) },
     };
 
     /// <summary>A player prefab (AllResources.playerPrefabs): the engine parts and the game's components.</summary>
@@ -52,7 +73,16 @@ public static class Scene
         typeof(ThirdPersonPlayerAnimation), typeof(ThirdPersonWeapon), typeof(Attack_simple), typeof(ActiveSkill),
         typeof(PassiveSkill), typeof(PlayerApplyBuff), typeof(alljoy), typeof(qiuai), typeof(Autoctrl), typeof(agentLocomotion),
         typeof(hitsss), typeof(MainPersonStatus), typeof(PlayerCollisionControl), typeof(SoulPet), typeof(PlayerInfoInit),
-        typeof(PlayerRobot), typeof(PlayerAI) };
+        typeof(PlayerRobot) };
+
+    /// <summary>A monster prefab ("5xx00", after its NPCInfo row's NPCID, as DungeonControl loads it).</summary>
+    public static readonly Type[] MonsterPrefab = {
+        typeof(PhotonView), typeof(CharacterController), typeof(NavMeshAgent), typeof(Animation), typeof(AudioSource),
+        typeof(MonsterStatus), typeof(MonsterNetView), typeof(MonsterNetInit), typeof(MonsterAI), typeof(MonsterInfo),
+        typeof(MonsterSkill), typeof(MonsterApplyBuff), typeof(MonsterAnimation) };
+
+    /// <summary>The monster spawn point a field map (not a town, Map1xx) holds.</summary>
+    public static readonly Type[] SpawnPoint = { typeof(MonsterSpawn), typeof(SphereCollider), typeof(SpawnPointNetView), typeof(PhotonView) };
 
     /// <summary>The player prefab's parts that start off: ThirdNetworkInit turns them on for the owned copy.</summary>
     public static readonly Type[] PlayerOff = {
@@ -80,6 +110,7 @@ public static class Scene
             cam.tag = "MainCamera";
             roots.Add(cam);
             foreach (var p in new[] { "spawn", "end" }) { var g = Make(p, null); g.tag = p; roots.Add(g); }
+            if (!level.StartsWith("Map1")) { var sp = Make("MonsterSpawn", null, SpawnPoint); sp.transform.position = new Vector3(0, 0, 10); roots.Add(sp); }
         }
         Component iar;
         if (made.TryGetValue(typeof(InstantiateAllResources), out iar)) ((InstantiateAllResources)iar).obj = (GameObject)Resources.Load("AllResources");
@@ -110,13 +141,19 @@ public static class Scene
         foreach (var go in list) if (go) go.SetActive(true);
     }
 
+    /// <summary>Scene references left unset, because the game fills them itself from a prefab when unset
+    /// or puts its own objects there (ThirdPersonWeapon's models worn now and on the back).</summary>
+    static readonly string[] SelfFilled = { "ObjBuyStore", "beginnersGuide", "nowItemHelmet", "nowItemSpaulders1", "nowItemSpaulders2", "nowItemGauntlets1",
+        "nowItemGauntlets2", "nowItemLeggings1", "nowItemLeggings2", "nowItemRear", "nowItemWeapon1", "nowItemWeapon2", "BeiItemWeapon1", "BeiItemWeapon2", "ObjRideArray" };
+
     /// <summary>Gives a component's unset scene references blank placeholders, as an artless scene holds them.</summary>
     public static void Wire(Component c, int depth)
     {
+        if (SceneData.Layouts.TryGetValue(c.GetType(), out var lay)) lay(c);
         for (var type = c.GetType(); type != null && type.Assembly == Game; type = type.BaseType)
             foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             {
-                if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField)))) continue;
+                if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField))) || SelfFilled.Contains(f.Name)) continue;
                 object v = f.GetValue(c);
                 var ft = f.FieldType;
                 if (ft.IsArray && ft.GetArrayRank() == 1)
@@ -143,18 +180,41 @@ public static class Scene
         if (typeof(Component).IsAssignableFrom(t))
         {
             if (t.IsAbstract || t == typeof(MonoBehaviour)) return null;
+            // A prefab's parts point at their own object's parts; the player's parts belong to the
+            // spawned player, who hands them on itself, and the death panel wakes after the player
+            // (`add PlayerDead`) and registers itself: no scene holds them.
+            if (owner.GetComponent(t) is Component own && own) return own;
+            if ((PlayerPrefab.Contains(t) || t == typeof(PlayerDead)) && t.Assembly == Game) return null;
             Component live;
             if (t.Assembly == Game && (made.TryGetValue(t, out live) || (live = (Component)Object.FindObjectOfType(t)) != null)) return live;
-            if (t.Assembly == Game && depth <= 1) return null;
+            if (t.Assembly == Game && (depth <= 1 || Prefabs.Values.Any(p => p.Contains(t)))) return null; // a panel from a prefab is not there till loaded
             return Child(name, owner, depth, t).GetComponent(t);
         }
         if (typeof(Object).IsAssignableFrom(t)) return t.IsAbstract ? null : Resources.Load(name, t);
         if (t.IsDefined(typeof(SerializableAttribute), false) && t.IsClass && t.GetConstructor(Type.EmptyTypes) != null)
-            return Activator.CreateInstance(t);
+        {
+            // A scene's serialized class holds its name lists filled in (Inventorymaker's icon names…).
+            object o = Activator.CreateInstance(t);
+            foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public))
+                if (f.FieldType == typeof(string[]) && f.GetValue(o) == null) f.SetValue(o, Enumerable.Repeat(string.Empty, ArraySize).ToArray());
+                // its texts as Unity's serializer leaves them: empty, not null (a blank InventoryItem's itemID);
+                else if (f.FieldType == typeof(string) && f.GetValue(o) == null) f.SetValue(o, string.Empty);
+                // and its art assets (a combo step's animation clip): blank ones.
+                else if (typeof(Object).IsAssignableFrom(f.FieldType) && !typeof(Component).IsAssignableFrom(f.FieldType) && f.FieldType != typeof(GameObject) && !f.FieldType.IsAbstract)
+                    f.SetValue(o, Resources.Load(f.Name, f.FieldType));
+                // and its art lists (Inventorymaker's meshes of each class): one blank asset each.
+                else if (f.FieldType.IsArray && typeof(Object).IsAssignableFrom(f.FieldType.GetElementType()) && !typeof(Component).IsAssignableFrom(f.FieldType.GetElementType()) && f.GetValue(o) == null)
+                {
+                    var arts = Array.CreateInstance(f.FieldType.GetElementType(), 1);
+                    arts.SetValue(Resources.Load(f.Name, f.FieldType.GetElementType()), 0);
+                    f.SetValue(o, arts);
+                }
+            return o;
+        }
         return null;
     }
 
-    static GameObject Child(string name, Component owner, int depth, params Type[] types)
+    public static GameObject Child(string name, Component owner, int depth, params Type[] types)
     {
         var go = Make(name, owner.transform, types);
         pending.Remove(go);
@@ -169,6 +229,12 @@ public static class Scene
         Type[] types;
         bool player = AllResources.ar != null && AllResources.ar.playerPrefabs.Any(p => p && p.name == prefab.name);
         if (player) types = PlayerPrefab;
+        else if (System.Text.RegularExpressions.Regex.IsMatch(prefab.name, @"^5\d\d00$"))
+        {
+            types = MonsterPrefab;
+            prefab.tag = "Enemy";
+            Child("model", prefab.transform, 0, typeof(SkinnedMeshRenderer));
+        }
         else if (!Prefabs.TryGetValue(prefab.name, out types)) return;
         foreach (var t in types) prefab.AddComponent(t);
         var ar = prefab.GetComponent<AllResources>();

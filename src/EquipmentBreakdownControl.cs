@@ -911,8 +911,7 @@ public class EquipmentBreakdownControl : MonoBehaviour
 	public virtual void ButnBatchDecomposition()
 	{
 		// The batch actions require at least one quality ticked, meaning their sprite shows the
-		// "_N" state. Selling checks a different sprite name from the one ShowSelectInventory
-		// sets, so it only acts when something else sets that name.
+		// "_N" state that ShowSelectInventory sets.
 		if ( spriteButnSelect3.spriteName == "UIH_Minor_Button_N" )
 		{
 			if ( global::UnityEngine.PlayerPrefs.GetInt("BuildUseBloodStone", 1) == 0 )
@@ -934,7 +933,7 @@ public class EquipmentBreakdownControl : MonoBehaviour
 	
 	public virtual void ButnBatchSell()
 	{
-		if ( spriteButnSelect2.spriteName == "UIH_Main_Button_N" )
+		if ( spriteButnSelect2.spriteName == "UIH_Minor_Button_N" )
 		{
 			PanelStatic.StaticBtnGameManager.RunOpenLoading(() =>
 			{

@@ -112,8 +112,9 @@ public class InRoom : MonoBehaviour, IPhotonPeerListener
 			if (r.OperationCode == (byte)Op.CostPower && r.ReturnCode == 13 && AllManage.UICLStatic) AllManage.UICLStatic.ReturnTipsNoPower();
 			return;
 		}
-		object[] a = r[Key.Args] as object[] ?? new object[0];
-		Dispatch((Op)r.OperationCode, a);
+		// An answer without arguments only acknowledges: its result came in an event or a holder.
+		object[] a = r[Key.Args] as object[];
+		if (a != null) Handle((Op)r.OperationCode, a);
 	}
 
 	public virtual void OnEvent(EventData e)
@@ -126,7 +127,7 @@ public class InRoom : MonoBehaviour, IPhotonPeerListener
 			PlayerInfoInit info = other ? (PlayerInfoInit)other.GetComponent(typeof(PlayerInfoInit)) : null;
 			if (info) info.StartCoroutine_Auto(info.SetBasisValue((object[])a[1]));
 		}
-		else Dispatch((Op)e.Code, a);
+		else Handle((Op)e.Code, a);
 	}
 
 	public static void ApplyRow(Dictionary<string, string> row)
@@ -165,6 +166,13 @@ public class InRoom : MonoBehaviour, IPhotonPeerListener
 		}
 	}
 
+	/// <summary>A handler that fails is logged; the answers queued behind it are still handled.</summary>
+	public virtual void Handle(Op op, object[] a)
+	{
+		try { Dispatch(op, a); }
+		catch (Exception e) { Debug.LogError("InRoom: handler of " + op + ": " + e); }
+	}
+
 	/// <summary>Hands an answer or a server event to the game's handler of its operation.</summary>
 	public virtual void Dispatch(Op op, object[] a)
 	{
@@ -195,6 +203,9 @@ public class InRoom : MonoBehaviour, IPhotonPeerListener
 		case Op.EquipmentSellAll: ui.ReturnSellAll(); break;
 		case Op.BuyStore: ui.returnGetStoreList3((string[])a[0]); break;
 		case Op.GetRandomItem: ui.retrunGetStoreList9((string[])a[0]); break;
+		// Store type 0 is the random store, whose items fill the slots from 12 on.
+		case Op.GetStoreList: if ((int)a[0] == 0) ui.retrunGetStoreList9((string[])a[1]); else ui.returnGetStoreList3((string[])a[1]); break;
+		case Op.GetBuyInfor: ui.ReturnPayGameRole(a); break;
 		case Op.UseItem: AllManage.InvclStatic.returnUseItemAsID((string)a[0]); break;
 		case Op.TaskAccepted: ui.StartCoroutine_Auto(ui.returnAddNewTask((string)a[0])); break;
 		case Op.TaskGiveUp: ui.returnTaskGiveUpAsID((string)a[0]); break;
@@ -222,7 +233,10 @@ public class InRoom : MonoBehaviour, IPhotonPeerListener
 		case Op.HuntingMap: if (AllManage.mtwStatic) AllManage.mtwStatic.returnNowSaoDang(); break;
 		case Op.TowerFloorFinish: ui.retrunReturnAddExperienceF((int)a[0]); break;
 		case Op.SyncAct: AllResources.ar.ResponseSyncAct(a); break;
-		case Op.AddToMap: AllResources.ar.SetPlayerInstanceID((int)a[0]); break;
+		case Op.AddToMap:
+			AllResources.ar.SetPlayerInstanceID((int)a[0]);
+			if (ui) ui.saveMapInstanceID((int)a[0]); // the channel now joined (SelectChannel compares it)
+			break;
 		case Op.SetCurHP: AllResources.ar.AllResSynHealth((int)a[0]); break;
 		case Op.UseSkill:
 			GameObject go = AllResources.ar.FindGameObjectByInstanceID((int)a[4]);
@@ -248,16 +262,17 @@ public class InRoom : MonoBehaviour, IPhotonPeerListener
 	public virtual void InGameRoom(string room) { Send(Op.InGameRoom, room); }
 	public virtual void ClearLookPlayer() { Send(Op.ClearLookPlayer); }
 	public virtual void LeaveRoom(string room) { Send(Op.LeaveRoom, room); }
-	public virtual void EquepmentBuild(string invID, int index, int times, int gold, int blood, bool useBlood) { Send(Op.EquepmentBuild, invID, index, times, gold, blood, useBlood); }
+	public virtual void EquepmentBuild(string invID, int index, int useBloodStone, int gold, int blood, bool pay) { Send(Op.EquepmentBuild, invID, index, useBloodStone, gold, blood, pay); }
 	public virtual void EquepmentHole(string invID, int index, int hole) { Send(Op.EquepmentHole, invID, index, hole); }
 	public virtual void EquepmentMosaic(string invID, int index, int holeID, string stoneID, int gold, int blood) { Send(Op.EquepmentMosaic, invID, index, holeID, stoneID, gold, blood); }
 	public virtual void EquepmentProduce(string itemID, int gold, int blood) { Send(Op.EquepmentProduce, itemID, gold, blood); }
 	public virtual void EquipmentResolve(string invID, bool useBlood) { Send(Op.EquipmentResolve, invID, useBlood); }
-	public virtual void EquipmentResolveAll(object quality, bool useBlood) { Send(Op.EquipmentResolveAll, Convert.ToInt32(quality), useBlood); }
-	public virtual void EquipmentSellAll(object quality) { Send(Op.EquipmentSellAll, Convert.ToInt32(quality)); }
+	public virtual void EquipmentResolveAll(int[] qualities, bool useBlood) { Send(Op.EquipmentResolveAll, qualities, useBlood); }
+	public virtual void EquipmentSellAll(int[] qualities) { Send(Op.EquipmentSellAll, qualities); }
 	public virtual void BuyStoreClient(object storeType, int index, int gold, int blood, int level, string itemID) { Send(Op.BuyStore, Convert.ToInt32(storeType), index, gold, blood, level, itemID); }
 	public virtual void GetRandomItem(int index, int level, int gold, int blood) { Send(Op.GetRandomItem, index, level, gold, blood); }
 	public virtual void GetBuyInfor(string page) { Send(Op.GetBuyInfor, page); }
+	public virtual void GetStoreList(int storeType) { Send(Op.GetStoreList, storeType); }
 	public virtual void UseItem(string itemID) { Send(Op.UseItem, itemID); }
 	public virtual void TaskAcceptedAsID(object id) { Send(Op.TaskAccepted, id.ToString()); }
 	public virtual void TaskGiveUpAsID(object id) { Send(Op.TaskGiveUp, id.ToString()); }

@@ -29,8 +29,10 @@ public class InventoryCangku : MonoBehaviour
 		Fill(strs, 12, int.MaxValue);
 	}
 
+	/// <summary>The list also answers a buy, whose item the server put in the saved bag: the bag reloads.</summary>
 	private void Fill(string[] strs, int first, int end)
 	{
+		if (AllManage.InvclStatic) AllManage.InvclStatic.ReInitItem1();
 		if (storeItems == null) return;
 		foreach (BagItem item in storeItems)
 		{

@@ -99,10 +99,12 @@ public partial class InventoryControl : Song
 
 	/// <summary>
 	/// Uses num of the stacked item whose first five characters match id ("8841,05,1": ID, count,
-	/// grade), from the first bag whose stack holds enough. False when no stack does.
+	/// grade), from the first bag whose stack holds enough. False when no stack does. An item of the
+	/// item (daoju) list ("8861") is used up by the server, whose answer applies it (returnUseItemAsID).
 	/// </summary>
 	public virtual bool useBagItem(string id, int num)
 	{
+		if (id.Length >= 4 && NomDaojus(id) > 0) { InRoom.GetInRoomInstantiate().UseItem(id.Substring(0, 4)); return true; }
 		for (int b = 1; b <= 4; b++)
 		{
 			string[] ids = yt.Rows[0]["Inventory" + b].YuanColumnText.Split(Fstr.ToCharArray());
@@ -227,10 +229,12 @@ public partial class InventoryControl : Song
 	/// <summary>The bag (baoguo) tab.</summary>
 	public virtual void QieHuanBagBaoguo() { QieHuanBagTab(0); }
 
-	/// <summary>The storage tab, opened from a store of type tp.</summary>
+	/// <summary>The storage tab, opened from a store of type tp: the store's list is asked from the server.</summary>
 	public virtual void QieHuanStore(int tp)
 	{
 		isCangku = true;
+		if (AllManage.invCangKuStatic) AllManage.invCangKuStatic.nowSelectStoreType = tp;
+		InRoom.GetInRoomInstantiate().GetStoreList(tp);
 		QieHuanBagTab(1);
 	}
 

@@ -304,6 +304,8 @@ public class Loading : MonoBehaviour
             if (!this.isYaoQing)
                 Loading.LoadingStr = RuntimeServices.op_Addition(Loading.LoadingStr, ";0");
             PlayerInfo.mapName = Loading.LoadingStr.ToString();
+            // The room a reconnect (ReLian) rejoins: the offline load stops below before handing it on.
+            ReLian.LoadingStr = Loading.LoadingStr;
             Loading.DaTingLoadingStr = Loading.LoadingStr.ToString();
         }
         catch (Exception)

@@ -56,7 +56,9 @@ public class MonsterServerRequest
 			go = MonsterHandler.GetInstance().FindMonsterByMonsterID((int)a[0]);
 			if (!go) break;
 			go.SendMessage("OnAcceptDamage", new string[] { a[1].ToString(), (string)a[2] }, SendMessageOptions.DontRequireReceiver);
-			if ((int)a[1] <= 0) go.SendMessage("OnAcceptDeath", (int[])a[3], SendMessageOptions.DontRequireReceiver);
+			// OnAcceptDamage lets an ordinary monster die of the blow; the death is told to those it left alive (a world boss).
+			MonsterStatus ms = go.GetComponent<MonsterStatus>();
+			if ((int)a[1] <= 0 && !(ms && ms.dead)) go.SendMessage("OnAcceptDeath", (int[])a[3], SendMessageOptions.DontRequireReceiver);
 			break;
 		case Op.MonsterHate:
 			go = MonsterHandler.GetInstance().FindMonsterByMonsterID((int)a[0]);

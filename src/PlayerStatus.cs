@@ -581,9 +581,10 @@ public class PlayerStatus : MonoBehaviour
         SetBD("ServingMoney", ServingMoney);
     }
 
+    /// <summary>Auto-battle time left; n is taken off, so a purchase (PlayerAI.AddTuoGuanTime) passes a negative n.</summary>
     public virtual void AddAutoAITime(int n)
     {
-        AutoAITime = Math.Max(0, AutoAITime + n);
+        AutoAITime = Math.Max(0, AutoAITime - n);
         SetBD("AutoAITime", AutoAITime);
     }
 

@@ -37,8 +37,8 @@ public class Skillclass
     public AudioClip skillsound;
     public int Damage;
     public int Hatred;
-    // Mana cost: the first two characters are a percentage of the maximum mana.
-    public string cost = "00";
+    // Mana cost: two digits of percentage of the maximum mana, then three of flat mana.
+    public string cost = "00000";
     public int manajia;
     public int buffID;
     public int buffvalue;

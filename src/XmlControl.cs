@@ -26,11 +26,13 @@ public class XmlControl : Photon.MonoBehaviour
     // The ids of the tasks of this scene, rebuilt by SceneTaskInit.
     public UnityScript.Lang.Array SceneTaskList = new UnityScript.Lang.Array();
 
-    // The subclasses have an Awake of their own, so the table is joined when it is first read.
-    private void JoinTable()
+    // The subclasses have an Awake of their own, so the lists of the scene's XmlControls are joined
+    // when the table is read (the player's MainPersonStatus reads it before MainTaskWork does).
+    private static void JoinTable()
     {
-        foreach (MainTask t in taskList)
-            if (t != null && !string.IsNullOrEmpty(t.id)) tasks[t.id] = t;
+        foreach (XmlControl x in FindObjectsOfType(typeof(XmlControl)))
+            foreach (MainTask t in x.taskList)
+                if (t != null && !string.IsNullOrEmpty(t.id)) tasks[t.id] = t;
     }
 
     public virtual System.Collections.IEnumerator Start()

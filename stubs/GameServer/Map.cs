@@ -13,6 +13,7 @@ namespace GameServer
 			switch (op)
 			{
 			case Op.SyncAct: ToMap(s, op, a[0], a[1], a[2]); break;
+			case Op.Move: s.Position = (UnityEngine.Vector3)a[1]; break;
 			case Op.UseSkill: ToMap(s, s, op, a[0], a[1], a[2], a[3], s.InstanceID); break;
 			case Op.AddToMap:
 				r.Args = new object[] { s.InstanceID };
@@ -41,8 +42,8 @@ namespace GameServer
 				if (!monsterHP.TryGetValue(mid, out hp)) break;
 				hp = monsterHP[mid] = Math.Max(0, hp - I(a[1]));
 				string[] info = ((string)a[2]).Split(',');
-				// On death: the killer (first field of the damage info) and the reward roll.
-				ToMap(s, op, mid, hp, a[2], new int[] { I(info[0]), random.Next(100) });
+				// On death: the drop roll (0-99, a drop above 50) and the drop kind (0-2), those the blow's info carries.
+				ToMap(s, op, mid, hp, a[2], info.Length > 6 ? new int[] { I(info[5]), I(info[6]) } : new int[2]);
 				if (hp == 0) monsterHP.Remove(mid);
 				break;
 			case Op.MonsterRemove: monsterHP.Remove(I(a[0])); break;

@@ -55,18 +55,27 @@ namespace GameServer
 			l[i] = itemID;
 		}
 
+		/// <summary>LevelID×100×count×ItemLevel×ItemCash gold plus count×ItemBlood bloodstone at bloodRate gold, at most 20000 (Inventorymaker.GetItemInfo's prices).</summary>
+		int SalePrice(string item, int bloodRate)
+		{
+			YuanRow g = item.Length >= 7 ? Row("GameItem", "ItemID", item.Substring(0, 4)) : null;
+			if (g == null) return 0;
+			int n = I(item.Substring(5, 2));
+			return Math.Min(20000, I(g["LevelID"].YuanColumnText) * 100 * n * I(g["ItemLevel"].YuanColumnText) * I(g["ItemCash"].YuanColumnText) + n * I(g["ItemBlood"].YuanColumnText) * bloodRate);
+		}
+
 		static string Digits(int value, int width) { return Math.Max(0, value).ToString().PadLeft(width, '0'); }
 
-		/// <summary>Marrow gold and iron that resolving this item gives, from the Equipmentresolve row of its level.</summary>
-		void Resolve(Session s, Reply r, string item)
+		/// <summary>Marrow gold and iron that resolving this item gives, as EquipmentBreakdownControl.GetBrokenMaterial
+		/// shows it: the Equipmentresolve row of its level, times the build value over the quality's step, times times.</summary>
+		void Resolve(Session s, Reply r, string item, int times)
 		{
-			int level = int.Parse(item.Substring(2, 2)), q = int.Parse(item.Substring(4, 1));
-			if (q >= 6) q -= 4;
-			YuanRow row = Tables["Equipmentresolve"].Rows.Where(x => I(x["level"].YuanColumnText) <= level)
-				.OrderBy(x => I(x["level"].YuanColumnText)).LastOrDefault();
+			int level = int.Parse(item.Substring(2, 2)), q = int.Parse(item.Substring(4, 1)), build = I(item.Substring(15, 3));
+			YuanRow row = Tables["Equipmentresolve"].Rows.FirstOrDefault(x => I(x["level"].YuanColumnText) == level);
 			if (row == null || q < 1 || q > 5) return;
-			Set(s, r, "MarrowGold", (I(s.Row["MarrowGold"].YuanColumnText) + I(row["Gold" + QualityNames[q - 1]].YuanColumnText)).ToString());
-			Set(s, r, "MarrowIron", (I(s.Row["MarrowIron"].YuanColumnText) + I(row["Iron" + QualityNames[q - 1]].YuanColumnText)).ToString());
+			times *= Math.Max(1, build / (q == 1 ? 1 : q == 2 ? 4 : q == 3 ? 8 : 12));
+			Set(s, r, "MarrowGold", (I(s.Row["MarrowGold"].YuanColumnText) + times * I(row["Gold" + QualityNames[q - 1]].YuanColumnText)).ToString());
+			Set(s, r, "MarrowIron", (I(s.Row["MarrowIron"].YuanColumnText) + times * I(row["Iron" + QualityNames[q - 1]].YuanColumnText)).ToString());
 		}
 
 		static bool IsEquipment(string item) { return item.Length >= 25 && item[0] < '7'; }
@@ -99,6 +108,8 @@ namespace GameServer
 				if (c["deviceID"].YuanColumnText != (string)a[5]) { r.Code = 4; r.Message = "device not bound"; break; }
 				s.Row = c;
 				s.InstanceID = nextID++;
+				// The time of this log-on; HangUpTime is when the character last left (OnDisconnect).
+				Set(s, r, "LogonTime", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
 				Dictionary<string, string> switches = new Dictionary<string, string>();
 				foreach (YuanRow w in Tables["ServerSwitch"].Rows) switches[w["BenefitsType"].YuanColumnText] = w["Value"].YuanColumnText;
 				Dictionary<string, int> parms = new Dictionary<string, int>();
@@ -127,6 +138,14 @@ namespace GameServer
 			case Op.UseMoney:
 			case Op.CostPower:
 				// The price is what the client asks: num1 gold and num2 bloodstone (for power: num1 points of Power).
+				// A recharge (store1…) gives its product's bloodstone, once for each payment the payment SDK took.
+				YuanRow product = op == Op.UseMoney ? Row("PayProduct", "UseMoneyType", a[0].ToString()) : null;
+				if (product != null && !SDKManager.Receipts.Remove(product["propTag"].YuanColumnText)) { r.Code = 6; r.Message = "not paid"; break; }
+				if (product != null) a = new object[] { a[0], 0, -I(product["Bloodstone"].YuanColumnText) };
+				// A sale from the bag (Friends) is paid the item's price as the client reckons it from GameItem, num1 gold a bloodstone.
+				if (op == Op.UseMoney && a[0].ToString() == "Friends") a = new object[] { a[0], -SalePrice((string)a[3], I(a[1])), 0 };
+				// An opened box pays its gold: num1 is the dungeon level, the box holds level*20 (as WaKControl.Getreward reckons it).
+				if (op == Op.UseMoney && a[0].ToString() == "OPENBOX_GETMONEY") a = new object[] { a[0], -I(a[1]) * 20, 0 };
 				if (op == Op.UseMoney) { if (Pay(s, r, -I(a[1]), -I(a[2]))) r.Args = new object[] { a[0] }; }
 				else
 				{
@@ -149,48 +168,79 @@ namespace GameServer
 			case Op.EquepmentBuild:
 				slots = Slots(s);
 				i = Find(slots, (string)a[0], I(a[1]));
-				if (!Pay(s, r, I(a[3]), I(a[4]))) break;
-				// The build value grows by the quality's step, as EquepmentBuildControl.BuildOneID shows.
-				int q = int.Parse(slots[i].Substring(4, 1));
-				if (q >= 6) q -= 4;
-				int step = q == 1 ? 0 : q == 2 ? 4 : q == 3 ? 8 : q == 4 || q == 5 ? 12 : 6;
-				slots[i] = slots[i].Substring(0, 15) + Digits(int.Parse(slots[i].Substring(15, 3)) + step * I(a[2]), 3) + slots[i].Substring(18, 7);
-				SaveSlots(s, r, slots);
+				// a[2] is 1 with the bloodstone, a[5] false for a free attempt. The price, as EquepmentBuildControl
+				// shows it: level × quality × ClientParms "Equepment" gold, the marrow of the item's Equipmentenhance
+				// row, and with the bloodstone build × 0.2 + 10 stones, which make it sure; else it succeeds at the
+				// 80% that GetSuccess shows.
+				int level = I(slots[i].Substring(2, 2)), q = int.Parse(slots[i].Substring(4, 1)), build = I(slots[i].Substring(15, 3));
+				int cq = q >= 6 ? q - 4 : q;
+				YuanRow en = Tables["Equipmentenhance"].Rows.FirstOrDefault(x => I(x["level"].YuanColumnText) == level);
+				int iron = I(s.Row["MarrowIron"].YuanColumnText) - (en == null ? 0 : I(en[QualityNames[cq - 1] + "Iron"].YuanColumnText));
+				int marrow = I(s.Row["MarrowGold"].YuanColumnText) - (en == null ? 0 : I(en[QualityNames[cq - 1] + "Gold"].YuanColumnText));
+				if ((bool)a[5])
+				{
+					if (iron < 0 || marrow < 0) { r.Code = 13; r.Message = "not enough marrow"; break; }
+					if (!Pay(s, r, -level * q * I(Row("ClientParms", "Name", "Equepment")["Value"].YuanColumnText), I(a[2]) == 1 ? -(int)(build * 0.2f + 10) : 0)) break;
+					Set(s, r, "MarrowIron", iron.ToString());
+					Set(s, r, "MarrowGold", marrow.ToString());
+				}
 				Set(s, r, "EquipUpdateNum", (I(s.Row["EquipUpdateNum"].YuanColumnText) + 1).ToString());
-				r.Args = new object[] { true };
+				r.Args = new object[] { I(a[2]) == 1 || random.Next(100) < 80 };
+				if (!(bool)r.Args[0]) break;
+				// The build value grows by the quality's step, as EquepmentBuildControl.BuildOneID shows.
+				int step = cq == 1 ? 0 : cq == 2 ? 4 : cq == 3 ? 8 : cq == 4 || cq == 5 ? 12 : 6;
+				slots[i] = slots[i].Substring(0, 15) + Digits(build + step, 3) + slots[i].Substring(18, 7);
+				SaveSlots(s, r, slots);
 				break;
 			case Op.EquepmentHole:
 				slots = Slots(s);
 				i = Find(slots, (string)a[0], I(a[1]));
-				if (I(a[2]) >= 3) { r.Code = 5; r.Message = "all holes open"; break; }
-				slots[i] = slots[i].Substring(0, 18) + (I(a[2]) + 1) + slots[i].Substring(19);
+				// Character 18 counts the open sockets plus one, as EquepmentItemInfo shows them: the first hole makes it 2.
+				int holes = int.Parse(slots[i].Substring(18, 1));
+				if (holes >= 4) { r.Code = 5; r.Message = "all holes open"; break; }
+				slots[i] = slots[i].Substring(0, 18) + Math.Max(2, holes + 1) + slots[i].Substring(19);
 				SaveSlots(s, r, slots);
 				break;
 			case Op.EquepmentMosaic:
 				slots = Slots(s);
 				i = Find(slots, (string)a[0], I(a[1]));
-				int hole = I(a[2]), stone = slots.IndexOf((string)a[3], 12);
-				if (stone < 0 || hole < 1 || hole > int.Parse(slots[i].Substring(18, 1))) { r.Code = 5; r.Message = "no stone or hole"; break; }
+				// The stone is a bag stack "81TL,NN" (the client names it with its grade, "81TL,NN,G"): one is used.
+				string gem = (string)a[3];
+				int hole = I(a[2]), stone = gem.Length < 7 ? -1 : slots.FindIndex(12, x => x.Length >= 7 && x.Substring(0, 7) == gem.Substring(0, 7));
+				if (stone < 0 || hole < 1 || hole + 1 > int.Parse(slots[i].Substring(18, 1))) { r.Code = 5; r.Message = "no stone or hole"; break; }
 				if (!Pay(s, r, I(a[4]), I(a[5]))) break;
 				// A socket holds the stone's type and level, characters 2 and 3 of its ID.
-				slots[i] = slots[i].Substring(0, 17 + 2 * hole) + slots[stone].Substring(2, 2) + slots[i].Substring(19 + 2 * hole);
-				slots[stone] = "";
+				slots[i] = slots[i].Substring(0, 17 + 2 * hole) + gem.Substring(2, 2) + slots[i].Substring(19 + 2 * hole);
+				int gems = I(slots[stone].Substring(5, 2)) - 1;
+				slots[stone] = gems > 0 ? slots[stone].Substring(0, 5) + Digits(gems, 2) + slots[stone].Substring(7) : "";
 				SaveSlots(s, r, slots);
 				break;
 			case Op.EquepmentProduce:
-				YuanRow blueprint = Row("Blueprint", "id", (string)a[0]);
+				// a[0] is a BlueprintID: "9", the made item's first 15 characters, then four materials of
+				// 4-character ID and 2-digit count, each taken from a bag stack ("IIII,NN,G") that holds enough.
+				string plan = (string)a[0];
 				slots = Slots(s);
-				i = slots.IndexOf((string)a[0], 12);
-				if (blueprint == null || i < 0) { r.Code = 5; r.Message = "no blueprint"; break; }
+				if (Row("Blueprint", "BlueprintID", plan) == null) { r.Code = 5; r.Message = "no blueprint"; break; }
+				for (int m = 16; m + 6 <= plan.Length && r.Code == 0; m += 6)
+				{
+					string need = plan.Substring(m, 4);
+					int num = I(plan.Substring(m + 4, 2));
+					i = slots.FindIndex(12, x => x.Length >= 7 && x.StartsWith(need + ",") && I(x.Substring(5, 2)) >= num);
+					if (i < 0) { r.Code = 5; r.Message = "not enough " + need; break; }
+					int rest = I(slots[i].Substring(5, 2)) - num;
+					slots[i] = rest == 0 ? "" : slots[i].Substring(0, 5) + Digits(rest, 2) + slots[i].Substring(7);
+				}
+				if (r.Code != 0) break;
+				AddItem(s, r, slots, plan.Substring(1, 15) + "0000000000");
 				if (!Pay(s, r, I(a[1]), I(a[2]))) break;
-				slots[i] = blueprint["BlueprintID"].YuanColumnText;
 				SaveSlots(s, r, slots);
-				Set(s, r, "MakeExp", (I(s.Row["MakeExp"].YuanColumnText) + 1).ToString());
 				break;
 			case Op.EquipmentResolve:
 				slots = Slots(s);
 				i = Find(slots, (string)a[0], -1);
-				Resolve(s, r, slots[i]);
+				// The bloodstone, (level + quality) / 2 of them, doubles the yield.
+				if ((bool)a[1] && !Pay(s, r, 0, -(I(slots[i].Substring(2, 2)) + I(slots[i].Substring(4, 1))) / 2)) break;
+				Resolve(s, r, slots[i], (bool)a[1] ? 2 : 1);
 				slots[i] = "";
 				SaveSlots(s, r, slots);
 				r.Args = new object[] { true };
@@ -201,8 +251,9 @@ namespace GameServer
 				int gold = 0;
 				for (i = 12; i < slots.Count; i++)
 				{
-					if (!IsEquipment(slots[i]) || int.Parse(slots[i].Substring(4, 1)) > I(a[0])) continue;
-					if (op == Op.EquipmentResolveAll) Resolve(s, r, slots[i]);
+					// a[0]: the ticked qualities (0 where not ticked).
+					if (!IsEquipment(slots[i]) || !((int[])a[0]).Contains(int.Parse(slots[i].Substring(4, 1)))) continue;
+					if (op == Op.EquipmentResolveAll) Resolve(s, r, slots[i], (bool)a[1] ? 2 : 1);
 					else gold += I(Tables["GameItem"].Rows.Where(x => slots[i].StartsWith(x["ItemID"].YuanColumnText)).Select(x => x["ItemValue"].YuanColumnText).FirstOrDefault());
 					slots[i] = "";
 				}
@@ -212,14 +263,26 @@ namespace GameServer
 				break;
 			case Op.BuyStore:
 			case Op.GetRandomItem:
+				// The item is the store list's entry at the index (store type 0 holds the random items, whose
+				// quality is rolled on buying); the answer is the store's list again.
+				string[] store = StoreItems(op == Op.BuyStore ? I(a[0]) : 0);
+				int at = I(a[op == Op.BuyStore ? 1 : 0]);
+				string bought = at >= 0 && at < store.Length ? store[at] : "";
+				if (op == Op.BuyStore && bought != (string)a[5]) bought = "";
+				if (bought == "") { r.Code = 5; r.Message = "not in the store"; break; }
+				if (op == Op.GetRandomItem) bought = bought.Substring(0, 4) + random.Next(1, 5) + bought.Substring(5);
 				slots = Slots(s);
-				string bought = op == Op.BuyStore ? (string)a[5] : RandomItem(I(a[1]));
-				if (!Pay(s, r, I(a[2]), I(a[3]))) break;
 				AddItem(s, r, slots, bought);
+				if (!Pay(s, r, I(a[2]), I(a[3]))) break;
 				SaveSlots(s, r, slots);
-				r.Args = new object[] { new string[] { bought } };
+				r.Args = new object[] { store };
 				break;
-			case Op.GetBuyInfor: r.Table = CopyOf("GameItem", "id", Tables["GameItem"].Rows); break;
+			case Op.GetStoreList: r.Args = new object[] { I(a[0]), StoreItems(I(a[0])) }; break;
+			case Op.GetBuyInfor:
+				// The recharge products: price, name and the payment SDK's product tag.
+				r.Args = Tables["PayProduct"].Rows.Select(x => (object)new Dictionary<string, string> {
+					{ "propTag", x["propTag"].YuanColumnText }, { "propName", x["propName"].YuanColumnText }, { "propPrice", x["propPrice"].YuanColumnText } }).ToArray();
+				break;
 			case Op.UseItem:
 				// Item entries are "IIII,NN": one of the stack is used up.
 				List<string> items = s.Row["Item"].YuanColumnText.Split(';').ToList();
@@ -234,14 +297,21 @@ namespace GameServer
 			case Op.TaskGiveUp:
 			case Op.TaskAddNums:
 			case Op.TaskComplete:
-				// Task entries are "id,jindu,doneNum;" as MainPersonStatus writes them.
+				// Task entries are "id,jindu,doneNum;" as MainPersonStatus writes them: accepted at 1, at 2 once
+				// the count reaches the Task row's doneNum; finishing pays the row's gold and rank.
+				YuanRow task = Row("Task", "id", (string)a[0]);
 				List<string> tasks = s.Row["Task"].YuanColumnText.Split(';').Where(x => x != "").ToList();
 				i = tasks.FindIndex(x => x.Split(',')[0] == (string)a[0]);
-				if (op == Op.TaskAccepted && i < 0) tasks.Add(a[0] + ",0,0");
-				if (op != Op.TaskAccepted && i < 0) { r.Code = 5; r.Message = "no task " + a[0]; break; }
-				if (op == Op.TaskAddNums) { string[] f = tasks[i].Split(','); tasks[i] = f[0] + "," + f[1] + "," + (I(f[2]) + 1); }
+				if (task == null || (op != Op.TaskAccepted && i < 0)) { r.Code = 5; r.Message = "no task " + a[0]; break; }
+				if (op == Op.TaskAccepted && i < 0) tasks.Add(a[0] + ",1,0");
+				if (op == Op.TaskAddNums) { string[] f = tasks[i].Split(','); int n = I(f[2]) + 1; tasks[i] = f[0] + "," + (n >= I(task["doneNum"].YuanColumnText) ? "2" : f[1]) + "," + n; }
 				if (op == Op.TaskGiveUp || op == Op.TaskComplete) tasks.RemoveAt(i);
-				if (op == Op.TaskComplete) Set(s, r, "CompletTask", s.Row["CompletTask"].YuanColumnText + a[0] + ";");
+				if (op == Op.TaskComplete)
+				{
+					Set(s, r, "CompletTask", s.Row["CompletTask"].YuanColumnText + a[0] + ";");
+					Pay(s, r, I(task["gold"].YuanColumnText), 0);
+					Set(s, r, "Rank", (I(s.Row["Rank"].YuanColumnText) + I(task["rank"].YuanColumnText)).ToString());
+				}
 				Set(s, r, "Task", string.Concat(tasks.Select(x => x + ";")));
 				r.Args = new object[] { a[0] };
 				break;
@@ -348,12 +418,11 @@ namespace GameServer
 			List(list).Add(row);
 		}
 
-		/// <summary>An item of the level from GameItem, picked at random.</summary>
-		string RandomItem(int level)
+		/// <summary>The item IDs a store of this type sells, from the StoreList table.</summary>
+		string[] StoreItems(int type)
 		{
-			List<YuanRow> rows = Tables["GameItem"].Rows.Where(x => I(x["ItemLevel"].YuanColumnText) <= level).ToList();
-			if (rows.Count == 0) throw new InvalidOperationException("no item of level " + level);
-			return rows[random.Next(rows.Count)]["ItemID"].YuanColumnText;
+			YuanRow row = Row("StoreList", "StoreType", type.ToString());
+			return row == null ? new string[0] : row["Items"].YuanColumnText.Split(';');
 		}
 
 		/// <summary>A boss's health after a hit; it starts from the BossHP column of the Activity table.</summary>

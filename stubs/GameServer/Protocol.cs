@@ -23,6 +23,8 @@ namespace GameServer
 		ChangeMapState, TowerFloorFinish, TowerFailed, ActivityExit, DefenceFinish,
 		MonsterSpawnArea, MonsterDecision, MonsterDamaged, MonsterBuff, MonsterRemove, SummonSkull,
 		Boss2Die,
+		// The store's list of items, by store type (InventoryControl.QieHuanStore).
+		GetStoreList,
 	}
 
 	/// <summary>Parameter keys of requests, answers and events.</summary>

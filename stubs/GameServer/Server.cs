@@ -25,6 +25,8 @@ namespace GameServer
 			public List<string> Cards = new List<string>();
 			public string Team = "Red";
 			public int Kills, Deaths;
+			// Where the character last said it stood (requestMove).
+			public UnityEngine.Vector3 Position;
 		}
 
 		public readonly Dictionary<string, YuanTable> Tables = new Dictionary<string, YuanTable>();
@@ -41,6 +43,8 @@ namespace GameServer
 		readonly Random random = new Random();
 
 		public YuanTable Players { get { return Tables["PlayerInfo"]; } }
+
+		static readonly HashSet<Op> NoArgAnswers = new HashSet<Op> { Op.BindDevice, Op.EquepmentHole, Op.EquepmentMosaic, Op.EquepmentProduce, Op.TrainingSave, Op.HuntingMap };
 
 		public static Server Start(string address)
 		{
@@ -59,7 +63,12 @@ namespace GameServer
 		}
 
 		public void OnConnect(PhotonPeer peer) { Sessions[peer] = new Session { Peer = peer }; }
-		public void OnDisconnect(PhotonPeer peer) { Sessions.Remove(peer); }
+		public void OnDisconnect(PhotonPeer peer)
+		{
+			Session s;
+			if (Sessions.TryGetValue(peer, out s) && s.Row != null) s.Row["HangUpTime"].YuanColumnText = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+			Sessions.Remove(peer);
+		}
 
 		/// <summary>One answer in the making: its args, the saved-row columns changed, a table.</summary>
 		public class Reply
@@ -80,6 +89,8 @@ namespace GameServer
 			Reply r = new Reply();
 			try { Handle((Op)request.OperationCode, s, a, r); }
 			catch (Exception e) { r.Code = 2; r.Message = e.Message; }
+			// Answers with arguments go to the client's handler; these handlers take none.
+			if (r.Code == 0 && r.Args == null && NoArgAnswers.Contains((Op)request.OperationCode)) r.Args = new object[0];
 			Dictionary<byte, object> p = new Dictionary<byte, object>();
 			if (r.Args != null) p[Key.Args] = r.Args;
 			if (r.Row != null) p[Key.Row] = r.Row;

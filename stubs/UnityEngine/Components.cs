@@ -230,6 +230,8 @@ namespace UnityEngine
         public CollisionFlags collisionFlags { get; private set; }
         public CollisionFlags Move(Vector3 motion)
         {
+            // No terrain is loaded: the ground is the plane y = 0, where a fall stops.
+            if (motion.y < 0 && transform.position.y + motion.y < 0) motion.y = Math.Min(0, -transform.position.y);
             transform.position += motion;
             velocity = Time.deltaTime > 0 ? motion / Time.deltaTime : Vector3.zero;
             isGrounded = motion.y <= 0;

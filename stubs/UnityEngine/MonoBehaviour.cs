@@ -168,11 +168,8 @@ namespace UnityEngine
                 if (w is IEnumerator nested) w = m_Owner.StartCoroutine(nested);
                 if (w is WaitForSeconds s) m_WaitUntil = Time.time + s.m_Seconds;
                 m_Wait = w;
-                if (w is Coroutine c)
-                {
-                    if (!c.m_Done) { c.m_Waiters.Add(this); return; }
-                    continue;
-                }
+                // A nested coroutine that already ran to its end is waited for until the next frame, as any yield is.
+                if (w is Coroutine c && !c.m_Done) c.m_Waiters.Add(this);
                 return;
             }
         }

@@ -50,6 +50,7 @@ namespace UnityEngine
                 s_FixedAccum -= Time.fixedDeltaTime;
                 Each("FixedUpdate");
             }
+            Triggers();
             Each("Update");
             foreach (var c in Tickers()) c.Tick();
             RunInvokes();
@@ -70,6 +71,29 @@ namespace UnityEngine
                 mb.Call("Start");
             }
             s_Starts.Clear();
+        }
+
+        // Trigger contacts, as the physics step reports them: a moving body (CharacterController or
+        // Rigidbody) whose bounds meet another collider's; both objects are told, Enter, Stay, Exit.
+        static HashSet<(Collider, Collider)> s_Touching = new HashSet<(Collider, Collider)>();
+        static void Triggers()
+        {
+            var all = Object.FindObjectsOfType<Collider>().Where(c => c.enabled).ToList();
+            var now = new HashSet<(Collider, Collider)>();
+            foreach (var a in all.Where(c => c is CharacterController || c.GetComponent<Rigidbody>() != null))
+                foreach (var b in all)
+                    if (a.gameObject != b.gameObject && !now.Contains((b, a)) && Meet(a.bounds, b.bounds)) now.Add((a, b));
+            foreach (var p in now) Touch(p, s_Touching.Contains(p) ? "OnTriggerStay" : "OnTriggerEnter");
+            foreach (var p in s_Touching.Where(p => !now.Contains(p))) Touch(p, "OnTriggerExit");
+            s_Touching = now;
+        }
+        static bool Meet(Bounds a, Bounds b) =>
+            Math.Abs(a.center.x - b.center.x) <= a.extents.x + b.extents.x && Math.Abs(a.center.y - b.center.y) <= a.extents.y + b.extents.y
+            && Math.Abs(a.center.z - b.center.z) <= a.extents.z + b.extents.z;
+        static void Touch((Collider a, Collider b) p, string message)
+        {
+            if (p.a && p.b && p.a.gameObject.activeInHierarchy) p.a.gameObject.SendMessage(message, p.b, SendMessageOptions.DontRequireReceiver);
+            if (p.a && p.b && p.b.gameObject.activeInHierarchy) p.b.gameObject.SendMessage(message, p.a, SendMessageOptions.DontRequireReceiver);
         }
 
         static void Each(string message)
@@ -134,7 +158,7 @@ namespace UnityEngine
         {
             foreach (var g in s_Objects.ToList()) if (g.transform.parent == null) g.DestroyTree();
             s_Objects.Clear(); s_Behaviours.Clear(); s_Coroutines.Clear(); s_Invokes.Clear(); s_Starts.Clear(); s_Destroys.Clear();
-            s_PendingLevel = null; s_PendingOp = null; s_FixedAccum = 0;
+            s_PendingLevel = null; s_PendingOp = null; s_FixedAccum = 0; s_Touching.Clear();
             Application.s_LevelName = "";
             Resources.s_Assets.Clear();
             Time.Reset();

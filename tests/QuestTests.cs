@@ -1,0 +1,185 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Quests and NPC talk; tutorial, help and daily shortcuts, driven as a player's clicks drive them on
+// Map111: the Elder (1002) gives First Steps (4, tutorial lesson 1, with the beginners' guide) and Wolf Trouble (6, shut out
+// while 3 is held); Ayla holds A Word with the Guard (3), finished at the Guard (1003).
+public class QuestTests
+{
+    static void Frames(int n) { for (int i = 0; i < n; i++) UnityEngine.Player.Frame(); }
+    static string Row(string column) => InventoryControl.yt.Rows[0][column].YuanColumnText;
+
+    static void Start()
+    {
+        UnityEngine.Player.Reset();
+        InstantiateAllResources.InstantiateBool = false;
+        PlayerPrefs.FilePath = System.IO.Path.GetTempFileName();
+        Assert.True(Boot.Run(3000, s => { }));
+    }
+
+    // The NPC panel's close button, then the talk button (the nearest NPC).
+    static void TalkToNearestNpc()
+    {
+        AllManage.UICLStatic.CloseNPCtaskItem();
+        AllManage.UICLStatic.OneNPCTalk();
+        Frames(60);
+    }
+
+    // A click on the first task line, then Next through its talk.
+    static void TakeFirstTaskLine()
+    {
+        AllManage.UICLStatic.NPCtaskItem[0].selectme();
+        Frames(5);
+        AllManage.UICLStatic.TaskInfoNext();
+        Frames(5);
+        AllManage.UICLStatic.TaskInfoNext();
+        Frames(30);
+    }
+
+    [Fact]
+    public void TheElderListsWhatHeOffersAndAcceptingSavesTheTaskAsTaken()
+    {
+        Start();
+        TalkToNearestNpc();
+        var items = AllManage.UICLStatic.NPCtaskItem;
+        Assert.Equal("1002", AllManage.UICLStatic.NowNPCID);
+        Assert.Equal("4", items[0].myTask.id);
+        Assert.False(items[1].gameObject.activeSelf);
+        // The beginners' guide points at the line, then at the accept step, and its click accepts.
+        Assert.Equal("selectme", BeginnersGuide.beginnersGuide.functionName);
+        items[0].selectme();
+        Frames(5);
+        AllManage.UICLStatic.TaskInfoNext();
+        Frames(5);
+        Assert.Equal("InTaskInfoStep1", BeginnersGuide.beginnersGuide.functionName);
+        BeginnersGuide.beginnersGuide.OnClick();
+        Frames(30);
+        Assert.Equal("3,1,0;4,1,0;", Row("Task"));
+        Assert.Equal(1, AllManage.mtwStatic.MainPS.GetPrivateTask("4").jindu);
+        Assert.Equal(1, AllManage.jiaochengCLStatic.JiaoChengID);
+    }
+
+    [Fact]
+    public void TheTutorialTaskIsCountedByItsLessonPaidOnCompletionAndNotTakenAgain()
+    {
+        Start();
+        TalkToNearestNpc();
+        TakeFirstTaskLine();
+        var lesson = AllManage.jiaochengCLStatic;
+        int money = int.Parse(Row("Money"));
+        for (int i = 0; i < 20 && lesson.isGen; i++) { lesson.DoNext(); Frames(2); }
+        Frames(30);
+        Assert.Equal("3,1,0;", Row("Task"));
+        Assert.EndsWith(";4;", Row("CompletTask"));
+        Assert.Equal(money + 50, int.Parse(Row("Money")));
+        var ps = AllManage.mtwStatic.MainPS;
+        ps.AddNewTask(AllManage.mtwStatic.GetTaskAsId("4"), 0);
+        Frames(30);
+        Assert.Equal("3,1,0;", Row("Task"));
+    }
+
+    [Fact]
+    public void TheTalkTaskIsFinishedAtTheNpcTheWayLeadsTo()
+    {
+        Start();
+        int money = int.Parse(Row("Money")), rank = int.Parse(Row("Rank"));
+        AllManage.UICLStatic.CloseNPCtaskItem();
+        AllManage.taskILStatic.FindWay();
+        Frames(300);
+        Assert.Equal("1003", AllManage.UICLStatic.NowNPCID);
+        TakeFirstTaskLine();
+        Assert.Equal("", Row("Task"));
+        Assert.EndsWith(";3;", Row("CompletTask"));
+        Assert.Equal(money + 100, int.Parse(Row("Money")));
+        Assert.Equal(rank + 1, int.Parse(Row("Rank")));
+    }
+
+    [Fact]
+    public void GivingUpDropsTheTaskFromTheRowAndFromItsTargetNpc()
+    {
+        Start();
+        string done = Row("CompletTask");
+        AllManage.taskILStatic.showInfo();
+        Frames(10);
+        var panel = Object.FindObjectsOfType<TaskNowControl>().Single(c => c.name.StartsWith("Anchor - NowTask"));
+        Assert.Equal("3", panel.pTask.id);
+        panel.fangqi();
+        Frames(30);
+        Assert.Equal("", Row("Task"));
+        Assert.Equal(done, Row("CompletTask"));
+        Assert.DoesNotContain(AllManage.npcclStatic.GetNPCAsID("1003").task, t => t != null && t.id == "3");
+    }
+
+    [Fact]
+    public void AFullTaskLogRefusesTheNewTask()
+    {
+        Start();
+        TalkToNearestNpc();
+        var now = AllManage.mtwStatic.MainPS.player.nowTask;
+        for (int i = 1; i < now.Length; i++) now[i] = now[0];
+        TakeFirstTaskLine();
+        Assert.Equal("3,1,0;", Row("Task"));
+        Assert.Equal(AllManage.AllMge.Loc.Get("tips072"), AllManage.tsStatic.LabelText.text);
+    }
+
+    [Fact]
+    public void ProgressReachesHandInOnlyAtTheTasksCount()
+    {
+        Start();
+        var mtw = AllManage.mtwStatic;
+        var wolves = mtw.GetTaskAsId("6");
+        mtw.MainPS.AddNewTask(wolves, 0);
+        Frames(30);
+        Assert.EndsWith("6,1,0;", Row("Task"));
+        mtw.TaskInfoValue(wolves, TaskValueType.monster);
+        Frames(30);
+        Assert.EndsWith("6,1,1;", Row("Task"));
+        mtw.TaskInfoValue(wolves, TaskValueType.monster);
+        Frames(30);
+        Assert.EndsWith("6,2,2;", Row("Task"));
+        Assert.Equal(2, mtw.MainPS.GetPrivateTask("6").task.jindu);
+    }
+
+    [Fact]
+    public void ALessonNeedingPointsDoesNotStartWithoutThem()
+    {
+        Start();
+        var lesson = AllManage.jiaochengCLStatic;
+        Assert.True(int.Parse(Row("NonPoint")) < 8);
+        lesson.StartCoroutine(lesson.SelectJiaoChengAsID(3));
+        Frames(10);
+        Assert.False(lesson.isGen);
+    }
+
+    [Fact]
+    public void HelpListsTheHelpTableAndADailyShortcutOpensItsPanel()
+    {
+        Start();
+        Commands.Run("add HelpControl");
+        Commands.Run("add EverydayAnimAction");
+        Frames(3);
+        var help = Object.FindObjectOfType<HelpControl>();
+        Assert.Equal(Loading.GameHelp.Rows.Count, help.allHelps.Length);
+        Assert.Equal("Moving", help.allHelps[0].helpName);
+        Assert.Equal(1, help.allHelps[0].helpType);
+        AllManage.UICLStatic.EverydayAnimAction(CommonDefine.OpenStrengthen);
+        Frames(5);
+        Assert.Equal("Anchor - Equpment - Build(Clone)", AllManage.UIALLPCStatic.allPanelobject[8].name);
+    }
+
+    [Fact]
+    public void TheStoryPlaysItsFirstShotThenHandsOnToTheTalk()
+    {
+        Start();
+        Commands.Run("add Storycamera");
+        Frames(2);
+        var story = Object.FindObjectOfType<Storycamera>();
+        story.StartCoroutine(story.StartStory());
+        Assert.True(story.Storyc[0].SCamera.enabled);
+        Frames(40);
+        Assert.False(story.Storyc[0].SCamera.enabled);
+        Assert.Same(Object.FindObjectOfType<TalkControl>(), story.TC);
+        Assert.Equal(0, story.TC.LevelID);
+    }
+}

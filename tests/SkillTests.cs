@@ -1,0 +1,183 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Issue 16: skills and talent branches, soul pets, mounts, through the game's own panels.</summary>
+public class SkillTests
+{
+    static SkillControl Start()
+    {
+        UnityEngine.Player.Reset();
+        InstantiateAllResources.InstantiateBool = false;
+        PlayerPrefs.FilePath = System.IO.Path.GetTempFileName();
+        Assert.True(Boot.Run(3000, s => { }));
+        // The skill button opens the skill panel from its prefab.
+        AllManage.UIALLPCStatic.StartCoroutine(AllManage.UIALLPCStatic.show32());
+        Frames(10);
+        return AllManage.SkillCLStatic;
+    }
+
+    static void Frames(int n) { for (int i = 0; i < n; i++) UnityEngine.Player.Frame(); }
+    static string Row(string column) => InventoryControl.yt.Rows[0][column].YuanColumnText;
+    static string Tip => AllManage.tsStatic.LabelText.text;
+
+    /// <summary>Clicks a skill of the list, then the detail panel's level-up button.</summary>
+    static void LevelUp(SkillItem item)
+    {
+        item.StartCoroutine(item.OnClick());
+        Frames(4);
+        AllManage.SkillObjDet.upSkill();
+        Frames(6);
+    }
+
+    static BranchControl OpenBranches()
+    {
+        AllManage.UIALLPCStatic.StartCoroutine(AllManage.UIALLPCStatic.show15());
+        Frames(8);
+        return Object.FindObjectOfType<BranchControl>();
+    }
+
+    static void DoneTask(string id)
+    {
+        var player = AllManage.mtwStatic.MainPS.player;
+        player.doneTaskID = player.doneTaskID.Concat(new[] { id }).ToArray();
+    }
+
+    [Fact]
+    public void LevellingASkillPaysTheNextRanksPriceAndRaisesItsRank()
+    {
+        var sc = Start();
+        Assert.Equal("10", Row("Skill").Split(';')[0]);
+        LevelUp(sc.skItems[0]);
+        // Rank 2 of skill 1 asks for level 3 (PlayerSkill levelattribut), the price the panel pays.
+        Assert.Equal("20;10;10;00", string.Join(";", Row("Skill").Split(';').Take(4)));
+        Assert.Equal("4997", Row("Money"));
+    }
+
+    [Fact]
+    public void LevelUpIsRefusedBelowTheRanksLevelWithoutMoneyOrOutsideTheTaskAndBranch()
+    {
+        var sc = Start();
+        LevelUp(sc.skItems[0]);
+        // Rank 3 asks for level 6: Ayla is 5, so the button stays off.
+        Assert.False(sc.skItems[0].thisSkillCanUpDate);
+        LevelUp(sc.skItems[0]);
+        Assert.StartsWith("20;", Row("Skill"));
+        // The server refuses a payment beyond the wallet: nothing changes.
+        Boot.Server.Players.Rows[0]["Money"].YuanColumnText = "0";
+        LevelUp(sc.skItems[1]);
+        Assert.StartsWith("20;10;", Row("Skill"));
+        // Skill 4 belongs to a branch: it needs task 23 done first.
+        sc.StartCoroutine(sc.UpDateOneSkill("4"));
+        Frames(3);
+        Assert.Equal("tips044", Tip);
+        Assert.Equal("00", Row("Skill").Split(';')[3]);
+    }
+
+    [Fact]
+    public void SubBranchIsSavedAndAResetClearsItAndGivesOnePointALevel()
+    {
+        var sc = Start();
+        sc.zxItems[0].SkillZhiXian1();
+        sc.SaveAllBranch();
+        Frames(5);
+        Assert.StartsWith("11;10;", Row("Skill"));
+        sc.Buttonxidian();
+        Frames(3);
+        sc.YesXiDian();
+        Frames(5);
+        Assert.StartsWith("10;10;", Row("Skill"));
+        Assert.Equal("5", Row("SkillPoint"));
+        // A second reset waits for the first one's answer.
+        sc.Buttonxidian();
+        Assert.Equal("info1025", Tip);
+    }
+
+    [Fact]
+    public void OnlyLearnedSkillsGoOnTheShortcutBarOnceEach()
+    {
+        var sc = Start();
+        sc.skItems[3].StartCoroutine(sc.skItems[3].OnClick());
+        Frames(4);
+        AllManage.SkillObjDet.select1();
+        Frames(3);
+        Assert.Equal("", sc.STitem[0].skillID);
+        sc.skItems[1].StartCoroutine(sc.skItems[1].OnClick());
+        Frames(4);
+        AllManage.SkillObjDet.select1();
+        Frames(3);
+        sc.STitem[2].OnDrop(sc.skItems[2].gameObject);
+        sc.STitem[3].OnDrop(sc.skItems[1].gameObject);
+        Frames(2);
+        Assert.Equal("3,2,ProID_12;0,,;3,3,ProID_13;0,,;", Row("SkillsPostion"));
+    }
+
+    [Fact]
+    public void FirstBranchNeedsTask23AndChangingItCostsThePlayerLevelInGold()
+    {
+        Start();
+        var bc = OpenBranches();
+        bc.select1();
+        bc.SaveBranch();
+        Assert.Equal("tips002", Tip);
+        Assert.Equal("0", Row("SkillsBranch"));
+        DoneTask("23");
+        bc.SaveBranch();
+        Frames(3);
+        Assert.Equal("1", Row("SkillsBranch"));
+        bc = OpenBranches();
+        bc.select2();
+        bc.SaveBranch();
+        bc.YesSaveBranch();
+        Frames(5);
+        Assert.Equal("2", Row("SkillsBranch"));
+        Assert.Equal("4995", Row("Money"));
+    }
+
+    static ItemRide Mount(int i) => AllManage.InvclStatic.ObjRideArray[i].GetComponent<ItemRide>();
+
+    /// <summary>The ride button: a five-second charge, then the player mounts.</summary>
+    static void Ride()
+    {
+        var buttons = Object.FindObjectOfType<ButtonsZhuControl>();
+        buttons.StartCoroutine(buttons.ridebb());
+        Frames(200);
+    }
+
+    [Fact]
+    public void ChosenMountIsSavedAndRidden()
+    {
+        Start();
+        Assert.Equal(2, AllManage.InvclStatic.ObjRideArray.Length);
+        Mount(0).SelectRide();
+        Assert.Equal("Brown Horse", AllManage.InvclStatic.NowRideItemName.text);
+        AllManage.InvclStatic.RideUse();
+        Assert.Equal("720121", Row("SelectMounts"));
+        var ps = PlayerStatus.MainCharacter.GetComponent<PlayerStatus>();
+        Assert.Equal(1, ps.rideMap);
+        Ride();
+        Assert.True(ps.ridemod);
+    }
+
+    [Fact]
+    public void OutsideTheCityOnlyAMountAboveQuality3CanBeRidden()
+    {
+        Start();
+        var ps = PlayerStatus.MainCharacter.GetComponent<PlayerStatus>();
+        try
+        {
+            UIControl.mapType = MapType.fuben;
+            Mount(0).SelectRide();
+            AllManage.InvclStatic.RideUse();
+            Ride();
+            Assert.Equal("info1194", Tip);
+            Assert.False(ps.ridemod);
+            Mount(1).SelectRide();
+            AllManage.InvclStatic.RideUse();
+            Ride();
+            Assert.Equal("720252", Row("SelectMounts"));
+            Assert.True(ps.ridemod);
+        }
+        finally { UIControl.mapType = MapType.zhucheng; }
+    }
+}

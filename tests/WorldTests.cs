@@ -1,0 +1,177 @@
+// Entering the game and the world: the character selection's device check, reconnecting and
+// channels, the minimap, the language and the main UI's panels, through the game's own classes.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class WorldTests
+{
+    static void Start(bool loginOnly = false)
+    {
+        Player.Reset();
+        InstantiateAllResources.InstantiateBool = false;
+        PlayerPrefs.FilePath = System.IO.Path.GetTempFileName();
+        Assert.True(Boot.Run(3000, s => { }, loginOnly));
+    }
+
+    static void Frames(int n) { for (int i = 0; i < n; i++) Player.Frame(); }
+
+    static string Text(string key) => AllManage.AllMge.Loc.Get(key);
+
+    [Fact]
+    public void UnboundCharacterEntersOnlyThroughTheBindingPrompt()
+    {
+        Start(loginOnly: true);
+        var select = (SongSelect)Object.FindObjectOfType(typeof(SongSelect));
+        var toggles = select.playerListGrid.GetComponentsInChildren<UIToggle>();
+        var borin = Boot.Server.Players.Rows.First(r => r["PlayerName"].YuanColumnText == "Borin");
+        // A character bound to no device (or another) asks to bind and does not enter.
+        toggles.First(t => t.GetComponent<BtnPlayer>().yuanRow["PlayerName"].YuanColumnText == "Borin").value = true;
+        select.SendMessage("StartGame");
+        Frames(30);
+        Assert.Equal(Text("info563"), select.war.warningAllEnterClose.lblInfo.text);
+        Assert.Equal("Login-1", Application.loadedLevelName);
+        Assert.Equal(string.Empty, borin["deviceID"].YuanColumnText);
+        // Confirming binds this device on the server and enters; no saved place means Map200.
+        select.war.warningAllEnterClose.btnEnter.SendMessage("OnClick");
+        Assert.True(Boot.Until(() => Application.loadedLevelName == "Loading 1", 3000));
+        Assert.Equal(SystemInfo.deviceUniqueIdentifier, borin["deviceID"].YuanColumnText);
+        Assert.Equal("Borin", InventoryControl.yt.Rows[0]["PlayerName"].YuanColumnText);
+        Assert.Equal("Map200", Loading.Level);
+    }
+
+    [Fact]
+    public void ReconnectJoinsTheMapsRoomOnThisMachinesServer()
+    {
+        Start();
+        Frames(10);
+        Assert.True(PhotonNetwork.offlineMode);
+        Commands.Run("add ReLian");
+        var re = (ReLian)Object.FindObjectOfType(typeof(ReLian));
+        re.SendMessage("ButtonLianJie");
+        AllManage.qrStatic.Yes();
+        Frames(300);
+        Assert.False(PhotonNetwork.offlineMode);
+        Assert.True(PhotonNetwork.connected);
+        Assert.Equal(PlayerInfo.mapName, PhotonNetwork.room.name);
+        Assert.Equal("Map11111;0", PhotonNetwork.room.name);
+        // Online already: a second reconnect is not started.
+        re.SendMessage("ButtonLianJie");
+        AllManage.qrStatic.Yes();
+        Frames(300);
+        Assert.Equal(1, re.times);
+        Assert.Equal("Map11111;0", PhotonNetwork.room.name);
+    }
+
+    [Fact]
+    public void ReconnectWithTheServerDownTriesThreeTimesAndStaysOffline()
+    {
+        Start();
+        Frames(10);
+        ExitGames.Client.Photon.LocalPhotonServers.Unregister(Boot.Address);
+        try
+        {
+            Commands.Run("add ReLian");
+            var re = (ReLian)Object.FindObjectOfType(typeof(ReLian));
+            re.SendMessage("ButtonLianJie");
+            AllManage.qrStatic.Yes();
+            Frames(600);
+            Assert.Equal(3, re.times);
+            Assert.True(re.relian);
+            Assert.True(PhotonNetwork.offlineMode);
+            Assert.Equal(Text("tips099"), AllManage.tsStatic.LabelText2.text);
+        }
+        finally { ExitGames.Client.Photon.LocalPhotonServers.Register(Boot.Address, Boot.Server); }
+    }
+
+    [Fact]
+    public void ChannelChoiceAsksTheServerUnlessItIsTheCurrentOne()
+    {
+        Start();
+        Frames(60);
+        var ui = AllManage.UICLStatic;
+        Assert.Equal(PlayerUtil.myID, ui.nowmapInstanceID);
+        // The current channel: a notice, no question.
+        UIControl.nowSelectChannel = ui.nowmapInstanceID;
+        ui.SelectChannel(ui.nowmapInstanceID);
+        Assert.Equal(Text("messages159"), AllManage.tsStatic.LabelText.text);
+        Assert.NotEqual(Text("info1156"), AllManage.qrStatic.label.text);
+        // Another: asked, then the server's answer.
+        UIControl.nowSelectChannel = ui.nowmapInstanceID + 1;
+        ui.SelectChannel(UIControl.nowSelectChannel);
+        Assert.Equal(Text("info1156"), AllManage.qrStatic.label.text);
+        AllManage.qrStatic.Yes();
+        Frames(2);
+        Assert.Equal(Text("messages158"), AllManage.tsStatic.LabelText.text);
+    }
+
+    [Fact]
+    public void MinimapPlacesTheSelfDotAndSyncsThePositionTable()
+    {
+        Start();
+        Frames(300);
+        var map = AllManage.mmp;
+        PlayerStatus.MainCharacter.position = new Vector3(40, 0, 20);
+        Frames(15);
+        // (world - map camera) * 80 / mapsize, the camera at the origin.
+        Assert.Equal(new Vector3(40 * 80 / MapCamera.mapsize, 20 * 80 / MapCamera.mapsize, map.selfdot.localPosition.z), map.selfdot.localPosition);
+        Assert.Equal("40,20", map.LabelZhuobiao.text);
+        map.UpDatePositiontable(PhotonNetwork.player.ID, "1520");
+        Frames(50);
+        Assert.Equal("1520", map.Positiontable[PhotonNetwork.player.ID]);
+        Assert.Equal("1419", Minimap.ppIDlist[0]);
+        Assert.Equal("1621", Minimap.ppIDlist[8]);
+    }
+
+    [Fact]
+    public void LanguageStartsSilentlyAndASwitchSwapsTheFontAndWarns()
+    {
+        Start();
+        Commands.Run("add LanguageSelect");
+        Frames(2);
+        var lang = (LanguageSelect)Object.FindObjectOfType(typeof(LanguageSelect));
+        Assert.Equal("CH", lang.Loc.currentLanguage);
+        Assert.NotEqual(lang.Loc.Get("info599"), lang.war.warningAllEnter.lblInfo.text);
+        lang.SendMessage("SelectKorea");
+        Assert.Equal("CR", lang.Loc.currentLanguage);
+        Assert.Same(lang.FontMaterial[1], lang.MainFont.material);
+        Assert.Equal(lang.Loc.Get("info599"), lang.war.warningAllEnter.lblInfo.text);
+    }
+
+    [Fact]
+    public void PanelsOpenFromTheirPrefabOneAtATime()
+    {
+        Start();
+        Frames(10);
+        var pc = AllManage.UIALLPCStatic;
+        var mail = pc.allPanelobject[13];
+        var ranking = pc.allPanelobject[16];
+        // Too low a level: the code's notices, no panel made.
+        AllManage.psStatic.Level = "0";
+        pc.StartCoroutine(pc.show7());
+        Frames(3);
+        Assert.Equal(Text("tips054"), AllManage.tsStatic.LabelText.text);
+        Assert.Same(mail, pc.allPanelobject[13]);
+        AllManage.psStatic.Level = "1";
+        pc.StartCoroutine(pc.show10());
+        Frames(3);
+        Assert.Equal(Text("info747"), AllManage.tsStatic.LabelText.text);
+        Assert.Same(ranking, pc.allPanelobject[16]);
+
+        AllManage.psStatic.Level = "5";
+        pc.StartCoroutine(pc.show7());
+        Frames(3);
+        Assert.Equal("mail", pc.nowStr);
+        Assert.True(pc.allPanelobject[13].activeSelf);
+        Assert.Same(pc.allPanelobject[13], UIAllPanelControl.mi.gameObject);
+        Assert.False(pc.allPanel[0].ap[0].activeSelf);
+        pc.StartCoroutine(pc.show8());
+        Frames(3);
+        Assert.True(pc.allPanelobject[14].activeSelf);
+        Assert.False(pc.allPanelobject[13].activeSelf);
+        pc.StartCoroutine(pc.show0());
+        Frames(3);
+        Assert.True(pc.allPanel[0].ap[0].activeSelf);
+        Assert.False(pc.allPanelobject[14].activeSelf);
+    }
+}
