@@ -45,8 +45,9 @@ public static class Commands
             case "send":
                 var a = rest.Split(new[] { ' ' }, 3);
                 var target = Target(a[0]);
-                // An argument "@name" is the object of that name (a drop hands on the dragged object).
-                if (a.Length > 2) target.SendMessage(a[1], a[2].StartsWith("@") ? GameObject.Find(a[2].Substring(1)) : Arg(target, a[1], a[2])); else target.SendMessage(a[1]);
+                // An argument "@name" is the object of that name (a drop hands on the dragged object);
+                // "=Type.member..." the value a show of that path reads (a button's row).
+                if (a.Length > 2) target.SendMessage(a[1], a[2].StartsWith("@") ? GameObject.Find(a[2].Substring(1)) : a[2].StartsWith("=") ? Eval(a[2].Substring(1)) : Arg(target, a[1], a[2])); else target.SendMessage(a[1]);
                 UnityEngine.Player.Frame();
                 return "sent " + a[1];
             case "set":
@@ -104,6 +105,12 @@ public static class Commands
     /// <summary>Type.member[.member|[index]|["key"]]...: a static member, or one of the live component of that type.</summary>
     static string Show(string path)
     {
+        var cur = Eval(path);
+        return cur == null ? "null" : cur is IEnumerable e && !(cur is string) ? string.Join(", ", e.Cast<object>()) : cur.ToString();
+    }
+
+    static object Eval(string path)
+    {
         var tokens = System.Text.RegularExpressions.Regex.Matches(path, @"[^.\[\]]+|\[[^\]]*\]").Select(x => x.Value).ToList();
         var type = TypeOf(tokens[0].Split('@')[0]);
         object cur = null;
@@ -113,7 +120,7 @@ public static class Commands
         cur = Member(cur, type, tokens[1]);
         foreach (var tok in tokens.Skip(2))
         {
-            if (cur == null) return "null";
+            if (cur == null) return null;
             if (tok.StartsWith("["))
             {
                 string key = tok.Substring(1, tok.Length - 2);
@@ -123,7 +130,7 @@ public static class Commands
             }
             else cur = Member(cur, cur.GetType(), tok);
         }
-        return cur == null ? "null" : cur is IEnumerable e && !(cur is string) ? string.Join(", ", e.Cast<object>()) : cur.ToString();
+        return cur;
     }
 
     static object Member(object owner, Type type, string name)

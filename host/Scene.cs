@@ -49,6 +49,7 @@ public static class Scene
         ["Anchor - Skill"] = new[] { typeof(SkillControl), typeof(SkillObjectDetails) },
         ["Anchor - Branch"] = new[] { typeof(BranchControl) },
         ["RidePre"] = new[] { typeof(ItemRide) },
+        ["Anchor - Soul"] = new[] { typeof(SoulControl) },
         ["SoulPet"] = new[] { typeof(PhotonView), typeof(Animation), typeof(NavMeshAgent), typeof(SoulPetAI), typeof(SoulPetSkill) },
         ["Anchor - NowTask"] = new[] { typeof(TaskNowControl) },
         ["Anchor - BeginnersGuide"] = new[] { typeof(BeginnersGuide) },
@@ -143,7 +144,7 @@ public static class Scene
 
     /// <summary>Scene references left unset, because the game fills them itself from a prefab when unset
     /// or puts its own objects there (ThirdPersonWeapon's models worn now and on the back).</summary>
-    static readonly string[] SelfFilled = { "ObjBuyStore", "beginnersGuide", "nowItemHelmet", "nowItemSpaulders1", "nowItemSpaulders2", "nowItemGauntlets1",
+    static readonly string[] SelfFilled = { "ObjBuyStore", "beginnersGuide", "nowNPC", "nowItemHelmet", "nowItemSpaulders1", "nowItemSpaulders2", "nowItemGauntlets1",
         "nowItemGauntlets2", "nowItemLeggings1", "nowItemLeggings2", "nowItemRear", "nowItemWeapon1", "nowItemWeapon2", "BeiItemWeapon1", "BeiItemWeapon2", "ObjRideArray" };
 
     /// <summary>Gives a component's unset scene references blank placeholders, as an artless scene holds them.</summary>

@@ -8,6 +8,8 @@ using yuan.YuanPhoton;
 
 public static class SceneData
 {
+    static GameObject[] Heroes(Component c) => Enumerable.Range(0, 4).Select(i => Scene.Child("PObj" + i, c, 2, typeof(ThirdPersonWeapon1))).ToArray();
+
     /// <summary>The editor data of a component, by its type: run once before Scene.Wire fills the rest.</summary>
     public static readonly Dictionary<Type, Action<Component>> Layouts = new Dictionary<Type, Action<Component>>
     {
@@ -17,6 +19,9 @@ public static class SceneData
             // (and one for the unnamed kind 43, auto-battle time: PlayerAI.YesMai)
             ((AllManage)c).allReturnObj = Enum.GetValues(typeof(UseMoneyType)).Cast<UseMoneyType>().Append((UseMoneyType)43).Select(t => new UseMoneyReturnObject { type = t }).ToArray();
             ((AllManage)c).allReturnTips = Enum.GetValues(typeof(UseMoneyType)).Cast<UseMoneyType>().Select(t => new UseMoneyReturnObject { type = t }).ToArray();
+            // and one callback entry each for the power checks and costs (TipsNewPower, CostNewPower).
+            ((AllManage)c).powerTipsReturnObj = Enum.GetValues(typeof(CostPowerType)).Cast<CostPowerType>().Select(t => new CostPowerReturnObject { type = t }).ToArray();
+            ((AllManage)c).powerReturnObj = Enum.GetValues(typeof(CostPowerType)).Cast<CostPowerType>().Select(t => new CostPowerReturnObject { type = t }).ToArray();
         },
         // The panels that the show methods register by index (0 to 62).
         [typeof(UIAllPanelControl)] = c =>
@@ -28,13 +33,21 @@ public static class SceneData
             // and, as the scene's first panel object, it hides while another panel shows.
             ((UIAllPanelControl)c).allPanel[0].ap[0] = ((UIAllPanelControl)c).allPanelobject[0] = Scene.Make("Ground", c.transform);
         },
+        // The soul panel's two blinking highlights, which the soul lessons switch.
+        [typeof(SoulControl)] = c => { var sc = (SoulControl)c; sc.shanSoul = Scene.Child("shanSoul", c, 2, typeof(Shan)).GetComponent<Shan>(); sc.shanDigest = Scene.Child("shanDigest", c, 2, typeof(Shan)).GetComponent<Shan>(); },
         // The task view's list line, which it clones for each task held.
         [typeof(TaskNowControl)] = c => ((TaskNowControl)c).ebItem = Scene.Child("ebItem", c, 2, typeof(TaskNowControlItem)).GetComponent<TaskNowControlItem>(),
         // The story's four shots (Map200): a camera, an animated object and its clip each.
         [typeof(Storycamera)] = c => ((Storycamera)c).Storyc = Enumerable.Range(0, 4).Select(i => new StoryAni { SCamera = Scene.Child("SCamera" + i, c, 2, typeof(Camera)).GetComponent<Camera>(),
             animateO = Scene.Child("animateO" + i, c, 2, typeof(Animation)), animate = new AnimationClip { name = "shot" + i } }).ToArray(),
+        // The character select's preview heroes (PObj 1-3, one per class) wear ThirdPersonWeapon1.
+        [typeof(PlayerSelect)] = c => ((PlayerSelect)c).PObj = Heroes(c),
+        [typeof(PlayerSelect2)] = c => ((PlayerSelect2)c).PObj = Heroes(c),
         // A map's task list and its task NPCs (MapData).
-        [typeof(MainTaskWork)] = c => { ((MainTaskWork)c).taskList = MapData.Tasks(); ((MainTaskWork)c).sceneMaker = MapData.Maker(); },
+        // (and the dungeon panel's sweep button, a button with its collider, and its three difficulty slots, one item each).
+        [typeof(MainTaskWork)] = c => { ((MainTaskWork)c).taskList = MapData.Tasks(); ((MainTaskWork)c).sceneMaker = MapData.Maker();
+            ((MainTaskWork)c).ButtonSaoDang = Scene.Child("ButtonSaoDang", c, 2, typeof(BoxCollider)).transform;
+            ((MainTaskWork)c).MapYouItems = Enumerable.Range(0, 3).Select(i => Scene.Child("MapYouItems" + i, c, 2, typeof(TaskSceneIcon)).GetComponent<TaskSceneIcon>()).ToArray(); },
         [typeof(NPCControl)] = c => MapData.PlaceNPCs((NPCControl)c),
         // The tutorials and the controls their steps point at.
         [typeof(TaskJiaoChengControl)] = c => ((TaskJiaoChengControl)c).allJiaoCheng = Enumerable.Range(0, Scene.ArraySize)
@@ -45,15 +58,18 @@ public static class SceneData
             var ui = (UIControl)c;
             ui.STitem = Slots(ui, "STitem", 4, (s, i) => s.myType = MoveType.to);
             ui.skim1 = ui.STitem[0]; ui.skim2 = ui.STitem[1]; ui.skim3 = ui.STitem[2]; ui.skim4 = ui.STitem[3];
-            // The NPC panel's task view, closed with that panel, and its task list: five lines, each its own item.
-            ui.TaskNCL = Scene.Child("TaskNCL", ui, 2, typeof(TaskNowControl)).GetComponent<TaskNowControl>();
-            ui.TaskNCL.gameObject.SetActive(false);
+            // The NPC panel's task part, closed until a task talk opens it, holds its task view.
+            ui.parentTaskInfo = Scene.Child("parentTaskInfo", ui, 2);
+            ui.parentTaskInfo.SetActive(false);
+            ui.TaskNCL = Scene.Make("TaskNCL", ui.parentTaskInfo.transform, typeof(TaskNowControl)).GetComponent<TaskNowControl>();
+            Scene.Wire(ui.TaskNCL, 2);
             // Main button 1 comes out once First Steps (4) is done, the others are out from the start,
             // all under a switch the server keeps on.
             ui.buttonsActive = Enumerable.Range(0, Scene.ArraySize).Select(i => new ButtonsActive { activeType = i == 1 ? ActiveType.task : ActiveType.level, attr2 = "4" }).ToArray();
             ui.ButtonsTypeShowZhu = Enumerable.Repeat(BenefitsType.JingJiChang1V1, Scene.ArraySize).ToArray();
             // The NPC's talk line sits in the talk box's panel.
             ui.LabelNPCTalk = Scene.Child("LabelNPCTalk", Scene.Child("NPCTalkBox", ui, 2, typeof(UIPanel)).GetComponent<UIPanel>(), 2, typeof(UILabel)).GetComponent<UILabel>();
+            // The NPC panel's task list: five lines, each its own item.
             ui.NPCtaskItem = Enumerable.Range(0, 5).Select(i => Scene.Child("NPCtaskItem" + i, ui, 2, typeof(TaskNpcItem)).GetComponent<TaskNpcItem>()).ToArray();
         },
         // The skill panel: 15 active and 8 passive skills (ids 1-23), the 15 branch slots, a cost entry each.
@@ -110,9 +126,9 @@ public static class SceneData
             var k = (CookControl)c;
             k.ebItem = Row<CookItem>(k);
             var fire = Scene.Make("fire", k.transform, typeof(BoxCollider), typeof(Rigidbody));
-            fire.transform.localPosition = new Vector3(0, 1000, 0);
             k.yu1 = Scene.Make("yu1", fire.transform, typeof(YuItemYu), typeof(BoxCollider)).GetComponent<YuItemYu>();
             k.yu2 = Scene.Make("yu2", fire.transform, typeof(YuItemYu), typeof(BoxCollider)).GetComponent<YuItemYu>();
+            fire.transform.localPosition = new Vector3(0, 1000, 0);
         },
         // The store beside the bag: 12 slots for the store's list (0-11) and 3 for the random items (12-14),
         // whose clicks open the bag's item panel.

@@ -72,7 +72,10 @@ public partial class InventoryControl : Song
 		for (int i = 0; i < EquipIt.Length && i < Equeipitems.Length; i++) Equeipitems[i] = EquipIt[i].inv;
 	}
 
-	/// <summary>Writes the selected bag and the equipment back into their strings and the row.</summary>
+	/// <summary>
+	/// Writes the selected bag and the equipment back into their strings and the row, and redraws
+	/// the bag (a sold or removed item leaves its slot; ShowBagItemRealUI keeps a drag going).
+	/// </summary>
 	public virtual void UpdateBagItem()
 	{
 		string bag = string.Empty;
@@ -89,6 +92,7 @@ public partial class InventoryControl : Song
 		for (int i = 0; i < Equeipitems.Length; i++) equ += (Equeipitems[i] == null ? string.Empty : Equeipitems[i].itemID) + Fstr;
 		EquipItemStr = equ;
 		yt.Rows[0]["EquipItem"].YuanColumnText = equ;
+		ShowBagItemRealUI();
 	}
 
 	/// <summary>Marks the selected bag's button; the other buttons lose the mark.</summary>

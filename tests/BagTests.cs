@@ -102,6 +102,7 @@ public class BagTests
         // GameItem 8301: LevelID 1 × 100 × 3 in the stack × ItemLevel 1 × ItemCash 1.
         Assert.Equal(money + 300, int.Parse(Row("Money")));
         Assert.Equal("", Bag[at]);
+        Assert.Null(fish.inv);
 
         // A worn item cannot be sold from its slot.
         Click(Holding(ic, Helmet), "ZhuangBeiItem");

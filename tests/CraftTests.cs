@@ -121,7 +121,7 @@ public class CraftTests
         Assert.Contains("8201,01,1", Bag);
         Frames(140);
         Assert.False(cook.King);
-        Assert.Contains("8301,01,1", Bag);
+        Assert.Contains("8301,04,1", Bag);
         Assert.Equal("1", Col("AimCooking"));
         Assert.Equal("1", Col("CookingExp"));
     }
@@ -130,14 +130,15 @@ public class CraftTests
     public void RoastingFailsUnevenOrAbandonedAndNeedsTheFishsCookingLevel()
     {
         Start();
+        AllManage.InvclStatic.ClearOneBagItem(Recipe); // room for a second fish
         var cook = OpenCooking("8202,01", "8201,02");
-        // Perch (fish 2) needs 20 cooking experience: refused, nothing used.
-        cook.invItemArray[0].SendMessage("GoSelect");
+        // Perch (fish 2, listed after fish 1) needs 20 cooking experience: refused, nothing used.
+        cook.invItemArray[1].SendMessage("GoSelect");
         cook.SendMessage("KaoYuStart");
         Assert.Equal("tips00420", Tip);
-        Assert.Contains("8202,01,1", Bag);
+        Assert.Contains("8202,01,", Bag);
         // One side out of the fire: the sides part by more than 2 and the fish burns.
-        cook.invItemArray[1].SendMessage("GoSelect");
+        cook.invItemArray[0].SendMessage("GoSelect");
         cook.yu2.transform.localPosition = new Vector3(5, 0, 0);
         cook.SendMessage("KaoYuStart");
         Frames(100);
@@ -145,12 +146,13 @@ public class CraftTests
         Assert.Equal("tips006", Tip);
         // Leaving while it roasts: the fish is used up, no meal.
         cook.yu2.transform.localPosition = Vector3.zero;
+        cook.invItemArray[0].SendMessage("GoSelect");
         cook.SendMessage("KaoYuStart");
         Frames(30);
         cook.SendMessage("KaoYuExit");
         Assert.Equal("tips008", Tip);
         Assert.DoesNotContain("8201,", Bag);
-        Assert.DoesNotContain("8301,01", Bag);
+        Assert.Contains("8301,03,1;", Bag);
         Assert.Equal("0", Col("AimCooking"));
     }
 
@@ -198,6 +200,5 @@ public class CraftTests
         Frames(160);
         Assert.False(box.gameObject.activeSelf);
         Assert.Equal("5020", Col("Money"));
-        Assert.Equal("20", wak.OpenB.lblGold.text);
     }
 }

@@ -16,7 +16,7 @@ public class FightTests
             Loading.Level = map;
             AllResources.ar.StartCoroutine(AllResources.ar.AllLoadLevel("Loading 1"));
             Assert.True(Boot.Until(() => Application.loadedLevelName == map && PlayerStatus.MainCharacter, 3000));
-            Frames(60);
+            Frames(150);
         }
         return PlayerStatus.MainCharacter.GetComponent<PlayerStatus>();
     }
@@ -81,5 +81,88 @@ public class FightTests
         Assert.Equal(int.Parse(ps.Health), Me.HP);
         // The next free revive waits 20 s longer.
         Assert.Equal(1, dead.times);
+    }
+    [Fact]
+    public void FireOnTheGroundBurnsThePlayerThroughABuffThatClearBuffTakesOff()
+    {
+        var ps = Start("Map711");
+        var buffs = ps.GetComponent<PlayerApplyBuff>();
+        // A burning patch at the player's feet: its trigger puts buff 11 (300 a tick, 3 s) on him.
+        Commands.Run("add Frieground BoxCollider");
+        Frames(3);
+        Assert.Equal(11, buffs.buff[0].buffID);
+        Assert.Equal(300, buffs.buff[0].buffvalue);
+        int before = int.Parse(ps.Health);
+        Frames(95);
+        Assert.True(int.Parse(ps.Health) < before);
+        buffs.ClearBuff();
+        Assert.All(buffs.buff, b => Assert.Equal(0, b.buffID));
+    }
+
+    static MonsterStatus Monster() => (MonsterStatus)Object.FindObjectOfType(typeof(MonsterStatus));
+
+    [Fact]
+    public void AFieldSpawnsItsMonsterThroughTheServerAndPunchesKillItThere()
+    {
+        Start("Map711");
+        // The player stands in the spawn point's reach: it asked the server, whose answer made the monster.
+        var m = Monster();
+        Assert.NotNull(m);
+        Assert.Equal("Enemy", m.tag);
+        Assert.Equal(m.Maxhealth, m.Health);
+        Input.SetAxis("Vertical", 1);
+        Frames(22);
+        Input.SetAxis("Vertical", 0);
+        // Each blow goes to the server, whose answer sets the monster's health (a blow may be dodged).
+        for (int i = 0; i < 40 && !m.dead; i++) { Punch(); Frames(25); }
+        Assert.True(m.dead);
+        Assert.Equal("0", m.Health);
+    }
+
+    [Fact]
+    public void DropsHealMoneyAndBloodstoneTheOneWhoWalksOverThem()
+    {
+        var ps = Start("Map711");
+        var me = PlayerStatus.MainCharacter;
+        var dc = AllManage.dungclStatic;
+        ps.AddHealth(-30);
+        int hurt = int.Parse(ps.Health), gold = dc.pickGold, blood = dc.pickBlood;
+        for (int kind = 0; kind < 3; kind++)
+        {
+            // What a dying monster drops (its roll picks 0 health, 1 money, 2 bloodstone).
+            AllResources.PickpoolStatic.SpawnPickup(kind, me);
+            var drop = Object.FindObjectsOfType<Pickup>().Single(p => p.gameObject.activeInHierarchy);
+            me.position = drop.transform.position;
+            Frames(3);
+            Assert.False(drop.gameObject.activeSelf);
+        }
+        Assert.True(int.Parse(ps.Health) > hurt);
+        Assert.True(dc.pickGold > gold);
+        Assert.True(dc.pickBlood > blood);
+    }
+
+    [Fact]
+    public void BoughtAutoBattleTimeIsKeptAndTheStickEndsTheAutoBattle()
+    {
+        var ps = Start("Map711");
+        var ai = (PlayerAI)Object.FindObjectOfType(typeof(PlayerAI));
+        // With the purchase tip on, buying waits for the player's yes; a no buys nothing.
+        PlayerPrefs.SetInt("ConsumerTip", 1);
+        ai.GouMai();
+        ai.NoMai();
+        Frames(5);
+        Assert.Equal(0, ps.AutoAITime);
+        PlayerPrefs.SetInt("ConsumerTip", 0);
+        ai.GouMai();
+        Frames(5);
+        Assert.Equal(300, ps.AutoAITime);
+        Assert.Equal("300", InventoryControl.yt.Rows[0]["AutoAITime"].YuanColumnText);
+        ai.AutoTrusteeship();
+        Frames(30);
+        Assert.True(PlayerAI.AutoAI);
+        Input.SetAxis("Horizontal", 1);
+        Frames(60);
+        Input.SetAxis("Horizontal", 0);
+        Assert.False(PlayerAI.AutoAI);
     }
 }

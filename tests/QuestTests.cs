@@ -2,9 +2,10 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Quests and NPC talk; tutorial, help and daily shortcuts, driven as a player's clicks drive them on
-// Map111: the Elder (1002) gives First Steps (4, tutorial lesson 1, with the beginners' guide) and Wolf Trouble (6, shut out
-// while 3 is held); Ayla holds A Word with the Guard (3), finished at the Guard (1003).
+// Quests and NPC talk; tutorial, story, help and daily shortcuts, driven as a player's clicks drive
+// them on Map111: the Elder (1002) gives First Steps (4, tutorial lesson 1, with the beginners'
+// guide) and Wolf Trouble (6, shut out while 3 is held); Ayla holds A Word with the Guard (3),
+// finished at the Guard (1003).
 public class QuestTests
 {
     static void Frames(int n) { for (int i = 0; i < n; i++) UnityEngine.Player.Frame(); }
@@ -37,6 +38,14 @@ public class QuestTests
         Frames(30);
     }
 
+    // The task tracker's button opens the panel of the tasks held, the first one selected.
+    static TaskNowControl NowTaskPanel()
+    {
+        AllManage.taskILStatic.showInfo();
+        Frames(10);
+        return Object.FindObjectsOfType<TaskNowControl>().Single(c => c.name.StartsWith("Anchor - NowTask"));
+    }
+
     [Fact]
     public void TheElderListsWhatHeOffersAndAcceptingSavesTheTaskAsTaken()
     {
@@ -61,7 +70,7 @@ public class QuestTests
     }
 
     [Fact]
-    public void TheTutorialTaskIsCountedByItsLessonPaidOnCompletionAndNotTakenAgain()
+    public void TheTutorialTaskIsCountedByItsLessonPaidUnlocksItsButtonAndIsNotTakenAgain()
     {
         Start();
         TalkToNearestNpc();
@@ -73,6 +82,13 @@ public class QuestTests
         Assert.Equal("3,1,0;", Row("Task"));
         Assert.EndsWith(";4;", Row("CompletTask"));
         Assert.Equal(money + 50, int.Parse(Row("Money")));
+        // Back on the main view, the button that First Steps unlocks comes out with its exhibition.
+        Assert.False(AllManage.UICLStatic.ButtonsShowZhu[1].activeSelf);
+        AllManage.UICLStatic.show0();
+        Frames(30);
+        Assert.True(AllManage.UICLStatic.ButtonsShowZhu[1].activeSelf);
+        Assert.Equal(0.5f, AllManage.exhbtControl.SpriteIcons[0].color.r);
+        Assert.Equal(1f, AllManage.exhbtControl.SpriteIcons[1].color.r);
         var ps = AllManage.mtwStatic.MainPS;
         ps.AddNewTask(AllManage.mtwStatic.GetTaskAsId("4"), 0);
         Frames(30);
@@ -80,12 +96,12 @@ public class QuestTests
     }
 
     [Fact]
-    public void TheTalkTaskIsFinishedAtTheNpcTheWayLeadsTo()
+    public void TheTalkTaskIsFinishedAtTheNpcItsWayLeadsTo()
     {
         Start();
         int money = int.Parse(Row("Money")), rank = int.Parse(Row("Rank"));
         AllManage.UICLStatic.CloseNPCtaskItem();
-        AllManage.taskILStatic.FindWay();
+        NowTaskPanel().FindWay();
         Frames(300);
         Assert.Equal("1003", AllManage.UICLStatic.NowNPCID);
         TakeFirstTaskLine();
@@ -100,9 +116,7 @@ public class QuestTests
     {
         Start();
         string done = Row("CompletTask");
-        AllManage.taskILStatic.showInfo();
-        Frames(10);
-        var panel = Object.FindObjectsOfType<TaskNowControl>().Single(c => c.name.StartsWith("Anchor - NowTask"));
+        var panel = NowTaskPanel();
         Assert.Equal("3", panel.pTask.id);
         panel.fangqi();
         Frames(30);

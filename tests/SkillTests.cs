@@ -125,13 +125,25 @@ public class SkillTests
         bc.SaveBranch();
         Frames(3);
         Assert.Equal("1", Row("SkillsBranch"));
+        // Branch 1 opens skills 4-9 and passives 18-20 (passive slots 2-4), not branch 2's.
+        var sc = AllManage.SkillCLStatic;
+        var log = new System.Text.StringBuilder();
+        UnityEngine.Player.OnException = (e, mb) => log.AppendLine(e.ToString());
+        sc.StartCoroutine(sc.UpDateOneSkill("21"));
+        Frames(3);
+        System.IO.File.WriteAllText("/tmp/skills-probe.txt", log.ToString() + " " + BranchControl.BranchID);
+        Assert.Equal("info748", Tip);
+        sc.StartCoroutine(sc.UpDateOneSkill("18"));
+        Frames(6);
+        Assert.Equal("10", Row("Skill").Split(';')[17]);
+        Assert.Equal(10, PlayerStatus.MainCharacter.GetComponent<PassiveSkill>().SkillP[2].level);
         bc = OpenBranches();
         bc.select2();
         bc.SaveBranch();
         bc.YesSaveBranch();
         Frames(5);
         Assert.Equal("2", Row("SkillsBranch"));
-        Assert.Equal("4995", Row("Money"));
+        Assert.Equal("4990", Row("Money"));
     }
 
     static ItemRide Mount(int i) => AllManage.InvclStatic.ObjRideArray[i].GetComponent<ItemRide>();
@@ -179,5 +191,47 @@ public class SkillTests
             Assert.True(ps.ridemod);
         }
         finally { UIControl.mapType = MapType.zhucheng; }
+    }
+
+    [Fact]
+    public void WornSoulIsCalledAtLoadAndDismissed()
+    {
+        Start();
+        var soul = PlayerStatus.MainCharacter.GetComponent<SoulPet>();
+        Assert.True(soul.cc);
+        var pet = soul.cc.GetComponent<SoulPetAI>();
+        Frames(30);
+        // Its strength comes from the worn soul (level 5, quality 2).
+        Assert.Equal(60, pet.damage);
+        soul.reMoveSoul();
+        Frames(2);
+        Assert.False(soul.cc);
+        soul.CallObjectSoul(1);
+        Assert.True(soul.cc);
+    }
+
+    [Fact]
+    public void HangingUpPastTheQualitysTimeGivesExperienceAndAFullBarALevel()
+    {
+        Start();
+        var pet = PlayerStatus.MainCharacter.GetComponent<SoulPet>().cc.GetComponent<SoulPetAI>();
+        // Quality 2 asks for SoulHangUpTime2 (30) minutes, counted 10 a call.
+        InventoryControl.yt.Rows[0]["SoulHangUpExp"].YuanColumnText = "1790";
+        for (int i = 0; i < 2000 && Row("SoulHangUpExp") != "1800"; i++) Frames(1);
+        Assert.Equal("7105218000@0#0#0#0#0#0", Row("EquipItemSoul"));
+        for (int i = 0; i < 2000 && Row("SoulHangUpExp") != "0"; i++) Frames(1);
+        // 80 + SoulHangUpExp2 (40) fills the bar: level 6, 20 over.
+        Assert.Equal("7106212000@0#0#0#0#0#0", Row("EquipItemSoul"));
+        Assert.Equal(6, pet.Soul.level);
+    }
+
+    [Fact]
+    public void UnlockingSoulsIsSavedInTheRow()
+    {
+        Start();
+        Assert.Equal("0", Row("isOpenSoul"));
+        AllManage.UICLStatic.yesSoul();
+        Frames(5);
+        Assert.Equal("1", Row("isOpenSoul"));
     }
 }

@@ -41,6 +41,27 @@ public class WorldTests
     }
 
     [Fact]
+    public void PreviewShowsTheChosenClassDressedFromItsEquipItem()
+    {
+        Start(loginOnly: true);
+        Commands.Run("add PlayerSelect");
+        var ps = (PlayerSelect)Object.FindObjectOfType(typeof(PlayerSelect));
+        var rows = YuanUnityPhoton.GetYuanUnityPhotonInstantiate().ytPlayers.Rows;
+        ps.SendMessage("SelectOnePlayer", rows.First(r => r["PlayerName"].YuanColumnText == "Borin"));
+        Frames(2);
+        Assert.Same(ps.PObj[2], ps.Player);
+        Assert.True(ps.Player.activeSelf);
+        Assert.Same(ps.trans, ps.Player.transform.parent);
+        Assert.Same(ps.TPWeapon.Weapon1[0], ps.TPWeapon.nowItemWeapon1.transform.parent);
+        // Another character: the first hero hides, the new one wears only what its row holds (nothing).
+        ps.SendMessage("SelectOnePlayer", rows.First(r => r["PlayerName"].YuanColumnText == "Ayla"));
+        Frames(2);
+        Assert.False(ps.PObj[2].activeSelf);
+        Assert.Same(ps.PObj[1], ps.Player);
+        Assert.Null(ps.TPWeapon.nowItemWeapon1);
+    }
+
+    [Fact]
     public void ReconnectJoinsTheMapsRoomOnThisMachinesServer()
     {
         Start();
@@ -61,6 +82,7 @@ public class WorldTests
         Frames(300);
         Assert.Equal(1, re.times);
         Assert.Equal("Map11111;0", PhotonNetwork.room.name);
+        PhotonNetwork.offlineMode = true; // as the next start finds it
     }
 
     [Fact]
@@ -103,6 +125,7 @@ public class WorldTests
         AllManage.qrStatic.Yes();
         Frames(2);
         Assert.Equal(Text("messages158"), AllManage.tsStatic.LabelText.text);
+        UIControl.nowSelectChannel = 0;
     }
 
     [Fact]
@@ -116,6 +139,11 @@ public class WorldTests
         // (world - map camera) * 80 / mapsize, the camera at the origin.
         Assert.Equal(new Vector3(40 * 80 / MapCamera.mapsize, 20 * 80 / MapCamera.mapsize, map.selfdot.localPosition.z), map.selfdot.localPosition);
         Assert.Equal("40,20", map.LabelZhuobiao.text);
+        // A task dot for each task NPC, at its place.
+        var dots = map.GetComponentsInChildren<Transform>().Where(t => t.name.StartsWith("taskdot") && t.name.EndsWith("(Clone)")).Select(t => t.localPosition.x).OrderBy(x => x);
+        var npcs = Object.FindObjectsOfType(typeof(npcAI)).Cast<npcAI>().Where(n => n.canFuhao).Select(n => n.transform.position.x * 80 / MapCamera.mapsize).OrderBy(x => x);
+        Assert.NotEmpty(dots);
+        Assert.Equal(npcs, dots);
         map.UpDatePositiontable(PhotonNetwork.player.ID, "1520");
         Frames(50);
         Assert.Equal("1520", map.Positiontable[PhotonNetwork.player.ID]);

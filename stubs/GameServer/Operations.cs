@@ -159,7 +159,8 @@ namespace GameServer
 				bool enough = I(s.Row["Money"].YuanColumnText) >= I(a[1]) && I(s.Row["Bloodstone"].YuanColumnText) >= I(a[2]);
 				r.Args = new object[] { a[0], enough ? 0 : 13, I(a[1]), I(a[2]), 0 };
 				break;
-			case Op.ShowPower: r.Args = new object[] { a[0], I(s.Row["Power"].YuanColumnText) >= I(a[1]) ? 0 : 13, I(a[1]) }; break;
+			// Whether the Power covers num1: the callbacks (GoLevelTipsPower…) take it as a bool.
+			case Op.ShowPower: r.Args = new object[] { a[0], I(s.Row["Power"].YuanColumnText) >= I(a[1]) ? 0 : 13, I(s.Row["Power"].YuanColumnText) >= I(a[1]) }; break;
 			case Op.ClientMoney: Pay(s, r, I((string)a[0]), I((string)a[1])); break;
 			case Op.AddTili: r.Args = new object[] { I(s.Row["Power"].YuanColumnText) }; break;
 			case Op.SetHonor: Set(s, r, (string)a[0], (I(s.Row[(string)a[0]].YuanColumnText) + I(a[1])).ToString()); break;
