@@ -61,7 +61,8 @@ public static class Commands
                     if (bool.TryParse(v0, out bool down)) Input.SetKey(n0, down); else Input.SetAxis(n0, float.Parse(v0));
                     return "set " + s[0];
                 }
-                var m = type.GetMember(s[0].Substring(dot + 1), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static).First();
+                // A player reaches the public fields of the game's objects only.
+                var m = type.GetMember(s[0].Substring(dot + 1), BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static).First();
                 var mt = m is FieldInfo fi ? fi.FieldType : ((PropertyInfo)m).PropertyType;
                 object value = mt.IsEnum ? Enum.Parse(mt, s[1]) : Convert.ChangeType(s.Length > 1 ? s[1] : string.Empty, mt);
                 if (m is FieldInfo f) f.SetValue(f.IsStatic ? null : Target(s[0].Substring(0, dot)), value);

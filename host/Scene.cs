@@ -64,6 +64,8 @@ public static class Scene
         ["Anchor - Activity"] = new[] { typeof(PanelActivity) },
         ["Anchor - DailyBenefits"] = new[] { typeof(DailyBenefitsPanelSelect) },
         ["Anchor - Gamble"] = new[] { typeof(PanelGamble) },
+        // The end-of-dungeon reward panel (UIAllPanelControl.show30): its five cards.
+        ["Anchor - Reward"] = new[] { typeof(CardControl) },
         ["Anchor - OfflinePlayer"] = new[] { typeof(PanelOfflinePlayer) },
     };
 

@@ -49,6 +49,24 @@ public static class SceneData
             ((MainTaskWork)c).ButtonSaoDang = Scene.Child("ButtonSaoDang", c, 2, typeof(BoxCollider)).transform;
             ((MainTaskWork)c).MapYouItems = Enumerable.Range(0, 3).Select(i => Scene.Child("MapYouItems" + i, c, 2, typeof(TaskSceneIcon)).GetComponent<TaskSceneIcon>()).ToArray(); },
         [typeof(NPCControl)] = c => MapData.PlaceNPCs((NPCControl)c),
+        // The dungeon's win board and star effects, each with the sound it plays.
+        [typeof(DungeonControl)] = c =>
+        {
+            var d = (DungeonControl)c;
+            d.WinBordUI = Scene.Child("WinBordUI", c, 2, typeof(UIPanel), typeof(AudioSource)).GetComponent<UIPanel>();
+            d.WinBord = Scene.Child("WinBord", c, 2, typeof(TweenScale), typeof(AudioSource)).GetComponent<TweenScale>();
+            d.TweenWin = Scene.Child("TweenWin", c, 2, typeof(TweenScale), typeof(AudioSource)).GetComponent<TweenScale>();
+            d.ParticleXingXings = Enumerable.Range(0, 5).Select(i => Scene.Child("ParticleXingXings" + i, c, 2, typeof(ParticleEmitter), typeof(AudioSource)).GetComponent<ParticleEmitter>()).ToArray();
+        },
+        // The reward panel's five cards, each its own item in the bag's view, turned over by a click on its collider.
+        [typeof(CardControl)] = c => ((CardControl)c).cards = Enumerable.Range(0, 5).Select(i =>
+        {
+            var card = Scene.Child("card" + i, c, 2, typeof(CardItem)).GetComponent<CardItem>();
+            card.cardCL = (CardControl)c;
+            card.bagit = Scene.Child("bagit", card, 2, typeof(BagItem)).GetComponent<BagItem>();
+            card.ground = Scene.Child("ground", card, 1, typeof(UISprite), typeof(BoxCollider)).GetComponent<UISprite>();
+            return card;
+        }).ToArray(),
         // The tutorials and the controls their steps point at.
         [typeof(TaskJiaoChengControl)] = c => ((TaskJiaoChengControl)c).allJiaoCheng = Enumerable.Range(0, Scene.ArraySize)
             .Select(i => new JiaoChengInfo { str = Enumerable.Repeat("", Scene.ArraySize).ToArray(), obj = new GameObject[Scene.ArraySize] }).ToArray(),

@@ -216,6 +216,8 @@ public class InRoom : MonoBehaviour, IPhotonPeerListener
 		case Op.QuickTraining:
 		case Op.ShowTrainingInfo: ui.ReturnTraining((int[])a[0]); break;
 		case Op.TrainingSave: ui.ReturnTrainingSave(); break;
+		// A trade this side accepted: the panel opens with the asker (TP) and the trade's ID.
+		case Op.TransactionRequest: ui.StartCoroutine_Auto(ui.ShowJiaoYi((string)a[1])); break;
 		case Op.DoneCard: ui.retrunDoneCard(a); break;
 		case Op.OpenCard: ui.retrunOpenCard((string)a[0]); break;
 		case Op.DoneCardPVP:
@@ -224,6 +226,14 @@ public class InRoom : MonoBehaviour, IPhotonPeerListener
 			else ui.retrunPVPCard(a);
 			break;
 		case Op.PVPisFall: ui.ReturnPVPisFall((int)a[0]); break;
+		// In a queue or out of it: the duel's (no corps) and the battlefield's show it on the PvP panel.
+		case Op.PVPTeamCreate: if ((string)a[0] == string.Empty) ui.SetDuelType(2); break;
+		case Op.PVPCancel:
+		case Op.PVPTeamDissolve: ui.SetDuelType(1); ui.PVPTeamJieSanDone(); break;
+		case Op.LegionPVPAddQueue: if (ui.pvpcl) ui.pvpcl.SetBattlefieldType(2); break;
+		case Op.LegionOneRemove: if (ui.pvpcl) ui.pvpcl.SetBattlefieldType(1); break;
+		// A match: its code asks the player to confirm; once both sides go, PVPGO's values take them in.
+		case Op.LegionPVPInfo: if (a[0] is string[]) ui.EnterOpen((string[])a[0]); else ui.WanChengPeiDui((string)a[0]); break;
 		case Op.JoinActivity: ui.StartCoroutine_Auto(ui.ReturnActivityJoinSuccess(a)); break;
 		case Op.ActivityHitBoss: ui.ReturnActivityBoosHP((int)a[0]); break;
 		case Op.BattlefieldInfo: ui.RetrunShowPVPInfo(a); break;

@@ -16,7 +16,7 @@ public class ObjectAccessor
 		GameObject go;
 		if (aoi.TryGetValue(instanceID, out go) && go) return go;
 		foreach (PlayerStatus ps in UnityEngine.Object.FindObjectsOfType(typeof(PlayerStatus)))
-			if (ps.instanceID == instanceID && ps != PlayerStatus.MainCharacter)
+			if (ps.instanceID == instanceID && ps.transform != PlayerStatus.MainCharacter)
 				return aoi[instanceID] = ps.gameObject;
 		return null;
 	}
@@ -36,7 +36,7 @@ public class ObjectAccessor
 	{
 		if (UIControl.mapType != MapType.fuben) return false;
 		foreach (PlayerStatus ps in UnityEngine.Object.FindObjectsOfType(typeof(PlayerStatus)))
-			if (ps != PlayerStatus.MainCharacter && !PlayerUtil.IsLocalObject(ps.instanceID)) return false;
+			if (ps.transform != PlayerStatus.MainCharacter && !PlayerUtil.IsLocalObject(ps.instanceID)) return false;
 		return true;
 	}
 }

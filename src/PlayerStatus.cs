@@ -596,9 +596,11 @@ public class PlayerStatus : MonoBehaviour
         InventoryItem inv = null;
         inv = AllResources.InvmakerStatic ? AllResources.InvmakerStatic.GetItemInfo(itemID, inv) : null;
         if (inv == null || (inv.consumablesType != ConsumablesType.Food && inv.consumablesType != ConsumablesType.Cooking)) yield break;
+        // The meal's health comes at once: the gathering panel's own eating loop ends (Eating = false) the
+        // frame after it hands the food on.
         Eating = true;
+        AddHealth(ParseInt(inv.consumablesValue));
         yield return null;
-        if (Eating) AddHealth(ParseInt(inv.consumablesValue));
         Eating = false;
     }
 

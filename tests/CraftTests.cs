@@ -200,5 +200,28 @@ public class CraftTests
         Frames(160);
         Assert.False(box.gameObject.activeSelf);
         Assert.Equal("5020", Col("Money"));
+        // Food: after the meal its health comes back and the food is gone.
+        var ps = PlayerStatus.MainCharacter.GetComponent<PlayerStatus>();
+        ps.Health = "50";
+        var food = Spot(ConsumablesType.Food, "8301");
+        wak.SendMessage("StartWaFood");
+        Frames(370);
+        Assert.Equal("51", ps.Health);
+        Assert.False(food.gameObject.activeSelf);
+        // A flag: taking one held by the other side counts, not while moving nor one already held.
+        var flag = Spot(ConsumablesType.Flag, "");
+        flag.myFlagID = UIControl.myTeamInfo;
+        wak.SendMessage("StartWaFlag");
+        Frames(160);
+        Assert.Equal(0, ps.pvp8Info[0]);
+        flag.myFlagID = "Blue";
+        PlayerStatus.MainCharacter.GetComponent<agentLocomotion>().enabled = true;
+        wak.SendMessage("StartWaFlag");
+        Frames(160);
+        Assert.Equal(0, ps.pvp8Info[0]);
+        PlayerStatus.MainCharacter.GetComponent<agentLocomotion>().enabled = false;
+        wak.SendMessage("StartWaFlag");
+        Frames(160);
+        Assert.Equal(20, ps.pvp8Info[0]);
     }
 }

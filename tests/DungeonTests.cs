@@ -39,7 +39,13 @@ public class DungeonTests
         var d = AllManage.dungclStatic;
         d.StartCoroutine(d.wanchengFuBen());
         Frames(400);
-        o.WriteLine("money " + InventoryControl.yt.Rows[0]["Money"].YuanColumnText + " " + d.nowWillDoneCard);
+        o.WriteLine("money " + InventoryControl.yt.Rows[0]["Money"].YuanColumnText + " " + d.nowWillDoneCard + " cards " + string.Join(",", AllManage.CardCLStatic.invs.Select(x => x == null ? "null" : x.itemID)));
+        o.WriteLine("dc " + string.Join(",", d.donecardinvs.Select(x => x == null ? "null" : x.itemID)));
+        d.btnShowEndCard();
+        Frames(150);
+        AllManage.CardCLStatic.cards[0].ClickMe();
+        Frames(30);
+        o.WriteLine("bag " + InventoryControl.yt.Rows[0]["Inventory1"].YuanColumnText + " item " + InventoryControl.yt.Rows[0]["Item"].YuanColumnText + " clicks " + AllManage.CardCLStatic.clickNum + " can " + AllManage.CardCLStatic.canCube + AllManage.CardCLStatic.cards[0].canClick);
         o.WriteLine(sw.ToString());
     }
 }

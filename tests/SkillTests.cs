@@ -11,7 +11,12 @@ public class SkillTests
         InstantiateAllResources.InstantiateBool = false;
         PlayerPrefs.FilePath = System.IO.Path.GetTempFileName();
         Assert.True(Boot.Run(3000, s => { }));
-        // The skill button opens the skill panel from its prefab.
+        return OpenSkills();
+    }
+
+    /// <summary>The skill button: opens the skill panel (from its prefab the first time).</summary>
+    static SkillControl OpenSkills()
+    {
         AllManage.UIALLPCStatic.StartCoroutine(AllManage.UIALLPCStatic.show32());
         Frames(10);
         return AllManage.SkillCLStatic;
@@ -127,11 +132,9 @@ public class SkillTests
         Assert.Equal("1", Row("SkillsBranch"));
         // Branch 1 opens skills 4-9 and passives 18-20 (passive slots 2-4), not branch 2's.
         var sc = AllManage.SkillCLStatic;
-        var log = new System.Text.StringBuilder();
-        UnityEngine.Player.OnException = (e, mb) => log.AppendLine(e.ToString());
+        OpenSkills();
         sc.StartCoroutine(sc.UpDateOneSkill("21"));
         Frames(3);
-        System.IO.File.WriteAllText("/tmp/skills-probe.txt", log.ToString() + " " + BranchControl.BranchID);
         Assert.Equal("info748", Tip);
         sc.StartCoroutine(sc.UpDateOneSkill("18"));
         Frames(6);

@@ -84,7 +84,8 @@ namespace GameServer
 
 		void Handle(Op op, Session s, object[] a, Reply r)
 		{
-			if (op > Op.BindDevice && s.Row == null) throw new InvalidOperationException("no character chosen");
+			// A player's behaviour (entering, leaving) is logged per connection, before a character is chosen too.
+			if (op > Op.SetPlayerBehavior && s.Row == null) throw new InvalidOperationException("no character chosen");
 			List<string> slots;
 			int i;
 			switch (op)
@@ -163,6 +164,13 @@ namespace GameServer
 			case Op.ShowPower: r.Args = new object[] { a[0], I(s.Row["Power"].YuanColumnText) >= I(a[1]) ? 0 : 13, I(s.Row["Power"].YuanColumnText) >= I(a[1]) }; break;
 			case Op.ClientMoney: Pay(s, r, I((string)a[0]), I((string)a[1])); break;
 			case Op.AddTili: r.Args = new object[] { I(s.Row["Power"].YuanColumnText) }; break;
+			case Op.TransactionRequest:
+				// The answer to a trade asked by another character (a PlayerInfo row): OK opens the trade, answered
+				// with the asker's name and the trade's ID; NO only tells the asker, and changes nothing here.
+				YuanRow asker = Character((string)a[2]);
+				if (asker == null || asker == s.Row) { r.Code = 5; r.Message = "no player " + a[2]; break; }
+				if ((string)a[0] == "OK") r.Args = new object[] { asker["PlayerName"].YuanColumnText, (nextID++).ToString() };
+				break;
 			case Op.SetHonor: Set(s, r, (string)a[0], (I(s.Row[(string)a[0]].YuanColumnText) + I(a[1])).ToString()); break;
 			case Op.PlayerInMap:
 			case Op.InGameRoom: s.Map = (string)a[0]; break;
@@ -347,6 +355,14 @@ namespace GameServer
 				string card = s.Cards[random.Next(s.Cards.Count)];
 				slots = Slots(s);
 				if (IsEquipment(card)) { AddItem(s, r, slots, card); SaveSlots(s, r, slots); }
+				else
+				{
+					// Any other card adds one to its "IIII,NN" stack of the Item column.
+					List<string> stack = s.Row["Item"].YuanColumnText.Split(';').Where(x => x != "").ToList();
+					int k = stack.FindIndex(x => x.StartsWith(card + ","));
+					if (k < 0) stack.Add(card + ",01"); else stack[k] = card + "," + Digits(I(stack[k].Substring(5)) + 1, 2);
+					Set(s, r, "Item", string.Join(";", stack) + ";");
+				}
 				r.Args = new object[] { card };
 				break;
 			case Op.DoneCardPVP:
@@ -380,9 +396,25 @@ namespace GameServer
 			case Op.GetMyTeams: r.Table = new YuanTable((string)a[1], "PlayerID"); break;
 			case Op.TempTeamAdd: Join(s, "TempTeam", (string)a[0]); break;
 			case Op.LegionOneAdd: Join(s, "LegionOne", (string)a[0]); break;
-			case Op.LegionPVPAddQueue: Join(s, "LegionOne", "Random"); break;
+			case Op.LegionPVPAddQueue: Join(s, "LegionOne", "Random"); r.Args = new object[0]; Match(s, "LegionOne", "Random", "8"); break;
+			// The arena and duel queues, by kind: "1" the duel (no corps), else the team size.
+			case Op.PVPTeamCreate:
+				string kind = (string)a[0] == "" ? "1" : a[1].ToString();
+				Join(s, "PVP", kind);
+				r.Args = new object[] { a[0], a[1] };
+				Match(s, "PVP", kind, kind);
+				break;
+			case Op.PVPTeamDissolve: case Op.PVPCancel: Leave(s, "PVP"); r.Args = new object[0]; break;
+			// A matched player's answer: 1 (or true) goes; once both go, each gets PVPGO's values. A no ends the match for both.
+			case Op.LegionPVPInfo:
+			case Op.LegionInfo:
+				Session[] pair;
+				if (!matches.TryGetValue(s, out pair)) break;
+				if (a[0].Equals(1) || a[0].Equals(true)) s.Ready = true; else { foreach (Session o in pair) { matches.Remove(o); o.Peer.SendEvent(Event(Op.PVPCancel)); } break; }
+				if (pair.All(o => o.Ready)) Go(pair);
+				break;
 			case Op.RemoveTempTeam: Leave(s, "TempTeam"); break;
-			case Op.LegionOneRemove: Leave(s, "LegionOne"); break;
+			case Op.LegionOneRemove: Leave(s, "LegionOne"); r.Args = new object[0]; break;
 			case Op.GetTempTeam: r.Table = CopyOf("TempTeam", "id", List("TempTeam").Where(x => x["Place"].YuanColumnText == (string)a[0])); break;
 			case Op.GetLegionOneList: r.Table = CopyOf("LegionOne", "PlayerID", List("LegionOne")); break;
 			case Op.GetRankOne:
@@ -417,6 +449,45 @@ namespace GameServer
 			row["Place"].YuanColumnText = place;
 			foreach (string c in new[] { "PlayerID", "PlayerName", "PlayerLevel", "ProID" }) row[c].YuanColumnText = s.Row[c].YuanColumnText;
 			List(list).Add(row);
+		}
+
+		// Matched players waiting for each other's answer.
+		readonly Dictionary<Session, Session[]> matches = new Dictionary<Session, Session[]>();
+
+		/// <summary>Two players waiting for one kind are a match: each is asked (LegionPVPInfo) with the kind's code.</summary>
+		void Match(Session s, string list, string place, string code)
+		{
+			List<YuanRow> found = List(list).Where(x => x["Place"].YuanColumnText == place).Take(2).ToList();
+			if (found.Count < 2) return;
+			Session[] pair = found.Select(w => Sessions.Values.First(x => x.Row != null && x.Row["PlayerID"].YuanColumnText == w["PlayerID"].YuanColumnText)).ToArray();
+			foreach (Session o in pair)
+			{
+				Leave(o, list);
+				o.Ready = false;
+				o.Code = code;
+				matches[o] = pair;
+				o.Peer.SendEvent(Event(Op.LegionPVPInfo, code));
+			}
+		}
+
+		/// <summary>Into the arena: a Battlefield row of the match's kind; each side a team of one, the first's team head.</summary>
+		void Go(Session[] pair)
+		{
+			string code = pair[0].Code, id = (nextID++).ToString();
+			YuanRow field = Tables["Battlefield"].Rows.First(x => x["Kind"].YuanColumnText.Split(';').Contains(code));
+			for (int k = 0; k < 2; k++)
+			{
+				matches.Remove(pair[k]);
+				pair[k].Team = k == 0 ? "Red" : "Blue";
+				string[] v = { id, pair[k].Team, pair[1 - k].Team, pair[k].Team, code, pair[0].Row["PlayerID"].YuanColumnText, field["Field"].YuanColumnText,
+					field["id"].YuanColumnText, "", "", id, DateTime.Now.ToString() };
+				pair[k].Peer.SendEvent(Event(Op.LegionPVPInfo, new object[] { v }));
+			}
+		}
+
+		static ExitGames.Client.Photon.EventData Event(Op op, params object[] args)
+		{
+			return new ExitGames.Client.Photon.EventData { Code = (byte)op, Parameters = new Dictionary<byte, object> { { Key.Args, args } } };
 		}
 
 		/// <summary>The item IDs a store of this type sells, from the StoreList table.</summary>

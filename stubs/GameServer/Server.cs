@@ -25,6 +25,9 @@ namespace GameServer
 			public List<string> Cards = new List<string>();
 			public string Team = "Red";
 			public int Kills, Deaths;
+			// A PvP match: its kind's code and whether this player said go.
+			public string Code;
+			public bool Ready;
 			// Where the character last said it stood (requestMove).
 			public UnityEngine.Vector3 Position;
 		}

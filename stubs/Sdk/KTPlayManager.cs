@@ -6,8 +6,6 @@ public class KTPlayManager
 {
 	public static readonly KTPlayManager Instance = new KTPlayManager();
 	public readonly List<string> Calls = new List<string>();
-	// Not signed in unless a test sets it; the stand-in itself never does.
-	public bool IsLoggedIn;
 
 	public void loginWithAnyUserId(string userId) { Calls.Add("loginWithAnyUserId:" + userId); }
 	public void ShowKTPlay() { Calls.Add("ShowKTPlay"); }

@@ -5,11 +5,13 @@
 using System.Collections.Generic;
 using UnityEngine;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("tests")]
+
 public class SDKManager
 {
 	public static readonly List<string[]> Requests = new List<string[]>();
 	public static readonly List<string> Receipts = new List<string>();
-	public static bool Paid;
+	internal static bool Paid;
 
 	public static void zzsdk_pay(string productId, string account, string productName, string price, string playerId, string passId, string level)
 	{

@@ -1,0 +1,104 @@
+using System.Collections.Generic;
+using System.Linq;
+using ExitGames.Client.Photon;
+using GameServer;
+using UnityEngine;
+using Xunit;
+using yuan.YuanMemoryDB;
+
+public class ArenaTests
+{
+    /// <summary>A second player on the same server (Borin, of the same account): what it hears.</summary>
+    class Rival : IPhotonPeerListener
+    {
+        public PhotonPeer Peer;
+        public readonly List<object[]> Events = new List<object[]>();
+        public Rival()
+        {
+            Peer = new PhotonPeer(this, ConnectionProtocol.Udp);
+            Peer.Connect(Boot.Address, "DarkSword2");
+            Send(Op.SendID, "10002", "2", "Borin", false, "en", Boot.Server.Players.Rows[0]["deviceID"].YuanColumnText, 111, 0f, 0f, 0f);
+        }
+        public void Send(Op op, params object[] args)
+        {
+            Peer.OpCustom((byte)op, new Dictionary<byte, object> { { Key.Args, args } }, true);
+            Peer.Service();
+        }
+        public void DebugReturn(DebugLevel level, string message) { }
+        public void OnOperationResponse(OperationResponse r) { }
+        public void OnStatusChanged(StatusCode statusCode) { }
+        public void OnEvent(EventData e) { Events.Add((object[])e[Key.Args]); }
+    }
+
+    static PVPControl Start()
+    {
+        UnityEngine.Player.Reset();
+        InstantiateAllResources.InstantiateBool = false;
+        PlayerPrefs.FilePath = System.IO.Path.GetTempFileName();
+        Assert.True(Boot.Run(3000, s => { }));
+        Commands.Run("add PVPControl ShowLblState");
+        Frames(2);
+        return AllManage.UICLStatic.pvpcl;
+    }
+
+    static void Frames(int n) { for (int i = 0; i < n; i++) UnityEngine.Player.Frame(); }
+    static List<YuanRow> Waiting(string list) => Boot.Server.Lists.TryGetValue(list, out var l) ? l : new List<YuanRow>();
+
+    [Fact]
+    public void DuelQueueMatchesTwoPlayersAndTakesThemIntoTheArena()
+    {
+        var pvp = Start();
+        pvp.DuelButton();
+        Frames(3);
+        Assert.Equal(PVPType.inTeam, pvp.duelType);
+        Assert.Equal("10001", Waiting("PVP").Single()["PlayerID"].YuanColumnText);
+
+        var rival = new Rival();
+        rival.Send(Op.PVPTeamCreate, "", 4);
+        Frames(2);
+        Assert.Equal(PVPType.isReady, pvp.duelType);
+        Assert.Empty(Waiting("PVP"));
+        Assert.Equal("1", (string)rival.Events.Last()[0]);
+
+        rival.Send(Op.LegionPVPInfo, 1);
+        pvp.DuelButton();
+        Assert.True(Boot.Until(() => Application.loadedLevelName == "Map321", 600));
+        Assert.Equal(ArenaType.juedou, ArenaControl.areType);
+        Assert.Equal("Red", UIControl.myTeam);
+        Assert.Equal("Blue", ((string[])rival.Events.Last()[0])[1]);
+    }
+
+    [Fact]
+    public void QueuesRefuseWhatTheirCodeChecksAndCancel()
+    {
+        var pvp = Start();
+        // Fifty duels today: the panel offers to buy more, nothing is queued.
+        InventoryControl.yt.Rows[0]["PVPTimes"].YuanColumnText = "50";
+        pvp.DuelButton();
+        Frames(3);
+        Assert.Equal(PVPType.holdOn, pvp.duelType);
+        Assert.Empty(Waiting("PVP"));
+        InventoryControl.yt.Rows[0]["PVPTimes"].YuanColumnText = "0";
+        pvp.DuelButton();
+        Frames(3);
+        pvp.DuelButton();
+        Frames(3);
+        Assert.Equal(PVPType.holdOn, pvp.duelType);
+        Assert.Empty(Waiting("PVP"));
+
+        // The battlefield's level gate: Ayla (5) is below 30.
+        pvp.BattlefieldButton();
+        Frames(3);
+        Assert.Equal("tips038", AllManage.tsStatic.LabelText.text);
+        Assert.Empty(Waiting("LegionOne"));
+        AllManage.psStatic.Level = "30";
+        pvp.BattlefieldButton();
+        Frames(3);
+        Assert.Equal(PVPType.inTeam, pvp.battlefieldType);
+        Assert.Single(Waiting("LegionOne"));
+        pvp.BattlefieldButton();
+        Frames(3);
+        Assert.Equal(PVPType.holdOn, pvp.battlefieldType);
+        Assert.Empty(Waiting("LegionOne"));
+    }
+}

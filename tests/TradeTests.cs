@@ -1,0 +1,83 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Trading, training, honours: driven as a player's clicks drive them.</summary>
+public class TradeTests
+{
+    static string Row(string column) => InventoryControl.yt.Rows[0][column].YuanColumnText;
+    static string Saved(string column) => Boot.Server.Players.Rows[0][column].YuanColumnText;
+    static string Tip => AllManage.tsStatic.LabelText.text;
+    static void Send(string type, string method) => Commands.Run("send " + type + " " + method);
+    static void Frames(int n) { for (int i = 0; i < n; i++) Player.Frame(); }
+
+    static void Start(params string[] panels)
+    {
+        Player.Reset();
+        InstantiateAllResources.InstantiateBool = false;
+        PlayerPrefs.FilePath = System.IO.Path.GetTempFileName();
+        Assert.True(Boot.Run(3000, s => { }));
+        foreach (var p in panels) Commands.Run("add " + p);
+        Frames(30);
+    }
+
+    /// <summary>Borin (10002, the account's other character) asks Ayla to trade, as the server's request hands it on.</summary>
+    static void Asked(string playerID, string name)
+    {
+        AllManage.UICLStatic.getPlayerParameters(new TransactionParameters { playerName = name, playerID = playerID, requstType = "Transaction" });
+        Send("UIControl", "isJiaoYi");
+        Frames(2);
+    }
+
+    [Fact]
+    public void AcceptingOpensTheTradeWithTheAskerRefusingOrAnUnknownAskerOpensNothing()
+    {
+        Start();
+        var trade = AllManage.UICLStatic.TransactionC;
+        Asked("10002", "Borin");
+        Send("UIControl", "NoJiaoYi");
+        Frames(30);
+        Assert.Equal("", trade.transactionID);
+        Asked("99999", "Nobody");
+        Send("UIControl", "YesJiaoYi");
+        Frames(30);
+        Assert.Equal("", trade.transactionID);
+        Asked("10002", "Borin");
+        Send("UIControl", "YesJiaoYi");
+        Frames(30);
+        Assert.Equal(("Borin", "10002"), (trade.lblPlayerName.text, trade.playerID));
+        Assert.NotEqual("", trade.transactionID);
+        Assert.Equal(("5000", "5000"), (Row("Money"), Saved("Money")));
+    }
+
+    [Fact]
+    public void TrainingKeepsOrDropsTheRolledStatsAndRefusesLockedTiersAndTooFewPoints()
+    {
+        Start("TrainingViplevel", "XunLianControl");
+        Frames(10);
+        string[] stats = { "Stamina", "Strength", "Agility", "Intellect", "Focus" };
+        // No free points: tier 1 is refused; VIP 0 opens tiers 1 to 3 only, so tier 4 is locked.
+        Send("XunLianControl", "Xun1");
+        Frames(3);
+        Assert.Equal("tips059", Tip);
+        Send("XunLianControl", "Xun4");
+        Frames(3);
+        Assert.Equal("tips055", Tip);
+        Assert.Null(Boot.Server.Sessions.Values.First().Training);
+        // Dropped: the stats stay.
+        Send("XunLianControl", "Xun2");
+        Frames(20);
+        Send("XunLianControl", "xExit");
+        Frames(20);
+        foreach (var s in stats) Assert.Equal("10", Row(s));
+        // Kept: each stat moves by what the panel showed.
+        Send("XunLianControl", "Xun2");
+        Frames(20);
+        var xl = Object.FindObjectOfType<XunLianControl>();
+        var shown = new[] { xl.MidText1, xl.MidText2, xl.MidText3, xl.MidText4, xl.MidText5 }.Select(l => int.Parse(l.text.Split('\n')[1])).ToArray();
+        Send("XunLianControl", "xSave");
+        Frames(20);
+        for (int i = 0; i < 5; i++) Assert.Equal((10 + shown[i]).ToString(), Row(stats[i]));
+        Assert.Equal(10 + shown[0], AllManage.psStatic.Stamina);
+    }
+}
