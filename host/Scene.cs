@@ -48,6 +48,8 @@ public static class Scene
         ["PanelBlood"] = new[] { typeof(BuyStoreControl), typeof(BuyStore) },
         ["Anchor - Skill"] = new[] { typeof(SkillControl), typeof(SkillObjectDetails) },
         ["Anchor - Branch"] = new[] { typeof(BranchControl) },
+        // The panel a click on another player opens (UIAllPanelControl.showJiaoYi25): looking at that player.
+        ["Anchor - ChaKan & jIaoYi"] = new[] { typeof(OtherPlayerControl) },
         ["RidePre"] = new[] { typeof(ItemRide) },
         ["Anchor - Soul"] = new[] { typeof(SoulControl) },
         ["SoulPet"] = new[] { typeof(PhotonView), typeof(Animation), typeof(NavMeshAgent), typeof(SoulPetAI), typeof(SoulPetSkill) },

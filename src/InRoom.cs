@@ -233,6 +233,10 @@ public class InRoom : MonoBehaviour, IPhotonPeerListener
 		case Op.LegionPVPAddQueue: if (ui.pvpcl) ui.pvpcl.SetBattlefieldType(2); break;
 		case Op.LegionOneRemove: if (ui.pvpcl) ui.pvpcl.SetBattlefieldType(1); break;
 		// A match: its code asks the player to confirm; once both sides go, PVPGO's values take them in.
+		// A temp team made for "map,difficulty": its maker leads it; leaving ends it.
+		case Op.TempTeamAdd: ui.TempTeamNewPlayerAdd((string)a[0]); break;
+		case Op.RemoveTempTeam: ui.TempTeamHeadRemove(); break;
+		case Op.TempTeamPlayerRemove: ui.TempTeamPlayerRemove(); break;
 		case Op.LegionPVPInfo: if (a[0] is string[]) ui.EnterOpen((string[])a[0]); else ui.WanChengPeiDui((string)a[0]); break;
 		case Op.JoinActivity: ui.StartCoroutine_Auto(ui.ReturnActivityJoinSuccess(a)); break;
 		case Op.ActivityHitBoss: ui.ReturnActivityBoosHP((int)a[0]); break;
@@ -243,6 +247,8 @@ public class InRoom : MonoBehaviour, IPhotonPeerListener
 		case Op.HuntingMap: if (AllManage.mtwStatic) AllManage.mtwStatic.returnNowSaoDang(); break;
 		case Op.TowerFloorFinish: ui.retrunReturnAddExperienceF((int)a[0]); break;
 		case Op.SyncAct: AllResources.ar.ResponseSyncAct(a); break;
+		// A team chat message: shown beside its sender in the team list.
+		case Op.SendMessage: ui.SelectPlayerSendMessage((string)a[0], (string)a[1]); break;
 		case Op.AddToMap:
 			AllResources.ar.SetPlayerInstanceID((int)a[0]);
 			if (ui) ui.saveMapInstanceID((int)a[0]); // the channel now joined (SelectChannel compares it)

@@ -17,6 +17,7 @@ public class ArenaTests
         {
             Peer = new PhotonPeer(this, ConnectionProtocol.Udp);
             Peer.Connect(Boot.Address, "DarkSword2");
+            Peer.Service();
             Send(Op.SendID, "10002", "2", "Borin", false, "en", Boot.Server.Players.Rows[0]["deviceID"].YuanColumnText, 111, 0f, 0f, 0f);
         }
         public void Send(Op op, params object[] args)
@@ -25,7 +26,7 @@ public class ArenaTests
             Peer.Service();
         }
         public void DebugReturn(DebugLevel level, string message) { }
-        public void OnOperationResponse(OperationResponse r) { }
+        public void OnOperationResponse(OperationResponse r) { if (r.ReturnCode != 0) throw new System.Exception(r.DebugMessage); }
         public void OnStatusChanged(StatusCode statusCode) { }
         public void OnEvent(EventData e) { Events.Add((object[])e[Key.Args]); }
     }
@@ -60,8 +61,9 @@ public class ArenaTests
         Assert.Empty(Waiting("PVP"));
         Assert.Equal("1", (string)rival.Events.Last()[0]);
 
-        rival.Send(Op.LegionPVPInfo, 1);
         pvp.DuelButton();
+        Frames(2);
+        rival.Send(Op.LegionPVPInfo, 1);
         Assert.True(Boot.Until(() => Application.loadedLevelName == "Map321", 600));
         Assert.Equal(ArenaType.juedou, ArenaControl.areType);
         Assert.Equal("Red", UIControl.myTeam);

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Trading, training, honours: driven as a player's clicks drive them.</summary>
+/// <summary>Trading, training and team chat, driven as a player's clicks drive them.</summary>
 public class TradeTests
 {
     static string Row(string column) => InventoryControl.yt.Rows[0][column].YuanColumnText;
@@ -21,7 +21,7 @@ public class TradeTests
         Frames(30);
     }
 
-    /// <summary>Borin (10002, the account's other character) asks Ayla to trade, as the server's request hands it on.</summary>
+    /// <summary>A trade request from another character reaches getPlayerParameters (the asking side's code is not in src); the info button asks.</summary>
     static void Asked(string playerID, string name)
     {
         AllManage.UICLStatic.getPlayerParameters(new TransactionParameters { playerName = name, playerID = playerID, requstType = "Transaction" });
@@ -42,12 +42,12 @@ public class TradeTests
         Send("UIControl", "YesJiaoYi");
         Frames(30);
         Assert.Equal("", trade.transactionID);
+        Assert.Equal(("5000", "5000"), (Row("Money"), Saved("Money")));
         Asked("10002", "Borin");
         Send("UIControl", "YesJiaoYi");
         Frames(30);
         Assert.Equal(("Borin", "10002"), (trade.lblPlayerName.text, trade.playerID));
         Assert.NotEqual("", trade.transactionID);
-        Assert.Equal(("5000", "5000"), (Row("Money"), Saved("Money")));
     }
 
     [Fact]
@@ -64,9 +64,11 @@ public class TradeTests
         Frames(3);
         Assert.Equal("tips055", Tip);
         Assert.Null(Boot.Server.Sessions.Values.First().Training);
-        // Dropped: the stats stay.
-        Send("XunLianControl", "Xun2");
+        // With 12 free points tier 1 trains for gold: level 5 needs 60, so (60 - 12) / 6 * 40 + 500 = 820. Dropped: the stats stay.
+        AllManage.psStatic.NonPoint = 12;
+        Send("XunLianControl", "Xun1");
         Frames(20);
+        Assert.Equal(("4180", "4180"), (Row("Money"), Saved("Money")));
         Send("XunLianControl", "xExit");
         Frames(20);
         foreach (var s in stats) Assert.Equal("10", Row(s));
@@ -79,5 +81,22 @@ public class TradeTests
         Frames(20);
         for (int i = 0; i < 5; i++) Assert.Equal((10 + shown[i]).ToString(), Row(stats[i]));
         Assert.Equal(10 + shown[0], AllManage.psStatic.Stamina);
+    }
+
+    [Fact]
+    public void AnItemPostedToTheTeamShowsItsLinkBesideTheSenderAndChatNeedsLevelFive()
+    {
+        Start("TeamItem");
+        var ui = AllManage.UICLStatic;
+        var me = Object.FindObjectOfType<TeamItem>();
+        me.LabelName.text = "Ayla";
+        ui.addtmItem(me);
+        Commands.Run("send BagItem@BagSlot0 OnClick");
+        Send("EquepmentItemInfo@EquepInfo", "FaLiaoTian");
+        Frames(10);
+        Assert.Equal("Ayla: [4201222121300000000000000]", ui.LabelTeamUp.text);
+        InventoryControl.yt.Rows[0]["PlayerLevel"].YuanColumnText = "4";
+        ui.StartCoroutine(ui.ShowLiaoTian());
+        Assert.Equal(AllManage.AllMge.Loc.Get("info846"), Tip);
     }
 }

@@ -13,6 +13,8 @@ namespace GameServer
 			switch (op)
 			{
 			case Op.SyncAct: ToMap(s, op, a[0], a[1], a[2]); break;
+			// A chat message (an item link "[itemID]" from the item panel) goes to the players of the map: sender, text, items, channel.
+			case Op.SendMessage: ToMap(s, op, a[3], a[2], a[0], a[1]); break;
 			case Op.Move: s.Position = (UnityEngine.Vector3)a[1]; break;
 			case Op.UseSkill: ToMap(s, s, op, a[0], a[1], a[2], a[3], s.InstanceID); break;
 			case Op.AddToMap:

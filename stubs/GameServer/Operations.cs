@@ -394,7 +394,7 @@ namespace GameServer
 				r.Table = Saved.TryGetValue((string)a[1] + ":" + a[0], out t0) ? CopyOf(t0.TableName, t0.Key, t0.Rows) : new YuanTable((string)a[1], "id");
 				break;
 			case Op.GetMyTeams: r.Table = new YuanTable((string)a[1], "PlayerID"); break;
-			case Op.TempTeamAdd: Join(s, "TempTeam", (string)a[0]); break;
+			case Op.TempTeamAdd: Join(s, "TempTeam", (string)a[0]); r.Args = new object[] { a[0] }; break;
 			case Op.LegionOneAdd: Join(s, "LegionOne", (string)a[0]); break;
 			case Op.LegionPVPAddQueue: Join(s, "LegionOne", "Random"); r.Args = new object[0]; Match(s, "LegionOne", "Random", "8"); break;
 			// The arena and duel queues, by kind: "1" the duel (no corps), else the team size.
@@ -413,7 +413,7 @@ namespace GameServer
 				if (a[0].Equals(1) || a[0].Equals(true)) s.Ready = true; else { foreach (Session o in pair) { matches.Remove(o); o.Peer.SendEvent(Event(Op.PVPCancel)); } break; }
 				if (pair.All(o => o.Ready)) Go(pair);
 				break;
-			case Op.RemoveTempTeam: Leave(s, "TempTeam"); break;
+			case Op.RemoveTempTeam: case Op.TempTeamPlayerRemove: Leave(s, "TempTeam"); r.Args = new object[0]; break;
 			case Op.LegionOneRemove: Leave(s, "LegionOne"); r.Args = new object[0]; break;
 			case Op.GetTempTeam: r.Table = CopyOf("TempTeam", "id", List("TempTeam").Where(x => x["Place"].YuanColumnText == (string)a[0])); break;
 			case Op.GetLegionOneList: r.Table = CopyOf("LegionOne", "PlayerID", List("LegionOne")); break;
@@ -424,6 +424,8 @@ namespace GameServer
 			case Op.HuntingMap:
 				YuanRow map = Row("MapLevel", "MapID", (string)a[1]);
 				if (map == null) { r.Code = 5; r.Message = "no map"; break; }
+				// The fee the player was shown (TipsMoney with the map's level): that many gold.
+				Pay(s, r, -I(a[0]), 0);
 				break;
 			default:
 				HandleMap(op, s, a, r);
@@ -474,7 +476,7 @@ namespace GameServer
 		void Go(Session[] pair)
 		{
 			string code = pair[0].Code, id = (nextID++).ToString();
-			YuanRow field = Tables["Battlefield"].Rows.First(x => x["Kind"].YuanColumnText.Split(';').Contains(code));
+			YuanRow field = Tables["Battlefield"].Rows.First(x => x["Kinds"].YuanColumnText.Split(';').Contains(code));
 			for (int k = 0; k < 2; k++)
 			{
 				matches.Remove(pair[k]);
