@@ -226,8 +226,8 @@ public class InRoom : MonoBehaviour, IPhotonPeerListener
 			else ui.retrunPVPCard(a);
 			break;
 		case Op.PVPisFall: ui.ReturnPVPisFall((int)a[0]); break;
-		// In a queue or out of it: the duel's (no corps) and the battlefield's show it on the PvP panel.
-		case Op.PVPTeamCreate: if ((string)a[0] == string.Empty) ui.SetDuelType(2); break;
+		// In a queue or out of it: the duel's and the battlefield's show it on the PvP panel.
+		case Op.PVPTeamCreate: if (a[0] == null) ui.SetDuelType(2); break;
 		case Op.PVPCancel:
 		case Op.PVPTeamDissolve: ui.SetDuelType(1); ui.PVPTeamJieSanDone(); break;
 		case Op.LegionPVPAddQueue: if (ui.pvpcl) ui.pvpcl.SetBattlefieldType(2); break;
@@ -314,7 +314,8 @@ public class InRoom : MonoBehaviour, IPhotonPeerListener
 	public virtual void GetRankOne(RankingType type, string playerID, YuanRank rank) { SendWaiting(Op.GetRankOne, rank, type.ToString(), playerID); }
 	public virtual void addtili() { Send(Op.AddTili); }
 	public virtual void PVPTeamCreate(string corpsID, int size) { Send(Op.PVPTeamCreate, corpsID, size); }
-	public virtual void PVPTeamCreate(string size) { Send(Op.PVPTeamCreate, "", int.Parse(size)); }
+	// The duel's queue (PVPControl.DuelButton): no corps at all.
+	public virtual void PVPTeamCreate(string size) { Send(Op.PVPTeamCreate, null, int.Parse(size)); }
 	public virtual void PVPTeamDissolve() { Send(Op.PVPTeamDissolve); }
 	public virtual void PVPCancel(string battlefieldID) { Send(Op.PVPCancel, battlefieldID); }
 	public virtual void PVPisFall(int type) { Send(Op.PVPisFall, type); }

@@ -49,31 +49,6 @@ public class ArenaTests
     public void DuelQueueMatchesTwoPlayersAndTakesThemIntoTheArena()
     {
         var pvp = Start();
-        pvp.DuelButton();
-        Frames(3);
-        Assert.Equal(PVPType.inTeam, pvp.duelType);
-        Assert.Equal("10001", Waiting("PVP").Single()["PlayerID"].YuanColumnText);
-
-        var rival = new Rival();
-        rival.Send(Op.PVPTeamCreate, "", 4);
-        Frames(2);
-        Assert.Equal(PVPType.isReady, pvp.duelType);
-        Assert.Empty(Waiting("PVP"));
-        Assert.Equal("1", (string)rival.Events.Last()[0]);
-
-        pvp.DuelButton();
-        Frames(2);
-        rival.Send(Op.LegionPVPInfo, 1);
-        Assert.True(Boot.Until(() => Application.loadedLevelName == "Map321", 600));
-        Assert.Equal(ArenaType.juedou, ArenaControl.areType);
-        Assert.Equal("Red", UIControl.myTeam);
-        Assert.Equal("Blue", ((string[])rival.Events.Last()[0])[1]);
-    }
-
-    [Fact]
-    public void QueuesRefuseWhatTheirCodeChecksAndCancel()
-    {
-        var pvp = Start();
         // Fifty duels today: the panel offers to buy more, nothing is queued.
         InventoryControl.yt.Rows[0]["PVPTimes"].YuanColumnText = "50";
         pvp.DuelButton();
@@ -83,12 +58,31 @@ public class ArenaTests
         InventoryControl.yt.Rows[0]["PVPTimes"].YuanColumnText = "0";
         pvp.DuelButton();
         Frames(3);
-        pvp.DuelButton();
-        Frames(3);
-        Assert.Equal(PVPType.holdOn, pvp.duelType);
-        Assert.Empty(Waiting("PVP"));
+        Assert.Equal(PVPType.inTeam, pvp.duelType);
+        Assert.Equal("10001", Waiting("PVP").Single()["PlayerID"].YuanColumnText);
 
-        // The battlefield's level gate: Ayla (5) is below 30.
+        var rival = new Rival();
+        rival.Send(Op.PVPTeamCreate, null, 4);
+        Frames(2);
+        Assert.Equal(PVPType.isReady, pvp.duelType);
+        Assert.Empty(Waiting("PVP"));
+        Assert.Equal("1", (string)rival.Events.Last()[0]);
+
+        pvp.DuelButton();
+        Frames(2);
+        Assert.Equal("Map111", Application.loadedLevelName);
+        rival.Send(Op.LegionPVPInfo, 1);
+        Assert.True(Boot.Until(() => Application.loadedLevelName == "Map321" && InRoom.isMessageQueueRunning, 600));
+        Assert.Equal(ArenaType.juedou, ArenaControl.areType);
+        Assert.Equal("Red", UIControl.myTeam);
+        Assert.Equal("Blue", ((string[])rival.Events.Last()[0])[1]);
+    }
+
+    [Fact]
+    public void BattlefieldGateQueueCancelMatchAndScore()
+    {
+        var pvp = Start();
+        // The level gate: Ayla (5) is below 30.
         pvp.BattlefieldButton();
         Frames(3);
         Assert.Equal("tips038", AllManage.tsStatic.LabelText.text);
@@ -102,5 +96,39 @@ public class ArenaTests
         Frames(3);
         Assert.Equal(PVPType.holdOn, pvp.battlefieldType);
         Assert.Empty(Waiting("LegionOne"));
+
+        pvp.BattlefieldButton();
+        Frames(3);
+        new Rival().Send(Op.LegionPVPAddQueue);
+        Frames(2);
+        Assert.Equal(PVPType.isReady, pvp.battlefieldType);
+        AllManage.areCLStatic.AddKill(new int[0]);
+        Frames(3);
+        Assert.Equal("messages0461\nmessages0470", AllManage.areCLStatic.LabelBattlefieldPoint.text);
+    }
+
+    [Fact]
+    public void TempTeamIsLedByItsMakerLeftAndTakenIntoItsDungeon()
+    {
+        Start();
+        Commands.Run("add CreatAndFriendTeam");
+        var tasks = AllManage.mtwStatic;
+        PanelStatic.StaticBtnGameManager.selectTempListName = "111,1";
+        tasks.BtnTaskTempTeamAdd();
+        Frames(3);
+        Assert.True(UIControl.boolTeamHeadYes);
+        Assert.Equal("111,1", Waiting("TempTeam").Single()["Place"].YuanColumnText);
+        // Pressed again while leading: the team is left, not a second one made.
+        tasks.BtnTaskTempTeamAdd();
+        Frames(3);
+        Assert.False(UIControl.boolTeamHeadYes);
+        Assert.Empty(Waiting("TempTeam"));
+
+        tasks.BtnTaskTempTeamAdd();
+        Frames(3);
+        AllManage.qrStatic.Yes();
+        // In the dungeon's map, its instance goes to the team (TempTeamHeadGoMap) and the pending trip ends.
+        Assert.True(Boot.Until(() => !UIControl.boolTeamHeadYes, 600));
+        Assert.Equal(1, DungeonControl.NowMapLevel);
     }
 }

@@ -1,16 +1,15 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
+/// <summary>Dungeons (issue 18): choosing and entering one, clearing it, its cards, leaving, sweeping.</summary>
 public class DungeonTests
 {
-    readonly ITestOutputHelper o;
-    public DungeonTests(ITestOutputHelper o) { this.o = o; }
     static void Frames(int n) { for (int i = 0; i < n; i++) UnityEngine.Player.Frame(); }
     static string Row(string col) => InventoryControl.yt.Rows[0][col].YuanColumnText;
 
-    /// <summary>The player steps into the town's portal: the dungeon panel opens and lists the maps reached (GetPlace).</summary>
+    /// <summary>The player steps into the town's portal: the dungeon panel lists the maps reached (GetPlace);
+    /// she picks map 711 ("7111"), normal difficulty, in the panel's first slot.</summary>
     static MainTaskWork OpenPortal()
     {
         Commands.Run("add TriggerLoadLevel");
@@ -18,21 +17,18 @@ public class DungeonTests
         Commands.Run("send MainPersonStatus NoDaoHang");
         Frames(5);
         var mtw = AllManage.mtwStatic;
-        // Map 711 (GetPlace "7111"), normal difficulty, in the panel's first slot.
         mtw.MapYouItems[0].SelectOneRightMap();
-        Assert.Equal("711", mtw.nowTSI.mapID);
-        Assert.Equal(1, mtw.nowTSI.nandu);
+        Assert.Equal(("711", 1), (mtw.nowTSI.mapID, mtw.nowTSI.nandu));
         return mtw;
     }
 
     [Fact]
-    public void ADungeonIsEnteredClearedRewardedWithCardsAndThenSweptFromTown()
+    public void ADungeonIsEnteredClearedRewardedWithACardAndThenSweptFromTown()
     {
         UnityEngine.Player.Reset();
         InstantiateAllResources.InstantiateBool = false;
         PlayerPrefs.FilePath = System.IO.Path.GetTempFileName();
         Assert.True(Boot.Run(3000, s => { }));
-        UnityEngine.Player.OnException = (e, mb) => o.WriteLine("EXC " + e);
         var mtw = OpenPortal();
         // Ayla's bag has only two free slots: the code keeps her out.
         mtw.GoMapRigthAsInt();
@@ -46,10 +42,14 @@ public class DungeonTests
         mtw.GoMapRigthAsInt();
         Assert.True(Boot.Until(() => Application.loadedLevelName == "Map711" && PlayerStatus.MainCharacter, 3000));
         Frames(60);
+        // Cleared without a death: five stars, kept as ten points for 711 on difficulty 1; the cards are the map's RanItem.
         var d = AllManage.dungclStatic;
         d.StartCoroutine(d.wanchengFuBen());
         Frames(400);
-        o.WriteLine("stars " + d.xingxing + " eva " + Row("DuplicateEvaNormal") + " cards " + string.Join(",", d.donecardinvs.Select(x => x == null ? "null" : x.itemID)));
+        Assert.Equal(5, d.xingxing);
+        Assert.Equal("7111,10;", Row("DuplicateEvaNormal"));
+        Assert.All(d.donecardinvs, c => Assert.StartsWith("8840", c.itemID));
+        // A turned card goes to her items; the same card cannot be turned again.
         d.btnShowEndCard();
         Frames(150);
         var card = AllManage.CardCLStatic.cards[0];
@@ -60,16 +60,45 @@ public class DungeonTests
         Frames(10);
         Assert.Equal("8840,04;", Row("Item"));
 
+        // Leaving takes her back to town, where ten points open the sweep of that map.
         d.SendMessage("DungeonClose");
         Assert.True(Boot.Until(() => Application.loadedLevelName == "Map111" && PlayerStatus.MainCharacter, 3000));
         Frames(60);
         mtw = OpenPortal();
-        o.WriteLine("sao " + mtw.ButtonSaoDang.collider.enabled + " power " + Row("Power") + " money " + Row("Money"));
+        Assert.True(mtw.ButtonSaoDang.collider.enabled);
         mtw.GoSaoDang();
         Frames(5);
-        o.WriteLine("qr " + AllManage.qrStatic.label.text);
+        // Power 8 (the map's level 2, at least 8), then the fee shown: the map's level in gold.
+        Assert.Equal("42", Row("Power"));
+        Assert.Equal("info1224 2 meg0081", AllManage.qrStatic.label.text);
+        d = AllManage.dungclStatic;
         AllManage.qrStatic.Yes();
         Frames(300);
-        o.WriteLine("power " + Row("Power") + " money " + Row("Money") + " cards " + string.Join(",", AllManage.dungclStatic.donecardinvs.Select(x => x == null ? "null" : x.itemID)));
+        Assert.Equal("4998", Row("Money"));
+        Assert.All(d.donecardinvs, c => Assert.StartsWith("8840", c.itemID));
+    }
+
+    [Fact]
+    public void TheDefendedBallTakesItsHealthFromTheServerAndFallsAtZero()
+    {
+        UnityEngine.Player.Reset();
+        InstantiateAllResources.InstantiateBool = false;
+        PlayerPrefs.FilePath = System.IO.Path.GetTempFileName();
+        Assert.True(Boot.Run(3000, s => { }));
+        Commands.Run("add ShowMonsterHP");
+        Commands.Run("add TMonsterControl PhotonView AudioSource");
+        var ball = (TMonsterControl)Object.FindObjectOfType(typeof(TMonsterControl));
+        // The battle starts after ten seconds; the hits gathered are sent every 0.2 s from five seconds later.
+        Frames(460);
+        int full = ball.Health;
+        Assert.Equal(DungeonControl.level * 1000, full);
+        ball.ApplyDamage(new[] { 0, 50, 0, 1 });
+        Frames(10);
+        Assert.Equal(full - 50, ball.Health);
+        Assert.False(ball.dead);
+        ball.ApplyDamage(new[] { 0, full, 0, 1 });
+        Frames(10);
+        Assert.Equal(0, ball.Health);
+        Assert.True(ball.dead);
     }
 }

@@ -10,6 +10,8 @@ public class SkillTests
         UnityEngine.Player.Reset();
         InstantiateAllResources.InstantiateBool = false;
         PlayerPrefs.FilePath = System.IO.Path.GetTempFileName();
+        // A fresh program: no path-finding or auto-battle left on by an earlier test (it would block riding).
+        Autoctrl.Wayfinding = PlayerAI.AutoAI = false;
         Assert.True(Boot.Run(3000, s => { }));
         return OpenSkills();
     }

@@ -397,9 +397,9 @@ namespace GameServer
 			case Op.TempTeamAdd: Join(s, "TempTeam", (string)a[0]); r.Args = new object[] { a[0] }; break;
 			case Op.LegionOneAdd: Join(s, "LegionOne", (string)a[0]); break;
 			case Op.LegionPVPAddQueue: Join(s, "LegionOne", "Random"); r.Args = new object[0]; Match(s, "LegionOne", "Random", "8"); break;
-			// The arena and duel queues, by kind: "1" the duel (no corps), else the team size.
+			// The arena and duel queues, by kind: "1" the duel (sent without a corps), else the team size.
 			case Op.PVPTeamCreate:
-				string kind = (string)a[0] == "" ? "1" : a[1].ToString();
+				string kind = a[0] == null ? "1" : a[1].ToString();
 				Join(s, "PVP", kind);
 				r.Args = new object[] { a[0], a[1] };
 				Match(s, "PVP", kind, kind);
