@@ -41,8 +41,7 @@ public static class Scene
     /// <summary>What each prefab that the game loads from Resources holds.</summary>
     public static readonly Dictionary<string, Type[]> Prefabs = new Dictionary<string, Type[]>
     {
-        ["AllResources"] = new[] { typeof(AllResources), typeof(EffectGamepool), typeof(Buffefmanage), typeof(PickupGamepool),
-            typeof(LootTable), typeof(Inventorymaker), typeof(Fontpool), typeof(ReGamePool) },
+        ["AllResources"] = new[] { typeof(AllResources) },
         // A monster's shot (MonsterAI.AcceptShoot).
         ["BulletObject1"] = new[] { typeof(PhotonView), typeof(SphereCollider), typeof(Rigidbody), typeof(Bulletobject), typeof(BulletNetInit) },
         ["PanelBlood"] = new[] { typeof(BuyStoreControl), typeof(BuyStore) },
@@ -70,6 +69,10 @@ public static class Scene
         ["Anchor - Reward"] = new[] { typeof(CardControl) },
         ["Anchor - OfflinePlayer"] = new[] { typeof(PanelOfflinePlayer) },
     };
+
+    /// <summary>The persistent root's pools, each on its own child object: a pool's children are only what it spawned.</summary>
+    public static readonly Type[] Pools = { typeof(EffectGamepool), typeof(Buffefmanage), typeof(PickupGamepool),
+        typeof(LootTable), typeof(Inventorymaker), typeof(Fontpool), typeof(ReGamePool) };
 
     /// <summary>A player prefab (AllResources.playerPrefabs): the engine parts and the game's components.</summary>
     public static readonly Type[] PlayerPrefab = {
@@ -243,7 +246,11 @@ public static class Scene
         else if (!Prefabs.TryGetValue(prefab.name, out types)) return;
         foreach (var t in types) prefab.AddComponent(t);
         var ar = prefab.GetComponent<AllResources>();
-        if (ar != null) ar.playerPrefabs = Enumerable.Range(0, 4).Select(i => Child("Player" + i, ar, 0).transform).ToArray();
+        if (ar != null)
+        {
+            ar.playerPrefabs = Enumerable.Range(0, 4).Select(i => Child("Player" + i, ar, 0).transform).ToArray();
+            foreach (var t in Pools) Child(t.Name, ar, 2, t);
+        }
         foreach (var c in prefab.GetComponents<Component>())
         {
             if (player && PlayerOff.Contains(c.GetType()))
