@@ -35,7 +35,7 @@ public static class Scene
         new[] { typeof(TaskJiaoChengControl) }, new[] { typeof(TaskInfoList) }, new[] { typeof(NPCControl) },
         new[] { typeof(PlayerUIControl) },
         new[] { typeof(ArenaControl) }, new[] { typeof(ItemMove) }, new[] { typeof(MapCamera) }, new[] { typeof(Minimap) }, new[] { typeof(AwakeSet) },
-        new[] { typeof(RPCAll) }, new[] { typeof(PlayerAI) }, new[] { typeof(EquipEnhance) },
+        new[] { typeof(RPCAll) }, new[] { typeof(PlayerAI) }, new[] { typeof(EquipEnhance) }, new[] { typeof(ShowLblState) },
     };
 
     /// <summary>What each prefab that the game loads from Resources holds.</summary>

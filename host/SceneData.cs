@@ -209,6 +209,8 @@ public static class SceneData
         aw.BagIt = ic.BagIt;
         aw.EquipIt = ic.EquipIt;
         aw.EquepInfo = ic.EquepInfo;
+        // The camera that draws the character into the bag panel.
+        aw.randCam = Scene.Child("randCam", aw, 1, typeof(Camera), typeof(rendercamerapic)).GetComponent<rendercamerapic>();
         aw.allJiaoCheng = Enumerable.Range(0, Scene.ArraySize).Select(i => new JiaoChengInfo { str = Enumerable.Repeat("", Scene.ArraySize).ToArray(), obj = new GameObject[Scene.ArraySize] }).ToArray();
         Scene.Wire(aw, 1);
     }
