@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -34,6 +35,7 @@ public class CraftTests
     static TriggerStone Spot(ConsumablesType type, string id)
     {
         var go = new GameObject("spot");
+        go.transform.position = PlayerStatus.MainCharacter.position;
         go.AddComponent<BoxCollider>();
         var ts = go.AddComponent<TriggerStone>();
         ts.myType = type;
@@ -166,6 +168,36 @@ public class CraftTests
         Assert.Equal("1", Col("AimMining"));
         Assert.Equal("1", Col("MiningExp"));
         Assert.Equal("1", Boot.Server.Players.Rows[0]["KUANGGONG_KUANGZHANG_KUANGBA"].YuanColumnText);
+    }
+
+    [Fact]
+    public void GatheredOreCountsForTheCollectionTaskHeld()
+    {
+        Start();
+        // The way of the task held (3) leads to the guard, who gives Ore for the Smith (31, six iron
+        // ores, five in the bag); its own way leads to the ore.
+        AllManage.taskILStatic.showInfo();
+        Frames(10);
+        Object.FindObjectsOfType<TaskNowControl>().First(c => c.name.StartsWith("Anchor - NowTask")).FindWay();
+        Frames(300);
+        AllManage.UICLStatic.CloseNPCtaskItem();
+        AllManage.UICLStatic.OneNPCTalk();
+        Frames(60);
+        AllManage.UICLStatic.NPCtaskItem.First(t => t.myTask != null && t.myTask.id == "31").selectme();
+        Frames(5);
+        AllManage.UICLStatic.TaskInfoNext();
+        Frames(5);
+        AllManage.UICLStatic.TaskInfoNext();
+        Frames(30);
+        Assert.EndsWith("31,1,0;", Col("Task"));
+        AllManage.taskILStatic.setNow(AllManage.mtwStatic.MainPS.GetPrivateTask("31"));
+        AllManage.taskILStatic.FindWay();
+        Frames(300);
+        Spot(ConsumablesType.Stone, "8401,01");
+        AllManage.WakCLStatic.SendMessage("StartWaStone");
+        Frames(300);
+        Assert.EndsWith("31,2,6;", Boot.Server.Players.Rows[0]["Task"].YuanColumnText);
+        Assert.Equal(2, AllManage.mtwStatic.MainPS.GetPrivateTask("31").jindu);
     }
 
     [Fact]

@@ -57,6 +57,19 @@ public class ShopTests
     }
 
     [Fact]
+    public void GrocerySellsAPotionAtItsGameItemPrice()
+    {
+        var ui = Start();
+        var store = OpenStore(ui, NPCFunctions.Grocerystore);
+        Assert.Equal(87, AllManage.invCangKuStatic.nowSelectStoreType);
+        // A consumable's price is LevelID×100×count×ItemLevel×ItemCash of its GameItem row.
+        Assert.Equal(("Stamina Potion", "100"), (store[0].inv.itemName, store[0].inv.costGold));
+        Buy(store[0]);
+        Assert.Equal("4800", Row("Money"));
+        Assert.Equal("8840,01,1", Row("Inventory1").Split(';')[9]);
+    }
+
+    [Fact]
     public void RandomStoreRollsTheQualityAndTooLittleMoneyOrAFullBagBuysNothing()
     {
         var ui = Start();

@@ -307,13 +307,14 @@ namespace GameServer
 			case Op.TaskAddNums:
 			case Op.TaskComplete:
 				// Task entries are "id,jindu,doneNum;" as MainPersonStatus writes them: accepted at 1, at 2 once
-				// the count reaches the Task row's doneNum; finishing pays the row's gold and rank.
+				// the count reaches the Task row's doneNum (an item task (type 4) is reported once, when the bag
+				// holds them all); finishing pays the row's gold and rank.
 				YuanRow task = Row("Task", "id", (string)a[0]);
 				List<string> tasks = s.Row["Task"].YuanColumnText.Split(';').Where(x => x != "").ToList();
 				i = tasks.FindIndex(x => x.Split(',')[0] == (string)a[0]);
 				if (task == null || (op != Op.TaskAccepted && i < 0)) { r.Code = 5; r.Message = "no task " + a[0]; break; }
 				if (op == Op.TaskAccepted && i < 0) tasks.Add(a[0] + ",1,0");
-				if (op == Op.TaskAddNums) { string[] f = tasks[i].Split(','); int n = I(f[2]) + 1; tasks[i] = f[0] + "," + (n >= I(task["doneNum"].YuanColumnText) ? "2" : f[1]) + "," + n; }
+				if (op == Op.TaskAddNums) { string[] f = tasks[i].Split(','); int n = task["taskType"].YuanColumnText == "4" ? I(task["doneNum"].YuanColumnText) : I(f[2]) + 1; tasks[i] = f[0] + "," + (n >= I(task["doneNum"].YuanColumnText) ? "2" : f[1]) + "," + n; }
 				if (op == Op.TaskGiveUp || op == Op.TaskComplete) tasks.RemoveAt(i);
 				if (op == Op.TaskComplete)
 				{
