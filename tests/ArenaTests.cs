@@ -4,6 +4,7 @@ using ExitGames.Client.Photon;
 using GameServer;
 using UnityEngine;
 using Xunit;
+using static FreshGame;
 using yuan.YuanMemoryDB;
 
 public class ArenaTests
@@ -33,16 +34,12 @@ public class ArenaTests
 
     static PVPControl Start()
     {
-        UnityEngine.Player.Reset();
-        InstantiateAllResources.InstantiateBool = false;
-        PlayerPrefs.FilePath = System.IO.Path.GetTempFileName();
-        Assert.True(Boot.Run(3000, s => { }));
+        FreshGame.Start();
         Commands.Run("add PVPControl ShowLblState");
         Frames(2);
         return AllManage.UICLStatic.pvpcl;
     }
 
-    static void Frames(int n) { for (int i = 0; i < n; i++) UnityEngine.Player.Frame(); }
     static List<YuanRow> Waiting(string list) => Boot.Server.Lists.TryGetValue(list, out var l) ? l : new List<YuanRow>();
 
     [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static FreshGame;
 
 /// <summary>The bag (issue 12): moving, equipping, selling, using, arranging, opening boxes; potions, unstuck and the timed grants.</summary>
 public class BagTests
@@ -11,10 +12,7 @@ public class BagTests
     /// <summary>Boots, then gives Ayla this bag and item list and lets the game reload them from her row.</summary>
     static InventoryControl Start(string bag = Helmet + ";8301,03;" + Breastplate + ";8301,02;8901,01;8902,01;;;;;;;;;;")
     {
-        UnityEngine.Player.Reset();
-        InstantiateAllResources.InstantiateBool = false;
-        PlayerPrefs.FilePath = System.IO.Path.GetTempFileName();
-        Assert.True(Boot.Run(3000, s => { }));
+        FreshGame.Start();
         var ic = AllManage.InvclStatic;
         InventoryControl.yt.Rows[0]["Inventory1"].YuanColumnText = bag;
         InventoryControl.yt.Rows[0]["Item"].YuanColumnText = "8840,03;";
@@ -27,10 +25,6 @@ public class BagTests
     static string[] Bag => Row("Inventory1").Split(';');
     static string Notice => AllManage.tsStatic.LabelText.text;
 
-    static void Frames(int n)
-    {
-        for (int i = 0; i < n; i++) UnityEngine.Player.Frame();
-    }
 
     static BagItem Holding(InventoryControl ic, string item) => ic.BagIt.First(b => b.inv != null && b.inv.itemID.StartsWith(item));
 

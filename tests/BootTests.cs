@@ -6,12 +6,26 @@ public class BootTests
     [Fact]
     public void StartLogsInAndPutsTheFirstCharacterIntoItsMap()
     {
-        UnityEngine.Player.Reset();
-        InstantiateAllResources.InstantiateBool = false;
-        PlayerPrefs.FilePath = System.IO.Path.GetTempFileName();
-        Assert.True(Boot.Run(3000, s => { }));
+        FreshGame.Start();
         Assert.Equal("Map111", Application.loadedLevelName);
         Assert.Equal("Ayla", InventoryControl.yt.Rows[0]["PlayerName"].YuanColumnText);
         Assert.True(PlayerStatus.MainCharacter);
+    }
+}
+
+/// <summary>A new run of the program for each test: the engine emptied, the prefs in a file of its own, then the start's boot.</summary>
+public static class FreshGame
+{
+    public static void Start(bool loginOnly = false)
+    {
+        UnityEngine.Player.Reset();
+        InstantiateAllResources.InstantiateBool = false;
+        PlayerPrefs.FilePath = System.IO.Path.GetTempFileName();
+        Assert.True(Boot.Run(3000, s => { }, loginOnly));
+    }
+
+    public static void Frames(int n)
+    {
+        for (int i = 0; i < n; i++) UnityEngine.Player.Frame();
     }
 }

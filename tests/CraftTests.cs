@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static FreshGame;
 
 // Crafting, cooking and gathering, each from the start, through the game's own panels and the
 // server stand-in's answers.
@@ -10,13 +11,9 @@ public class CraftTests
 
     static void Start()
     {
-        UnityEngine.Player.Reset();
-        InstantiateAllResources.InstantiateBool = false;
-        PlayerPrefs.FilePath = System.IO.Path.GetTempFileName();
-        Assert.True(Boot.Run(3000, s => { }));
+        FreshGame.Start();
     }
 
-    static void Frames(int n) { for (int i = 0; i < n; i++) UnityEngine.Player.Frame(); }
     static string Col(string c) => InventoryControl.yt.Rows[0][c].YuanColumnText;
     static string Bag => Col("Inventory1");
     static string Tip => AllManage.tsStatic.LabelText.text;

@@ -1,11 +1,11 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static FreshGame;
 
 /// <summary>Dungeons (issue 18): choosing and entering one, clearing it, its cards, leaving, sweeping.</summary>
 public class DungeonTests
 {
-    static void Frames(int n) { for (int i = 0; i < n; i++) UnityEngine.Player.Frame(); }
     static string Row(string col) => InventoryControl.yt.Rows[0][col].YuanColumnText;
 
     /// <summary>The player steps into the town's portal: the dungeon panel lists the maps reached (GetPlace);
@@ -25,10 +25,7 @@ public class DungeonTests
     [Fact]
     public void ADungeonIsEnteredClearedRewardedWithACardAndThenSweptFromTown()
     {
-        UnityEngine.Player.Reset();
-        InstantiateAllResources.InstantiateBool = false;
-        PlayerPrefs.FilePath = System.IO.Path.GetTempFileName();
-        Assert.True(Boot.Run(3000, s => { }));
+        FreshGame.Start();
         var mtw = OpenPortal();
         // Ayla's bag has only two free slots: the code keeps her out.
         mtw.GoMapRigthAsInt();
@@ -81,10 +78,7 @@ public class DungeonTests
     [Fact]
     public void TheDefendedBallTakesItsHealthFromTheServerAndFallsAtZero()
     {
-        UnityEngine.Player.Reset();
-        InstantiateAllResources.InstantiateBool = false;
-        PlayerPrefs.FilePath = System.IO.Path.GetTempFileName();
-        Assert.True(Boot.Run(3000, s => { }));
+        FreshGame.Start();
         Commands.Run("add ShowMonsterHP");
         Commands.Run("add TMonsterControl PhotonView AudioSource");
         var ball = (TMonsterControl)Object.FindObjectOfType(typeof(TMonsterControl));

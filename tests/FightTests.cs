@@ -1,15 +1,13 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static FreshGame;
 
 public class FightTests
 {
     static PlayerStatus Start(string map = null)
     {
-        UnityEngine.Player.Reset();
-        InstantiateAllResources.InstantiateBool = false;
-        PlayerPrefs.FilePath = System.IO.Path.GetTempFileName();
-        Assert.True(Boot.Run(3000, s => { }));
+        FreshGame.Start();
         if (map != null)
         {
             // The way every door and dungeon goes: the level to reach, then the loading scene.
@@ -21,7 +19,6 @@ public class FightTests
         return PlayerStatus.MainCharacter.GetComponent<PlayerStatus>();
     }
 
-    static void Frames(int n) { for (int i = 0; i < n; i++) UnityEngine.Player.Frame(); }
 
     static GameServer.Server.Session Me => Boot.Server.Sessions.Values.Single(x => x.Row != null);
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static FreshGame;
 
 /// <summary>Forge, punch and inlay, break down and batch-sell, driven as a player's clicks drive them.</summary>
 public class ForgeTests
@@ -12,10 +13,7 @@ public class ForgeTests
     /// <summary>Boots into the map; edit changes the client's row first (what the player holds), then the panels open.</summary>
     static void Start(System.Action edit = null, params string[] panels)
     {
-        Player.Reset();
-        InstantiateAllResources.InstantiateBool = false;
-        PlayerPrefs.FilePath = System.IO.Path.GetTempFileName();
-        Assert.True(Boot.Run(3000, s => { }));
+        FreshGame.Start();
         edit?.Invoke();
         foreach (var p in panels) Commands.Run("add " + p);
         Frames(30);
@@ -23,7 +21,6 @@ public class ForgeTests
 
     static void Send(string type, string method) => Commands.Run("send " + type + " " + method);
 
-    static void Frames(int n) { for (int i = 0; i < n; i++) Player.Frame(); }
 
     static void SetItem(string from, string to) => InventoryControl.yt.Rows[0]["Inventory1"].YuanColumnText = Row("Inventory1").Replace(from, to);
 

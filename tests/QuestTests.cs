@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static FreshGame;
 
 // Quests and NPC talk; tutorial, story, help and daily shortcuts, driven as a player's clicks drive
 // them on Map111: the Elder (1002) gives First Steps (4, tutorial lesson 1, with the beginners'
@@ -8,15 +9,11 @@ using Xunit;
 // finished at the Guard (1003).
 public class QuestTests
 {
-    static void Frames(int n) { for (int i = 0; i < n; i++) UnityEngine.Player.Frame(); }
     static string Row(string column) => InventoryControl.yt.Rows[0][column].YuanColumnText;
 
     static void Start()
     {
-        UnityEngine.Player.Reset();
-        InstantiateAllResources.InstantiateBool = false;
-        PlayerPrefs.FilePath = System.IO.Path.GetTempFileName();
-        Assert.True(Boot.Run(3000, s => { }));
+        FreshGame.Start();
     }
 
     // The NPC panel's close button, then the talk button (the nearest NPC).

@@ -1,22 +1,19 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static FreshGame;
 
 public class ShopTests
 {
     static UIControl Start()
     {
-        UnityEngine.Player.Reset();
-        InstantiateAllResources.InstantiateBool = false;
-        PlayerPrefs.FilePath = System.IO.Path.GetTempFileName();
         SDKManager.Paid = false;
         SDKManager.Requests.Clear();
         SDKManager.Receipts.Clear();
-        Assert.True(Boot.Run(3000, s => { }));
+        FreshGame.Start();
         return AllManage.UICLStatic;
     }
 
-    static void Frames(int n) { for (int i = 0; i < n; i++) UnityEngine.Player.Frame(); }
     static string Row(string column) => InventoryControl.yt.Rows[0][column].YuanColumnText;
 
     /// <summary>Talks to the NPC of that kind and opens its store: the store's list comes from the server.</summary>

@@ -1,18 +1,16 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static FreshGame;
 
 /// <summary>Issue 16: skills and talent branches, soul pets, mounts, through the game's own panels.</summary>
 public class SkillTests
 {
     static SkillControl Start()
     {
-        UnityEngine.Player.Reset();
-        InstantiateAllResources.InstantiateBool = false;
-        PlayerPrefs.FilePath = System.IO.Path.GetTempFileName();
         // A fresh program: no path-finding or auto-battle left on by an earlier test (it would block riding).
         Autoctrl.Wayfinding = PlayerAI.AutoAI = false;
-        Assert.True(Boot.Run(3000, s => { }));
+        FreshGame.Start();
         return OpenSkills();
     }
 
@@ -24,7 +22,6 @@ public class SkillTests
         return AllManage.SkillCLStatic;
     }
 
-    static void Frames(int n) { for (int i = 0; i < n; i++) UnityEngine.Player.Frame(); }
     static string Row(string column) => InventoryControl.yt.Rows[0][column].YuanColumnText;
     static string Tip => AllManage.tsStatic.LabelText.text;
 

@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static FreshGame;
 
 /// <summary>Trading, training and team chat, driven as a player's clicks drive them.</summary>
 public class TradeTests
@@ -9,14 +10,10 @@ public class TradeTests
     static string Saved(string column) => Boot.Server.Players.Rows[0][column].YuanColumnText;
     static string Tip => AllManage.tsStatic.LabelText.text;
     static void Send(string type, string method) => Commands.Run("send " + type + " " + method);
-    static void Frames(int n) { for (int i = 0; i < n; i++) Player.Frame(); }
 
     static void Start(params string[] panels)
     {
-        Player.Reset();
-        InstantiateAllResources.InstantiateBool = false;
-        PlayerPrefs.FilePath = System.IO.Path.GetTempFileName();
-        Assert.True(Boot.Run(3000, s => { }));
+        FreshGame.Start();
         foreach (var p in panels) Commands.Run("add " + p);
         Frames(30);
     }

@@ -3,18 +3,15 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static FreshGame;
 
 public class WorldTests
 {
     static void Start(bool loginOnly = false)
     {
-        Player.Reset();
-        InstantiateAllResources.InstantiateBool = false;
-        PlayerPrefs.FilePath = System.IO.Path.GetTempFileName();
-        Assert.True(Boot.Run(3000, s => { }, loginOnly));
+        FreshGame.Start(loginOnly);
     }
 
-    static void Frames(int n) { for (int i = 0; i < n; i++) Player.Frame(); }
 
     static string Text(string key) => AllManage.AllMge.Loc.Get(key);
 
