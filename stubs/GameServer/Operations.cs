@@ -80,7 +80,7 @@ namespace GameServer
 
 		static bool IsEquipment(string item) { return item.Length >= 25 && item[0] < '7'; }
 
-		YuanRow Character(string playerID) { return Players.Rows.FirstOrDefault(x => x["PlayerID"].YuanColumnText == playerID); }
+		YuanRow Character(string playerID) { return Players.SelectRowEqual("PlayerID", playerID); }
 
 		void Handle(Op op, Session s, object[] a, Reply r)
 		{
@@ -100,7 +100,7 @@ namespace GameServer
 				YuanRow account = Row("Account", "userId", (string)a[0]);
 				if (account == null || account["password"].YuanColumnText != (string)a[1]) { r.Code = 1; r.Message = "wrong account or password"; break; }
 				r.Args = new object[] { Guid.NewGuid().ToString("N") };
-				r.Table = CopyOf("PlayerInfo", "PlayerID", Players.Rows.Where(x => x["UserInfo_userId"].YuanColumnText == (string)a[0]));
+				r.Table = CopyOf("PlayerInfo", "PlayerID", Players.SelectRowsEqual("UserInfo_userId", (string)a[0]));
 				break;
 			case Op.SendID:
 				YuanRow c = Character((string)a[0]);
@@ -118,7 +118,7 @@ namespace GameServer
 				r.Args = new object[] { s.InstanceID, DateTime.Now, switches, parms };
 				break;
 			case Op.BindDevice:
-				foreach (YuanRow row in Players.Rows.Where(x => x["UserInfo_userId"].YuanColumnText == (string)a[0]))
+				foreach (YuanRow row in Players.SelectRowsEqual("UserInfo_userId", (string)a[0]))
 					row["deviceID"].YuanColumnText = (string)a[1];
 				break;
 			case Op.SetPlayerBehavior: Behaviours.Add(a[0] + ":" + a[1]); break;

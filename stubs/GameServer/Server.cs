@@ -136,7 +136,7 @@ namespace GameServer
 		YuanRow Row(string table, string column, string value)
 		{
 			YuanTable t;
-			return Tables.TryGetValue(table, out t) ? t.Rows.FirstOrDefault(x => x[column].YuanColumnText == value) : null;
+			return Tables.TryGetValue(table, out t) ? t.SelectRowEqual(column, value) : null;
 		}
 
 		static YuanTable CopyOf(string name, string key, IEnumerable<YuanRow> rows)
