@@ -24,8 +24,8 @@ public static class MapData
     /// <summary>NPCControl's NPCs: one object (npcAI with its Animation) for each task NPC of the loaded map.</summary>
     public static void PlaceNPCs(NPCControl control)
     {
-        if (Boot.Server == null || !Application.loadedLevelName.StartsWith("Map")) return;
         var npcs = new List<npcAI>();
+        if (Boot.Server != null && Application.loadedLevelName.StartsWith("Map"))
         foreach (var r in Boot.Server.Tables["NPCInfo"].Rows.Where(r => r["isTaskNPC"].YuanColumnText == "1" && r["MapID"].YuanColumnText == Application.loadedLevelName.Substring(3)))
         {
             var go = Scene.Make("NPC" + r["NPCID"].YuanColumnText, null, typeof(Animation), typeof(npcAI));
@@ -35,7 +35,7 @@ public static class MapData
             npc.task = new MainTask[0];
             npcs.Add(npc);
         }
-        if (npcs.Count > 0) control.NPCs = npcs.ToArray();
+        control.NPCs = npcs.ToArray();
     }
 
     static MainTask Task(YuanRow r)

@@ -74,6 +74,14 @@ public static class Commands
                 if (rest == "down") ExitGames.Client.Photon.LocalPhotonServers.Unregister(Boot.Address);
                 else ExitGames.Client.Photon.LocalPhotonServers.Register(Boot.Address, Boot.Server);
                 return "server " + rest;
+            case "other": // `other Op arg...`: the other player asks the server; what he hears since is printed
+                var o = rest.Split(' ');
+                other ??= new OtherPlayer();
+                int heard = other.Events.Count;
+                other.Send(Enum.Parse<GameServer.Op>(o[0]), o.Skip(1).Select(Value).ToArray());
+                UnityEngine.Player.Frame();
+                other.Peer.Service();
+                return (other.Refused ?? "sent " + o[0]) + string.Concat(other.Events.Skip(heard).Select(e => "\nheard: " + string.Join(", ", e)));
             case "frames":
                 int n = int.Parse(rest);
                 for (int i = 0; i < n; i++) UnityEngine.Player.Frame();
@@ -81,6 +89,12 @@ public static class Commands
         }
         return "unknown command: " + parts[0];
     }
+
+    static OtherPlayer other;
+
+    // An argument as the other player's client sends it: a number, a float (1.5f), true/false, or a text ("10001" quoted when it looks like a number).
+    static object Value(string text) =>
+        text.StartsWith("\"") ? text.Trim('"') : int.TryParse(text, out int i) ? i : text.EndsWith("f") && float.TryParse(text.TrimEnd('f'), out float x) ? x : bool.TryParse(text, out bool b) ? b : text;
 
     static Type TypeOf(string name) =>
         Game.GetType(name) ?? typeof(GameObject).Assembly.GetType(name) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + name)

@@ -114,11 +114,24 @@ public static class Scene
         var roots = objects.Select(types => Make(types[0].Name, null, types)).ToList();
         if (level.StartsWith("Map"))
         {
-            var cam = Make("Main Camera", null, typeof(Camera), typeof(AudioSource));
+            var cam = Make("Main Camera", null, typeof(Camera), typeof(AudioSource), typeof(newCamera));
             cam.tag = "MainCamera";
             roots.Add(cam);
             foreach (var p in new[] { "spawn", "end" }) { var g = Make(p, null); g.tag = p; roots.Add(g); }
-            if (!level.StartsWith("Map1")) { var sp = Make("MonsterSpawn", null, SpawnPoint); sp.transform.position = new Vector3(0, 0, 10); roots.Add(sp); }
+            if (!level.StartsWith("Map1"))
+            {
+                var sp = Make("MonsterSpawn", null, SpawnPoint); sp.transform.position = new Vector3(0, 0, 10); roots.Add(sp);
+                // The world boss's maps (MonsterSpawn.OnTriggerEnter): its point is the boss's.
+                if (level == "Map911" || level == "Map912") sp.GetComponent<MonsterSpawn>().spType = SpawnPointType.boss1;
+                // The ice battlefield's two crystals (BattlefieldIceControl.shuijing), one a team, whose waves come from the point.
+                if (level == "Map411") foreach (var team in new[] { "Red", "Blue" })
+                {
+                    var crystal = Make("Crystal" + team, null, typeof(PhotonView), typeof(AudioSource), typeof(DOTMonsterControl));
+                    crystal.GetComponent<DOTMonsterControl>().myTeam = team;
+                    crystal.GetComponent<DOTMonsterControl>().MonsterSp = new[] { sp.GetComponent<MonsterSpawn>() };
+                    roots.Add(crystal);
+                }
+            }
         }
         Component iar;
         if (made.TryGetValue(typeof(InstantiateAllResources), out iar)) ((InstantiateAllResources)iar).obj = (GameObject)Resources.Load("AllResources");
@@ -150,9 +163,10 @@ public static class Scene
     }
 
     /// <summary>Scene references left unset, because the game fills them itself from a prefab when unset
-    /// or puts its own objects there (ThirdPersonWeapon's models worn now and on the back).</summary>
+    /// or puts its own objects there (ThirdPersonWeapon's models worn now and on the back; the spawn points and task object makers that DungeonControl finds in the level),
+    /// or that MapData places (the map's task NPCs, none in some maps).</summary>
     static readonly string[] SelfFilled = { "ObjBuyStore", "beginnersGuide", "nowNPC", "nowItemHelmet", "nowItemSpaulders1", "nowItemSpaulders2", "nowItemGauntlets1",
-        "nowItemGauntlets2", "nowItemLeggings1", "nowItemLeggings2", "nowItemRear", "nowItemWeapon1", "nowItemWeapon2", "BeiItemWeapon1", "BeiItemWeapon2", "ObjRideArray" };
+        "nowItemGauntlets2", "nowItemLeggings1", "nowItemLeggings2", "nowItemRear", "nowItemWeapon1", "nowItemWeapon2", "BeiItemWeapon1", "BeiItemWeapon2", "ObjRideArray", "MonsterSp", "MonsterPrd", "NPCs" };
 
     /// <summary>Gives a component's unset scene references blank placeholders, as an artless scene holds them.</summary>
     public static void Wire(Component c, int depth)
@@ -193,6 +207,7 @@ public static class Scene
             // (`add PlayerDead`) and registers itself: no scene holds them.
             if (owner.GetComponent(t) is Component own && own) return own;
             if ((PlayerPrefab.Contains(t) || t == typeof(PlayerDead)) && t.Assembly == Game) return null;
+            if (t == typeof(MonsterSpawn)) return null; // spawn points are the level's own objects (SpawnPoint), handed round by the game
             Component live;
             if (t.Assembly == Game && (made.TryGetValue(t, out live) || (live = (Component)Object.FindObjectOfType(t)) != null)) return live;
             if (t.Assembly == Game && (depth <= 1 || Prefabs.Values.Any(p => p.Contains(t)))) return null; // a panel from a prefab is not there till loaded
@@ -236,15 +251,19 @@ public static class Scene
     {
         Type[] types;
         bool player = AllResources.ar != null && AllResources.ar.playerPrefabs.Any(p => p && p.name == prefab.name);
-        if (player) types = PlayerPrefab;
+        // Players' copies are tagged Player, as a click on another player (ThirdPersonWeapon.OnClick) checks.
+        if (player) { types = PlayerPrefab; prefab.tag = "Player"; }
         else if (System.Text.RegularExpressions.Regex.IsMatch(prefab.name, @"^5\d\d00$"))
         {
-            types = MonsterPrefab;
+            // The world bosses (MonsterStatus names 57100 and 58500) carry the boss's shared health (UIControl.ReturnActivityBoosHP).
+            types = prefab.name == "57100" || prefab.name == "58500" ? MonsterPrefab.Append(typeof(BattlefieldCityItem)).ToArray() : MonsterPrefab;
             prefab.tag = "Enemy";
             Child("model", prefab.transform, 0, typeof(SkinnedMeshRenderer));
         }
         else if (!Prefabs.TryGetValue(prefab.name, out types)) return;
         foreach (var t in types) prefab.AddComponent(t);
+        // A body stands on its feet: the capsule's middle a metre up (monsters' bullets fly 2 m high).
+        if (player) prefab.GetComponent<CharacterController>().center = new Vector3(0, 1, 0);
         var ar = prefab.GetComponent<AllResources>();
         if (ar != null)
         {

@@ -10,6 +10,10 @@ public static class SceneData
 {
     static GameObject[] Heroes(Component c) => Enumerable.Range(0, 4).Select(i => Scene.Child("PObj" + i, c, 2, typeof(ThirdPersonWeapon1))).ToArray();
 
+    /// <summary>A class hero of the character screens: a model of player prefab "PlayerN" (its skills from the table for ProID N).</summary>
+    static GameObject Hero(Component c, int pro) => Scene.Child("Player" + pro, c, 2, typeof(Animation), typeof(CharacterController), typeof(PhotonView), typeof(PlayerStatus),
+        typeof(ThirdPersonController), typeof(ThirdAnimation), typeof(ThirdPersonWeapon), typeof(ActiveSkill), typeof(OtherPlayerInfo));
+
     /// <summary>The editor data of a component, by its type: run once before Scene.Wire fills the rest.</summary>
     public static readonly Dictionary<Type, Action<Component>> Layouts = new Dictionary<Type, Action<Component>>
     {
@@ -43,6 +47,15 @@ public static class SceneData
         // The character select's preview heroes (PObj 1-3, one per class) wear ThirdPersonWeapon1.
         [typeof(PlayerSelect)] = c => ((PlayerSelect)c).PObj = Heroes(c),
         [typeof(PlayerSelect2)] = c => ((PlayerSelect2)c).PObj = Heroes(c),
+        // The class showcase's heroes (Person 1-3) in a fixed outfit, and the skill demo's three casters.
+        [typeof(PlayerSelect1)] = c => ((PlayerSelect1)c).Person = Enumerable.Range(0, 4).Select(i => Hero(c, i).GetComponent<ThirdPersonWeapon>()).ToArray(),
+        [typeof(PlayerCreatToSkill)] = c => { var p = (PlayerCreatToSkill)c; p.aSkillSoldier = Hero(c, 1).GetComponent<ActiveSkill>();
+            p.aSkillRanger = Hero(c, 2).GetComponent<ActiveSkill>(); p.aSkillMaster = Hero(c, 3).GetComponent<ActiveSkill>(); },
+        // A player model's 12 worn slots, in the bag's order of the EquipItem column, each a blank item as the serializer leaves it.
+        [typeof(ThirdPersonWeapon)] = c => ((ThirdPersonWeapon)c).playerInventory = EquipTypes.Select(t => new PersonEquipment { invType = t, inv = new InventoryItem() }).ToArray(),
+        // Another player's model: its 12 worn slots in the order of the EquipItem column.
+        [typeof(OtherPlayerInfo)] = c => ((OtherPlayerInfo)c).equepmentIDs = Enumerable.Range(0, 12).ToArray(),
+        [typeof(PlayerInfoInit)] = c => { ((PlayerInfoInit)c).equepmentIDs = Enumerable.Range(0, 12).ToArray(); ((PlayerInfoInit)c).PES = EquipTypes.Select(t => new PersonEquipment { invType = t }).ToArray(); },
         // A map's task list and its task NPCs (MapData).
         // (and the dungeon panel's sweep button, a button with its collider, and its three difficulty slots, one item each).
         [typeof(MainTaskWork)] = c => { ((MainTaskWork)c).taskList = MapData.Tasks(); ((MainTaskWork)c).sceneMaker = MapData.Maker();
@@ -67,6 +80,8 @@ public static class SceneData
             card.ground = Scene.Child("ground", card, 1, typeof(UISprite), typeof(BoxCollider)).GetComponent<UISprite>();
             return card;
         }).ToArray(),
+        // The gamble panel's prize slots, each with its count label and icon.
+        [typeof(PanelGamble)] = c => ((PanelGamble)c).sprites = Enumerable.Range(0, Scene.ArraySize).Select(i => Scene.Child("sprite" + i, c, 1, typeof(SpriteForGamble)).GetComponent<SpriteForGamble>()).ToArray(),
         // The tutorials and the controls their steps point at.
         [typeof(TaskJiaoChengControl)] = c => ((TaskJiaoChengControl)c).allJiaoCheng = Enumerable.Range(0, Scene.ArraySize)
             .Select(i => new JiaoChengInfo { str = Enumerable.Repeat("", Scene.ArraySize).ToArray(), obj = new GameObject[Scene.ArraySize] }).ToArray(),
@@ -89,6 +104,8 @@ public static class SceneData
             ui.LabelNPCTalk = Scene.Child("LabelNPCTalk", Scene.Child("NPCTalkBox", ui, 2, typeof(UIPanel)).GetComponent<UIPanel>(), 2, typeof(UILabel)).GetComponent<UILabel>();
             // The NPC panel's task list: five lines, each its own item.
             ui.NPCtaskItem = Enumerable.Range(0, 5).Select(i => Scene.Child("NPCtaskItem" + i, ui, 2, typeof(TaskNpcItem)).GetComponent<TaskNpcItem>()).ToArray();
+            // The team bar: a slot with its item for each of the other three of a team of four.
+            ui.UITeam = Enumerable.Range(0, 3).Select(i => Scene.Child("UITeam" + i, ui, 2, typeof(TeamItem))).ToArray();
         },
         // The skill panel: 15 active and 8 passive skills (ids 1-23), the 15 branch slots, a cost entry each.
         [typeof(SkillControl)] = c =>
@@ -100,11 +117,11 @@ public static class SceneData
         },
         // The branch panel's two branch cards.
         [typeof(BranchControl)] = c => ((BranchControl)c).branchClass = new[] { Widgets(new BranchClass(), c, "branch0"), Widgets(new BranchClass(), c, "branch1") },
-        // A player prefab's skills (15 to learn, then the mount, gathering… casts 15-17), configured from the skill table for its profession (prefab "PlayerN": ProID N).
+        // A player prefab's skills (15 to learn, then the mount, gathering… casts 15-17), configured from the skill table for its profession (prefab "PlayerN": ProID N), each with its (blank) clip.
         [typeof(ActiveSkill)] = c =>
         {
             var a = (ActiveSkill)c;
-            a.SkillP = Enumerable.Range(0, 18).Select(i => new Skillclass()).ToArray();
+            a.SkillP = Enumerable.Range(0, 18).Select(i => new Skillclass { animation = new AnimationClip { name = "skill" + i } }).ToArray();
             if (int.TryParse(c.gameObject.name.Replace("Player", ""), out int pro))
                 a.SetConfigurationSkills(YuanUnityPhoton.GetYuanUnityPhotonInstantiate().ytPlayerSkill, pro.ToString());
         },
@@ -117,6 +134,9 @@ public static class SceneData
         {
             ((Inventorymaker)c).itemXiuZheng = Enumerable.Repeat(1f, 11).ToArray();
             ((Inventorymaker)c).WeaponTypeStr = Enum.GetNames(typeof(SlotType)).Prepend("None").ToArray();
+            // and one name ending for each class and quality (3 x 5), and the 17 meshes of the showcase outfits.
+            ((Inventorymaker)c).backName = Enumerable.Repeat(string.Empty, 15).ToArray();
+            ((Inventorymaker)c).newLTModelMeshs = new Mesh[17];
         },
         // The crafting panel: its recipe row, and the make button that DoDaZao reads is the one its item view lights.
         [typeof(InventoryProduceControl)] = c =>
@@ -171,7 +191,9 @@ public static class SceneData
         [typeof(PickupGamepool)] = c => ((PickupGamepool)c).PickupP = Enumerable.Range(0, 5).Select(i => new PickupSS { pickprefab = Drop(i), cache = 1 }).ToArray(),
         // The soul pets a player can call (by the soul's kind, 1-9): one artless pet prefab stands for each.
         [typeof(SoulPet)] = c => ((SoulPet)c).Soulobject = Enumerable.Repeat(((GameObject)Resources.Load("SoulPet")).transform, 9).ToArray(),
-        [typeof(PassiveSkill)] = c => ((PassiveSkill)c).SkillP = Enumerable.Range(0, 8).Select(i => new Skillpassive()).ToArray(),
+        // A player prefab's eight passives: their text and values by rank are the prefab's own, no table holds them (placeholders here).
+        [typeof(PassiveSkill)] = c => ((PassiveSkill)c).SkillP = Enumerable.Range(0, 8)
+            .Select(i => new Skillpassive { explain = "Passive " + (i + 1) + ": #W", levelattribute = new[] { 5, 10, 15 } }).ToArray(),
         // The forge, punch and break down panels copy their item rows from prefabs.
         [typeof(EquepmentBuildControl)] = c => ((EquepmentBuildControl)c).ebItem = Row<EquepmentBuildItem>(),
         [typeof(EquepmentPunchControl)] = c => { ((EquepmentPunchControl)c).ebItem = Row<EquepmentPunchItem>(); ((EquepmentPunchControl)c).esItem = Row<EquepmentStoneItem>(); },

@@ -55,7 +55,7 @@ public class BattlefieldCityItem : MonoBehaviour{
 		if(dotamcl != null)
 			photonView.RPC("RPCSetHealthAsID",PhotonTargets.AllBuffered,dotamcl.Health);
 		else
-			photonView.RPC("RPCSetHealthAsID",PhotonTargets.AllBuffered,Status.Health);
+			photonView.RPC("RPCSetHealthAsID",PhotonTargets.AllBuffered,int.Parse(Status.Health)); // the [RPC] takes the health as a number
 	}
 	[RPC]
 	public void  RPCSetHealthAsID ( int hp )  {

@@ -127,6 +127,10 @@ public class InRoom : MonoBehaviour, IPhotonPeerListener
 			PlayerInfoInit info = other ? (PlayerInfoInit)other.GetComponent(typeof(PlayerInfoInit)) : null;
 			if (info) info.StartCoroutine_Auto(info.SetBasisValue((object[])a[1]));
 		}
+		// Another player asks to trade (name, ID, kind of request), or refused this player's ask (name);
+		// an accepted ask opens the trade as this side's own answer does.
+		else if (e.Code == (byte)Op.TransactionRequest && a.Length == 3) AllManage.UICLStatic.getPlayerParameters(new TransactionParameters { playerName = (string)a[0], playerID = (string)a[1], requstType = (string)a[2] });
+		else if (e.Code == (byte)Op.TransactionRequest && a.Length == 1) AllManage.UICLStatic.beijujue((string)a[0]);
 		else Handle((Op)e.Code, a);
 	}
 
@@ -237,14 +241,20 @@ public class InRoom : MonoBehaviour, IPhotonPeerListener
 		case Op.TempTeamAdd: ui.TempTeamNewPlayerAdd((string)a[0]); break;
 		case Op.RemoveTempTeam: ui.TempTeamHeadRemove(); break;
 		case Op.TempTeamPlayerRemove: ui.TempTeamPlayerRemove(); break;
+		// The team as it now is: its members, head and ID (none once this player is out of it).
+		case Op.GetMyTeams: ui.ShowTeam((YuanTable)a[0]); if ((string)a[1] != "") { ui.ShowTeamID((string)a[2]); ui.ShowTeamHeadID((string)a[1]); } break;
+		// The team's head came into a map: this member is asked to follow (map and difficulty, instance).
+		case Op.TeamHeadIn: ui.DuiYuanGoFB(a); break;
 		case Op.LegionPVPInfo: if (a[0] is string[]) ui.EnterOpen((string[])a[0]); else ui.WanChengPeiDui((string)a[0]); break;
-		case Op.JoinActivity: ui.StartCoroutine_Auto(ui.ReturnActivityJoinSuccess(a)); break;
+		case Op.JoinActivity: ui.SetActivityBossHPMax((int)a[2]); ui.StartCoroutine_Auto(ui.ReturnActivityJoinSuccess(a)); break;
 		case Op.ActivityHitBoss: ui.ReturnActivityBoosHP((int)a[0]); break;
 		case Op.BattlefieldInfo: ui.RetrunShowPVPInfo(a); break;
 		case Op.BattlefieldScore: ui.ReturnBattlefieldScoreInfo(a); break;
 		case Op.BattlefieldHitBoss: ui.ReturnPVPBossHP((int[])a[0]); break;
 		case Op.AddTili: ui.CharBarTextPower((int)a[0]); break;
 		case Op.HuntingMap: if (AllManage.mtwStatic) AllManage.mtwStatic.returnNowSaoDang(); break;
+		// The team's head takes the team on to the dungeon's next map.
+		case Op.IsTeamHead: ui.TeamHeadNextLoad(); break;
 		case Op.TowerFloorFinish: ui.retrunReturnAddExperienceF((int)a[0]); break;
 		case Op.SyncAct: AllResources.ar.ResponseSyncAct(a); break;
 		// A team chat message: shown beside its sender in the team list.

@@ -69,7 +69,12 @@ public class MonsterServerRequest
 		case Op.CanAddToInsMap: if (AllManage.UICLStatic) AllManage.UICLStatic.NowSelectChannel((bool)a[0]); break;
 		case Op.AcceptDuel:
 			if (AllManage.UICLStatic && (int)a[0] == 1) AllManage.UICLStatic.StartCoroutine_Auto(AllManage.UICLStatic.StartDuel((int)a[1]));
+			else if (AllManage.UICLStatic) AllManage.UICLStatic.RefuseDuel();
 			break;
+		// Another player asks a duel; its end comes with the other side's instance ID.
+		case Op.DuelInvite: if (AllManage.UICLStatic) AllManage.UICLStatic.DuelInvite(a); break;
+		case Op.DuelWin: if (AllManage.UICLStatic) AllManage.UICLStatic.StartCoroutine_Auto(AllManage.UICLStatic.DuelWin((int)a[0])); break;
+		case Op.DuelLose: if (AllManage.UICLStatic) AllManage.UICLStatic.StartCoroutine_Auto(AllManage.UICLStatic.DuelLose((int)a[0])); break;
 		}
 	}
 }

@@ -164,6 +164,7 @@ public class PlayerStatus : MonoBehaviour
         }
         SendMessage("SetRemote", SendMessageOptions.DontRequireReceiver);
         StartCoroutine(TBteam());
+        InvokeRepeating("AutoAITick", 1f, 1f);
         // The character joins the server's map once the main interface stands.
         while (!AllResources.ar || !AllManage.UICLStatic) yield return null;
         AllResources.ar.ClientAddToMap(transform.position);
@@ -494,6 +495,13 @@ public class PlayerStatus : MonoBehaviour
         return Mathf.Max(1f, getNowExp());
     }
 
+    /// <summary>A monster died near this character (MonsterStatus.SendExp): its experience value, then its level,
+    /// grade and the players it was made for. The double-experience card (DoubleCardValue) doubles it.</summary>
+    public virtual void AddExperienceF(int[] info)
+    {
+        if (isMine) ReturnAddExperienceF(info[0] * DoubleCardValue);
+    }
+
     /// <summary>Experience the server granted.</summary>
     public virtual void ReturnAddExperienceF(int exp)
     {
@@ -579,6 +587,12 @@ public class PlayerStatus : MonoBehaviour
         yield return null;
         ServingMoney = Math.Max(0, ServingMoney + n);
         SetBD("ServingMoney", ServingMoney);
+    }
+
+    /// <summary>Each second of auto-battle in trusteeship mode uses a second of the bought time.</summary>
+    private void AutoAITick()
+    {
+        if (PlayerAI.AutoAI && AllManage.pAIStatic && AllManage.pAIStatic.AutoAIType == CommonDefine.AutoTrusteeship) AddAutoAITime(1);
     }
 
     /// <summary>Auto-battle time left; n is taken off, so a purchase (PlayerAI.AddTuoGuanTime) passes a negative n.</summary>

@@ -2,7 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// The camera shake that skills, hits and buffs ask for by strength (1 to 3) at a point; the
+/// The main camera: it follows the player it is pointed at (SetTarget, or SetTargetfast to be there at
+/// once), and keeps the camera shake that skills, hits and buffs ask for by strength (1 to 3) at a point; the
 /// shake is drawn by the renderer, which this build does not have, so only its strength and length are kept.
 /// </summary>
 [Serializable]
@@ -12,6 +13,9 @@ public class newCamera : MonoBehaviour
     public static newCamera instance;
     public float shakeTime;
     public float shakeStrength;
+    [NonSerialized]
+    public Transform target;
+    private Vector3 offset = new Vector3(0, 8, -10);
 
     public virtual void Awake()
     {
@@ -23,5 +27,21 @@ public class newCamera : MonoBehaviour
         if (instance == null) return;
         instance.shakeStrength = ID * 0.05f;
         instance.shakeTime = 0.3f;
+    }
+
+    public virtual void SetTarget(Transform t)
+    {
+        target = t;
+    }
+
+    public virtual void SetTargetfast(Transform t)
+    {
+        target = t;
+        LateUpdate();
+    }
+
+    public virtual void LateUpdate()
+    {
+        if (target) transform.position = target.position + offset;
     }
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using ExitGames.Client.Photon;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -9,29 +8,6 @@ using yuan.YuanMemoryDB;
 
 public class ArenaTests
 {
-    /// <summary>A second player on the same server (Borin, of the same account): what it hears.</summary>
-    class Rival : IPhotonPeerListener
-    {
-        public PhotonPeer Peer;
-        public readonly List<object[]> Events = new List<object[]>();
-        public Rival()
-        {
-            Peer = new PhotonPeer(this, ConnectionProtocol.Udp);
-            Peer.Connect(Boot.Address, "DarkSword2");
-            Peer.Service();
-            Send(Op.SendID, "10002", "2", "Borin", false, "en", Boot.Server.Players.Rows[0]["deviceID"].YuanColumnText, 111, 0f, 0f, 0f);
-        }
-        public void Send(Op op, params object[] args)
-        {
-            Peer.OpCustom((byte)op, new Dictionary<byte, object> { { Key.Args, args } }, true);
-            Peer.Service();
-        }
-        public void DebugReturn(DebugLevel level, string message) { }
-        public void OnOperationResponse(OperationResponse r) { if (r.ReturnCode != 0) throw new System.Exception(r.DebugMessage); }
-        public void OnStatusChanged(StatusCode statusCode) { }
-        public void OnEvent(EventData e) { Events.Add((object[])e[Key.Args]); }
-    }
-
     static PVPControl Start()
     {
         FreshGame.Start();
@@ -58,7 +34,7 @@ public class ArenaTests
         Assert.Equal(PVPType.inTeam, pvp.duelType);
         Assert.Equal("10001", Waiting("PVP").Single()["PlayerID"].YuanColumnText);
 
-        var rival = new Rival();
+        var rival = new OtherPlayer();
         rival.Send(Op.PVPTeamCreate, null, 4);
         Frames(2);
         Assert.Equal(PVPType.isReady, pvp.duelType);
@@ -73,6 +49,106 @@ public class ArenaTests
         Assert.Equal(ArenaType.juedou, ArenaControl.areType);
         Assert.Equal("Red", UIControl.myTeam);
         Assert.Equal("Blue", ((string[])rival.Events.Last()[0])[1]);
+    }
+
+    [Fact]
+    public void ATwoOnTwoArenaReadsTheCorpsAndAWinRaisesAndSavesItsRating()
+    {
+        Start();
+        AllManage.UICLStatic.PaiDui2v2();
+        var rival = new OtherPlayer();
+        rival.Send(Op.PVPTeamCreate, "2", 2);
+        Frames(2);
+        AllManage.qrStatic.Yes();
+        rival.Send(Op.LegionPVPInfo, 1);
+        Assert.True(Boot.Until(() => Application.loadedLevelName == "Map321" && InRoom.isMessageQueueRunning, 600));
+        Assert.Equal(ArenaType.jingjichang, ArenaControl.areType);
+        // Ten seconds in, the arena reads Ayla's corps (1).
+        Assert.True(Boot.Until(() => ArenaControl.Corps.Rows.Count == 1, 1200));
+        // The win, as LookArena would end it (nothing calls LookArena): 1000 + 0.22 × 1000 + 14, three quarters in a 2v2.
+        int lists = int.Parse(InventoryControl.yt.Rows[0]["ListsPoint"].YuanColumnText);
+        AllManage.areCLStatic.WinTeamID = UIControl.myTeamInfo;
+        AllManage.areCLStatic.GameOver();
+        Frames(5);
+        Assert.Equal("1925", ArenaControl.Corps.Rows[0]["Point"].YuanColumnText);
+        Assert.Equal((lists + 925).ToString(), InventoryControl.yt.Rows[0]["ListsPoint"].YuanColumnText);
+        Assert.Equal("1", Boot.Server.Saved["Corps:1"].Rows[0]["VictoryNum"].YuanColumnText);
+        Assert.Equal("1925", Of("10001").Row["ArenaWin"].YuanColumnText);
+    }
+
+    static Server.Session Of(string id) => Boot.Server.Sessions.Values.Single(x => x.Row != null && x.Row["PlayerID"].YuanColumnText == id);
+
+    [Fact]
+    public void AFieldDuelAskedByAnotherPlayerIsShownOnlyInTheFieldAndFoughtToItsEnd()
+    {
+        Start();
+        var rival = new OtherPlayer();
+        rival.Send(Op.PlayerInMap, Of("10001").Map);
+        // In town the invite is not shown.
+        rival.Send(Op.DuelInvite, Of("10001").InstanceID, 120);
+        Frames(2);
+        Assert.NotEqual("info1130Borin", AllManage.qrStatic.labelDuelName.text);
+
+        Loading.Level = "Map711";
+        AllResources.ar.StartCoroutine(AllResources.ar.AllLoadLevel("Loading 1"));
+        Assert.True(Boot.Until(() => Application.loadedLevelName == "Map711" && PlayerStatus.MainCharacter, 3000));
+        Frames(100);
+        rival.Send(Op.PlayerInMap, Of("10001").Map);
+        // Borin's figure in Ayla's world, as the room puts it there.
+        var borin = new GameObject("Borin").AddComponent<PlayerStatus>();
+        borin.instanceID = Of("10002").InstanceID;
+        rival.Send(Op.DuelInvite, Of("10001").InstanceID, 120);
+        Frames(2);
+        Assert.Equal("info1130Borin", AllManage.qrStatic.labelDuelName.text);
+        AllManage.qrStatic.YesDuel();
+        Assert.True(Boot.Until(() => borin.gameObject.tag == "Enemy", 600));
+        rival.Peer.Service();
+        Assert.Equal(new object[] { 1, Of("10001").InstanceID }, rival.Events.Last());
+        // Borin falls: Ayla wins, Borin is a player again.
+        rival.Send(Op.SetCurHP, 0);
+        Frames(2);
+        Assert.Equal("Player", borin.gameObject.tag);
+        Assert.Equal(new object[] { Of("10001").InstanceID }, rival.Events.Last());
+    }
+
+    [Fact]
+    public void ATeamShowsItsMembersHandsOnItsHeadRemovesAndEndsAndFollowsItsHeadIn()
+    {
+        Start();
+        var ui = AllManage.UICLStatic;
+        PanelStatic.StaticBtnGameManager.selectTempListName = "231,1";
+        AllManage.mtwStatic.BtnTaskTempTeamAdd();
+        Frames(3);
+        var rival = new OtherPlayer();
+        rival.Send(Op.TempTeamAdd, "231,1");
+        Frames(2);
+        ui.StartCoroutine(ui.TeamTest());
+        Frames(3);
+        Assert.Equal(new[] { "10001", "10002" }, ui.teamyt1.Rows.Select(r => r["PlayerID"].YuanColumnText));
+        Assert.Equal("Borin", ui.UITeam[0].GetComponent<TeamItem>().LabelName.text);
+        Assert.Equal("10001", ui.MyTeamHeadID);
+
+        // The head's slot makes Borin head; then Ayla, a member, cannot remove him.
+        ui.StartCoroutine(ui.SelectTeamPlayerAsID("10002"));
+        Frames(1);
+        ui.TeamZhuanYi();
+        Frames(2);
+        Assert.Equal("10002", ui.MyTeamHeadID);
+        ui.TeamTiChu();
+        Frames(2);
+        Assert.Equal(2, Waiting("TempTeam").Count);
+        // Borin, the head, takes the team into the dungeon: Ayla is asked to follow, and goes.
+        rival.Send(Op.TeamHeadIn, "Map2311");
+        Frames(2);
+        Assert.Equal("DuiYuanGenYes", AllManage.qrStatic.returnFunctionY);
+        AllManage.qrStatic.Yes();
+        Assert.True(Boot.Until(() => Application.loadedLevelName == "Map231" && PlayerStatus.MainCharacter, 3000));
+        // Ayla leaves; Borin ends what is left.
+        ui.TeamTuiChu();
+        Frames(2);
+        Assert.Equal("10002", Waiting("TempTeam").Single()["PlayerID"].YuanColumnText);
+        rival.Send(Op.TeamDissolve);
+        Assert.Empty(Waiting("TempTeam"));
     }
 
     [Fact]
@@ -96,9 +172,15 @@ public class ArenaTests
 
         pvp.BattlefieldButton();
         Frames(3);
-        new Rival().Send(Op.LegionPVPAddQueue);
+        new OtherPlayer().Send(Op.LegionPVPAddQueue);
         Frames(2);
         Assert.Equal(PVPType.isReady, pvp.battlefieldType);
+        // No one is asked: both go into the battlefield, whose gates open a minute after its start.
+        Assert.True(Boot.Until(() => Application.loadedLevelName == "Map421" && InRoom.isMessageQueueRunning && PlayerStatus.MainCharacter, 3000));
+        Assert.Equal(ArenaType.zhanchang, ArenaControl.areType);
+        Frames(5);
+        Assert.Matches("^[1-6]?[0-9]info852$", AllManage.tsStatic.LabelText.text);
+        Assert.False(AllManage.UICLStatic.DoorWasOpen);
         AllManage.areCLStatic.AddKill(new int[0]);
         Frames(3);
         Assert.Equal("messages0461\nmessages0470", AllManage.areCLStatic.LabelBattlefieldPoint.text);

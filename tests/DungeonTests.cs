@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static FreshGame;
 
-/// <summary>Dungeons (issue 18): choosing and entering one, clearing it, its cards, leaving, sweeping.</summary>
+/// <summary>Dungeons (issue 18): choosing and entering one, clearing it, its cards, leaving, sweeping, its next map; the world boss; the crystals' waves.</summary>
 public class DungeonTests
 {
     static string Row(string col) => InventoryControl.yt.Rows[0][col].YuanColumnText;
@@ -73,6 +73,68 @@ public class DungeonTests
         Frames(300);
         Assert.Equal("4998", Row("Money"));
         Assert.All(d.donecardinvs, c => Assert.StartsWith("8840", c.itemID));
+    }
+
+    [Fact]
+    public void AHeroDungeonClearedLeadsItsHeadOnToTheNextMap()
+    {
+        FreshGame.Start();
+        var mtw = OpenPortal();
+        InventoryControl.yt.Rows[0]["Inventory1"].YuanColumnText = "8301,03;;;;;;;;;;;;;;;";
+        // The hero slot, as the panel sets it in a hero town: dungeon 231 on difficulty 5.
+        mtw.MapYouItems[2].SetRigthMap("231", 5);
+        mtw.MapYouItems[2].SelectOneRightMap();
+        mtw.GoMapRigthAsInt();
+        Assert.True(Boot.Until(() => Application.loadedLevelName == "Map231" && PlayerStatus.MainCharacter, 3000));
+        Frames(60);
+        var d = AllManage.dungclStatic;
+        d.StartCoroutine(d.wanchengFuBen());
+        Frames(400);
+        // 232 follows 231; the trigger at the end hands the player on (MapNext), and the server finds her alone: her own head.
+        Assert.Equal("232", d.useNextMap);
+        PlayerStatus.MainCharacter.SendMessage("MapNext");
+        Assert.True(Boot.Until(() => Application.loadedLevelName == "Map232" && PlayerStatus.MainCharacter, 3000));
+        Assert.Equal(5, DungeonControl.NowMapLevel);
+    }
+
+    [Fact]
+    public void TheWorldBossComesToWhoJoinsTheActivityAndItsHealthIsTheServers()
+    {
+        FreshGame.Start();
+        AllManage.AllMge.ActivitySet();
+        Assert.True(Boot.Until(() => Application.loadedLevelName == "Map911" && PlayerStatus.MainCharacter, 3000));
+        Frames(150);
+        // Standing at the boss's point, she wakes the boss, whose full health is the activity's (Activity 5: 100000).
+        var boss = Object.FindObjectOfType<BattlefieldCityItem>();
+        Assert.Equal("57100(Clone)", boss.name);
+        Assert.Equal("100000", boss.Status.Maxhealth);
+        Input.SetAxis("Vertical", 1);
+        Frames(22);
+        Input.SetAxis("Vertical", 0);
+        for (int i = 0; i < 3; i++) { alljoy.attackButton = true; Frames(25); }
+        // Each blow goes to the server; the health it answers, from the activity's 100000, is the boss's.
+        Assert.InRange(int.Parse(boss.Status.Health), 90000, 99999);
+    }
+
+    [Fact]
+    public void InTheIceBattlefieldTheCrystalsSendTheirWavesOnceTheDoorOpens()
+    {
+        FreshGame.Start();
+        Commands.Run("add PVPControl ShowLblState");
+        Frames(2);
+        // She opens a battlefield outside (the snowfield); Borin joins it: a match, and both go in.
+        AllManage.UICLStatic.CreateXueDi();
+        Frames(3);
+        new OtherPlayer().Send(GameServer.Op.LegionOneAdd, "MapOut");
+        Assert.True(Boot.Until(() => Application.loadedLevelName == "Map411" && PlayerStatus.MainCharacter, 3000));
+        // The door opens as she comes in; five seconds later her crystal calls its first wave at the point.
+        var crystal = Object.FindObjectsOfType<DOTMonsterControl>().First(c => c.myTeam == UIControl.myTeamInfo);
+        Frames(150);
+        int monsters = Object.FindObjectsOfType<MonsterStatus>().Length;
+        Assert.Equal(0, crystal.attacktime);
+        Frames(300);
+        Assert.Equal(1, crystal.attacktime);
+        Assert.True(Object.FindObjectsOfType<MonsterStatus>().Length > monsters);
     }
 
     [Fact]

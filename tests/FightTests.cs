@@ -8,6 +8,7 @@ public class FightTests
     static PlayerStatus Start(string map = null)
     {
         FreshGame.Start();
+        alljoy.ptime = 0; // a new run's clock starts at 0: a punch held by the last run's auto-battle is not this one's
         if (map != null)
         {
             // The way every door and dungeon goes: the level to reach, then the loading scene.
@@ -94,14 +95,18 @@ public class FightTests
         Assert.True(int.Parse(ps.Health) < before);
         buffs.ClearBuff();
         Assert.All(buffs.buff, b => Assert.Equal(0, b.buffID));
+        // A buff told to the map comes back from the server to its owner too (AllResources.ResponseSyncAct).
+        ServerRequest.syncAct(ps.instanceID, CommonDefine.ACT_ApplyBuff, "0;11;300;3");
+        Frames(2);
+        Assert.Equal(11, buffs.buff[0].buffID);
     }
 
     static MonsterStatus Monster() => (MonsterStatus)Object.FindObjectOfType(typeof(MonsterStatus));
 
     [Fact]
-    public void AFieldSpawnsItsMonsterThroughTheServerAndPunchesKillItThere()
+    public void AFieldSpawnsItsMonsterThroughTheServerAndPunchesKillItThereForExperience()
     {
-        Start("Map711");
+        var ps = Start("Map711");
         // The player stands in the spawn point's reach: it asked the server, whose answer made the monster.
         var m = Monster();
         Assert.NotNull(m);
@@ -110,10 +115,31 @@ public class FightTests
         Input.SetAxis("Vertical", 1);
         Frames(22);
         Input.SetAxis("Vertical", 0);
-        // Each blow goes to the server, whose answer sets the monster's health (a blow may be dodged).
-        for (int i = 0; i < 40 && !m.dead; i++) { Punch(); Frames(25); }
+        // Struck, it shoots back: its bullet finds the player.
+        Punch();
+        Frames(120);
+        Assert.True(int.Parse(ps.Health) < int.Parse(ps.Maxhealth));
+        // Each blow goes to the server, whose answer sets the monster's health (a blow may be dodged); potions keep the player up.
+        for (int i = 0; i < 40 && !m.dead; i++) { if (int.Parse(ps.Health) < 30) ps.UseXuePing(9); Punch(); Frames(25); }
         Assert.True(m.dead);
         Assert.Equal("0", m.Health);
+        // Its experience goes to the player beside it, into his row.
+        Assert.True(ps.getNowExp() > 0);
+        Assert.Equal(ps.Experience, InventoryControl.yt.Rows[0]["Exp"].YuanColumnText);
+    }
+
+    [Fact]
+    public void ASpikeTrapHurtsWhoStandsOnItOnceInTwoSeconds()
+    {
+        var ps = Start("Map711");
+        Commands.Run("add TrapItem BoxCollider");
+        Frames(3);
+        int hp = int.Parse(ps.Health);
+        Assert.True(hp < int.Parse(ps.Maxhealth));
+        Frames(50);
+        Assert.Equal(hp, int.Parse(ps.Health));
+        Frames(15);
+        Assert.True(int.Parse(ps.Health) < hp);
     }
 
     [Fact]
@@ -139,7 +165,7 @@ public class FightTests
     }
 
     [Fact]
-    public void BoughtAutoBattleTimeIsKeptAndTheStickEndsTheAutoBattle()
+    public void BoughtAutoBattleTimeRunsDownWhileItRunsAndTheStickEndsIt()
     {
         var ps = Start("Map711");
         var ai = (PlayerAI)Object.FindObjectOfType(typeof(PlayerAI));
@@ -157,9 +183,17 @@ public class FightTests
         ai.AutoTrusteeship();
         Frames(30);
         Assert.True(PlayerAI.AutoAI);
+        // A second of auto-battle uses a second of the bought time.
+        Frames(90);
+        int left = ps.AutoAITime;
+        Assert.InRange(left, 295, 297);
+        Assert.Equal(left.ToString(), InventoryControl.yt.Rows[0]["AutoAITime"].YuanColumnText);
         Input.SetAxis("Horizontal", 1);
         Frames(60);
         Input.SetAxis("Horizontal", 0);
         Assert.False(PlayerAI.AutoAI);
+        left = ps.AutoAITime;
+        Frames(90);
+        Assert.Equal(left, ps.AutoAITime);
     }
 }

@@ -148,6 +148,36 @@ public class SkillTests
         Assert.Equal("4990", Row("Money"));
     }
 
+    [Fact]
+    public void ALearnedKillPassiveGivesItsRanksAttackBonusForFiveSecondsAfterAKill()
+    {
+        Start();
+        DoneTask("23");
+        var bc = OpenBranches();
+        bc.select2();
+        bc.SaveBranch();
+        Frames(3);
+        var sc = OpenSkills();
+        sc.StartCoroutine(sc.UpDateOneSkill("22"));
+        Frames(6);
+        Assert.Equal("10", Row("Skill").Split(';')[21]);
+        // In the field the skill panel is made at load and gives the player its passive levels.
+        Loading.Level = "Map711";
+        AllResources.ar.StartCoroutine(AllResources.ar.AllLoadLevel("Loading 1"));
+        Assert.True(Boot.Until(() => Application.loadedLevelName == "Map711" && PlayerStatus.MainCharacter, 3000));
+        Frames(150);
+        var ps = PlayerStatus.MainCharacter.GetComponent<PlayerStatus>();
+        var m = Object.FindObjectOfType<MonsterStatus>();
+        Input.SetAxis("Vertical", 1);
+        Frames(22);
+        Input.SetAxis("Vertical", 0);
+        for (int i = 0; i < 40 && !m.dead; i++) { alljoy.attackButton = true; Frames(2); if (!m.dead) Frames(25); }
+        // Slot 6 (ID 17) of branch 2: rank 1's value (the prefab's 5), taken back after 5 s.
+        Assert.Equal(5, ps.buffint[0]);
+        Frames(160);
+        Assert.Equal(0, ps.buffint[0]);
+    }
+
     static ItemRide Mount(int i) => AllManage.InvclStatic.ObjRideArray[i].GetComponent<ItemRide>();
 
     /// <summary>The ride button: a five-second charge, then the player mounts.</summary>

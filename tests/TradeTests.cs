@@ -1,9 +1,11 @@
+using System.Collections.Generic;
 using System.Linq;
+using GameServer;
 using UnityEngine;
 using Xunit;
 using static FreshGame;
 
-/// <summary>Trading, training and team chat, driven as a player's clicks drive them.</summary>
+/// <summary>Trading, inspecting another player, training and team chat, driven as a player's clicks drive them.</summary>
 public class TradeTests
 {
     static string Row(string column) => InventoryControl.yt.Rows[0][column].YuanColumnText;
@@ -18,33 +20,60 @@ public class TradeTests
         Frames(30);
     }
 
-    /// <summary>A trade request from another character reaches getPlayerParameters (the asking side's code is not in src); the info button asks.</summary>
-    static void Asked(string playerID, string name)
+    /// <summary>Borin, the account's other character, on a second connection in the same map.</summary>
+    static OtherPlayer Borin()
     {
-        AllManage.UICLStatic.getPlayerParameters(new TransactionParameters { playerName = name, playerID = playerID, requstType = "Transaction" });
-        Send("UIControl", "isJiaoYi");
+        var borin = new OtherPlayer();
+        borin.Send(Op.PlayerInMap, "Map111");
+        return borin;
+    }
+
+    /// <summary>Borin asks to trade; the info button that his ask shows asks Ayla, who answers yes or no.</summary>
+    static void Answer(OtherPlayer borin, string button)
+    {
+        borin.Send(Op.TransactionRequest, "OK", "Transaction", "10001", "DarkSword2", "PlayerInfo");
         Frames(2);
+        Send("ButtonForwardInfo", "ClickReturn");
+        Send("QueRen", button);
+        Frames(30);
     }
 
     [Fact]
-    public void AcceptingOpensTheTradeWithTheAskerRefusingOrAnUnknownAskerOpensNothing()
+    public void AnAskAcceptedOpensTheTradeForBothAndRefusedTellsTheAsker()
     {
         Start();
         var trade = AllManage.UICLStatic.TransactionC;
-        Asked("10002", "Borin");
-        Send("UIControl", "NoJiaoYi");
-        Frames(30);
+        var borin = Borin();
+        Answer(borin, "No");
+        Assert.Equal(new object[] { "Ayla" }, borin.Heard());
         Assert.Equal("", trade.transactionID);
-        Asked("99999", "Nobody");
-        Send("UIControl", "YesJiaoYi");
-        Frames(30);
-        Assert.Equal("", trade.transactionID);
-        Assert.Equal(("5000", "5000"), (Row("Money"), Saved("Money")));
-        Asked("10002", "Borin");
-        Send("UIControl", "YesJiaoYi");
-        Frames(30);
+        Answer(borin, "Yes");
         Assert.Equal(("Borin", "10002"), (trade.lblPlayerName.text, trade.playerID));
-        Assert.NotEqual("", trade.transactionID);
+        Assert.Equal(new object[] { "Ayla", trade.transactionID }, borin.Heard());
+    }
+
+    [Fact]
+    public void ClickingAnotherPlayerShowsHisNameLevelAndTitleWithTheTitlesRank()
+    {
+        Start();
+        var borin = Borin();
+        // Borin's character as his client's network instantiation makes it here: his class's prefab, his instance ID.
+        int id = Boot.Server.Sessions.Values.Single(x => x.Row == Boot.Server.Players.Rows[1]).InstanceID;
+        string prefab = AllResources.ar.playerPrefabs[2].name;
+        AllResources.ar.PlayerprefabInit(new object[] { prefab, id });
+        var copy = (GameObject)Object.Instantiate(Resources.Load(prefab));
+        borin.Send(Op.AddToMap, 111, Vector3.zero);
+        Frames(10);
+        copy.SendMessage("OnClick");
+        Frames(10);
+        var panel = Object.FindObjectOfType<OtherPlayerControl>();
+        Assert.Equal(("Borin", "1", "Knight"), (panel.LabelName.text, panel.LabelLevel.text, panel.LabelTitle.text));
+        Assert.Equal(2, copy.GetComponent<PlayerInfoInit>().rankInt);
+        // A click on one's own character opens nothing.
+        Object.Destroy(panel.gameObject);
+        PlayerStatus.MainCharacter.SendMessage("OnClick");
+        Frames(10);
+        Assert.Null(Object.FindObjectOfType<OtherPlayerControl>());
     }
 
     [Fact]

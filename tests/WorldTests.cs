@@ -59,6 +59,47 @@ public class WorldTests
     }
 
     [Fact]
+    public void ShowcaseHeroesWearTheirOutfitsAndTheSkillDemoCastsOneAtATime()
+    {
+        // In play: the heroes (instance 0) are then no player's, so their unlearned skills play.
+        Start();
+        Commands.Run("add PlayerSelect1 PlayerCreatToSkill");
+        Frames(40);
+        var show = (PlayerSelect1)Object.FindObjectOfType(typeof(PlayerSelect1));
+        // Each class hero wears its fixed outfit: the helmet on its mount, the slot holding the item.
+        Assert.Same(show.Person[1].TransHelmet, show.Person[1].nowItemHelmet.transform.parent);
+        Assert.Equal("6160813822212005000000000", show.Person[3].playerInventory[10].inv.itemID);
+        var demo = (PlayerCreatToSkill)Object.FindObjectOfType(typeof(PlayerCreatToSkill));
+        demo.SendMessage("SoldierClickGeneral");
+        Assert.Equal(Time.time, demo.aSkillSoldier.SkillP[1].cdstime);
+        // A click while the demo is busy is dropped; IsBusyClick frees it at once.
+        demo.SendMessage("MasterClickSkill1");
+        Assert.Equal(-300f, demo.aSkillMaster.SkillP[12].cdstime);
+        demo.SendMessage("IsBusyClick");
+        demo.SendMessage("MasterClickSkill1");
+        Assert.Equal(Time.time, demo.aSkillMaster.SkillP[12].cdstime);
+    }
+
+    [Fact]
+    public void SecondPreviewClonesTheChosenClassAndDropsThePreviousClone()
+    {
+        Start(loginOnly: true);
+        Commands.Run("add PlayerSelect2");
+        var ps = (PlayerSelect2)Object.FindObjectOfType(typeof(PlayerSelect2));
+        var rows = YuanUnityPhoton.GetYuanUnityPhotonInstantiate().ytPlayers.Rows;
+        ps.SendMessage("SelectOnePlayer", rows.First(r => r["PlayerName"].YuanColumnText == "Borin"));
+        Frames(40);
+        var borin = ps.Player;
+        Assert.Equal("PObj2(Clone)", borin.name);
+        Assert.NotNull(ps.TPWeapon.nowItemWeapon1);
+        ps.SendMessage("SelectOnePlayer", rows.First(r => r["PlayerName"].YuanColumnText == "Ayla"));
+        Frames(40);
+        Assert.False(borin);
+        Assert.Equal("PObj1(Clone)", ps.Player.name);
+        Assert.Null(ps.TPWeapon.nowItemWeapon1);
+    }
+
+    [Fact]
     public void ReconnectJoinsTheMapsRoomOnThisMachinesServer()
     {
         Start();
@@ -136,6 +177,13 @@ public class WorldTests
         // (world - map camera) * 80 / mapsize, the camera at the origin.
         Assert.Equal(new Vector3(40 * 80 / MapCamera.mapsize, 20 * 80 / MapCamera.mapsize, map.selfdot.localPosition.z), map.selfdot.localPosition);
         Assert.Equal("40,20", map.LabelZhuobiao.text);
+        // The map panel's refresh (Minimapinfo.Callmap) places the same dot.
+        Commands.Run("add Minimapinfo");
+        Frames(2);
+        var info = (Minimapinfo)Object.FindObjectOfType(typeof(Minimapinfo));
+        info.SendMessage("Callmap");
+        Assert.Equal("当前位置坐标：40,20", info.LabelZhuobiao.text);
+        Assert.Equal(new Vector3(map.selfdot.localPosition.x, map.selfdot.localPosition.y, 0), info.selfdot.localPosition);
         // A task dot for each task NPC, at its place.
         var dots = map.GetComponentsInChildren<Transform>().Where(t => t.name.StartsWith("taskdot") && t.name.EndsWith("(Clone)")).Select(t => t.localPosition.x).OrderBy(x => x);
         var npcs = Object.FindObjectsOfType(typeof(npcAI)).Cast<npcAI>().Where(n => n.canFuhao).Select(n => n.transform.position.x * 80 / MapCamera.mapsize).OrderBy(x => x);
@@ -198,5 +246,28 @@ public class WorldTests
         Frames(3);
         Assert.True(pc.allPanel[0].ap[0].activeSelf);
         Assert.False(pc.allPanelobject[14].activeSelf);
+    }
+
+    [Fact]
+    public void GambleDrawsAPrizeIntoEachSlotAndGivesOneToTheBag()
+    {
+        Start();
+        Frames(10);
+        var pc = AllManage.UIALLPCStatic;
+        pc.StartCoroutine(pc.show28());
+        Frames(3);
+        var g = PanelGamble.panelGamble;
+        Assert.Same(pc.allPanelobject[40], g.gameObject);
+        Assert.True(g.gameObject.activeSelf);
+        // Nothing drawn yet: no prize.
+        string bag = InventoryControl.yt.Rows[0]["Inventory1"].YuanColumnText;
+        g.SendMessage("BtnEnter");
+        Assert.Equal(-1, g.selectIndex);
+        Assert.Equal(bag, InventoryControl.yt.Rows[0]["Inventory1"].YuanColumnText);
+        g.SendMessage("GetItems");
+        Assert.All(g.sprites, s => Assert.NotEqual(string.Empty, s.itemID));
+        g.SendMessage("BtnEnter");
+        Frames(2);
+        Assert.Contains(g.sprites[g.selectIndex].itemID, InventoryControl.yt.Rows[0]["Inventory1"].YuanColumnText);
     }
 }

@@ -26,8 +26,33 @@ namespace GameServer
 					s.Peer.SendEvent(Basis(o));
 				}
 				break;
-			case Op.SetCurHP: s.HP = I(a[0]); r.Args = new object[] { s.HP }; break;
-			case Op.AcceptDuel: r.Args = new object[] { I(a[0]), s.InstanceID }; break;
+			case Op.SetCurHP:
+				s.HP = I(a[0]);
+				r.Args = new object[] { s.HP };
+				// A duellist at no health loses the duel; each side learns the other's instance ID.
+				if (s.Dueling && s.HP <= 0)
+				{
+					s.Peer.SendEvent(Event(Op.DuelLose, s.Duel.InstanceID));
+					s.Duel.Peer.SendEvent(Event(Op.DuelWin, s.InstanceID));
+					s.Duel.Dueling = s.Dueling = false;
+				}
+				break;
+			// A duel asked of the player with instance ID a[0] in this map: it is shown the asker's profession, name, level and power (a[1]).
+			case Op.DuelInvite:
+				Session to = Sessions.Values.FirstOrDefault(x => x != s && x.Row != null && x.Map == s.Map && x.InstanceID == I(a[0]));
+				if (to == null) { r.Code = 5; r.Message = "no player " + a[0]; break; }
+				to.Duel = s;
+				s.Duel = to;
+				to.Peer.SendEvent(Event(Op.DuelInvite, I(s.Row["ProID"].YuanColumnText), s.Row["PlayerName"].YuanColumnText, I(s.Row["PlayerLevel"].YuanColumnText), I(a[1])));
+				break;
+			// The answer to a duel asked (1 yes, 2 no) goes to the asker with the answerer's instance ID; a yes starts it for the answerer too, with the asker's.
+			case Op.AcceptDuel:
+				Session asker = s.Duel;
+				if (asker == null || asker.Duel != s) { r.Code = 5; r.Message = "no duel asked"; break; }
+				asker.Dueling = s.Dueling = I(a[0]) == 1;
+				if (I(a[0]) == 1) r.Args = new object[] { 1, asker.InstanceID };
+				asker.Peer.SendEvent(Event(Op.AcceptDuel, I(a[0]), s.InstanceID));
+				break;
 			case Op.CanAddToInsMap: r.Args = new object[] { Sessions.Values.Any(x => x != s && x.InstanceID == I(a[0])) }; break;
 			case Op.TowerFloorFinish:
 				TowerExp(s, r, I(a[0]));
@@ -35,8 +60,8 @@ namespace GameServer
 			case Op.MonsterSpawnArea:
 				int id = nextID++;
 				monsterHP[id] = I(a[2]);
-				// The spawn point's answer: MonsterID, active, HP (or count), and its own info string back.
-				ToMap(s, op, I(a[0]), I(a[1]), new string[] { id.ToString(), "1", I(a[1]) >= 0 ? a[2].ToString() : "1", (string)a[3] });
+				// The spawn point's answer: MonsterID, active, HP (or count), its own info string back, and the wave called (OnCallMonster).
+				ToMap(s, op, I(a[0]), I(a[1]), new string[] { id.ToString(), "1", I(a[1]) >= 0 ? a[2].ToString() : "1", (string)a[3], a[1].ToString() });
 				break;
 			case Op.MonsterDecision: ToMap(s, op, a[0], a[1], a[2]); break;
 			case Op.MonsterDamaged:

@@ -165,11 +165,27 @@ namespace GameServer
 			case Op.ClientMoney: Pay(s, r, I((string)a[0]), I((string)a[1])); break;
 			case Op.AddTili: r.Args = new object[] { I(s.Row["Power"].YuanColumnText) }; break;
 			case Op.TransactionRequest:
-				// The answer to a trade asked by another character (a PlayerInfo row): OK opens the trade, answered
-				// with the asker's name and the trade's ID; NO only tells the asker, and changes nothing here.
-				YuanRow asker = Character((string)a[2]);
-				if (asker == null || asker == s.Row) { r.Code = 5; r.Message = "no player " + a[2]; break; }
-				if ((string)a[0] == "OK") r.Args = new object[] { asker["PlayerName"].YuanColumnText, (nextID++).ToString() };
+				// A trade between two characters in the game (PlayerInfo rows). Asked (OK) of another, it reaches that
+				// player as the asker's name, ID and kind of request. The answer to a waiting ask reaches the asker too:
+				// OK opens the trade for both (the other's name and the trade's ID); NO tells the asker who refused.
+				YuanRow trader = Character((string)a[2]);
+				Session traderSession = Sessions.Values.FirstOrDefault(x => x.Row == trader && x != s);
+				if (traderSession == null) { r.Code = 5; r.Message = "no player " + a[2] + " in the game"; break; }
+				string myName = s.Row["PlayerName"].YuanColumnText, myID = s.Row["PlayerID"].YuanColumnText;
+				List<YuanRow> asked;
+				if (Lists.TryGetValue("Transaction" + a[2], out asked) && asked.Remove(s.Row))
+				{
+					string tradeID = (nextID++).ToString();
+					if ((string)a[0] == "OK") r.Args = new object[] { trader["PlayerName"].YuanColumnText, tradeID };
+					traderSession.Peer.SendEvent(r.Args != null ? Event(op, myName, tradeID) : Event(op, myName));
+				}
+				else if ((string)a[0] == "OK")
+				{
+					if (!Lists.TryGetValue("Transaction" + myID, out asked)) Lists["Transaction" + myID] = asked = new List<YuanRow>();
+					asked.Add(trader);
+					traderSession.Peer.SendEvent(Event(op, myName, myID, a[1]));
+				}
+				else { r.Code = 5; r.Message = "no trade asked by " + a[2]; }
 				break;
 			case Op.SetHonor: Set(s, r, (string)a[0], (I(s.Row[(string)a[0]].YuanColumnText) + I(a[1])).ToString()); break;
 			case Op.PlayerInMap:
@@ -374,7 +390,8 @@ namespace GameServer
 			case Op.JoinActivity:
 				YuanRow act = Row("Activity", "id", (string)a[0]);
 				if (act == null) { r.Code = 5; r.Message = "no activity"; break; }
-				r.Args = new object[] { act["MapID"].YuanColumnText, nextID++ };
+				// Its map, the instance, and the boss's full health.
+				r.Args = new object[] { act["MapID"].YuanColumnText, nextID++, I(act["BossHP"].YuanColumnText) };
 				break;
 			case Op.ActivityHitBoss: r.Args = new object[] { HitBoss("activity", I(a[0])) }; break;
 			case Op.BattlefieldHitBoss:
@@ -392,11 +409,37 @@ namespace GameServer
 				break;
 			case Op.GetTable:
 				YuanTable t0;
-				r.Table = Saved.TryGetValue((string)a[1] + ":" + a[0], out t0) ? CopyOf(t0.TableName, t0.Key, t0.Rows) : new YuanTable((string)a[1], "id");
+				// What the client saved, else the table's row of that id (a Corps), else none.
+				r.Table = Saved.TryGetValue((string)a[1] + ":" + a[0], out t0) ? CopyOf(t0.TableName, t0.Key, t0.Rows)
+					: CopyOf((string)a[1], "id", Tables.TryGetValue((string)a[1], out t0) ? t0.SelectRowsEqual("id", (string)a[0]) : new YuanRow[0]);
 				break;
-			case Op.GetMyTeams: r.Table = new YuanTable((string)a[1], "PlayerID"); break;
-			case Op.TempTeamAdd: Join(s, "TempTeam", (string)a[0]); r.Args = new object[] { a[0] }; break;
-			case Op.LegionOneAdd: Join(s, "LegionOne", (string)a[0]); break;
+			// The player's team: the temp team made for its place, whose first member leads.
+			case Op.GetMyTeams: r.Table = CopyOf((string)a[1], "PlayerID", Team(s)); break;
+			case Op.TempTeamAdd: Join(s, "TempTeam", (string)a[0]); r.Args = new object[] { a[0] }; TellTeam((string)a[0], new Session[0]); break;
+			// The head makes a member head, removes one or ends the team; anyone may remove himself. The members are told.
+			case Op.TeamPlayerUp:
+			case Op.TeamRemove:
+			case Op.TeamDissolve:
+				List<YuanRow> team = Team(s);
+				string who = op == Op.TeamDissolve ? s.Row["PlayerID"].YuanColumnText : (string)a[0];
+				YuanRow member = team.FirstOrDefault(x => x["PlayerID"].YuanColumnText == who);
+				if (member == null || (team[0]["PlayerID"].YuanColumnText != s.Row["PlayerID"].YuanColumnText && who != s.Row["PlayerID"].YuanColumnText)) { r.Code = 5; r.Message = "not the team's head"; break; }
+				List<YuanRow> gone = op == Op.TeamDissolve ? team : op == Op.TeamRemove ? new List<YuanRow> { member } : new List<YuanRow>();
+				if (op == Op.TeamPlayerUp) { List("TempTeam").Remove(member); List("TempTeam").Insert(List("TempTeam").IndexOf(team[0]), member); }
+				foreach (YuanRow g in gone) List("TempTeam").Remove(g);
+				TellTeam(member["Place"].YuanColumnText, Sessions.Values.Where(x => x.Row != null && gone.Any(g => g["PlayerID"].YuanColumnText == x.Row["PlayerID"].YuanColumnText)));
+				break;
+			// The head came into a map: the other members are asked to follow, to its level and difficulty and its instance.
+			case Op.TeamHeadIn:
+				team = Team(s);
+				if (team.Count == 0 || team[0]["PlayerID"].YuanColumnText != s.Row["PlayerID"].YuanColumnText) break;
+				foreach (Session o in Sessions.Values.Where(x => x != s && x.Row != null && team.Any(m => m["PlayerID"].YuanColumnText == x.Row["PlayerID"].YuanColumnText)))
+					o.Peer.SendEvent(Event(Op.TeamHeadIn, (string)a[0], s.InstanceID));
+				break;
+			// Alone or the maker of her temp team (its first member): she leads, and is answered; a member is not.
+			case Op.IsTeamHead: if (Team(s).Select(x => x["PlayerID"].YuanColumnText).DefaultIfEmpty(s.Row["PlayerID"].YuanColumnText).First() == s.Row["PlayerID"].YuanColumnText) r.Args = new object[0]; break;
+			// A battlefield of its own place (UIControl.CreateChengQu "MapCity", CreateXueDi "MapOut"): two there are a match.
+			case Op.LegionOneAdd: Join(s, "LegionOne", (string)a[0]); Match(s, "LegionOne", (string)a[0], "8"); break;
 			case Op.LegionPVPAddQueue: Join(s, "LegionOne", "Random"); r.Args = new object[0]; Match(s, "LegionOne", "Random", "8"); break;
 			// The arena and duel queues, by kind: "1" the duel (sent without a corps), else the team size.
 			case Op.PVPTeamCreate:
@@ -442,6 +485,26 @@ namespace GameServer
 			return l;
 		}
 
+		/// <summary>The rows of the temp team the player is in (its place's), the head first; none when in none.</summary>
+		List<YuanRow> Team(Session s)
+		{
+			YuanRow mine = List("TempTeam").FirstOrDefault(x => x["PlayerID"].YuanColumnText == s.Row["PlayerID"].YuanColumnText);
+			return mine == null ? new List<YuanRow>() : List("TempTeam").Where(x => x["Place"].YuanColumnText == mine["Place"].YuanColumnText).ToList();
+		}
+
+		/// <summary>Each member of the place's team gets the team (its rows, head and ID); those gone get an empty one and leave it.</summary>
+		void TellTeam(string place, IEnumerable<Session> gone)
+		{
+			List<YuanRow> team = List("TempTeam").Where(x => x["Place"].YuanColumnText == place).ToList();
+			foreach (Session o in Sessions.Values.Where(x => x.Row != null && team.Any(m => m["PlayerID"].YuanColumnText == x.Row["PlayerID"].YuanColumnText)))
+				o.Peer.SendEvent(Event(Op.GetMyTeams, CopyOf("PlayerTeam", "PlayerID", team), team[0]["PlayerID"].YuanColumnText, team[0]["id"].YuanColumnText));
+			foreach (Session o in gone)
+			{
+				o.Peer.SendEvent(Event(Op.GetMyTeams, new YuanTable("PlayerTeam", "PlayerID"), "", ""));
+				o.Peer.SendEvent(Event(Op.TempTeamPlayerRemove));
+			}
+		}
+
 		void Leave(Session s, string list) { List(list).RemoveAll(x => x["PlayerID"].YuanColumnText == s.Row["PlayerID"].YuanColumnText); }
 
 		void Join(Session s, string list, string place)
@@ -468,16 +531,20 @@ namespace GameServer
 				Leave(o, list);
 				o.Ready = false;
 				o.Code = code;
+				o.Place = place;
 				matches[o] = pair;
 				o.Peer.SendEvent(Event(Op.LegionPVPInfo, code));
 			}
+			// A battlefield ("8") asks no one to confirm (UIControl.WanChengPeiDui): its players go in at once.
+			if (code == "8") Go(pair);
 		}
 
 		/// <summary>Into the arena: a Battlefield row of the match's kind; each side a team of one, the first's team head.</summary>
 		void Go(Session[] pair)
 		{
 			string code = pair[0].Code, id = (nextID++).ToString();
-			YuanRow field = Tables["Battlefield"].Rows.First(x => x["Kinds"].YuanColumnText.Split(';').Contains(code));
+			// The kind's field, that of the place waited for when it has one.
+			YuanRow field = Tables["Battlefield"].Rows.OrderBy(x => x["Place"].YuanColumnText != pair[0].Place).First(x => x["Kinds"].YuanColumnText.Split(';').Contains(code));
 			for (int k = 0; k < 2; k++)
 			{
 				matches.Remove(pair[k]);

@@ -25,6 +25,8 @@ namespace GameServer
 		Boss2Die,
 		// The store's list of items, by store type (InventoryControl.QieHuanStore).
 		GetStoreList,
+		// The field duel: asked of a player in the map (by instance ID), then its end, told to each side.
+		DuelInvite, DuelWin, DuelLose,
 	}
 
 	/// <summary>Parameter keys of requests, answers and events.</summary>

@@ -26,10 +26,13 @@ namespace GameServer
 			public string Team = "Red";
 			public int Kills, Deaths;
 			// A PvP match: its kind's code and whether this player said go.
-			public string Code;
+			public string Code, Place;
 			public bool Ready;
 			// Where the character last said it stood (requestMove).
 			public UnityEngine.Vector3 Position;
+			// The other side of a duel asked or fought, and whether it was accepted.
+			public Session Duel;
+			public bool Dueling;
 		}
 
 		public readonly Dictionary<string, YuanTable> Tables = new Dictionary<string, YuanTable>();

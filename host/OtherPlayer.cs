@@ -1,0 +1,39 @@
+// Borin, the account's other character, on a second connection to this machine's server: the other
+// side of a trade, a duel, an arena match or a team, asking as another player's client would
+// (the start's `other` command; the tests' second player).
+using System.Collections.Generic;
+using System.Linq;
+using ExitGames.Client.Photon;
+using GameServer;
+
+public class OtherPlayer : IPhotonPeerListener
+{
+    public readonly PhotonPeer Peer;
+    /// <summary>What the server told him, in order.</summary>
+    public readonly List<object[]> Events = new List<object[]>();
+    /// <summary>The server's refusal of his last request, if it refused.</summary>
+    public string Refused;
+
+    public OtherPlayer()
+    {
+        Peer = new PhotonPeer(this, ConnectionProtocol.Udp);
+        Peer.Connect(Boot.Address, "DarkSword2");
+        Peer.Service();
+        Send(Op.SendID, "10002", "2", "Borin", false, "en", Boot.Server.Players.Rows[0]["deviceID"].YuanColumnText, 111, 0f, 0f, 0f);
+    }
+
+    public void Send(Op op, params object[] args)
+    {
+        Refused = null;
+        Peer.OpCustom((byte)op, new Dictionary<byte, object> { { Key.Args, args } }, true);
+        Peer.Service();
+    }
+
+    /// <summary>The last thing the server told him.</summary>
+    public object[] Heard() { Peer.Service(); return Events.Last(); }
+
+    public void DebugReturn(DebugLevel level, string message) { }
+    public void OnOperationResponse(OperationResponse r) { if (r.ReturnCode != 0) Refused = r.DebugMessage; }
+    public void OnStatusChanged(StatusCode statusCode) { }
+    public void OnEvent(EventData e) { Events.Add((object[])e[Key.Args]); }
+}
