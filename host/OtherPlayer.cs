@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ExitGames.Client.Photon;
 using GameServer;
+using UnityEngine;
 
 public class OtherPlayer : IPhotonPeerListener
 {
@@ -27,6 +28,17 @@ public class OtherPlayer : IPhotonPeerListener
         Refused = null;
         Peer.OpCustom((byte)op, new Dictionary<byte, object> { { Key.Args, args } }, true);
         Peer.Service();
+    }
+
+    /// <summary>He comes into a map: the server is told, and his figure stands in this player's world, as his
+    /// client's network instantiation of his class's prefab (playerPrefabs[ProID]) puts it there.</summary>
+    public GameObject Enter(string map)
+    {
+        Send(Op.PlayerInMap, map);
+        var row = Boot.Server.Players.Rows[1];
+        string prefab = AllResources.ar.playerPrefabs[int.Parse(row["ProID"].YuanColumnText)].name;
+        AllResources.ar.PlayerprefabInit(new object[] { prefab, Boot.Server.Sessions.Values.Single(x => x.Row == row).InstanceID });
+        return (GameObject)Object.Instantiate(Resources.Load(prefab));
     }
 
     /// <summary>The last thing the server told him.</summary>

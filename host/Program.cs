@@ -74,11 +74,11 @@ public static class Commands
                 if (rest == "down") ExitGames.Client.Photon.LocalPhotonServers.Unregister(Boot.Address);
                 else ExitGames.Client.Photon.LocalPhotonServers.Register(Boot.Address, Boot.Server);
                 return "server " + rest;
-            case "other": // `other Op arg...`: the other player asks the server; what he hears since is printed
+            case "other": // `other Op arg...`: the other player asks the server (PlayerInMap: he comes in, his figure too); what he hears since is printed
                 var o = rest.Split(' ');
                 other ??= new OtherPlayer();
                 int heard = other.Events.Count;
-                other.Send(Enum.Parse<GameServer.Op>(o[0]), o.Skip(1).Select(Value).ToArray());
+                if (o[0] == "PlayerInMap") other.Enter(o[1]); else other.Send(Enum.Parse<GameServer.Op>(o[0]), o.Skip(1).Select(Value).ToArray());
                 UnityEngine.Player.Frame();
                 other.Peer.Service();
                 return (other.Refused ?? "sent " + o[0]) + string.Concat(other.Events.Skip(heard).Select(e => "\nheard: " + string.Join(", ", e)));

@@ -68,6 +68,8 @@ public static class Scene
         // The end-of-dungeon reward panel (UIAllPanelControl.show30): its five cards.
         ["Anchor - Reward"] = new[] { typeof(CardControl) },
         ["Anchor - OfflinePlayer"] = new[] { typeof(PanelOfflinePlayer) },
+        // The trapped tower's result panel (UIControl.ShowTowerPanel → show47).
+        ["Anchor - BrushMagic"] = new[] { typeof(TrapTower) },
     };
 
     /// <summary>The persistent root's pools, each on its own child object: a pool's children are only what it spawned.</summary>

@@ -255,7 +255,8 @@ public class InRoom : MonoBehaviour, IPhotonPeerListener
 		case Op.HuntingMap: if (AllManage.mtwStatic) AllManage.mtwStatic.returnNowSaoDang(); break;
 		// The team's head takes the team on to the dungeon's next map.
 		case Op.IsTeamHead: ui.TeamHeadNextLoad(); break;
-		case Op.TowerFloorFinish: ui.retrunReturnAddExperienceF((int)a[0]); break;
+		// A tower floor cleared: its experience, then the next floor's monsters where there is one.
+		case Op.TowerFloorFinish: ui.retrunReturnAddExperienceF((int)a[0]); if (a.Length > 1) ui.StartCoroutine_Auto(ui.TrappedtowerCallMonsterAsNum((int)a[1])); break;
 		case Op.SyncAct: AllResources.ar.ResponseSyncAct(a); break;
 		// A team chat message: shown beside its sender in the team list.
 		case Op.SendMessage: ui.SelectPlayerSendMessage((string)a[0], (string)a[1]); break;

@@ -93,22 +93,20 @@ public class ArenaTests
         AllResources.ar.StartCoroutine(AllResources.ar.AllLoadLevel("Loading 1"));
         Assert.True(Boot.Until(() => Application.loadedLevelName == "Map711" && PlayerStatus.MainCharacter, 3000));
         Frames(100);
-        rival.Send(Op.PlayerInMap, Of("10001").Map);
-        // Borin's figure in Ayla's world, as the room puts it there.
-        var borin = new GameObject("Borin").AddComponent<PlayerStatus>();
-        borin.instanceID = Of("10002").InstanceID;
+        var borin = rival.Enter(Of("10001").Map);
         rival.Send(Op.DuelInvite, Of("10001").InstanceID, 120);
         Frames(2);
         Assert.Equal("info1130Borin", AllManage.qrStatic.labelDuelName.text);
         AllManage.qrStatic.YesDuel();
         Assert.True(Boot.Until(() => borin.gameObject.tag == "Enemy", 600));
         rival.Peer.Service();
-        Assert.Equal(new object[] { 1, Of("10001").InstanceID }, rival.Events.Last());
+        // (His figure here asks him for his animation too: the answers are among what he hears.)
+        Assert.Contains(rival.Events, e => e.SequenceEqual(new object[] { 1, Of("10001").InstanceID }));
         // Borin falls: Ayla wins, Borin is a player again.
         rival.Send(Op.SetCurHP, 0);
         Frames(2);
         Assert.Equal("Player", borin.gameObject.tag);
-        Assert.Equal(new object[] { Of("10001").InstanceID }, rival.Events.Last());
+        Assert.Contains(rival.Events, e => e.SequenceEqual(new object[] { Of("10001").InstanceID }));
     }
 
     [Fact]

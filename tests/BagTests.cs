@@ -234,7 +234,8 @@ public class BagTests
         var away = DateTime.Parse(Row("LogonTime")) - DateTime.Parse(Row("HangUpTime"));
         Assert.Equal(Mathf.Clamp((int)away.TotalSeconds, 60, 86400), ic.hongU.hangUpSeconds);
 
-        // Ten minutes online give a potion.
+        // Ten minutes online give a potion (up to the VIP level's cap, once the row's VIP values are read).
+        Boot.Until(() => ic.maxXuePingNum > 0, 600);
         int potions = ic.VipYaoPing;
         InventoryControl.timeShangXian = InRoom.GetInRoomInstantiate().serverTime.AddMinutes(-11).ToString();
         Boot.Until(() => ic.VipYaoPing > potions, 300);

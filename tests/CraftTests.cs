@@ -50,7 +50,8 @@ public class CraftTests
         Click("EquepmentItemInfo", "EquepInfo", "ZhuangBeiItem");
         Assert.Equal(Recipe + ";", Col("Formula"));
         Assert.DoesNotContain(Recipe, Bag);
-        Frames(90); // the bag's periodic save hands the learned recipe's removal to the server
+        // The bag's periodic save hands the learned recipe's removal to the server.
+        Assert.True(Boot.Until(() => !Boot.Server.Players.Rows[0]["Inventory1"].YuanColumnText.Contains(Recipe), 600));
         var craft = OpenCrafting();
         Assert.True(craft.canProduce);
         craft.SendMessage("DoDaZao");

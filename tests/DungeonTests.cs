@@ -138,6 +138,39 @@ public class DungeonTests
     }
 
     [Fact]
+    public void ATrappedTowerFloorClearedPaysItsExperienceAndCallsTheNextFloorAndLeavingLosesIt()
+    {
+        FreshGame.Start();
+        // As the tower's entry answer (TrappedtowerLoadLevel) leaves it: floor 1, Map721, back to town after; the tower's panel is for level 15 on.
+        InventoryControl.yt.Rows[0]["PlayerLevel"].YuanColumnText = "15";
+        UIControl.towerNum = 1;
+        DungeonControl.ReLevel = "Map111";
+        Loading.Level = "Map721";
+        AllResources.ar.StartCoroutine(AllResources.ar.AllLoadLevel("Loading 1"));
+        Assert.True(Boot.Until(() => Application.loadedLevelName == "Map721" && PlayerStatus.MainCharacter, 3000));
+        Frames(300);
+        var m = Object.FindObjectOfType<MonsterStatus>();
+        Input.SetAxis("Vertical", 1);
+        Frames(22);
+        Input.SetAxis("Vertical", 0);
+        for (int i = 0; i < 80 && !m.dead; i++) { AllManage.psStatic.UseXuePing(9); alljoy.attackButton = true; Frames(25); }
+        Assert.True(m.dead);
+        Frames(5);
+        int exp = int.Parse(Row("Exp"));
+        // The floor is cleared: the win panel, the server pays floor 1's 100 experience and names floor 2, whose monster comes.
+        Frames(200);
+        Assert.True(TrapTower.instance.objWin.activeSelf);
+        Assert.Equal(exp + 100, int.Parse(Row("Exp")));
+        Assert.Equal(2, UIControl.towerNum);
+        Assert.Contains(Object.FindObjectsOfType<MonsterStatus>(), x => !x.dead && x.Health == x.Maxhealth);
+        // Leaving asks first; yes loses the floor (the lose panel) and goes back to town.
+        AllManage.UICLStatic.StartCoroutine(AllManage.UICLStatic.returnLevel());
+        AllManage.qrStatic.Yes();
+        Assert.True(TrapTower.instance.objLose.activeSelf);
+        Assert.True(Boot.Until(() => Application.loadedLevelName == "Map111" && PlayerStatus.MainCharacter, 3000));
+    }
+
+    [Fact]
     public void TheDefendedBallTakesItsHealthFromTheServerAndFallsAtZero()
     {
         FreshGame.Start();

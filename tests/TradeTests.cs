@@ -20,14 +20,6 @@ public class TradeTests
         Frames(30);
     }
 
-    /// <summary>Borin, the account's other character, on a second connection in the same map.</summary>
-    static OtherPlayer Borin()
-    {
-        var borin = new OtherPlayer();
-        borin.Send(Op.PlayerInMap, "Map111");
-        return borin;
-    }
-
     /// <summary>Borin asks to trade; the info button that his ask shows asks Ayla, who answers yes or no.</summary>
     static void Answer(OtherPlayer borin, string button)
     {
@@ -43,7 +35,8 @@ public class TradeTests
     {
         Start();
         var trade = AllManage.UICLStatic.TransactionC;
-        var borin = Borin();
+        var borin = new OtherPlayer();
+        borin.Send(Op.PlayerInMap, "Map111");
         Answer(borin, "No");
         Assert.Equal(new object[] { "Ayla" }, borin.Heard());
         Assert.Equal("", trade.transactionID);
@@ -56,12 +49,8 @@ public class TradeTests
     public void ClickingAnotherPlayerShowsHisNameLevelAndTitleWithTheTitlesRank()
     {
         Start();
-        var borin = Borin();
-        // Borin's character as his client's network instantiation makes it here: his class's prefab, his instance ID.
-        int id = Boot.Server.Sessions.Values.Single(x => x.Row == Boot.Server.Players.Rows[1]).InstanceID;
-        string prefab = AllResources.ar.playerPrefabs[2].name;
-        AllResources.ar.PlayerprefabInit(new object[] { prefab, id });
-        var copy = (GameObject)Object.Instantiate(Resources.Load(prefab));
+        var borin = new OtherPlayer();
+        var copy = borin.Enter("Map111");
         borin.Send(Op.AddToMap, 111, Vector3.zero);
         Frames(10);
         copy.SendMessage("OnClick");

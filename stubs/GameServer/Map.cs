@@ -126,12 +126,12 @@ namespace GameServer
 			return new ExitGames.Client.Photon.EventData { Code = (byte)Op.AddToMap, Parameters = new System.Collections.Generic.Dictionary<byte, object> { { Key.Args, new object[] { o.InstanceID, v } } } };
 		}
 
-		/// <summary>A tower floor's experience, from the Bosstower row of that floor.</summary>
+		/// <summary>A tower floor's experience, from the Bosstower row of that floor, and the next floor where the table has one.</summary>
 		void TowerExp(Session s, Reply r, int floor)
 		{
 			var row = Row("Bosstower", "id", floor.ToString());
 			if (row == null) { r.Code = 5; r.Message = "no floor " + floor; return; }
-			r.Args = new object[] { I(row["exp"].YuanColumnText) };
+			r.Args = Row("Bosstower", "id", (floor + 1).ToString()) == null ? new object[] { I(row["exp"].YuanColumnText) } : new object[] { I(row["exp"].YuanColumnText), floor + 1 };
 		}
 	}
 }
