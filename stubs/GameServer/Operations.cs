@@ -172,8 +172,7 @@ namespace GameServer
 				Session traderSession = Sessions.Values.FirstOrDefault(x => x.Row == trader && x != s);
 				if (traderSession == null) { r.Code = 5; r.Message = "no player " + a[2] + " in the game"; break; }
 				string myName = s.Row["PlayerName"].YuanColumnText, myID = s.Row["PlayerID"].YuanColumnText;
-				List<YuanRow> asked;
-				if (Lists.TryGetValue("Transaction" + a[2], out asked) && asked.Remove(s.Row))
+				if (List("Transaction" + a[2]).Remove(s.Row))
 				{
 					string tradeID = (nextID++).ToString();
 					if ((string)a[0] == "OK") r.Args = new object[] { trader["PlayerName"].YuanColumnText, tradeID };
@@ -181,8 +180,7 @@ namespace GameServer
 				}
 				else if ((string)a[0] == "OK")
 				{
-					if (!Lists.TryGetValue("Transaction" + myID, out asked)) Lists["Transaction" + myID] = asked = new List<YuanRow>();
-					asked.Add(trader);
+					List("Transaction" + myID).Add(trader);
 					traderSession.Peer.SendEvent(Event(op, myName, myID, a[1]));
 				}
 				else { r.Code = 5; r.Message = "no trade asked by " + a[2]; }
@@ -427,13 +425,13 @@ namespace GameServer
 				List<YuanRow> gone = op == Op.TeamDissolve ? team : op == Op.TeamRemove ? new List<YuanRow> { member } : new List<YuanRow>();
 				if (op == Op.TeamPlayerUp) { List("TempTeam").Remove(member); List("TempTeam").Insert(List("TempTeam").IndexOf(team[0]), member); }
 				foreach (YuanRow g in gone) List("TempTeam").Remove(g);
-				TellTeam(member["Place"].YuanColumnText, Sessions.Values.Where(x => x.Row != null && gone.Any(g => g["PlayerID"].YuanColumnText == x.Row["PlayerID"].YuanColumnText)));
+				TellTeam(member["Place"].YuanColumnText, SessionsOf(gone));
 				break;
 			// The head came into a map: the other members are asked to follow, to its level and difficulty and its instance.
 			case Op.TeamHeadIn:
 				team = Team(s);
 				if (team.Count == 0 || team[0]["PlayerID"].YuanColumnText != s.Row["PlayerID"].YuanColumnText) break;
-				foreach (Session o in Sessions.Values.Where(x => x != s && x.Row != null && team.Any(m => m["PlayerID"].YuanColumnText == x.Row["PlayerID"].YuanColumnText)))
+				foreach (Session o in SessionsOf(team).Where(x => x != s))
 					o.Peer.SendEvent(Event(Op.TeamHeadIn, (string)a[0], s.InstanceID));
 				break;
 			// Alone or the maker of her temp team (its first member): she leads, and is answered; a member is not.
@@ -492,11 +490,15 @@ namespace GameServer
 			return mine == null ? new List<YuanRow>() : List("TempTeam").Where(x => x["Place"].YuanColumnText == mine["Place"].YuanColumnText).ToList();
 		}
 
+		/// <summary>The sessions of the players these rows name (by PlayerID).</summary>
+		IEnumerable<Session> SessionsOf(IEnumerable<YuanRow> rows) =>
+			Sessions.Values.Where(x => x.Row != null && rows.Any(m => m["PlayerID"].YuanColumnText == x.Row["PlayerID"].YuanColumnText));
+
 		/// <summary>Each member of the place's team gets the team (its rows, head and ID); those gone get an empty one and leave it.</summary>
 		void TellTeam(string place, IEnumerable<Session> gone)
 		{
 			List<YuanRow> team = List("TempTeam").Where(x => x["Place"].YuanColumnText == place).ToList();
-			foreach (Session o in Sessions.Values.Where(x => x.Row != null && team.Any(m => m["PlayerID"].YuanColumnText == x.Row["PlayerID"].YuanColumnText)))
+			foreach (Session o in SessionsOf(team))
 				o.Peer.SendEvent(Event(Op.GetMyTeams, CopyOf("PlayerTeam", "PlayerID", team), team[0]["PlayerID"].YuanColumnText, team[0]["id"].YuanColumnText));
 			foreach (Session o in gone)
 			{
