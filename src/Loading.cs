@@ -304,7 +304,7 @@ public class Loading : MonoBehaviour
             if (!this.isYaoQing)
                 Loading.LoadingStr = RuntimeServices.op_Addition(Loading.LoadingStr, ";0");
             PlayerInfo.mapName = Loading.LoadingStr.ToString();
-            // The room a reconnect (ReLian) rejoins: the offline load stops below before handing it on.
+            // The room a reconnect (ReLian) rejoins.
             ReLian.LoadingStr = Loading.LoadingStr;
             Loading.DaTingLoadingStr = Loading.LoadingStr.ToString();
         }

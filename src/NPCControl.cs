@@ -24,12 +24,6 @@ public class NPCControl : MonoBehaviour
         AllManage.npcclStatic = this;
     }
 
-    // The NPCs of the scene take their names and talk from the NPCInfo table.
-    public virtual void Start()
-    {
-        SetNPCName(YuanUnityPhoton.GetYuanUnityPhotonInstantiate().ytNPCInfo);
-    }
-
     /// <summary>
     /// Matches every row against every NPC, so an NPC whose id appears in several rows ends up with
     /// the last row's name and texts; NPCs with no row keep their current values.

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public partial class UIControl : Song
 {
-	/// <summary>The unlock rules that lookCanShowRealButtonAsID(Active) tests (slots 0-5).</summary>
+	/// <summary>The unlock rules that lookCanShowRealButtonAsID tests (slots 0-5).</summary>
 	public ButtonsActive[] buttonsActives;
 
 	/// <summary>The real-build buttons, one per level bracket of GetRealButtonsID.</summary>

@@ -22,6 +22,8 @@ public partial class UIControl : Song {
 						// destroyed.
 						InRoom.isMessageQueueRunning = false;
 						PhotonNetwork.LeaveRoom();
+						// The coroutine runs on enx instead of this enumerator's owner, so the
+						// load keeps going even if the UI object is torn down with the room.
 						enx.StartCoroutine_Auto(AllResources.ar.AllLoadLevel("Loading 1"));
 						YieldDefault(1);
 						return false;

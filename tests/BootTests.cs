@@ -19,8 +19,7 @@ public static class FreshGame
     public static void Start(bool loginOnly = false)
     {
         UnityEngine.Player.Reset();
-        // The player's table is made once a run (a static of the game): a save that an earlier run left
-        // waiting, with its server gone, would hold back every save of this one.
+        // A new run starts with a new player table, as a new process does (the game makes it once).
         InventoryControl.yt = new yuan.YuanMemoryDB.YuanTable("PlayerInfo", "PlayerID");
         InstantiateAllResources.InstantiateBool = false;
         PlayerPrefs.FilePath = System.IO.Path.GetTempFileName();

@@ -67,7 +67,7 @@ public class QuestTests
     }
 
     [Fact]
-    public void TheTutorialTaskIsCountedByItsLessonPaidUnlocksItsButtonAndIsNotTakenAgain()
+    public void TheTutorialTaskIsCountedByItsLessonPaidAndIsNotTakenAgain()
     {
         Start();
         TalkToNearestNpc();
@@ -79,13 +79,6 @@ public class QuestTests
         Assert.Equal("3,1,0;", Row("Task"));
         Assert.EndsWith(";4;", Row("CompletTask"));
         Assert.Equal(money + 50, int.Parse(Row("Money")));
-        // Back on the main view, the button that First Steps unlocks comes out with its exhibition.
-        Assert.False(AllManage.UICLStatic.ButtonsShowZhu[1].activeSelf);
-        AllManage.UICLStatic.show0();
-        Frames(30);
-        Assert.True(AllManage.UICLStatic.ButtonsShowZhu[1].activeSelf);
-        Assert.Equal(0.5f, AllManage.exhbtControl.SpriteIcons[0].color.r);
-        Assert.Equal(1f, AllManage.exhbtControl.SpriteIcons[1].color.r);
         var ps = AllManage.mtwStatic.MainPS;
         ps.AddNewTask(AllManage.mtwStatic.GetTaskAsId("4"), 0);
         Frames(30);

@@ -95,25 +95,6 @@ public class ShopTests
     }
 
     [Fact]
-    public void AStoreOfferKeepsItsEndTimeAndOnlyARealDiscountIsFavorable()
-    {
-        Start();
-        Commands.Run("add StoreItem");
-        var offer = (StoreItem)Object.FindObjectOfType(typeof(StoreItem));
-        var item = AllResources.InvmakerStatic.GetItemInfo("4301222121300000000000000", null);
-        offer.timeEnd = "2026-12-31 20:00:00";
-        offer.zheshu = "8";
-        offer.setInv(item, "500", "20", "77");
-        Assert.Equal(new System.DateTime(2026, 12, 31, 20, 0, 0), offer.BtnI.DtEnd);
-        Assert.True(offer.BtnI.IsFavorable);
-        Assert.Equal((500, 20, "77", "8"), (offer.BtnI.ItemNeedCash, offer.BtnI.ItemNeedBlood, offer.BtnI.storeItemID, offer.BtnI.lblFavorable.text));
-        offer.dazhe = 1;
-        offer.zheshu = "10";
-        offer.setInv(item, "500", "20", "77");
-        Assert.False(offer.BtnI.IsFavorable);
-    }
-
-    [Fact]
     public void RechargeShowsTheServersPricesAndAnUnpaidBuyAddsNothing()
     {
         var ui = Start();

@@ -172,8 +172,10 @@ public class SkillTests
         Frames(22);
         Input.SetAxis("Vertical", 0);
         for (int i = 0; i < 40 && !m.dead; i++) { alljoy.attackButton = true; Frames(2); if (!m.dead) Frames(25); }
-        // Slot 6 (ID 17) of branch 2: rank 1's value (the prefab's 5), taken back after 5 s.
-        Assert.Equal(5, ps.buffint[0]);
+        // Slot 6 (ID 17) of branch 2: rank 1's value of the player's passives, taken back after 5 s.
+        var passive = ps.GetComponent<PassiveSkill>().SkillP[6];
+        Assert.Equal(passive.levelattribute[0], passive.buffvalue);
+        Assert.Equal(passive.buffvalue, ps.buffint[0]);
         Frames(160);
         Assert.Equal(0, ps.buffint[0]);
     }
