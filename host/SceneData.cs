@@ -96,9 +96,9 @@ public static class SceneData
             ui.parentTaskInfo.SetActive(false);
             ui.TaskNCL = Scene.Make("TaskNCL", ui.parentTaskInfo.transform, typeof(TaskNowControl)).GetComponent<TaskNowControl>();
             Scene.Wire(ui.TaskNCL, 2);
-            // Main button 1 comes out once First Steps (4) is done, the others are out from the start,
+            // Main button 1 comes out once First Steps (4) is done, button 3 at level 6, the others are out from the start,
             // all under a switch the server keeps on.
-            ui.buttonsActive = Enumerable.Range(0, Scene.ArraySize).Select(i => new ButtonsActive { activeType = i == 1 ? ActiveType.task : ActiveType.level, attr2 = "4" }).ToArray();
+            ui.buttonsActive = Enumerable.Range(0, Scene.ArraySize).Select(i => new ButtonsActive { activeType = i == 1 ? ActiveType.task : ActiveType.level, attr1 = i == 3 ? 6 : 0, attr2 = "4" }).ToArray();
             ui.ButtonsTypeShowZhu = Enumerable.Repeat(BenefitsType.JingJiChang1V1, Scene.ArraySize).ToArray();
             // The NPC's talk line sits in the talk box's panel.
             ui.LabelNPCTalk = Scene.Child("LabelNPCTalk", Scene.Child("NPCTalkBox", ui, 2, typeof(UIPanel)).GetComponent<UIPanel>(), 2, typeof(UILabel)).GetComponent<UILabel>();

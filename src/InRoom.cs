@@ -214,7 +214,7 @@ public class InRoom : MonoBehaviour, IPhotonPeerListener
 		case Op.TaskAccepted: ui.StartCoroutine_Auto(ui.returnAddNewTask((string)a[0])); break;
 		case Op.TaskGiveUp: ui.returnTaskGiveUpAsID((string)a[0]); break;
 		case Op.TaskAddNums: ui.returnTaskAddNumsAsID((string)a[0]); break;
-		case Op.TaskComplete: ui.returnTaskComplet((string)a[0]); break;
+		case Op.TaskComplete: ui.returnTaskComplet((string)a[0]); ui.retrunReturnAddExperienceF((int)a[1]); break;
 		case Op.ActivityPVPAdd: ui.StartCoroutine_Auto(ui.returnAddActivitiesTask((string)a[0])); break;
 		case Op.Training:
 		case Op.QuickTraining:
@@ -257,6 +257,9 @@ public class InRoom : MonoBehaviour, IPhotonPeerListener
 		case Op.IsTeamHead: ui.TeamHeadNextLoad(); break;
 		// A tower floor cleared: its experience, then the next floor's monsters where there is one.
 		case Op.TowerFloorFinish: ui.retrunReturnAddExperienceF((int)a[0]); if (a.Length > 1) ui.StartCoroutine_Auto(ui.TrappedtowerCallMonsterAsNum((int)a[1])); break;
+		// Experience the server added to the row (a kill's), and a level it gained: the level and its Exp.
+		case Op.AddExperience: ui.retrunReturnAddExperienceF((int)a[0]); break;
+		case Op.UpDateLevel: isUpdatePlayerLevel = true; ui.retrunReturnUpDateLevelF((string[])a[0]); break;
 		case Op.SyncAct: AllResources.ar.ResponseSyncAct(a); break;
 		// A team chat message: shown beside its sender in the team list.
 		case Op.SendMessage: ui.SelectPlayerSendMessage((string)a[0], (string)a[1]); break;
@@ -305,6 +308,7 @@ public class InRoom : MonoBehaviour, IPhotonPeerListener
 	public virtual void TaskGiveUpAsID(object id) { Send(Op.TaskGiveUp, id.ToString()); }
 	public virtual void TaskAddNumsAsID(object id) { Send(Op.TaskAddNums, id.ToString()); }
 	public virtual void TaskComplete(object id) { Send(Op.TaskComplete, id.ToString()); }
+	public virtual void AddExperienceF(int exp, int monsterLevel, int grade, int players) { Send(Op.AddExperience, exp, monsterLevel, grade, players); }
 	public virtual void Training(object id, int gold, int blood) { Send(Op.Training, id.ToString(), gold, blood); }
 	public virtual void QuickTraining() { Send(Op.QuickTraining); }
 	public virtual void TrainingSave(int keep) { Send(Op.TrainingSave, keep); }

@@ -496,17 +496,16 @@ public class PlayerStatus : MonoBehaviour
     }
 
     /// <summary>A monster died near this character (MonsterStatus.SendExp): its experience value, then its level,
-    /// grade and the players it was made for. The double-experience card (DoubleCardValue) doubles it.</summary>
+    /// grade and the players it was made for. The double-experience card (DoubleCardValue) doubles it. The server adds it.</summary>
     public virtual void AddExperienceF(int[] info)
     {
-        if (isMine) ReturnAddExperienceF(info[0] * DoubleCardValue);
+        if (isMine) InRoom.GetInRoomInstantiate().AddExperienceF(info[0] * DoubleCardValue, info[1], info[2], info[3]);
     }
 
-    /// <summary>Experience the server granted.</summary>
+    /// <summary>Experience the server granted, already in the saved row: read again and shown.</summary>
     public virtual void ReturnAddExperienceF(int exp)
     {
-        Experience = (ParseInt(Experience) + exp).ToString();
-        SetBD("Exp", Experience);
+        Experience = GetBDInfoInt("Exp", 0).ToString();
         if (AllManage.AllMge) AllManage.AllMge.StartCoroutine(AllManage.AllMge.TipsUpExp(exp));
     }
 

@@ -123,9 +123,9 @@ public class FightTests
         for (int i = 0; i < 40 && !m.dead; i++) { if (int.Parse(ps.Health) < 30) ps.UseXuePing(9); Punch(); Frames(25); }
         Assert.True(m.dead);
         Assert.Equal("0", m.Health);
-        // Its experience goes to the player beside it, into his row.
-        Assert.True(ps.getNowExp() > 0);
-        Assert.Equal(ps.Experience, InventoryControl.yt.Rows[0]["Exp"].YuanColumnText);
+        // Its experience goes to the player beside it: the server adds it to his row, once.
+        Assert.Equal("60", ps.Experience);
+        Assert.Equal(ps.Experience, Me.Row["Exp"].YuanColumnText);
     }
 
     [Fact]

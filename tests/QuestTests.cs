@@ -93,10 +93,15 @@ public class QuestTests
     }
 
     [Fact]
-    public void TheTalkTaskIsFinishedAtTheNpcItsWayLeadsTo()
+    public void TheTalkTaskIsFinishedAtTheNpcItsWayLeadsToAndItsExpRaisesTheLevelsItReaches()
     {
         Start();
         int money = int.Parse(Row("Money")), rank = int.Parse(Row("Rank"));
+        // 30 short of level 7 at level 5 (ClientParms PlayerExp5 200, PlayerExp6 240), as the server keeps it.
+        Boot.Server.Players.Rows[0]["Exp"].YuanColumnText = InventoryControl.yt.Rows[0]["Exp"].YuanColumnText = "410";
+        var ps = PlayerStatus.MainCharacter.GetComponent<PlayerStatus>();
+        ps.Health = "1";
+        Assert.False(AllManage.UICLStatic.ButtonsShowZhu[3].activeSelf);
         AllManage.UICLStatic.CloseNPCtaskItem();
         NowTaskPanel().FindWay();
         Frames(300);
@@ -106,6 +111,13 @@ public class QuestTests
         Assert.EndsWith(";3;", Row("CompletTask"));
         Assert.Equal(money + 100, int.Parse(Row("Money")));
         Assert.Equal(rank + 1, int.Parse(Row("Rank")));
+        // Its 50 experience makes two levels, the rest carried over; the level-up tip and full health.
+        Assert.Equal(("7", "20"), (Row("PlayerLevel"), Row("Exp")));
+        Assert.Equal(("7", "20"), (ps.Level, ps.Experience));
+        Assert.Equal("meg02132", AllManage.tsStatic.LabelText.text);
+        Assert.Equal(ps.Maxhealth, ps.Health);
+        // The main button that level 6 unlocks comes out.
+        Assert.True(AllManage.UICLStatic.ButtonsShowZhu[3].activeSelf);
     }
 
     [Fact]

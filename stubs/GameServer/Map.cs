@@ -57,6 +57,8 @@ namespace GameServer
 			case Op.TowerFloorFinish:
 				TowerExp(s, r, I(a[0]));
 				break;
+			// A kill's experience (already doubled by a double-experience card), the monster's level, grade and players.
+			case Op.AddExperience: AddExp(s, r, I(a[0])); r.Args = new object[] { I(a[0]) }; break;
 			case Op.MonsterSpawnArea:
 				int id = nextID++;
 				monsterHP[id] = I(a[2]);
@@ -126,11 +128,12 @@ namespace GameServer
 			return new ExitGames.Client.Photon.EventData { Code = (byte)Op.AddToMap, Parameters = new System.Collections.Generic.Dictionary<byte, object> { { Key.Args, new object[] { o.InstanceID, v } } } };
 		}
 
-		/// <summary>A tower floor's experience, from the Bosstower row of that floor, and the next floor where the table has one.</summary>
+		/// <summary>A tower floor's experience, from the Bosstower row of that floor, added to the row, and the next floor where the table has one.</summary>
 		void TowerExp(Session s, Reply r, int floor)
 		{
 			var row = Row("Bosstower", "id", floor.ToString());
 			if (row == null) { r.Code = 5; r.Message = "no floor " + floor; return; }
+			AddExp(s, r, I(row["exp"].YuanColumnText));
 			r.Args = Row("Bosstower", "id", (floor + 1).ToString()) == null ? new object[] { I(row["exp"].YuanColumnText) } : new object[] { I(row["exp"].YuanColumnText), floor + 1 };
 		}
 	}

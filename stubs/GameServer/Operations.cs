@@ -322,7 +322,7 @@ namespace GameServer
 			case Op.TaskComplete:
 				// Task entries are "id,jindu,doneNum;" as MainPersonStatus writes them: accepted at 1, at 2 once
 				// the count reaches the Task row's doneNum (an item task (type 4) is reported once, when the bag
-				// holds them all); finishing pays the row's gold and rank.
+				// holds them all); finishing pays the row's gold, rank and exp.
 				YuanRow task = Row("Task", "id", (string)a[0]);
 				List<string> tasks = s.Row["Task"].YuanColumnText.Split(';').Where(x => x != "").ToList();
 				i = tasks.FindIndex(x => x.Split(',')[0] == (string)a[0]);
@@ -335,9 +335,10 @@ namespace GameServer
 					Set(s, r, "CompletTask", s.Row["CompletTask"].YuanColumnText + a[0] + ";");
 					Pay(s, r, I(task["gold"].YuanColumnText), 0);
 					Set(s, r, "Rank", (I(s.Row["Rank"].YuanColumnText) + I(task["rank"].YuanColumnText)).ToString());
+					AddExp(s, r, I(task["exp"].YuanColumnText));
 				}
 				Set(s, r, "Task", string.Concat(tasks.Select(x => x + ";")));
-				r.Args = new object[] { a[0] };
+				r.Args = op == Op.TaskComplete ? new object[] { a[0], I(task["exp"].YuanColumnText) } : new object[] { a[0] };
 				break;
 			case Op.Training:
 			case Op.QuickTraining:

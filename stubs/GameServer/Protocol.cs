@@ -27,6 +27,8 @@ namespace GameServer
 		GetStoreList,
 		// The field duel: asked of a player in the map (by instance ID), then its end, told to each side.
 		DuelInvite, DuelWin, DuelLose,
+		// Experience: the character's own (PlayerStatus.AddExperienceF), and a level gained, told after the answer that gained it.
+		AddExperience, UpDateLevel,
 	}
 
 	/// <summary>Parameter keys of requests, answers and events.</summary>

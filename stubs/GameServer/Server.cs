@@ -84,6 +84,8 @@ namespace GameServer
 			public object[] Args;
 			public Dictionary<string, string> Row;
 			public YuanTable Table;
+			// Events sent after the answer, so that they find its row changes applied.
+			public List<EventData> Then = new List<EventData>();
 		}
 
 		public void OnOperationRequest(PhotonPeer peer, OperationRequest request)
@@ -103,6 +105,7 @@ namespace GameServer
 			if (r.Table != null) p[Key.Table] = r.Table;
 			if (request.Parameters.TryGetValue(Key.Serial, out v)) p[Key.Serial] = v;
 			peer.SendResponse(new OperationResponse { OperationCode = request.OperationCode, ReturnCode = r.Code, DebugMessage = r.Message, Parameters = p });
+			foreach (EventData e in r.Then) peer.SendEvent(e);
 		}
 
 		/// <summary>Sends an event to every client in this session's map (the sender too).</summary>
@@ -134,6 +137,19 @@ namespace GameServer
 			if (gold != 0) Set(s, r, "Money", money.ToString());
 			if (blood != 0) Set(s, r, "Bloodstone", stone.ToString());
 			return true;
+		}
+
+		/// <summary>Experience gained, added to the row's Exp: while it reaches ClientParms "PlayerExp"+level, that much
+		/// goes to a level and the rest is carried over. A level gained is told (UpDateLevel: the level and Exp) after the answer.</summary>
+		void AddExp(Session s, Reply r, int exp)
+		{
+			int e = I(s.Row["Exp"].YuanColumnText) + exp, level = I(s.Row["PlayerLevel"].YuanColumnText), from = level;
+			for (YuanRow need; (need = Row("ClientParms", "Name", "PlayerExp" + level)) != null && I(need["Value"].YuanColumnText) > 0 && e >= I(need["Value"].YuanColumnText); level++)
+				e -= I(need["Value"].YuanColumnText);
+			Set(s, r, "Exp", e.ToString());
+			if (level == from) return;
+			Set(s, r, "PlayerLevel", level.ToString());
+			r.Then.Add(Event(Op.UpDateLevel, (object)new string[] { level.ToString(), e.ToString() }));
 		}
 
 		YuanRow Row(string table, string column, string value)
