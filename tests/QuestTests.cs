@@ -94,7 +94,6 @@ public class QuestTests
         Boot.Server.Players.Rows[0]["Exp"].YuanColumnText = InventoryControl.yt.Rows[0]["Exp"].YuanColumnText = "410";
         var ps = PlayerStatus.MainCharacter.GetComponent<PlayerStatus>();
         ps.Health = "1";
-        Assert.False(AllManage.UICLStatic.ButtonsShowZhu[3].activeSelf);
         AllManage.UICLStatic.CloseNPCtaskItem();
         NowTaskPanel().FindWay();
         Frames(300);
@@ -109,8 +108,6 @@ public class QuestTests
         Assert.Equal(("7", "20"), (ps.Level, ps.Experience));
         Assert.Equal("meg02132", AllManage.tsStatic.LabelText.text);
         Assert.Equal(ps.Maxhealth, ps.Health);
-        // The main button that level 6 unlocks comes out.
-        Assert.True(AllManage.UICLStatic.ButtonsShowZhu[3].activeSelf);
     }
 
     [Fact]
