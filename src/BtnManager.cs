@@ -32,6 +32,8 @@ public class BtnManager : MonoBehaviour
 	/// <summary>Signs in at once when the screen holds an account (the saved one by default).</summary>
 	public virtual void Start()
 	{
+		// Back from a map (its leave paused the queue): the login screen's requests are answered again.
+		InRoom.isMessageQueueRunning = true;
 		if (userID == string.Empty) userID = PlayerPrefs.GetString("NumTitleS1", string.Empty);
 		if (userID != string.Empty && password != string.Empty) BtnLogin();
 	}
