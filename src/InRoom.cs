@@ -262,7 +262,7 @@ public class InRoom : MonoBehaviour, IPhotonPeerListener
 		case Op.SendMessage: ui.SelectPlayerSendMessage((string)a[0], (string)a[1]); break;
 		case Op.AddToMap:
 			AllResources.ar.SetPlayerInstanceID((int)a[0]);
-			if (ui) ui.saveMapInstanceID((int)a[0]); // the channel now joined (SelectChannel compares it)
+			if (ui) ui.saveMapInstanceID((int)a[1]); // the channel now joined (SelectChannel compares it)
 			break;
 		case Op.SetCurHP: AllResources.ar.AllResSynHealth((int)a[0]); break;
 		case Op.UseSkill:

@@ -66,7 +66,11 @@ public class MonsterServerRequest
 			break;
 		case Op.DefenceBattleStart: TMonsterHandler.GetInstance(null).OnStart(a[0].ToString()); break;
 		case Op.BallApplyDamage: TMonsterHandler.GetInstance(null).OnAcceptHP(a[0].ToString()); break;
-		case Op.CanAddToInsMap: if (AllManage.UICLStatic) AllManage.UICLStatic.NowSelectChannel((bool)a[0]); break;
+		// The channel chosen can be joined: the map loads again into it; else a notice.
+		case Op.CanAddToInsMap:
+			if (AllManage.UICLStatic && (bool)a[0]) AllManage.UICLStatic.StartCoroutine_Auto(AllManage.UICLStatic.NowGoSelectChannel(UIControl.nowSelectChannel));
+			else if (AllManage.UICLStatic) AllManage.UICLStatic.NowSelectChannel(false);
+			break;
 		case Op.AcceptDuel:
 			if (AllManage.UICLStatic && (int)a[0] == 1) AllManage.UICLStatic.StartCoroutine_Auto(AllManage.UICLStatic.StartDuel((int)a[1]));
 			else if (AllManage.UICLStatic) AllManage.UICLStatic.RefuseDuel();

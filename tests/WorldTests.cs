@@ -38,6 +38,20 @@ public class WorldTests
     }
 
     [Fact]
+    public void LeavingToTheLoginScreenLetsTheGameBeEnteredAgain()
+    {
+        Start();
+        Commands.Run("send UIControl Disconnectleave");
+        Commands.Run("send QueRen Yes");
+        Assert.True(Boot.Until(() => Application.loadedLevelName == "Login-1" && BtnManager.my, 600));
+        BtnManager.my.password = "123456";
+        BtnManager.my.BtnLogin();
+        Assert.True(Boot.Until(() => Object.FindObjectOfType<BtnPlayer>(), 600));
+        Object.FindObjectOfType<SongSelect>().SendMessage("StartGame");
+        Assert.True(Boot.Until(() => Application.loadedLevelName == "Map111" && PlayerStatus.MainCharacter, 3000));
+    }
+
+    [Fact]
     public void PreviewShowsTheChosenClassDressedFromItsEquipItem()
     {
         Start(loginOnly: true);
@@ -163,6 +177,12 @@ public class WorldTests
         AllManage.qrStatic.Yes();
         Frames(2);
         Assert.Equal(Text("messages158"), AllManage.tsStatic.LabelText.text);
+        // Borin's channel is there to join: the map loads again into it, the player keeping its own ID.
+        new OtherPlayer().Enter("Map111");
+        ui.SelectChannel(UIControl.nowSelectChannel);
+        AllManage.qrStatic.Yes();
+        Assert.True(Boot.Until(() => AllManage.UICLStatic != ui && AllManage.UICLStatic.nowmapInstanceID == PlayerUtil.myID + 1, 600));
+        Assert.Equal(PlayerUtil.myID, PlayerStatus.MainCharacter.GetComponent<PlayerStatus>().instanceID);
         UIControl.nowSelectChannel = 0;
     }
 

@@ -18,7 +18,9 @@ namespace GameServer
 			case Op.Move: s.Position = (UnityEngine.Vector3)a[1]; break;
 			case Op.UseSkill: ToMap(s, s, op, a[0], a[1], a[2], a[3], s.InstanceID); break;
 			case Op.AddToMap:
-				r.Args = new object[] { s.InstanceID };
+				// The instance asked for where another player is in it (a channel chosen), else its own; then its instance ID and the channel.
+				s.Channel = Sessions.Values.Any(x => x != s && x.Channel == I(a[0])) ? I(a[0]) : s.InstanceID;
+				r.Args = new object[] { s.InstanceID, s.Channel };
 				// The others in the map learn who came, with the values PlayerInfoInit.SetBasisValue reads.
 				foreach (Session o in Sessions.Values.Where(x => x != s && x.Map == s.Map && x.Row != null))
 				{
@@ -53,7 +55,7 @@ namespace GameServer
 				if (I(a[0]) == 1) r.Args = new object[] { 1, asker.InstanceID };
 				asker.Peer.SendEvent(Event(Op.AcceptDuel, I(a[0]), s.InstanceID));
 				break;
-			case Op.CanAddToInsMap: r.Args = new object[] { Sessions.Values.Any(x => x != s && x.InstanceID == I(a[0])) }; break;
+			case Op.CanAddToInsMap: r.Args = new object[] { Sessions.Values.Any(x => x != s && x.Channel == I(a[0])) }; break;
 			case Op.TowerFloorFinish:
 				TowerExp(s, r, I(a[0]));
 				break;

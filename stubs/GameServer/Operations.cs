@@ -108,7 +108,7 @@ namespace GameServer
 				// The device check: only a device bound through BindDevice may play the character.
 				if (c["deviceID"].YuanColumnText != (string)a[5]) { r.Code = 4; r.Message = "device not bound"; break; }
 				s.Row = c;
-				s.InstanceID = nextID++;
+				s.InstanceID = s.Channel = nextID++;
 				// The time of this log-on; HangUpTime is when the character last left (OnDisconnect).
 				Set(s, r, "LogonTime", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
 				Dictionary<string, string> switches = new Dictionary<string, string>();

@@ -19,6 +19,8 @@ namespace GameServer
 			public PhotonPeer Peer;
 			public YuanRow Row;
 			public int InstanceID;
+			// The map instance (channel) it is in: its own instance ID until it joins another's.
+			public int Channel;
 			public string Map = "";
 			public int HP;
 			public int[] Training;
