@@ -36,6 +36,7 @@ public static class Scene
         new[] { typeof(PlayerUIControl) },
         new[] { typeof(ArenaControl) }, new[] { typeof(ItemMove) }, new[] { typeof(MapCamera) }, new[] { typeof(Minimap) }, new[] { typeof(AwakeSet) },
         new[] { typeof(RPCAll) }, new[] { typeof(PlayerAI) }, new[] { typeof(EquipEnhance) }, new[] { typeof(ShowLblState) },
+        new[] { typeof(ReLian) },
     };
 
     /// <summary>What each prefab that the game loads from Resources holds.</summary>

@@ -21,6 +21,8 @@ public class InRoom : MonoBehaviour, IPhotonPeerListener
 
 	public PhotonPeer peer;
 	public bool ServerConnected;
+	// The connection was lost in play (not ended by this client).
+	private bool lost;
 	// Server clock minus local clock, set by the SendID answer.
 	private TimeSpan timeOffset;
 	private Dictionary<string, string> serverSwitch = new Dictionary<string, string>();
@@ -94,6 +96,19 @@ public class InRoom : MonoBehaviour, IPhotonPeerListener
 	{
 		ServerConnected = statusCode == StatusCode.Connect;
 		Debug.Log("InRoom: " + statusCode);
+		// The connection lost in play: the game's reconnect prompt. Made again (OnConnectedToPhoton), the character is sent again.
+		ReLian re = (ReLian)FindObjectOfType(typeof(ReLian));
+		if ((statusCode == StatusCode.DisconnectByServer || statusCode == StatusCode.TimeoutDisconnect) && re) { lost = true; re.SetOffLineActiveAsBool(true); }
+		if (!ServerConnected || !lost) return;
+		lost = false;
+		YuanRow row = InventoryControl.yt.Rows[0];
+		SendID(row["PlayerID"].YuanColumnText, row["ProID"].YuanColumnText, row["PlayerName"].YuanColumnText, true, PlayerPrefs.GetString("Language", "CH"), SystemInfo.deviceUniqueIdentifier, 0, 0f, 0f, 0f);
+	}
+
+	/// <summary>PUN reached the server again (ReLian's reconnect): a game-server connection lost in play is made again.</summary>
+	public virtual void OnConnectedToPhoton()
+	{
+		if (lost && !PhotonNetwork.offlineMode) Connect();
 	}
 
 	public virtual void DebugReturn(DebugLevel level, string message) { Debug.Log(message); }

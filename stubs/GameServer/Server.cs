@@ -77,6 +77,7 @@ namespace GameServer
 			if (Sessions.TryGetValue(peer, out s) && s.Row != null) s.Row["HangUpTime"].YuanColumnText = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
 			Sessions.Remove(peer);
 		}
+		public void OnStop() { foreach (PhotonPeer p in Sessions.Keys.ToList()) { OnDisconnect(p); p.DisconnectByServer(); } }
 
 		/// <summary>One answer in the making: its args, the saved-row columns changed, a table.</summary>
 		public class Reply

@@ -57,6 +57,8 @@ namespace ExitGames.Client.Photon
         void OnConnect(PhotonPeer peer);
         void OnOperationRequest(PhotonPeer peer, OperationRequest request);
         void OnDisconnect(PhotonPeer peer);
+        /// <summary>Stops: drops every live connection, each peer hearing DisconnectByServer.</summary>
+        void OnStop();
     }
 
     /// <summary>The servers of this process, by address ("127.0.0.1:5055"). Only loopback hosts are reachable.</summary>
@@ -65,7 +67,15 @@ namespace ExitGames.Client.Photon
         static readonly Dictionary<string, ILocalPhotonServer> servers = new Dictionary<string, ILocalPhotonServer>();
 
         public static void Register(string address, ILocalPhotonServer server) { servers[Key(address)] = server; }
-        public static void Unregister(string address) { servers.Remove(Key(address)); }
+        /// <summary>The server stops: its connections drop, PUN's too (OnDisconnectedFromPhoton).</summary>
+        public static void Unregister(string address)
+        {
+            ILocalPhotonServer s;
+            if (!servers.TryGetValue(Key(address), out s)) return;
+            servers.Remove(Key(address));
+            s.OnStop();
+            PhotonNetwork.ServerStopped(s);
+        }
 
         static string Key(string address) { return (address ?? "").Trim().ToLowerInvariant().Replace("localhost", "127.0.0.1"); }
 

@@ -2,7 +2,7 @@
 // One client runs on this machine, so rooms are held here with offline-mode meaning: this client is the only player
 // and the master client of every room it creates or joins. PUN's callbacks (OnJoinedRoom, OnLeftRoom, ...) are sent
 // at once to the scene's MonoBehaviours through SendMessage, as offline PUN does. Connect succeeds only for a loopback
-// address where an in-process server is registered (ExitGames.Client.Photon.LocalPhotonServers).
+// address where an in-process server is registered (ExitGames.Client.Photon.LocalPhotonServers), and is lost when it stops.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -71,6 +71,7 @@ public static class PhotonNetwork
     static readonly Dictionary<string, Room> rooms = new Dictionary<string, Room>();
     static readonly List<NetObject> objects = new List<NetObject>();
     static bool online, offline, offlineInRoom;
+    static ILocalPhotonServer server; // the one connected to online
     static int lastViewId;
 
     public static bool autoCleanUpPlayerObjects = true;
@@ -120,7 +121,7 @@ public static class PhotonNetwork
     {
         if (online) return false;
         offlineMode = false;
-        if (LocalPhotonServers.Find(serverAddress + ":" + port) == null)
+        if ((server = LocalPhotonServers.Find(serverAddress + ":" + port)) == null)
         {
             Debug.LogWarning("PhotonNetwork.Connect: no server at " + serverAddress + ":" + port);
             Send("OnFailedToConnectToPhoton", DisconnectCause.ExceptionOnConnect);
@@ -139,6 +140,9 @@ public static class PhotonNetwork
         online = offline = false;
         Send("OnDisconnectedFromPhoton");
     }
+
+    /// <summary>The server connected to stopped: the connection is lost, as PUN finds it.</summary>
+    internal static void ServerStopped(ILocalPhotonServer s) { if (online && s == server) Disconnect(); }
 
     public static RoomInfo[] GetRoomList() { return rooms.Values.Where(r => r.visible).ToArray<RoomInfo>(); }
 
