@@ -12,6 +12,8 @@ public class OtherPlayer : IPhotonPeerListener
     public readonly PhotonPeer Peer;
     /// <summary>What the server told him, in order.</summary>
     public readonly List<object[]> Events = new List<object[]>();
+    /// <summary>He as a player of this client's PUN room, once he entered a map.</summary>
+    public PhotonPlayer Photon;
     /// <summary>The server's refusal of his last request, if it refused.</summary>
     public string Refused;
 
@@ -38,7 +40,11 @@ public class OtherPlayer : IPhotonPeerListener
         var row = Boot.Server.Players.Rows[1];
         string prefab = AllResources.ar.playerPrefabs[int.Parse(row["ProID"].YuanColumnText)].name;
         AllResources.ar.PlayerprefabInit(new object[] { prefab, Boot.Server.Sessions.Values.Single(x => x.Row == row).InstanceID });
-        return (GameObject)Object.Instantiate(Resources.Load(prefab));
+        // His client in this player's room: the figure is his, and his minimap tells every client his cell.
+        Photon = PhotonNetwork.JoinOther();
+        var figure = PhotonNetwork.InstantiateOf(Photon, prefab, Vector3.zero, Quaternion.identity);
+        AllManage.mmp.photonView.RPC("SynPositiontable", PhotonTargets.All, Photon.ID, PlayerStatus.Cell(figure.transform.position));
+        return figure;
     }
 
     /// <summary>The last thing the server told him.</summary>

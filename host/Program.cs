@@ -74,7 +74,7 @@ public static class Commands
                 if (rest == "down") ExitGames.Client.Photon.LocalPhotonServers.Unregister(Boot.Address);
                 else ExitGames.Client.Photon.LocalPhotonServers.Register(Boot.Address, Boot.Server);
                 return "server " + rest;
-            case "other": // `other Op arg...`: the other player asks the server (PlayerInMap: he comes in, his figure too); what he hears since is printed
+            case "other": // `other Op arg...`: the other player asks the server (PlayerInMap: he comes in, his figure and his minimap cell too); what he hears since is printed
                 var o = rest.Split(' ');
                 other ??= new OtherPlayer();
                 int heard = other.Events.Count;

@@ -183,8 +183,8 @@ public static class SceneData
             .Select(i => new BuffEffect { effectprefab = (GameObject)Resources.Load("buff" + i, typeof(GameObject)) }).ToArray(),
         // The drops by pool index: a health, a money and a bloodstone pickup (the 0-2 a dying monster
         // rolls), then the two that a gathered chest and a dungeon's box drop.
-        // The pooled effects by id (up to 166, the highest a PlayEffect names) and the floating texts (0-14).
-        [typeof(EffectGamepool)] = c => ((EffectGamepool)c).EffectP = Enumerable.Range(0, 167).Select(i => new EffectSS()).ToArray(),
+        // The pooled effects by id (up to 166, the highest a PlayEffect names), each from its own (blank) effect prefab, and the floating texts (0-14).
+        [typeof(EffectGamepool)] = c => ((EffectGamepool)c).EffectP = Enumerable.Range(0, 167).Select(i => new EffectSS { effectprefab = (GameObject)Resources.Load("effect" + i, typeof(GameObject)) }).ToArray(),
         [typeof(Fontpool)] = c => ((Fontpool)c).EffectP = Enumerable.Range(0, 15).Select(i => new EffectSS()).ToArray(),
         // The marker that the auto-targeting puts over its pick; its texture tells the kind of target.
         [typeof(qiuai)] = c => ((qiuai)c).biao = Prefab("biao", typeof(MeshRenderer), typeof(AutoUV)).transform,

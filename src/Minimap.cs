@@ -83,8 +83,8 @@ public class Minimap : Song
         // Upper bound handed to DoInstantiateYuan for remote players; it defaults to 5 when no
         // preference is stored and can be changed later through ChangeRemoteNum.
         remotenum = PlayerPrefs.GetInt("PlayerNum", 5);
-        // Registers this instance globally so other scripts can reach the minimap, for example to
-        // call UpDatePositiontable.
+        // Registers this instance globally so other scripts can reach the minimap, for example the
+        // own character's PlayerStatus, which calls UpDatePositiontable.
         AllManage.mmp = this;
     }
 

@@ -176,6 +176,20 @@ public class PlayerStatus : MonoBehaviour
         if (AllManage.psStatic == this) AllManage.psStatic = null;
     }
 
+    // The cell this character last sent to the minimap's position table.
+    private string cell = string.Empty;
+
+    /// <summary>The own character tells the minimap's position table its cell when it changes (Minimap.UpDatePositiontable).</summary>
+    public virtual void Update()
+    {
+        if (MainCharacter != transform || !AllManage.mmp || AllManage.mmp.Positiontable == null || Cell(transform.position) == cell) return;
+        cell = Cell(transform.position);
+        AllManage.mmp.UpDatePositiontable(PhotonNetwork.player.ID, cell);
+    }
+
+    /// <summary>A position's cell ID as EffectGamepool.SpawnEffect reads it: the numbers of its 32-unit cells, shifted by 11, joined.</summary>
+    public static string Cell(Vector3 p) { return (int)(p.x * 0.03125f + 11) + "" + (int)(p.z * 0.03125f + 11); }
+
     /// <summary>The server's instance ID for this character in the map it joined.</summary>
     public virtual void SetInstanceID(int id)
     {

@@ -232,11 +232,28 @@ public class WorldTests
         var npcs = Object.FindObjectsOfType(typeof(npcAI)).Cast<npcAI>().Where(n => n.canFuhao).Select(n => n.transform.position.x * 80 / MapCamera.mapsize).OrderBy(x => x);
         Assert.NotEmpty(dots);
         Assert.Equal(npcs, dots);
-        map.UpDatePositiontable(PhotonNetwork.player.ID, "1520");
+        // The character's 32-unit cell (12, 11) is in the position table, and the nine around it in the list.
         Frames(50);
-        Assert.Equal("1520", map.Positiontable[PhotonNetwork.player.ID]);
-        Assert.Equal("1419", Minimap.ppIDlist[0]);
-        Assert.Equal("1621", Minimap.ppIDlist[8]);
+        Assert.Equal("1211", map.Positiontable[PhotonNetwork.player.ID]);
+        Assert.Equal("1110", Minimap.ppIDlist[0]);
+        Assert.Equal("1312", Minimap.ppIDlist[8]);
+    }
+
+    [Fact]
+    public void EffectsSpawnNearTheCharacterAndInTownOnlyNearPlayersAreShown()
+    {
+        Start();
+        Frames(60);
+        PlayerStatus.MainCharacter.GetComponent<PlayerApplyBuff>().PlayskillEffect(38);
+        Assert.Equal(1, AllResources.EffectGamepoolStatic.transform.childCount);
+        new OtherPlayer().Enter("Map111");
+        // Borin stands in cell (11, 11): two cells away he is not shown, back near he is again.
+        PlayerStatus.MainCharacter.position = new Vector3(0, 0, 70);
+        Frames(50);
+        Assert.Null(GameObject.Find("Player2(Clone)"));
+        PlayerStatus.MainCharacter.position = Vector3.zero;
+        Frames(50);
+        Assert.NotNull(GameObject.Find("Player2(Clone)"));
     }
 
     [Fact]

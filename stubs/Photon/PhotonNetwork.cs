@@ -1,8 +1,9 @@
 // Replacement for Photon Unity Networking (PUN 1.x as customised by the game's maker): PhotonNetwork, rooms, players.
 // One client runs on this machine, so rooms are held here with offline-mode meaning: this client is the only player
-// and the master client of every room it creates or joins. PUN's callbacks (OnJoinedRoom, OnLeftRoom, ...) are sent
-// at once to the scene's MonoBehaviours through SendMessage, as offline PUN does. Connect succeeds only for a loopback
-// address where an in-process server is registered (ExitGames.Client.Photon.LocalPhotonServers), and is lost when it stops.
+// (but for the host's other player, let in through JoinOther) and the master client of every room it creates or joins.
+// PUN's callbacks (OnJoinedRoom, OnLeftRoom, ...) are sent at once to the scene's MonoBehaviours through SendMessage,
+// as offline PUN does. Connect succeeds only for a loopback address where an in-process server is registered
+// (ExitGames.Client.Photon.LocalPhotonServers), and is lost when it stops.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -276,6 +277,22 @@ public static class PhotonNetwork
     static void DestroyWhere(System.Predicate<NetObject> match)
     {
         foreach (NetObject o in objects) if (match(o) && o.go != null) Object.Destroy(o.go);
+    }
+
+    // ---- stand-in only: another client on this machine (the host's other player) in this client's room ----
+
+    /// <summary>He joins this client's room: PUN lists him among the other players.</summary>
+    public static PhotonPlayer JoinOther()
+    {
+        PhotonPlayer p = new PhotonPlayer(room.players.Max(x => x.ID) + 1);
+        room.players.Add(p);
+        return p;
+    }
+
+    /// <summary>His network instantiation, as it reaches this client: an object that he owns.</summary>
+    public static GameObject InstantiateOf(PhotonPlayer owner, string prefabName, Vector3 position, Quaternion rotation)
+    {
+        return Spawn(new NetObject { prefab = prefabName, position = position, rotation = rotation, owner = owner.ID });
     }
 
     // ---- the maker's additions: a remote player's objects are hidden (destroyed here) and shown again by area of interest ----
