@@ -38,6 +38,20 @@ public class WorldTests
     }
 
     [Fact]
+    public void LeavingToTheLoginScreenLetsTheGameBeEnteredAgain()
+    {
+        Start();
+        Commands.Run("send UIControl Disconnectleave");
+        Commands.Run("send QueRen Yes");
+        Assert.True(Boot.Until(() => Application.loadedLevelName == "Login-1" && BtnManager.my, 600));
+        BtnManager.my.password = "123456";
+        BtnManager.my.BtnLogin();
+        Assert.True(Boot.Until(() => Object.FindObjectOfType<BtnPlayer>(), 600));
+        Object.FindObjectOfType<SongSelect>().SendMessage("StartGame");
+        Assert.True(Boot.Until(() => Application.loadedLevelName == "Map111" && PlayerStatus.MainCharacter, 3000));
+    }
+
+    [Fact]
     public void PreviewShowsTheChosenClassDressedFromItsEquipItem()
     {
         Start(loginOnly: true);
@@ -145,6 +159,29 @@ public class WorldTests
     }
 
     [Fact]
+    public void ServerLostInPlayBringsTheReconnectPromptWhoseYesRejoins()
+    {
+        Start();
+        Frames(10);
+        int before = PlayerUtil.myID;
+        Commands.Run("server down");
+        Frames(2);
+        Assert.Equal(Text("messages003"), AllManage.qrStatic.label.text);
+        Assert.False(InRoom.GetInRoomInstantiate().ServerConnected);
+        Commands.Run("server up");
+        AllManage.qrStatic.Yes();
+        // PUN and the game server again: the character sent anew, spawned and in its map.
+        Assert.True(Boot.Until(() => PlayerUtil.myID != before && PlayerStatus.MainCharacter && PlayerStatus.MainCharacter.GetComponent<PlayerStatus>().instanceID == PlayerUtil.myID
+            && Boot.Server.Sessions.Values.Any(s => s.Row != null && s.Channel == PlayerUtil.myID), 600));
+        // PUN online loses its server too and says so.
+        Commands.Run("server down");
+        Assert.False(PhotonNetwork.connected);
+        Assert.Equal(Text("tips099"), AllManage.tsStatic.LabelText2.text);
+        Commands.Run("server up");
+        PhotonNetwork.offlineMode = true; // as the next start finds it
+    }
+
+    [Fact]
     public void ChannelChoiceAsksTheServerUnlessItIsTheCurrentOne()
     {
         Start();
@@ -163,6 +200,12 @@ public class WorldTests
         AllManage.qrStatic.Yes();
         Frames(2);
         Assert.Equal(Text("messages158"), AllManage.tsStatic.LabelText.text);
+        // Borin's channel is there to join: the map loads again into it, the player keeping its own ID.
+        new OtherPlayer().Enter("Map111");
+        ui.SelectChannel(UIControl.nowSelectChannel);
+        AllManage.qrStatic.Yes();
+        Assert.True(Boot.Until(() => AllManage.UICLStatic != ui && AllManage.UICLStatic.nowmapInstanceID == PlayerUtil.myID + 1, 600));
+        Assert.Equal(PlayerUtil.myID, PlayerStatus.MainCharacter.GetComponent<PlayerStatus>().instanceID);
         UIControl.nowSelectChannel = 0;
     }
 
@@ -189,11 +232,28 @@ public class WorldTests
         var npcs = Object.FindObjectsOfType(typeof(npcAI)).Cast<npcAI>().Where(n => n.canFuhao).Select(n => n.transform.position.x * 80 / MapCamera.mapsize).OrderBy(x => x);
         Assert.NotEmpty(dots);
         Assert.Equal(npcs, dots);
-        map.UpDatePositiontable(PhotonNetwork.player.ID, "1520");
+        // The character's 32-unit cell (12, 11) is in the position table, and the nine around it in the list.
         Frames(50);
-        Assert.Equal("1520", map.Positiontable[PhotonNetwork.player.ID]);
-        Assert.Equal("1419", Minimap.ppIDlist[0]);
-        Assert.Equal("1621", Minimap.ppIDlist[8]);
+        Assert.Equal("1211", map.Positiontable[PhotonNetwork.player.ID]);
+        Assert.Equal("1110", Minimap.ppIDlist[0]);
+        Assert.Equal("1312", Minimap.ppIDlist[8]);
+    }
+
+    [Fact]
+    public void EffectsSpawnNearTheCharacterAndInTownOnlyNearPlayersAreShown()
+    {
+        Start();
+        Frames(60);
+        PlayerStatus.MainCharacter.GetComponent<PlayerApplyBuff>().PlayskillEffect(38);
+        Assert.Equal(1, AllResources.EffectGamepoolStatic.transform.childCount);
+        new OtherPlayer().Enter("Map111");
+        // Borin stands in cell (11, 11): two cells away he is not shown, back near he is again.
+        PlayerStatus.MainCharacter.position = new Vector3(0, 0, 70);
+        Frames(50);
+        Assert.Null(GameObject.Find("Player2(Clone)"));
+        PlayerStatus.MainCharacter.position = Vector3.zero;
+        Frames(50);
+        Assert.NotNull(GameObject.Find("Player2(Clone)"));
     }
 
     [Fact]

@@ -19,6 +19,8 @@ namespace GameServer
 			public PhotonPeer Peer;
 			public YuanRow Row;
 			public int InstanceID;
+			// The map instance (channel) it is in: its own instance ID until it joins another's.
+			public int Channel;
 			public string Map = "";
 			public int HP;
 			public int[] Training;
@@ -75,6 +77,7 @@ namespace GameServer
 			if (Sessions.TryGetValue(peer, out s) && s.Row != null) s.Row["HangUpTime"].YuanColumnText = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
 			Sessions.Remove(peer);
 		}
+		public void OnStop() { foreach (PhotonPeer p in Sessions.Keys.ToList()) { OnDisconnect(p); p.DisconnectByServer(); } }
 
 		/// <summary>One answer in the making: its args, the saved-row columns changed, a table.</summary>
 		public class Reply
