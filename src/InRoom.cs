@@ -237,8 +237,10 @@ public class InRoom : MonoBehaviour, IPhotonPeerListener
 		case Op.LegionPVPAddQueue: if (ui.pvpcl) ui.pvpcl.SetBattlefieldType(2); break;
 		case Op.LegionOneRemove: if (ui.pvpcl) ui.pvpcl.SetBattlefieldType(1); break;
 		// A match: its code asks the player to confirm; once both sides go, PVPGO's values take them in.
-		// A temp team made for "map,difficulty": its maker leads it; leaving ends it.
-		case Op.TempTeamAdd: ui.TempTeamNewPlayerAdd((string)a[0]); break;
+		// A temp team made for "map,difficulty": its maker leads it, a joiner is a member; leaving ends it.
+		case Op.TempTeamAdd: if ((bool)a[1]) ui.TempTeamNewPlayerAdd((string)a[0]); else ui.AddTempTeamTeamPlayerYes(); break;
+		// The temp team's head went in: this member is asked to follow (its map instance, "map,difficulty").
+		case Op.TempTeamHeadGoMap: ui.AddTempTeamYesDo(a); break;
 		case Op.RemoveTempTeam: ui.TempTeamHeadRemove(); break;
 		case Op.TempTeamPlayerRemove: ui.TempTeamPlayerRemove(); break;
 		// The team as it now is: its members, head and ID (none once this player is out of it).

@@ -203,9 +203,33 @@ public class ArenaTests
 
         tasks.BtnTaskTempTeamAdd();
         Frames(3);
+        var rival = new OtherPlayer();
+        rival.Send(Op.TempTeamAdd, "111,1");
         AllManage.qrStatic.Yes();
-        // In the dungeon's map, its instance goes to the team (TempTeamHeadGoMap) and the pending trip ends.
+        // In the dungeon's map, its instance goes to the team (TempTeamHeadGoMap) and the pending trip ends; Borin, a member, is asked to follow.
         Assert.True(Boot.Until(() => !UIControl.boolTeamHeadYes, 600));
         Assert.Equal(1, DungeonControl.NowMapLevel);
+        Frames(2);
+        Assert.Equal(new object[] { AllManage.UICLStatic.nowmapInstanceID, "111,1" }, rival.Heard());
+    }
+
+    [Fact]
+    public void AJoinerIsATempTeamMemberAndFollowsItsHeadIn()
+    {
+        Start();
+        var rival = new OtherPlayer();
+        rival.Send(Op.TempTeamAdd, "231,1");
+        PanelStatic.StaticBtnGameManager.selectTempListName = "231,1";
+        AllManage.mtwStatic.BtnTaskTempTeamAdd();
+        Frames(3);
+        Assert.Equal("info1141", AllManage.tsStatic.LabelText.text);
+        Assert.False(UIControl.boolTeamHeadYes);
+        // Borin, the head, goes in: Ayla is asked to follow, and goes to his instance.
+        rival.Send(Op.TempTeamHeadGoMap, 1001);
+        Frames(2);
+        Assert.Equal("TeamPlayerYesOK", AllManage.qrStatic.returnFunctionY);
+        AllManage.qrStatic.Yes();
+        Assert.True(Boot.Until(() => Application.loadedLevelName == "Map231" && PlayerStatus.MainCharacter, 3000));
+        Assert.Equal(0, UIControl.tempTeammapInstensID);
     }
 }

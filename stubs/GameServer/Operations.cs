@@ -413,7 +413,8 @@ namespace GameServer
 				break;
 			// The player's team: the temp team made for its place, whose first member leads.
 			case Op.GetMyTeams: r.Table = CopyOf((string)a[1], "PlayerID", Team(s)); break;
-			case Op.TempTeamAdd: Join(s, "TempTeam", (string)a[0]); r.Args = new object[] { a[0] }; TellTeam((string)a[0], new Session[0]); break;
+			// The joiner learns whether he leads (he made the team: its first member) or joined it.
+			case Op.TempTeamAdd: Join(s, "TempTeam", (string)a[0]); r.Args = new object[] { a[0], Team(s)[0]["PlayerID"].YuanColumnText == s.Row["PlayerID"].YuanColumnText }; TellTeam((string)a[0], new Session[0]); break;
 			// The head makes a member head, removes one or ends the team; anyone may remove himself. The members are told.
 			case Op.TeamPlayerUp:
 			case Op.TeamRemove:
@@ -427,12 +428,14 @@ namespace GameServer
 				foreach (YuanRow g in gone) List("TempTeam").Remove(g);
 				TellTeam(member["Place"].YuanColumnText, SessionsOf(gone));
 				break;
-			// The head came into a map: the other members are asked to follow, to its level and difficulty and its instance.
+			// The head came into a map: the other members are asked to follow, to its level and difficulty and its instance
+			// (TempTeamHeadGoMap: to the instance it sent, in the team's place "map,difficulty").
 			case Op.TeamHeadIn:
+			case Op.TempTeamHeadGoMap:
 				team = Team(s);
 				if (team.Count == 0 || team[0]["PlayerID"].YuanColumnText != s.Row["PlayerID"].YuanColumnText) break;
 				foreach (Session o in SessionsOf(team).Where(x => x != s))
-					o.Peer.SendEvent(Event(Op.TeamHeadIn, (string)a[0], s.InstanceID));
+					o.Peer.SendEvent(op == Op.TeamHeadIn ? Event(op, (string)a[0], s.InstanceID) : Event(op, I(a[0]), team[0]["Place"].YuanColumnText));
 				break;
 			// Alone or the maker of her temp team (its first member): she leads, and is answered; a member is not.
 			case Op.IsTeamHead: if (Team(s).Select(x => x["PlayerID"].YuanColumnText).DefaultIfEmpty(s.Row["PlayerID"].YuanColumnText).First() == s.Row["PlayerID"].YuanColumnText) r.Args = new object[0]; break;
