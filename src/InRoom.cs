@@ -250,7 +250,8 @@ public class InRoom : MonoBehaviour, IPhotonPeerListener
 		case Op.LegionPVPInfo: if (a[0] is string[]) ui.EnterOpen((string[])a[0]); else ui.WanChengPeiDui((string)a[0]); break;
 		case Op.JoinActivity: ui.SetActivityBossHPMax((int)a[2]); ui.StartCoroutine_Auto(ui.ReturnActivityJoinSuccess(a)); break;
 		case Op.ActivityHitBoss: ui.ReturnActivityBoosHP((int)a[0]); break;
-		case Op.BattlefieldInfo: ui.RetrunShowPVPInfo(a); break;
+		// The battlefield's tally (scores, flags, players) as asked; at its end, sent to all, with the winning team.
+		case Op.BattlefieldInfo: if (a.Length > 6) ui.ReturnShowPVPWin(a); else ui.RetrunShowPVPInfo(a); break;
 		case Op.BattlefieldScore: ui.ReturnBattlefieldScoreInfo(a); break;
 		case Op.BattlefieldHitBoss: ui.ReturnPVPBossHP((int[])a[0]); break;
 		case Op.AddTili: ui.CharBarTextPower((int)a[0]); break;

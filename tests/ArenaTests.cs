@@ -185,6 +185,25 @@ public class ArenaTests
     }
 
     [Fact]
+    public void ABattlefieldEndsWhenASidesBossFallsTheLoserPaysItsStones()
+    {
+        Start();
+        AllManage.UICLStatic.CreateXueDi();
+        Frames(3);
+        var rival = new OtherPlayer();
+        rival.Send(Op.LegionOneAdd, "MapOut");
+        Assert.True(Boot.Until(() => Application.loadedLevelName == "Map411" && PlayerStatus.MainCharacter, 3000));
+        rival.Send(Op.PlayerInMap, "Map411");
+        // Borin fells Ayla's side's boss: everyone in the map gets the tally, Borin's side winning; Ayla has lost and is told her PvP stones.
+        Boot.Server.Players.Rows[0]["PVPPoint"].YuanColumnText = "7";
+        rival.Send(Op.BattlefieldHitBoss, UIControl.myTeamInfo, 100000);
+        Assert.Equal("Blue", rival.Heard()[6]);
+        Frames(10);
+        Assert.Equal("messages039", AllManage.areCLStatic.LabelGround2.text);
+        Assert.Equal("info10587", AllManage.areCLStatic.cardCLobj.GetComponent<CardControl>().LabelPVPStoneFall.text);
+    }
+
+    [Fact]
     public void TempTeamIsLedByItsMakerLeftAndTakenIntoItsDungeon()
     {
         Start();

@@ -96,16 +96,30 @@ namespace GameServer
 				if (op == Op.BattlefieldGetFlag) { Flags("Red").Remove((string)a[0]); Flags("Blue").Remove((string)a[0]); Flags(s.Team).Add((string)a[0]); }
 				ToMap(s, Op.BattlefieldScore, score["Red"], score["Blue"], Flags("Blue").ToList(), Flags("Red").ToList());
 				break;
-			case Op.BattlefieldInfo:
-				var players = Sessions.Values.Where(x => x.Map == s.Map && x.Row != null).Select(x => new Dictionary<string, string> {
-					{ "name", x.Row["PlayerName"].YuanColumnText }, { "teamLabel", x.Team }, { "kill", x.Kills.ToString() }, { "die", x.Deaths.ToString() },
-					{ "score", x.Kills.ToString() }, { "pvpPoint", x.Row["PVPPoint"].YuanColumnText } }).ToArray();
-				r.Args = new object[] { score["Red"].ToString(), score["Blue"].ToString(), Flags("Red").Count.ToString(), Flags("Blue").Count.ToString(), players.Length.ToString(), players };
-				break;
+			case Op.BattlefieldInfo: r.Args = Tally(s); break;
 			case Op.BattlefieldExit: s.Kills = s.Deaths = 0; break;
 			case Op.PVPisFall: r.Args = new object[] { I(s.Row["PVPPoint"].YuanColumnText) }; break;
 			case Op.ActivityPVPAdd: r.Args = new object[] { a[0] }; break;
 			}
+		}
+
+		/// <summary>The battlefield of this session's map: each side's score and flags, and its players.</summary>
+		object[] Tally(Session s)
+		{
+			var players = Sessions.Values.Where(x => x.Map == s.Map && x.Row != null).Select(x => new Dictionary<string, string> {
+				{ "name", x.Row["PlayerName"].YuanColumnText }, { "teamLabel", x.Team }, { "kill", x.Kills.ToString() }, { "die", x.Deaths.ToString() },
+				{ "score", x.Kills.ToString() }, { "pvpPoint", x.Row["PVPPoint"].YuanColumnText }, { "pro", x.Row["ProID"].YuanColumnText } }).ToArray();
+			return new object[] { score["Red"].ToString(), score["Blue"].ToString(), Flags("Red").Count.ToString(), Flags("Blue").Count.ToString(), players.Length.ToString(), players };
+		}
+
+		/// <summary>The end: everyone in the map gets the tally and the winning side; the next battlefield starts anew.</summary>
+		void EndBattlefield(Session s, string winner)
+		{
+			ToMap(s, Op.BattlefieldInfo, Tally(s).Append(winner).ToArray());
+			bossHP.Remove("Red");
+			bossHP.Remove("Blue");
+			score["Red"] = score["Blue"] = 0;
+			flags.Clear();
 		}
 
 		readonly Dictionary<int, Dictionary<int, int>> hates = new Dictionary<int, Dictionary<int, int>>();

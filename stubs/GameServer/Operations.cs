@@ -395,6 +395,8 @@ namespace GameServer
 			case Op.BattlefieldHitBoss:
 				HitBoss((string)a[0], I(a[1]));
 				r.Args = new object[] { new int[] { HitBoss("Red", 0), HitBoss("Blue", 0) } };
+				// A side's boss down ends the battlefield, the other side winning (ArenaControl.LookTeam: a side's base at no health).
+				if (HitBoss((string)a[0], 0) == 0) EndBattlefield(s, (string)a[0] == "Red" ? "Blue" : "Red");
 				break;
 			case Op.DefenceBattleStart:
 				ballHP = I(a[0]);
