@@ -259,6 +259,8 @@ public class InRoom : MonoBehaviour, IPhotonPeerListener
 		// The team's head takes the team on to the dungeon's next map.
 		case Op.IsTeamHead: ui.TeamHeadNextLoad(); break;
 		// A tower floor cleared: its experience, then the next floor's monsters where there is one.
+		// The tower's entry: its floor and difficulty.
+		case Op.TrappedTower: ui.StartCoroutine_Auto(ui.TrappedtowerLoadLevel((int[])a[0])); break;
 		case Op.TowerFloorFinish: ui.retrunReturnAddExperienceF((int)a[0]); if (a.Length > 1) ui.StartCoroutine_Auto(ui.TrappedtowerCallMonsterAsNum((int)a[1])); break;
 		case Op.SyncAct: AllResources.ar.ResponseSyncAct(a); break;
 		// A team chat message: shown beside its sender in the team list.
@@ -361,6 +363,7 @@ public class InRoom : MonoBehaviour, IPhotonPeerListener
 	public virtual void CZPGetOutOf() { Send(Op.CZPGetOutOf); }
 	public virtual void GetTempTeam(string listName, YuanTable table) { SendWaiting(Op.GetTempTeam, table, listName); }
 	public virtual void TempTeamAdd(string listName) { Send(Op.TempTeamAdd, listName); }
+	public virtual void TrappedTower() { Send(Op.TrappedTower); }
 	public virtual void LegionOneAdd(string place) { Send(Op.LegionOneAdd, place); }
 	public virtual void GetLegionOneList(YuanTable table) { SendWaiting(Op.GetLegionOneList, table); }
 	public virtual void SendTransactionRequest(ReturnCode code, string requestType, string playerID, string dataBase, string tableName) { Send(Op.TransactionRequest, code.ToString(), requestType, playerID, dataBase, tableName); }

@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-/// <summary>The result panel of the trial tower (opened by UIControl.ShowTowerPanel): floor cleared or failed.</summary>
+/// <summary>The trial tower's panel (UIControl.ShowTowerPanel → show47, from level 15): its entry, and a floor's result, cleared or failed.</summary>
 [Serializable]
 public class TrapTower : MonoBehaviour
 {
@@ -19,6 +19,12 @@ public class TrapTower : MonoBehaviour
     public virtual void OnDestroy()
     {
         if (instance == this) instance = null;
+    }
+
+    /// <summary>The entry button: the server answers the floor and difficulty (UIControl.TrappedtowerLoadLevel).</summary>
+    public virtual void EnterTower()
+    {
+        InRoom.GetInRoomInstantiate().TrappedTower();
     }
 
     public virtual void OpenTowerPanel(bool win)

@@ -141,12 +141,11 @@ public class DungeonTests
     public void ATrappedTowerFloorClearedPaysItsExperienceAndCallsTheNextFloorAndLeavingLosesIt()
     {
         FreshGame.Start();
-        // As the tower's entry answer (TrappedtowerLoadLevel) leaves it: floor 1, Map721, back to town after; the tower's panel is for level 15 on.
-        InventoryControl.yt.Rows[0]["PlayerLevel"].YuanColumnText = "15";
-        UIControl.towerNum = 1;
-        DungeonControl.ReLevel = "Map111";
-        Loading.Level = "Map721";
-        AllResources.ar.StartCoroutine(AllResources.ar.AllLoadLevel("Loading 1"));
+        // From level 15 the tower's panel opens; its entry, answered by the server, takes her to floor 1 (Map721), and back to town after.
+        InventoryControl.yt.Rows[0]["PlayerLevel"].YuanColumnText = AllManage.psStatic.Level = "15";
+        AllManage.UIALLPCStatic.StartCoroutine(AllManage.UIALLPCStatic.show47());
+        Frames(3);
+        TrapTower.instance.EnterTower();
         Assert.True(Boot.Until(() => Application.loadedLevelName == "Map721" && PlayerStatus.MainCharacter, 3000));
         Frames(300);
         var m = Object.FindObjectOfType<MonsterStatus>();

@@ -54,6 +54,11 @@ namespace GameServer
 				asker.Peer.SendEvent(Event(Op.AcceptDuel, I(a[0]), s.InstanceID));
 				break;
 			case Op.CanAddToInsMap: r.Args = new object[] { Sessions.Values.Any(x => x != s && x.InstanceID == I(a[0])) }; break;
+			// The tower is entered at the Bosstower table's first floor: its id and level.
+			case Op.TrappedTower:
+				var first = Tables["Bosstower"].Rows.First();
+				r.Args = new object[] { new int[] { I(first["id"].YuanColumnText), I(first["level"].YuanColumnText) } };
+				break;
 			case Op.TowerFloorFinish:
 				TowerExp(s, r, I(a[0]));
 				break;

@@ -27,6 +27,8 @@ namespace GameServer
 		GetStoreList,
 		// The field duel: asked of a player in the map (by instance ID), then its end, told to each side.
 		DuelInvite, DuelWin, DuelLose,
+		// The trapped tower's entry, asked from its panel (TrapTower): its first floor and difficulty, for UIControl.TrappedtowerLoadLevel.
+		TrappedTower,
 	}
 
 	/// <summary>Parameter keys of requests, answers and events.</summary>
