@@ -252,8 +252,10 @@ public class InRoom : MonoBehaviour, IPhotonPeerListener
 		case Op.LegionPVPAddQueue: if (ui.pvpcl) ui.pvpcl.SetBattlefieldType(2); break;
 		case Op.LegionOneRemove: if (ui.pvpcl) ui.pvpcl.SetBattlefieldType(1); break;
 		// A match: its code asks the player to confirm; once both sides go, PVPGO's values take them in.
-		// A temp team made for "map,difficulty": its maker leads it; leaving ends it.
-		case Op.TempTeamAdd: ui.TempTeamNewPlayerAdd((string)a[0]); break;
+		// A temp team made for "map,difficulty": its maker leads it, a joiner is a member; leaving ends it.
+		case Op.TempTeamAdd: if ((bool)a[1]) ui.TempTeamNewPlayerAdd((string)a[0]); else ui.AddTempTeamTeamPlayerYes(); break;
+		// The temp team's head went in: this member is asked to follow (its map instance, "map,difficulty").
+		case Op.TempTeamHeadGoMap: ui.AddTempTeamYesDo(a); break;
 		case Op.RemoveTempTeam: ui.TempTeamHeadRemove(); break;
 		case Op.TempTeamPlayerRemove: ui.TempTeamPlayerRemove(); break;
 		// The team as it now is: its members, head and ID (none once this player is out of it).
@@ -263,7 +265,8 @@ public class InRoom : MonoBehaviour, IPhotonPeerListener
 		case Op.LegionPVPInfo: if (a[0] is string[]) ui.EnterOpen((string[])a[0]); else ui.WanChengPeiDui((string)a[0]); break;
 		case Op.JoinActivity: ui.SetActivityBossHPMax((int)a[2]); ui.StartCoroutine_Auto(ui.ReturnActivityJoinSuccess(a)); break;
 		case Op.ActivityHitBoss: ui.ReturnActivityBoosHP((int)a[0]); break;
-		case Op.BattlefieldInfo: ui.RetrunShowPVPInfo(a); break;
+		// The battlefield's tally (scores, flags, players) as asked; at its end, sent to all, with the winning team.
+		case Op.BattlefieldInfo: if (a.Length > 6) ui.ReturnShowPVPWin(a); else ui.RetrunShowPVPInfo(a); break;
 		case Op.BattlefieldScore: ui.ReturnBattlefieldScoreInfo(a); break;
 		case Op.BattlefieldHitBoss: ui.ReturnPVPBossHP((int[])a[0]); break;
 		case Op.AddTili: ui.CharBarTextPower((int)a[0]); break;
@@ -271,6 +274,8 @@ public class InRoom : MonoBehaviour, IPhotonPeerListener
 		// The team's head takes the team on to the dungeon's next map.
 		case Op.IsTeamHead: ui.TeamHeadNextLoad(); break;
 		// A tower floor cleared: its experience, then the next floor's monsters where there is one.
+		// The tower's entry: its floor and difficulty.
+		case Op.TrappedTower: ui.StartCoroutine_Auto(ui.TrappedtowerLoadLevel((int[])a[0])); break;
 		case Op.TowerFloorFinish: ui.retrunReturnAddExperienceF((int)a[0]); if (a.Length > 1) ui.StartCoroutine_Auto(ui.TrappedtowerCallMonsterAsNum((int)a[1])); break;
 		// Experience the server added to the row (a kill's), and a level it gained: the level and its Exp.
 		case Op.AddExperience: ui.retrunReturnAddExperienceF((int)a[0]); break;
@@ -377,6 +382,7 @@ public class InRoom : MonoBehaviour, IPhotonPeerListener
 	public virtual void CZPGetOutOf() { Send(Op.CZPGetOutOf); }
 	public virtual void GetTempTeam(string listName, YuanTable table) { SendWaiting(Op.GetTempTeam, table, listName); }
 	public virtual void TempTeamAdd(string listName) { Send(Op.TempTeamAdd, listName); }
+	public virtual void TrappedTower() { Send(Op.TrappedTower); }
 	public virtual void LegionOneAdd(string place) { Send(Op.LegionOneAdd, place); }
 	public virtual void GetLegionOneList(YuanTable table) { SendWaiting(Op.GetLegionOneList, table); }
 	public virtual void SendTransactionRequest(ReturnCode code, string requestType, string playerID, string dataBase, string tableName) { Send(Op.TransactionRequest, code.ToString(), requestType, playerID, dataBase, tableName); }

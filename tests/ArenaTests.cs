@@ -185,6 +185,25 @@ public class ArenaTests
     }
 
     [Fact]
+    public void ABattlefieldEndsWhenASidesBossFallsTheLoserPaysItsStones()
+    {
+        Start();
+        AllManage.UICLStatic.CreateXueDi();
+        Frames(3);
+        var rival = new OtherPlayer();
+        rival.Send(Op.LegionOneAdd, "MapOut");
+        Assert.True(Boot.Until(() => Application.loadedLevelName == "Map411" && PlayerStatus.MainCharacter, 3000));
+        rival.Send(Op.PlayerInMap, "Map411");
+        // Borin fells Ayla's side's boss: everyone in the map gets the tally, Borin's side winning; Ayla has lost and is told her PvP stones.
+        Boot.Server.Players.Rows[0]["PVPPoint"].YuanColumnText = "7";
+        rival.Send(Op.BattlefieldHitBoss, UIControl.myTeamInfo, 100000);
+        Assert.Equal("Blue", rival.Heard()[6]);
+        Frames(10);
+        Assert.Equal("messages039", AllManage.areCLStatic.LabelGround2.text);
+        Assert.Equal("info10587", AllManage.areCLStatic.cardCLobj.GetComponent<CardControl>().LabelPVPStoneFall.text);
+    }
+
+    [Fact]
     public void TempTeamIsLedByItsMakerLeftAndTakenIntoItsDungeon()
     {
         Start();
@@ -203,9 +222,33 @@ public class ArenaTests
 
         tasks.BtnTaskTempTeamAdd();
         Frames(3);
+        var rival = new OtherPlayer();
+        rival.Send(Op.TempTeamAdd, "111,1");
         AllManage.qrStatic.Yes();
-        // In the dungeon's map, its instance goes to the team (TempTeamHeadGoMap) and the pending trip ends.
+        // In the dungeon's map, its instance goes to the team (TempTeamHeadGoMap) and the pending trip ends; Borin, a member, is asked to follow.
         Assert.True(Boot.Until(() => !UIControl.boolTeamHeadYes, 600));
         Assert.Equal(1, DungeonControl.NowMapLevel);
+        Frames(2);
+        Assert.Equal(new object[] { AllManage.UICLStatic.nowmapInstanceID, "111,1" }, rival.Heard());
+    }
+
+    [Fact]
+    public void AJoinerIsATempTeamMemberAndFollowsItsHeadIn()
+    {
+        Start();
+        var rival = new OtherPlayer();
+        rival.Send(Op.TempTeamAdd, "231,1");
+        PanelStatic.StaticBtnGameManager.selectTempListName = "231,1";
+        AllManage.mtwStatic.BtnTaskTempTeamAdd();
+        Frames(3);
+        Assert.Equal("info1141", AllManage.tsStatic.LabelText.text);
+        Assert.False(UIControl.boolTeamHeadYes);
+        // Borin, the head, goes in: Ayla is asked to follow, and goes to his instance.
+        rival.Send(Op.TempTeamHeadGoMap, 1001);
+        Frames(2);
+        Assert.Equal("TeamPlayerYesOK", AllManage.qrStatic.returnFunctionY);
+        AllManage.qrStatic.Yes();
+        Assert.True(Boot.Until(() => Application.loadedLevelName == "Map231" && PlayerStatus.MainCharacter, 3000));
+        Assert.Equal(0, UIControl.tempTeammapInstensID);
     }
 }

@@ -29,6 +29,8 @@ namespace GameServer
 		DuelInvite, DuelWin, DuelLose,
 		// Experience: the character's own (PlayerStatus.AddExperienceF), and a level gained, told after the answer that gained it.
 		AddExperience, UpDateLevel,
+		// The trapped tower's entry, asked from its panel (TrapTower): its first floor and difficulty, for UIControl.TrappedtowerLoadLevel.
+		TrappedTower,
 	}
 
 	/// <summary>Parameter keys of requests, answers and events.</summary>
