@@ -80,6 +80,8 @@ public static class SceneData
             card.ground = Scene.Child("ground", card, 1, typeof(UISprite), typeof(BoxCollider)).GetComponent<UISprite>();
             return card;
         }).ToArray(),
+        // The battlefield's reward panel: its cards (CardControl), which ArenaControl takes from it.
+        [typeof(ArenaControl)] = c => ((ArenaControl)c).cardCLobj = Scene.Child("cardCLobj", c, 3, typeof(CardControl)),
         // The gamble panel's prize slots, each with its count label and icon.
         [typeof(PanelGamble)] = c => ((PanelGamble)c).sprites = Enumerable.Range(0, Scene.ArraySize).Select(i => Scene.Child("sprite" + i, c, 1, typeof(SpriteForGamble)).GetComponent<SpriteForGamble>()).ToArray(),
         // The tutorials and the controls their steps point at.

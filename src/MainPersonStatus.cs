@@ -911,11 +911,11 @@ public class MainPersonStatus : XmlControl
                             // answer arrives in YesDaoHangTipsPower.
                             if (int.Parse(Loading.nandu) == 5)
                             {
-                                AllManage.AllMge.TipsNewPower(CostPowerType.pro2, int.Parse(Loading.nandu), 0, string.Empty, gameObject,"YesDaoHangTipsPower");
+                                AllManage.AllMge.TipsNewPower(CostPowerType.pro2, int.Parse(Loading.nandu), 0, UseDaoHangMap, gameObject,"YesDaoHangTipsPower");
                             }
                             else
                             {
-                                AllManage.AllMge.TipsNewPower(CostPowerType.pro1, int.Parse(Loading.nandu), 0, string.Empty, gameObject, "YesDaoHangTipsPower");
+                                AllManage.AllMge.TipsNewPower(CostPowerType.pro1, int.Parse(Loading.nandu), 0, UseDaoHangMap, gameObject, "YesDaoHangTipsPower");
                             }
                         }
                         
@@ -942,11 +942,11 @@ public class MainPersonStatus : XmlControl
 
                         if (int.Parse(Loading.nandu) == 5)
                         {
-                            AllManage.AllMge.TipsNewPower(CostPowerType.pro2, int.Parse(Loading.nandu), 0, string.Empty, gameObject, "YesDaoHangTipsPower");
+                            AllManage.AllMge.TipsNewPower(CostPowerType.pro2, int.Parse(Loading.nandu), 0, UseDaoHangMap, gameObject, "YesDaoHangTipsPower");
                         }
                         else
                         {
-                            AllManage.AllMge.TipsNewPower(CostPowerType.pro1, int.Parse(Loading.nandu), 0, string.Empty, gameObject, "YesDaoHangTipsPower");
+                            AllManage.AllMge.TipsNewPower(CostPowerType.pro1, int.Parse(Loading.nandu), 0, UseDaoHangMap, gameObject, "YesDaoHangTipsPower");
                         }
                     }
                 }

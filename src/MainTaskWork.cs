@@ -1957,8 +1957,8 @@ public class MainTaskWork : XmlControl
 
     public virtual void HuaFeiFanHui()
     {
-        // The confirmation shows level × 200, for example level 12 → 2400, but the charge below
-        // passes only the level; the server presumably applies the multiplier.
+        // The confirmation shows level × 200, for example level 12 → 2400; the charge below
+        // passes the level, and the server charges level × 200.
         if (PlayerPrefs.GetInt("ConsumerTip", 0) == 1)
         {
             AllManage.qrStatic.ShowBuyQueRen(this.gameObject, "HuaFeiFanHui11", "nofanhui",

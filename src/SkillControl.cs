@@ -860,8 +860,8 @@ public class SkillControl : MonoBehaviour
                 {
                     if (i == UnityBuiltins.parseInt(id) - 1)
                     {
-                        // In tutorial 1 step 3 the level-up is free. Otherwise the price is the
-                        // next rank's required player level from personSkills.
+                        // In tutorial 1 step 3 the level-up is free. Otherwise the request carries
+                        // the next rank's required player level; the server charges that rank's gold.
                         if (AllManage.jiaochengCLStatic.JiaoChengID == 1 && AllManage.jiaochengCLStatic.step == 3 && AllManage.InvclStatic.TutorialsDetectionAsID("13")) //教程測試
                             realUpDateOneSkill();
                         else

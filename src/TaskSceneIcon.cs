@@ -227,18 +227,19 @@ public class TaskSceneIcon : MonoBehaviour
 		int mapCostPower = 0;
 		mapCostPower = AllResources.GetMapCostPower(mapID, nandu);
 		// Map IDs starting with "1" skip the stamina prompt and go straight to the bag check;
-		// difficulty 5 uses the JingYingLimit cost type and others use Normal.
+		// difficulty 5 uses the JingYingLimit cost type and others use Normal. The map goes with
+		// the check, so that the server weighs the Power against its cost (mapCostPower).
 		if (mapID.Substring(0, 1) == "1")
 		{
 			realGoLevel();
 		}
 		else if (nandu == 5)
 		{
-			AllManage.AllMge.TipsNewPower(yuan.YuanPhoton.CostPowerType.JingYingLimit, nandu, 0, string.Empty, base.gameObject, "GoLevelTipsPower");
+			AllManage.AllMge.TipsNewPower(yuan.YuanPhoton.CostPowerType.JingYingLimit, nandu, 0, mapID, base.gameObject, "GoLevelTipsPower");
 		}
 		else
 		{
-			AllManage.AllMge.TipsNewPower(yuan.YuanPhoton.CostPowerType.Normal, nandu, 0, string.Empty, base.gameObject, "GoLevelTipsPower");
+			AllManage.AllMge.TipsNewPower(yuan.YuanPhoton.CostPowerType.Normal, nandu, 0, mapID, base.gameObject, "GoLevelTipsPower");
 		}
 	}
 

@@ -61,8 +61,8 @@ public class UIXuePingControl : MonoBehaviour
 			if (ps == null && PlayerStatus.MainCharacter)
 				ps = (PlayerStatus)PlayerStatus.MainCharacter.gameObject.GetComponent(typeof(PlayerStatus));
 			costGold = UnityScript.Lang.UnityBuiltins.parseInt(ps.Level) * UnityScript.Lang.UnityBuiltins.parseInt(ps.Level) * AllManage.InvclStatic.VipYaoPingLevel + 99;
-			// costGold is worked out here but the level values are what gets passed on for the
-			// charge.
+			// The level values are passed on for the charge; the server works the same costGold
+			// out from them.
 			AllManage.AllMge.UseNewMoney(yuan.YuanPhoton.UseMoneyType.PlusXuePing, UnityScript.Lang.UnityBuiltins.parseInt(ps.Level), AllManage.InvclStatic.VipYaoPingLevel, string.Empty, gameObject, "realPlusXuePing");
 		}
 		else

@@ -125,6 +125,9 @@ public class ArenaTests
         Assert.Equal(new[] { "10001", "10002" }, ui.teamyt1.Rows.Select(r => r["PlayerID"].YuanColumnText));
         Assert.Equal("Borin", ui.UITeam[0].GetComponent<TeamItem>().LabelName.text);
         Assert.Equal("10001", ui.MyTeamHeadID);
+        // Borin, a member, cannot end Ayla's team.
+        rival.Send(Op.TeamDissolve);
+        Assert.Equal(2, Waiting("TempTeam").Count);
 
         // The head's slot makes Borin head; then Ayla, a member, cannot remove him.
         ui.StartCoroutine(ui.SelectTeamPlayerAsID("10002"));
@@ -182,6 +185,11 @@ public class ArenaTests
         AllManage.areCLStatic.AddKill(new int[0]);
         Frames(3);
         Assert.Equal("messages0461\nmessages0470", AllManage.areCLStatic.LabelBattlefieldPoint.text);
+        // Its cards are Map421's row's, five of them.
+        AllManage.areCLStatic.NextZhanChang();
+        Frames(3);
+        var cards = AllManage.areCLStatic.cardCLobj.GetComponent<CardControl>().invs;
+        Assert.Equal(("8841", "1201222121300000000000000"), (cards[4].itemID.Substring(0, 4), cards[2].itemID));
     }
 
     [Fact]

@@ -107,6 +107,10 @@ public class BagTests
         Frames(3);
         Assert.Equal(worn, Row("EquipItem"));
         Assert.Equal(money + 300, int.Parse(Row("Money")));
+        // Equipment sells at the panel's price (861 gold and 5 bloodstone at 500 each), and leaves the server's bag at once.
+        Click(Holding(ic, Breastplate), "MaichuItem");
+        Assert.Equal(money + 300 + 3361, int.Parse(Row("Money")));
+        Assert.DoesNotContain(Breastplate, Boot.Server.Players.Rows[0]["Inventory1"].YuanColumnText);
     }
 
     [Fact]
@@ -208,12 +212,13 @@ public class BagTests
         // With none left, the player is offered a paid refill; yes pays and heals fully.
         while (ic.VipYaoPing > 0) { Frames(30 * ui.xuepingcdTimes + 1); ui.SendMessage("UseYaoPing"); }
         Frames(30 * ui.xuepingcdTimes + 1);
-        money = int.Parse(Row("Money"));
+        int blood = int.Parse(Row("Bloodstone"));
         ui.SendMessage("UseYaoPing");
         AllManage.qrStatic.SendMessage("Yes");
         Frames(3);
         Assert.Equal(ps.Maxhealth, ps.Health);
-        Assert.True(int.Parse(Row("Money")) < money);
+        // The first paid refill: once FubenCostStone, the price its question shows.
+        Assert.Equal(blood - 1, int.Parse(Row("Bloodstone")));
     }
 
     [Fact]

@@ -27,6 +27,12 @@ public class DungeonTests
     {
         FreshGame.Start();
         var mtw = OpenPortal();
+        // Power 7 is below the map's cost of 8 (its level 2, at least 8): she is offered her stamina potion instead.
+        Boot.Server.Players.Rows[0]["Power"].YuanColumnText = "7";
+        mtw.GoMapRigthAsInt();
+        Frames(3);
+        Assert.Equal("UseDaoju", AllManage.qrStatic.returnFunctionY);
+        Boot.Server.Players.Rows[0]["Power"].YuanColumnText = "50";
         // Ayla's bag has only two free slots: the code keeps her out.
         mtw.GoMapRigthAsInt();
         Frames(5);
@@ -114,6 +120,11 @@ public class DungeonTests
         for (int i = 0; i < 3; i++) { alljoy.attackButton = true; Frames(25); }
         // Each blow goes to the server; the health it answers, from the activity's 100000, is the boss's.
         Assert.InRange(int.Parse(boss.Status.Health), 90000, 99999);
+        // Map912's boss is counted from its own row's 150000.
+        InRoom.GetInRoomInstantiate().PlayerInMap("Map912");
+        InRoom.GetInRoomInstantiate().ActivityHitBoss(1000);
+        Frames(2);
+        Assert.Equal("149000", boss.Status.Health);
     }
 
     [Fact]

@@ -94,7 +94,7 @@ public class ForgeTests
         Frames(5);
         Send("QueRen", "Yes");
         Frames(5);
-        // The first hole makes the count 2 (one open socket, as EquepmentItemInfo shows it).
+        // The first hole makes the count 2 (one open socket, as EquepmentItemInfo shows it) for HoleInt's 5 bloodstone.
         Assert.StartsWith("4201222121300000002000000;", Row("Inventory1"));
         Assert.Equal("4201222121300000002000000", punch.myEBI.inv.itemID);
         Send("EquepmentHoleButton", "clickMe");
@@ -108,7 +108,7 @@ public class ForgeTests
         // Socket 1 holds the ruby's type and level; level 1 × 10 + quality 2 × 50 gold and 1 + 2 bloodstone.
         Assert.StartsWith("4201222121300000002110000;", Row("Inventory1"));
         Assert.Contains(";8111,01", Row("Inventory1"));
-        Assert.Equal(("4890", "97"), (Row("Money"), Row("Bloodstone")));
+        Assert.Equal(("4890", "92"), (Row("Money"), Row("Bloodstone")));
     }
 
     [Fact]
@@ -150,19 +150,21 @@ public class ForgeTests
         Send("EquipmentBreakdownControl", "ButnBatchSell");
         Frames(5);
         Assert.Contains(B, Row("Inventory1"));
-        // Quality 3 sold at its GameItem value; the quality 2 items stay.
+        // Quality 3 sold at the price the panel adds up (B: 210 gold and 1 bloodstone at 500); the quality 2 items stay.
         Send("EquipmentBreakdownControl", "ButnSelect3");
         Send("EquipmentBreakdownControl", "ButnBatchSell");
         Frames(5);
         Assert.DoesNotContain(B, Row("Inventory1"));
-        Assert.Equal("5100", Row("Money"));
-        // Quality 2 broken down: all three quality 2 items go, A gives its level 1 Green marrow.
+        Assert.Equal("5710", Row("Money"));
+        // Quality 2 broken down with the bloodstone: all three quality 2 items go for (1 + 2) / 2 + (5 + 2) / 2 + (20 + 2) / 2
+        // stones, A gives twice its level 1 Green marrow.
         Send("EquipmentBreakdownControl", "ButnSelect3");
         Send("EquipmentBreakdownControl", "ButnSelect2");
+        Send("EquipmentBreakdownControl", "UseBloodStone");
         Send("EquipmentBreakdownControl", "ButnBatchDecomposition");
         Frames(5);
         Assert.DoesNotContain("42012", Row("Inventory1"));
         Assert.DoesNotContain("41052", Row("Inventory1"));
-        Assert.Equal(("103", "102"), (Row("MarrowIron"), Row("MarrowGold")));
+        Assert.Equal(("106", "104", "85"), (Row("MarrowIron"), Row("MarrowGold"), Row("Bloodstone")));
     }
 }

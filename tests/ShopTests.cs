@@ -53,6 +53,33 @@ public class ShopTests
         Assert.Equal(Row("Money"), Boot.Server.Players.Rows[0]["Money"].YuanColumnText);
     }
 
+    /// <summary>A request as the panels send it (type, a level or count, the item): the server charges what the panel shows.</summary>
+    static (string, string, string) Asked(yuan.YuanPhoton.UseMoneyType type, int num1, int num2 = 0)
+    {
+        AllManage.AllMge.UseNewMoney(type, num1, num2, "", AllManage.UICLStatic.gameObject, "");
+        Frames(2);
+        return (Row("Money"), Row("Bloodstone"), Row("Power"));
+    }
+
+    [Fact]
+    public void EachRequestCostsThePriceItsPanelShowsAndNeverPays()
+    {
+        Start();
+        // A bottle at level 5, bottle level 1: 5 × 5 × 1 + 99 gold; a bottle level of -1000 pays nothing.
+        Assert.Equal(("4876", "100", "50"), Asked(yuan.YuanPhoton.UseMoneyType.PlusXuePing, 5, 1));
+        Assert.Equal(("4876", "100", "50"), Asked(yuan.YuanPhoton.UseMoneyType.PlusXuePing, 5, -1000));
+        // Back to the task: level × 200; revival at level 15: (15 / 10 + 0.8) × 5 gold, or FuchouBlood; the bottle's level-up: 10 a level.
+        Assert.Equal(("3876", "100", "50"), Asked(yuan.YuanPhoton.UseMoneyType.acc, 5));
+        Assert.Equal(("3867", "100", "50"), Asked(yuan.YuanPhoton.UseMoneyType.fuhuo10, 15));
+        Assert.Equal(("3867", "95", "50"), Asked(yuan.YuanPhoton.UseMoneyType.fuhuo20, 15));
+        Assert.Equal(("3867", "85", "50"), Asked(yuan.YuanPhoton.UseMoneyType.FUBEN_YAOSHUI, 1));
+        // Power: the first kill in a level 2 map spends 8 (the map's cost, 8 to 20); the hourly grant fills it to the VIP cap.
+        InRoom.GetInRoomInstantiate().Coststrength(yuan.YuanPhoton.CostPowerType.KillNormalMonster, 2, 0, "");
+        Assert.Equal(("3867", "85", "42"), Asked(yuan.YuanPhoton.UseMoneyType.Null, 0));
+        InRoom.GetInRoomInstantiate().Coststrength(yuan.YuanPhoton.CostPowerType.CommonBlackPrison, 0, 0, "");
+        Assert.Equal(("3867", "85", "100"), Asked(yuan.YuanPhoton.UseMoneyType.Null, -50));
+    }
+
     [Fact]
     public void GrocerySellsAPotionAtItsGameItemPrice()
     {

@@ -53,9 +53,9 @@ public class SkillTests
         var sc = Start();
         Assert.Equal("10", Row("Skill").Split(';')[0]);
         LevelUp(sc.skItems[0]);
-        // Rank 2 of skill 1 asks for level 3 (PlayerSkill levelattribut), the price the panel pays.
+        // Rank 2 of skill 1 asks for level 3 and 200 gold (PlayerSkill levelattribut).
         Assert.Equal("20;10;10;00", string.Join(";", Row("Skill").Split(';').Take(4)));
-        Assert.Equal("4997", Row("Money"));
+        Assert.Equal("4800", Row("Money"));
     }
 
     [Fact]
@@ -86,12 +86,15 @@ public class SkillTests
         sc.SaveAllBranch();
         Frames(5);
         Assert.StartsWith("11;10;", Row("Skill"));
+        Boot.Server.Players.Rows[0]["Bloodstone"].YuanColumnText = "600";
         sc.Buttonxidian();
         Frames(3);
         sc.YesXiDian();
         Frames(5);
         Assert.StartsWith("10;10;", Row("Skill"));
         Assert.Equal("5", Row("SkillPoint"));
+        // The first reset costs 500 bloodstone; the next one 600.
+        Assert.Equal(("100", "1"), (Row("Bloodstone"), Row("WashAttributePoints")));
         // A second reset waits for the first one's answer.
         sc.Buttonxidian();
         Assert.Equal("info1025", Tip);
@@ -117,7 +120,7 @@ public class SkillTests
     }
 
     [Fact]
-    public void FirstBranchNeedsTask23AndChangingItCostsThePlayerLevelInGold()
+    public void FirstBranchNeedsTask23AndChangingItCostsSelectBranchBloodstone()
     {
         Start();
         var bc = OpenBranches();
@@ -142,10 +145,11 @@ public class SkillTests
         bc = OpenBranches();
         bc.select2();
         bc.SaveBranch();
+        Boot.Server.Players.Rows[0]["Bloodstone"].YuanColumnText = "1000";
         bc.YesSaveBranch();
         Frames(5);
         Assert.Equal("2", Row("SkillsBranch"));
-        Assert.Equal("4990", Row("Money"));
+        Assert.Equal("0", Row("Bloodstone"));
     }
 
     [Fact]

@@ -43,6 +43,9 @@ public class TradeTests
         Answer(borin, "Yes");
         Assert.Equal(("Borin", "10002"), (trade.lblPlayerName.text, trade.playerID));
         Assert.Equal(new object[] { "Ayla", trade.transactionID }, borin.Heard());
+        // An ask to a character not in the game is refused.
+        borin.Send(Op.TransactionRequest, "OK", "Transaction", "10003", "DarkSword2", "PlayerInfo");
+        Assert.Equal("no player 10003 in the game", borin.Refused);
     }
 
     [Fact]
@@ -96,6 +99,13 @@ public class TradeTests
         Frames(20);
         for (int i = 0; i < 5; i++) Assert.Equal((10 + shown[i]).ToString(), Row(stats[i]));
         Assert.Equal(10 + shown[0], AllManage.psStatic.Stamina);
+        Assert.False(xl.ObjSave.activeSelf);
+        // Tier 3 trains for its 12 bloodstone.
+        AllManage.psStatic.NonPoint = 12;
+        Send("XunLianControl", "Xun3");
+        Frames(20);
+        Assert.Equal("88", Row("Bloodstone"));
+        Assert.True(xl.ObjSave.activeSelf);
     }
 
     [Fact]

@@ -55,13 +55,74 @@ namespace GameServer
 			l[i] = itemID;
 		}
 
-		/// <summary>LevelID×100×count×ItemLevel×ItemCash gold plus count×ItemBlood bloodstone at bloodRate gold, at most 20000 (Inventorymaker.GetItemInfo's prices).</summary>
+		/// <summary>An item's price as Inventorymaker.GetItemInfo sets it, costGold + costBlood × bloodRate: equipment by its
+		/// level, quality (graded as getQuality does; 0, unidentified, as 3) and build, with the slot's itemXiuZheng (1 for
+		/// every slot in the scene data); a stack "IIII,NN" by its GameItem row (LevelID×100×count×ItemLevel×ItemCash gold,
+		/// half for 82…, count×ItemBlood bloodstone).</summary>
 		int SalePrice(string item, int bloodRate)
 		{
-			YuanRow g = item.Length >= 7 ? Row("GameItem", "ItemID", item.Substring(0, 4)) : null;
-			if (g == null) return 0;
-			int n = I(item.Substring(5, 2));
-			return Math.Min(20000, I(g["LevelID"].YuanColumnText) * 100 * n * I(g["ItemLevel"].YuanColumnText) * I(g["ItemCash"].YuanColumnText) + n * I(g["ItemBlood"].YuanColumnText) * bloodRate);
+			if (IsEquipment(item))
+			{
+				int lv = I(item.Substring(2, 2)), q = I(item.Substring(4, 1)), g = q == 0 ? 3 : q >= 6 ? q - 4 : q;
+				int p = g == 1 ? lv * 2 : g == 2 ? lv * 3 + 6 : g == 3 ? lv * 7 + 12 : g == 4 ? lv * 12 + 24 : g == 5 ? lv * 15 + 56 : 0;
+				int gold = (int)Math.Clamp(200 + (lv * p + (q == 0 ? 0 : I(item.Substring(15, 3)))) * 0.5f + 1, 0, 20000);
+				return gold + bloodRate * (q == 1 || q == 6 ? 0 : (int)Math.Max(1, lv * p * (q == 0 ? 0.02f : 0.004f)));
+			}
+			YuanRow r = item.Length >= 7 ? Row("GameItem", "ItemID", item.Substring(0, 4)) : null;
+			if (r == null) return 0;
+			int n = I(item.Substring(5, 2)), cash = Math.Clamp(I(r["LevelID"].YuanColumnText) * 100 * n * I(r["ItemLevel"].YuanColumnText) * I(r["ItemCash"].YuanColumnText), 0, 20000);
+			return (item.StartsWith("82") ? cash / 2 : cash) + n * I(r["ItemBlood"].YuanColumnText) * bloodRate;
+		}
+
+		/// <summary>A cost the client sends (negative amounts): a positive amount is no cost and pays nothing.</summary>
+		static bool Charge(Session s, Reply r, int gold, int blood) { return Pay(s, r, Math.Min(0, gold), Math.Min(0, blood)); }
+
+		int Parm(string name) { return I(Row("ClientParms", "Name", name)["Value"].YuanColumnText); }
+
+		/// <summary>What a UseMoney/ShowMoney request of this type costs in gold and bloodstone, or a CostPower/ShowPower one
+		/// in Power: the price its panel shows, worked out from num1/num2 and the tables as the client's code works it out.
+		/// Any other type costs num1 and num2. A cost is never below zero: only a sale, an opened box, a recharge and the
+		/// hourly Power grant pay (a negative price).</summary>
+		int[] Price(Session s, object[] a)
+		{
+			int n1 = I(a[1]), n2 = I(a[2]);
+			YuanRow product = Row("PayProduct", "UseMoneyType", a[0].ToString());
+			if (product != null) return new[] { 0, -I(product["Bloodstone"].YuanColumnText) };
+			switch (a[0].ToString())
+			{
+			// A sale from the bag, at 500 gold a bloodstone and at most 20000 (EquepmentItemInfo.MaichuItem); a box's level × 20 (WaKControl.Getreward).
+			case "Friends": return new[] { -Math.Min(20000, SalePrice((string)a[3], 500)), 0 };
+			case "OPENBOX_GETMONEY": return new[] { -n1 * 20, 0 };
+			// The hourly grant (InventoryControl) fills Power up to the VIP's cap (PlayerService HP, as xingdongzhi).
+			case "CommonBlackPrison": return new[] { Math.Min(0, I(s.Row["Power"].YuanColumnText) - I(Row("PlayerService", "VIPType", s.Row["Serving"].YuanColumnText)["HP"].YuanColumnText)), 0 };
+			// Potions (level, bottle level): a bottle (UIXuePingControl's costGold; UIControl.PlusXuePing's for UPGRADE_HPBOTTLE);
+			// the bottle's level-up (showView: bottle level × 10 bloodstone); a paid refill (UseYaoPingAsNum: count × FubenCostStone).
+			case "PlusXuePing": n1 = n1 * n1 * n2 + 99; n2 = 0; break;
+			case "UPGRADE_HPBOTTLE": n1 = n1 * n2 * 5 + 300; n2 = 0; break;
+			case "FUBEN_YAOSHUI": n2 = n1 * 10; n1 = 0; break;
+			case "YAOSHUI": n2 = Math.Clamp(n1, 1, 10) * Parm("FubenCostStone"); n1 = 0; break;
+			// Back to the task (MainTaskWork.HuaFeiFanHui): level × 200. Revival (PlayerDead): by the level in gold, or FuchouBlood.
+			case "acc": n1 *= 200; break;
+			case "fuhuo10": n1 = (int)Math.Round((n1 / Parm("FuHuobili") + 0.8f) * Parm("FuHuoChangliang")); break;
+			case "fuhuo20": n2 = Parm("FuchouBlood"); n1 = 0; break;
+			// A skill's next rank: the gold of the profession's PlayerSkill rank that asks for level num1 (SkillControl.rearSkillInit).
+			case "SkillUpdateLevel":
+				n1 = Tables["PlayerSkill"].SelectRowsEqual("proType", s.Row["ProID"].YuanColumnText).SelectMany(x => x["levelattribut"].YuanColumnText.Split(';'))
+					.Select(x => x.Split(',')).Where(f => f.Length > 3 && I(f[3]) == n1).Select(f => I(f[2])).FirstOrDefault();
+				break;
+			// The skill reset by the resets made (SkillControl.Buttonxidian), the branch change (BranchControl), a hole (EquepmentPunchControl.HoleInt by the holes open).
+			case "SkillXidian": int w = I(s.Row["WashAttributePoints"].YuanColumnText); n2 = w == 0 ? 500 : w > 5 ? 1000 : 500 + w * 100; n1 = 0; break;
+			case "SkillsBranch": n2 = Parm("SelectBranch"); n1 = 0; break;
+			case "打开挖宝厂的选项窗口30": n2 = n1 < 2 ? 5 : n1 == 2 ? 10 : 20; n1 = 0; break;
+			// A dungeon's Power (AllResources.GetMapCostPower): its MapLevel of the difficulty num1, 8 to 20, the map
+			// asked for (itemID) or the one the player is in; the first kill there spends it (MonsterStatus, the map's level).
+			case "Normal": case "JingYingLimit": case "Dungeon": case "HeroDungeon": case "pro1": case "pro2":
+				YuanRow map = Row("MapLevel", "MapID", a[3] as string == "" ? s.Map.Replace("Map", "") : (string)a[3]);
+				n1 = Math.Clamp(map == null ? 0 : I(map["MapLevel" + n1].YuanColumnText), 8, 20);
+				break;
+			case "KillNormalMonster": case "KillSabac": n1 = Math.Clamp(n1, 8, 20); break;
+			}
+			return new[] { Math.Max(0, n1), Math.Max(0, n2) };
 		}
 
 		static string Digits(int value, int width) { return Math.Max(0, value).ToString().PadLeft(width, '0'); }
@@ -77,6 +138,8 @@ namespace GameServer
 			Set(s, r, "MarrowGold", (I(s.Row["MarrowGold"].YuanColumnText) + times * I(row["Gold" + QualityNames[q - 1]].YuanColumnText)).ToString());
 			Set(s, r, "MarrowIron", (I(s.Row["MarrowIron"].YuanColumnText) + times * I(row["Iron" + QualityNames[q - 1]].YuanColumnText)).ToString());
 		}
+
+		static int Stones(string item) { return (I(item.Substring(2, 2)) + I(item.Substring(4, 1))) / 2; }
 
 		static bool IsEquipment(string item) { return item.Length >= 25 && item[0] < '7'; }
 
@@ -138,38 +201,43 @@ namespace GameServer
 				break;
 			case Op.UseMoney:
 			case Op.CostPower:
-				// The price is what the client asks: num1 gold and num2 bloodstone (for power: num1 points of Power).
-				// A recharge (store1…) gives its product's bloodstone, once for each payment the payment SDK took.
+				// The price is the one the panel shows (Price). A recharge (store1…) is paid once for each payment the payment SDK took.
 				YuanRow product = op == Op.UseMoney ? Row("PayProduct", "UseMoneyType", a[0].ToString()) : null;
 				if (product != null && !SDKManager.Receipts.Remove(product["propTag"].YuanColumnText)) { r.Code = 6; r.Message = "not paid"; break; }
-				if (product != null) a = new object[] { a[0], 0, -I(product["Bloodstone"].YuanColumnText) };
-				// A sale from the bag (Friends) is paid the item's price as the client reckons it from GameItem, num1 gold a bloodstone.
-				if (op == Op.UseMoney && a[0].ToString() == "Friends") a = new object[] { a[0], -SalePrice((string)a[3], I(a[1])), 0 };
-				// An opened box pays its gold: num1 is the dungeon level, the box holds level*20 (as WaKControl.Getreward reckons it).
-				if (op == Op.UseMoney && a[0].ToString() == "OPENBOX_GETMONEY") a = new object[] { a[0], -I(a[1]) * 20, 0 };
-				if (op == Op.UseMoney) { if (Pay(s, r, -I(a[1]), -I(a[2]))) r.Args = new object[] { a[0] }; }
+				int[] price = Price(s, a);
+				// A sale (Friends) takes the item from the bag: its stack is named with its grade ("8301,03,1").
+				bool sale = a[0].ToString() == "Friends";
+				slots = Slots(s);
+				i = sale ? slots.FindIndex(12, x => x != "" && (x == (string)a[3] || ((string)a[3]).StartsWith(x + ","))) : -1;
+				if (sale && i < 0) { r.Code = 5; r.Message = "no item " + a[3]; break; }
+				if (op == Op.UseMoney) { if (!Pay(s, r, -price[0], -price[1])) break; }
 				else
 				{
-					int power = I(s.Row["Power"].YuanColumnText) - I(a[1]);
+					int power = I(s.Row["Power"].YuanColumnText) - price[0];
 					if (power < 0) { r.Code = 13; r.Message = "not enough power"; break; }
 					Set(s, r, "Power", power.ToString());
-					r.Args = new object[] { a[0] };
 				}
+				if (sale) { slots[i] = ""; SaveSlots(s, r, slots); }
+				// The reset's price grows with the resets made (SkillControl.Buttonxidian reads them): one more.
+				if (a[0].ToString() == "SkillXidian") Set(s, r, "WashAttributePoints", (I(s.Row["WashAttributePoints"].YuanColumnText) + 1).ToString());
+				r.Args = new object[] { a[0] };
 				break;
+			// Whether the wallet holds the price: the panels show its amount, the gold or else the bloodstone.
 			case Op.ShowMoney:
-				bool enough = I(s.Row["Money"].YuanColumnText) >= I(a[1]) && I(s.Row["Bloodstone"].YuanColumnText) >= I(a[2]);
-				r.Args = new object[] { a[0], enough ? 0 : 13, I(a[1]), I(a[2]), 0 };
+				price = Price(s, a);
+				bool enough = I(s.Row["Money"].YuanColumnText) >= price[0] && I(s.Row["Bloodstone"].YuanColumnText) >= price[1];
+				r.Args = new object[] { a[0], enough ? 0 : 13, price[0] != 0 ? price[0] : price[1], price[1], 0 };
 				break;
-			// Whether the Power covers num1: the callbacks (GoLevelTipsPower…) take it as a bool.
-			case Op.ShowPower: r.Args = new object[] { a[0], I(s.Row["Power"].YuanColumnText) >= I(a[1]) ? 0 : 13, I(s.Row["Power"].YuanColumnText) >= I(a[1]) }; break;
-			case Op.ClientMoney: Pay(s, r, I((string)a[0]), I((string)a[1])); break;
+			// Whether the Power covers the price: the callbacks (GoLevelTipsPower…) take it as a bool.
+			case Op.ShowPower: price = Price(s, a); r.Args = new object[] { a[0], I(s.Row["Power"].YuanColumnText) >= price[0] ? 0 : 13, I(s.Row["Power"].YuanColumnText) >= price[0] }; break;
+			case Op.ClientMoney: Charge(s, r, I((string)a[0]), I((string)a[1])); break;
 			case Op.AddTili: r.Args = new object[] { I(s.Row["Power"].YuanColumnText) }; break;
 			case Op.TransactionRequest:
 				// A trade between two characters in the game (PlayerInfo rows). Asked (OK) of another, it reaches that
 				// player as the asker's name, ID and kind of request. The answer to a waiting ask reaches the asker too:
 				// OK opens the trade for both (the other's name and the trade's ID); NO tells the asker who refused.
 				YuanRow trader = Character((string)a[2]);
-				Session traderSession = Sessions.Values.FirstOrDefault(x => x.Row == trader && x != s);
+				Session traderSession = Sessions.Values.FirstOrDefault(x => x.Row != null && x.Row == trader && x != s);
 				if (traderSession == null) { r.Code = 5; r.Message = "no player " + a[2] + " in the game"; break; }
 				string myName = s.Row["PlayerName"].YuanColumnText, myID = s.Row["PlayerID"].YuanColumnText;
 				if (List("Transaction" + a[2]).Remove(s.Row))
@@ -221,6 +289,9 @@ namespace GameServer
 				// Character 18 counts the open sockets plus one, as EquepmentItemInfo shows them: the first hole makes it 2.
 				int holes = int.Parse(slots[i].Substring(18, 1));
 				if (holes >= 4) { r.Code = 5; r.Message = "all holes open"; break; }
+				// Its price: the one Price gives the punch panel's question (EquepmentPunchControl.DaKong) for these holes.
+				int[] holeCost = Price(s, new object[] { "打开挖宝厂的选项窗口30", holes, 0, "" });
+				if (!Pay(s, r, -holeCost[0], -holeCost[1])) break;
 				slots[i] = slots[i].Substring(0, 18) + Math.Max(2, holes + 1) + slots[i].Substring(19);
 				SaveSlots(s, r, slots);
 				break;
@@ -231,7 +302,7 @@ namespace GameServer
 				string gem = (string)a[3];
 				int hole = I(a[2]), stone = gem.Length < 7 ? -1 : slots.FindIndex(12, x => x.Length >= 7 && x.Substring(0, 7) == gem.Substring(0, 7));
 				if (stone < 0 || hole < 1 || hole + 1 > int.Parse(slots[i].Substring(18, 1))) { r.Code = 5; r.Message = "no stone or hole"; break; }
-				if (!Pay(s, r, I(a[4]), I(a[5]))) break;
+				if (!Charge(s, r, I(a[4]), I(a[5]))) break;
 				// A socket holds the stone's type and level, characters 2 and 3 of its ID.
 				slots[i] = slots[i].Substring(0, 17 + 2 * hole) + gem.Substring(2, 2) + slots[i].Substring(19 + 2 * hole);
 				int gems = I(slots[stone].Substring(5, 2)) - 1;
@@ -255,14 +326,14 @@ namespace GameServer
 				}
 				if (r.Code != 0) break;
 				AddItem(s, r, slots, plan.Substring(1, 15) + "0000000000");
-				if (!Pay(s, r, I(a[1]), I(a[2]))) break;
+				if (!Charge(s, r, I(a[1]), I(a[2]))) break;
 				SaveSlots(s, r, slots);
 				break;
 			case Op.EquipmentResolve:
 				slots = Slots(s);
 				i = Find(slots, (string)a[0], -1);
 				// The bloodstone, (level + quality) / 2 of them, doubles the yield.
-				if ((bool)a[1] && !Pay(s, r, 0, -(I(slots[i].Substring(2, 2)) + I(slots[i].Substring(4, 1))) / 2)) break;
+				if ((bool)a[1] && !Pay(s, r, 0, -Stones(slots[i]))) break;
 				Resolve(s, r, slots[i], (bool)a[1] ? 2 : 1);
 				slots[i] = "";
 				SaveSlots(s, r, slots);
@@ -271,17 +342,17 @@ namespace GameServer
 			case Op.EquipmentResolveAll:
 			case Op.EquipmentSellAll:
 				slots = Slots(s);
-				int gold = 0;
-				for (i = 12; i < slots.Count; i++)
+				// a[0]: the ticked qualities (0 where not ticked). A sale pays each item's price at 500 gold a bloodstone
+				// (EquipmentBreakdownControl.GetAllCost); the bloodstone, as for one item, doubles the yield.
+				List<int> picked = Enumerable.Range(12, slots.Count - 12).Where(k => IsEquipment(slots[k]) && ((int[])a[0]).Contains(int.Parse(slots[k].Substring(4, 1)))).ToList();
+				bool stones = op == Op.EquipmentResolveAll && (bool)a[1];
+				if (!Pay(s, r, op == Op.EquipmentSellAll ? picked.Sum(k => SalePrice(slots[k], 500)) : 0, stones ? -picked.Sum(k => Stones(slots[k])) : 0)) break;
+				foreach (int k in picked)
 				{
-					// a[0]: the ticked qualities (0 where not ticked).
-					if (!IsEquipment(slots[i]) || !((int[])a[0]).Contains(int.Parse(slots[i].Substring(4, 1)))) continue;
-					if (op == Op.EquipmentResolveAll) Resolve(s, r, slots[i], (bool)a[1] ? 2 : 1);
-					else gold += I(Tables["GameItem"].Rows.Where(x => slots[i].StartsWith(x["ItemID"].YuanColumnText)).Select(x => x["ItemValue"].YuanColumnText).FirstOrDefault());
-					slots[i] = "";
+					if (op == Op.EquipmentResolveAll) Resolve(s, r, slots[k], stones ? 2 : 1);
+					slots[k] = "";
 				}
 				SaveSlots(s, r, slots);
-				if (gold > 0) Pay(s, r, gold, 0);
 				r.Args = new object[] { true };
 				break;
 			case Op.BuyStore:
@@ -296,7 +367,7 @@ namespace GameServer
 				if (op == Op.GetRandomItem) bought = bought.Substring(0, 4) + random.Next(1, 5) + bought.Substring(5);
 				slots = Slots(s);
 				AddItem(s, r, slots, bought);
-				if (!Pay(s, r, I(a[2]), I(a[3]))) break;
+				if (!Charge(s, r, I(a[2]), I(a[3]))) break;
 				SaveSlots(s, r, slots);
 				r.Args = new object[] { store };
 				break;
@@ -343,12 +414,13 @@ namespace GameServer
 			case Op.QuickTraining:
 				// The change of each stat, rolled within the Training row's range; kept or dropped by TrainingSave.
 				YuanRow train = Row("Training", "id", op == Op.Training ? (string)a[0] : "quick");
-				if (train == null || (op == Op.Training && !Pay(s, r, I(a[1]), I(a[2])))) { if (r.Code == 0) { r.Code = 5; r.Message = "no training"; } break; }
+				if (train == null || (op == Op.Training && !Charge(s, r, I(a[1]), I(a[2])))) { if (r.Code == 0) { r.Code = 5; r.Message = "no training"; } break; }
 				string[] stats = { "Stamina", "Strength", "Agility", "Intellect", "Focus" };
 				s.Training = stats.Select(x => random.Next(I(train["Min"].YuanColumnText), I(train["Max"].YuanColumnText) + 1)).ToArray();
 				r.Args = new object[] { s.Training };
 				break;
-			case Op.ShowTrainingInfo: r.Args = new object[] { s.Training ?? new int[5] }; break;
+			// The roll waiting to be kept or dropped; none once TrainingSave took it (xSave asks after it).
+			case Op.ShowTrainingInfo: if (s.Training != null) r.Args = new object[] { s.Training }; break;
 			case Op.TrainingSave:
 				if (I(a[0]) == 1 && s.Training != null)
 				{
@@ -381,9 +453,11 @@ namespace GameServer
 				r.Args = new object[] { card };
 				break;
 			case Op.DoneCardPVP:
-				YuanRow field = Tables["Battlefield"].Rows.ElementAtOrDefault(I(a[1]));
-				string[] pvpCards = field == null ? new string[0] : field["CardItems"].YuanColumnText.Split(';').Where(x => x != "").ToArray();
-				r.Args = new object[] { pvpCards, I(s.Row["PVPPoint"].YuanColumnText) };
+				// The row of the map the player is in (its room name starts with it); a[1] is the client's own code for it.
+				YuanRow field = Tables["Battlefield"].Rows.FirstOrDefault(x => s.Map.StartsWith("Map" + x["mapid"].YuanColumnText));
+				// Five cards from its list, for the panel's five, turned as the dungeon's are (OpenCard).
+				s.Cards = field == null ? new List<string>() : field["CardItems"].YuanColumnText.Split(';').Where(x => x != "").ToList();
+				r.Args = new object[] { Enumerable.Range(0, 5).Select(k => s.Cards.Count > 0 ? s.Cards[k % s.Cards.Count] : "").ToArray(), I(s.Row["PVPPoint"].YuanColumnText) };
 				break;
 			case Op.JoinActivity:
 				YuanRow act = Row("Activity", "id", (string)a[0]);
@@ -391,7 +465,8 @@ namespace GameServer
 				// Its map, the instance, and the boss's full health.
 				r.Args = new object[] { act["MapID"].YuanColumnText, nextID++, I(act["BossHP"].YuanColumnText) };
 				break;
-			case Op.ActivityHitBoss: r.Args = new object[] { HitBoss("activity", I(a[0])) }; break;
+			// The boss of the activity whose map the player is in.
+			case Op.ActivityHitBoss: r.Args = new object[] { HitBoss(Row("Activity", "MapID", s.Map.Replace("Map", ""))?["id"].YuanColumnText ?? "activity", I(a[0])) }; break;
 			case Op.BattlefieldHitBoss:
 				HitBoss((string)a[0], I(a[1]));
 				r.Args = new object[] { new int[] { HitBoss("Red", 0), HitBoss("Blue", 0) } };
@@ -419,7 +494,7 @@ namespace GameServer
 			case Op.TeamRemove:
 			case Op.TeamDissolve:
 				List<YuanRow> team = Team(s);
-				string who = op == Op.TeamDissolve ? s.Row["PlayerID"].YuanColumnText : (string)a[0];
+				string who = op == Op.TeamDissolve ? team.Select(x => x["PlayerID"].YuanColumnText).FirstOrDefault() : (string)a[0];
 				YuanRow member = team.FirstOrDefault(x => x["PlayerID"].YuanColumnText == who);
 				if (member == null || (team[0]["PlayerID"].YuanColumnText != s.Row["PlayerID"].YuanColumnText && who != s.Row["PlayerID"].YuanColumnText)) { r.Code = 5; r.Message = "not the team's head"; break; }
 				List<YuanRow> gone = op == Op.TeamDissolve ? team : op == Op.TeamRemove ? new List<YuanRow> { member } : new List<YuanRow>();
@@ -569,11 +644,11 @@ namespace GameServer
 			return row == null ? new string[0] : row["Items"].YuanColumnText.Split(';');
 		}
 
-		/// <summary>A boss's health after a hit; it starts from the BossHP column of the Activity table.</summary>
+		/// <summary>A boss's health after a hit; it starts from the BossHP of its Activity row (by id; others the first row's).</summary>
 		int HitBoss(string boss, int damage)
 		{
 			int hp;
-			if (!bossHP.TryGetValue(boss, out hp)) hp = I(Tables["Activity"].Rows[0]["BossHP"].YuanColumnText);
+			if (!bossHP.TryGetValue(boss, out hp)) hp = I((Row("Activity", "id", boss) ?? Tables["Activity"].Rows[0])["BossHP"].YuanColumnText);
 			return bossHP[boss] = Math.Max(0, hp - damage);
 		}
 	}
