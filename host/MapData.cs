@@ -29,6 +29,7 @@ public static class MapData
         foreach (var r in Boot.Server.Tables["NPCInfo"].Rows.Where(r => r["isTaskNPC"].YuanColumnText == "1" && r["MapID"].YuanColumnText == Application.loadedLevelName.Substring(3)))
         {
             var go = Scene.Make("NPC" + r["NPCID"].YuanColumnText, null, typeof(Animation), typeof(npcAI));
+            go.tag = "NPC"; // as the minimap (Minimap, Minimapinfo) and the auto-targeting (qiuai) find them
             go.transform.position = new Vector3(2 + 10 * npcs.Count, 0, 0);
             var npc = go.GetComponent<npcAI>();
             npc.npcid = r["NPCID"].YuanColumnText;

@@ -211,7 +211,8 @@ public static class Scene
             if ((PlayerPrefab.Contains(t) || t == typeof(PlayerDead)) && t.Assembly == Game) return null;
             if (t == typeof(MonsterSpawn)) return null; // spawn points are the level's own objects (SpawnPoint), handed round by the game
             Component live;
-            if (t.Assembly == Game && (made.TryGetValue(t, out live) || (live = (Component)Object.FindObjectOfType(t)) != null)) return live;
+            // (NGUI's Localization is one for all: the live one.)
+            if ((t.Assembly == Game || t == typeof(Localization)) && (made.TryGetValue(t, out live) || (live = (Component)Object.FindObjectOfType(t)) != null)) return live;
             if (t.Assembly == Game && (depth <= 1 || Prefabs.Values.Any(p => p.Contains(t)))) return null; // a panel from a prefab is not there till loaded
             return Child(name, owner, depth, t).GetComponent(t);
         }

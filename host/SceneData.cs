@@ -224,6 +224,10 @@ public static class SceneData
         ic.DaojuPre = Scene.Make("DaojuPre", ic.transform, typeof(ItemDaoJu));
         Scene.Wire(ic.DaojuPre.GetComponent<ItemDaoJu>(), 1);
         ic.equepmentIDs = Enumerable.Range(0, 12).ToArray();
+        // The worn items and the compared set by the same 12 slots, and the same neutral modifier per slot type (1-11) as Inventorymaker's.
+        ic.PES = EquipTypes.Select(t => new PersonEquipment { invType = t }).ToArray();
+        ic.NewPes = EquipTypes.Select(t => new PersonEquipment { invType = t }).ToArray();
+        ic.itemXiuZheng = Enumerable.Repeat(1f, 11).ToArray();
         Scene.Wire(ic.EquepInfo, 1);
         // The main UI's holder of the bag panel ("invcl"): on waking it hands the panel to InventoryControl and shows the bag.
         var aw = Scene.Make("BagPanel", ic.transform, typeof(AwakeSet)).GetComponent<AwakeSet>();

@@ -169,6 +169,7 @@ public partial class InventoryControl : Song
 		for (int i = 0; i < PES.Length; i++)
 			if (PES[i].inv != null && PES[i].inv.itemID != string.Empty) GetEquipStatus(PES[i], i);
 		BuildEquepPes();
+		if (ps) ps.SetEquepInfo(EquipStatus);
 	}
 
 	/// <summary>

@@ -86,6 +86,17 @@ public class BagTests
     }
 
     [Fact]
+    public void ABreastplateGoesIntoItsSlotAndItsArmourIntoTheStats()
+    {
+        FreshGame.Start();
+        var ic = AllManage.InvclStatic;
+        int armour = int.Parse(AllManage.psStatic.Armor);
+        Click(Holding(ic, "4201"), "ZhuangBeiItem");
+        Assert.Equal("4201222121300000000000000", Row("EquipItem").Split(';')[6]);
+        Assert.True(int.Parse(AllManage.psStatic.Armor) > armour);
+    }
+
+    [Fact]
     public void SellingPaysTheItemsPriceAndEmptiesItsSlot()
     {
         var ic = Start();

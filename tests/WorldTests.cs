@@ -189,6 +189,8 @@ public class WorldTests
         var npcs = Object.FindObjectsOfType(typeof(npcAI)).Cast<npcAI>().Where(n => n.canFuhao).Select(n => n.transform.position.x * 80 / MapCamera.mapsize).OrderBy(x => x);
         Assert.NotEmpty(dots);
         Assert.Equal(npcs, dots);
+        // and a green dot for each NPC.
+        Assert.Equal(Object.FindObjectsOfType(typeof(npcAI)).Length, map.GetComponentsInChildren<Transform>().Count(t => t.name == "greendot(Clone)"));
         map.UpDatePositiontable(PhotonNetwork.player.ID, "1520");
         Frames(50);
         Assert.Equal("1520", map.Positiontable[PhotonNetwork.player.ID]);
@@ -209,6 +211,9 @@ public class WorldTests
         Assert.Equal("CR", lang.Loc.currentLanguage);
         Assert.Same(lang.FontMaterial[1], lang.MainFont.material);
         Assert.Equal(lang.Loc.Get("info599"), lang.war.warningAllEnter.lblInfo.text);
+        // Kept for the next sign-in (SongSelect sends it), and the game's texts (AllManage.Loc) follow.
+        Assert.Equal("CR", PlayerPrefs.GetString("Language"));
+        Assert.Equal("CR", AllManage.AllMge.Loc.currentLanguage);
     }
 
     [Fact]

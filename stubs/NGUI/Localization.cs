@@ -14,10 +14,11 @@ public class Localization : MonoBehaviour
     string mLanguage;
     readonly Dictionary<string, string> mDict = new Dictionary<string, string>();
 
-    void Awake() { if (s_Inst == null) s_Inst = this; }
+    // As NGUI's, it starts in the language kept in PlayerPrefs "Language".
+    void Awake() { if (s_Inst == null) s_Inst = this; currentLanguage = PlayerPrefs.GetString("Language", ""); }
     void OnDestroy() { if (s_Inst == this) s_Inst = null; }
 
-    // Setting it loads that language's text asset (Resources) and relocalizes every UILocalize.
+    // Setting it loads that language's text asset (Resources), keeps it in PlayerPrefs "Language" (none: the key goes) and relocalizes every UILocalize.
     public string currentLanguage
     {
         get => mLanguage;
@@ -25,6 +26,7 @@ public class Localization : MonoBehaviour
         {
             if (mLanguage == value) return;
             mLanguage = value;
+            if (string.IsNullOrEmpty(value)) PlayerPrefs.DeleteKey("Language"); else PlayerPrefs.SetString("Language", value);
             mDict.Clear();
             TextAsset asset = string.IsNullOrEmpty(value) ? null : Resources.Load(value, typeof(TextAsset)) as TextAsset;
             if (asset != null) Load(asset.text);
