@@ -720,6 +720,7 @@ public partial class UIControl : Song
 			isLoadScene = true;
 		}
 		AllManage.UICLStatic = this;
+		AllManage.btnGMBStatic.UICL = gameObject;
 		DungeonControl.DungeonJiSha = 0;
 		// The fourth character of the scene name picks the layout: "1" city, "3"/"4" arena,
 		// "7"/"8" field, anything else dungeon. Scene names shorter than four characters throw
