@@ -94,9 +94,10 @@ public static class Scene
     /// <summary>The monster spawn point a field map (not a town, Map1xx) holds.</summary>
     public static readonly Type[] SpawnPoint = { typeof(MonsterSpawn), typeof(SphereCollider), typeof(SpawnPointNetView), typeof(PhotonView) };
 
-    /// <summary>The player prefab's parts that start off: ThirdNetworkInit turns them on for the owned copy.</summary>
+    /// <summary>The player prefab's parts that start off: ThirdNetworkInit turns them on for the owned copy.
+    /// (agentLocomotion starts on, so that its Start has run when Autoctrl's switches it off till a walk.)</summary>
     public static readonly Type[] PlayerOff = {
-        typeof(qiuai), typeof(alljoy), typeof(Autoctrl), typeof(NavMeshAgent), typeof(agentLocomotion), typeof(Attack_simple),
+        typeof(qiuai), typeof(alljoy), typeof(Autoctrl), typeof(NavMeshAgent), typeof(Attack_simple),
         typeof(ActiveSkill), typeof(PassiveSkill), typeof(hitsss), typeof(ThirdPersonWeapon), typeof(MainPersonStatus),
         typeof(PlayerCollisionControl), typeof(SoulPet), typeof(PlayerRobot) };
 

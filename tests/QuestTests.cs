@@ -99,7 +99,10 @@ public class QuestTests
         int money = int.Parse(Row("Money")), rank = int.Parse(Row("Rank"));
         AllManage.UICLStatic.CloseNPCtaskItem();
         NowTaskPanel().FindWay();
-        Frames(300);
+        Frames(10);
+        // On the way the walk plays at the agent's pace (agentLocomotion).
+        Assert.NotEqual(1f, PlayerStatus.MainCharacter.GetComponent<ThirdAnimation>().AniSpeedScale);
+        Frames(290);
         Assert.Equal("1003", AllManage.UICLStatic.NowNPCID);
         TakeFirstTaskLine();
         Assert.Equal("", Row("Task"));
