@@ -228,6 +228,7 @@ public static class SceneData
         ic.PES = EquipTypes.Select(t => new PersonEquipment { invType = t }).ToArray();
         ic.NewPes = EquipTypes.Select(t => new PersonEquipment { invType = t }).ToArray();
         ic.itemXiuZheng = Enumerable.Repeat(1f, 11).ToArray();
+        ic.EquipStatus = new int[13]; // the 13 equipment totals that PlayerStatus reads (myPes)
         Scene.Wire(ic.EquepInfo, 1);
         // The main UI's holder of the bag panel ("invcl"): on waking it hands the panel to InventoryControl and shows the bag.
         var aw = Scene.Make("BagPanel", ic.transform, typeof(AwakeSet)).GetComponent<AwakeSet>();

@@ -252,7 +252,11 @@ public class InRoom : MonoBehaviour, IPhotonPeerListener
 		case Op.BattlefieldScore: ui.ReturnBattlefieldScoreInfo(a); break;
 		case Op.BattlefieldHitBoss: ui.ReturnPVPBossHP((int[])a[0]); break;
 		case Op.AddTili: ui.CharBarTextPower((int)a[0]); break;
-		case Op.HuntingMap: if (AllManage.mtwStatic) AllManage.mtwStatic.returnNowSaoDang(); break;
+		// The paid entry (3) goes into the chosen dungeon; a sweep's answer runs the sweep.
+		case Op.HuntingMap:
+			if ((int)a[0] == 3) AllManage.mtwStatic.nowTSI.StartCoroutine_Auto(AllManage.mtwStatic.nowTSI.RealGoLevelLeft());
+			else if (AllManage.mtwStatic) AllManage.mtwStatic.returnNowSaoDang();
+			break;
 		// The team's head takes the team on to the dungeon's next map.
 		case Op.IsTeamHead: ui.TeamHeadNextLoad(); break;
 		// A tower floor cleared: its experience, then the next floor's monsters where there is one.

@@ -76,6 +76,24 @@ public class DungeonTests
     }
 
     [Fact]
+    public void TheSecondDifficultyIsEnteredByPayingItsFee()
+    {
+        FreshGame.Start();
+        var mtw = OpenPortal();
+        InventoryControl.yt.Rows[0]["Inventory1"].YuanColumnText = "8301,03;;;;;;;;;;;;;;;";
+        int money = int.Parse(Row("Money"));
+        // The panel's second slot: map 711 on difficulty 2, whose fee is its MapLevel2 in gold.
+        mtw.MapYouItems[1].SelectOneRightMap();
+        mtw.GoMapRigthAsInt();
+        Frames(5);
+        Assert.Equal("info1181 7 info1182", AllManage.qrStatic.label.text);
+        AllManage.qrStatic.Yes();
+        Assert.True(Boot.Until(() => Application.loadedLevelName == "Map711" && PlayerStatus.MainCharacter, 3000));
+        Assert.Equal((2, 7), (DungeonControl.NowMapLevel, DungeonControl.level));
+        Assert.True(int.Parse(Row("Money")) < money);
+    }
+
+    [Fact]
     public void AHeroDungeonClearedLeadsItsHeadOnToTheNextMap()
     {
         FreshGame.Start();

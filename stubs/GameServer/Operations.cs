@@ -467,7 +467,8 @@ namespace GameServer
 				YuanRow map = Row("MapLevel", "MapID", (string)a[1]);
 				if (map == null) { r.Code = 5; r.Message = "no map"; break; }
 				// The fee the player was shown (TipsMoney with the map's level): that many gold.
-				Pay(s, r, -I(a[0]), 0);
+				// The answer names the kind of request (1, 2: a sweep; 3: the paid entry).
+				if (Pay(s, r, -I(a[0]), 0)) r.Args = new object[] { a[3] };
 				break;
 			default:
 				HandleMap(op, s, a, r);

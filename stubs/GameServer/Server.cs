@@ -50,7 +50,7 @@ namespace GameServer
 
 		public YuanTable Players { get { return Tables["PlayerInfo"]; } }
 
-		static readonly HashSet<Op> NoArgAnswers = new HashSet<Op> { Op.BindDevice, Op.EquepmentHole, Op.EquepmentMosaic, Op.EquepmentProduce, Op.TrainingSave, Op.HuntingMap };
+		static readonly HashSet<Op> NoArgAnswers = new HashSet<Op> { Op.BindDevice, Op.EquepmentHole, Op.EquepmentMosaic, Op.EquepmentProduce, Op.TrainingSave };
 
 		public static Server Start(string address)
 		{
