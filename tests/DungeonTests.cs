@@ -126,12 +126,16 @@ public class DungeonTests
         var boss = Object.FindObjectOfType<BattlefieldCityItem>();
         Assert.Equal("57100(Clone)", boss.name);
         Assert.Equal("100000", boss.Status.Maxhealth);
+        // Another player has dealt it 30000 already.
+        new OtherPlayer().Send(GameServer.Op.ActivityHitBoss, 30000);
         Input.SetAxis("Vertical", 1);
         Frames(22);
         Input.SetAxis("Vertical", 0);
         for (int i = 0; i < 3; i++) { alljoy.attackButton = true; Frames(25); }
         // Each blow goes to the server; the health it answers, from the activity's 100000, is the boss's.
-        Assert.InRange(int.Parse(boss.Status.Health), 90000, 99999);
+        Assert.InRange(int.Parse(boss.Status.Health), 60000, 69999);
+        // Under 80% the boss (a big boss) casts its skill.
+        Assert.Equal("info1188", BtnGameManagerBack.my.warnings.warningAllTime1.lblInfo.text);
     }
 
     [Fact]
