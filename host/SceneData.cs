@@ -71,6 +71,8 @@ public static class SceneData
             d.TweenWin = Scene.Child("TweenWin", c, 2, typeof(TweenScale), typeof(AudioSource)).GetComponent<TweenScale>();
             d.ParticleXingXings = Enumerable.Range(0, 5).Select(i => Scene.Child("ParticleXingXings" + i, c, 2, typeof(ParticleEmitter), typeof(AudioSource)).GetComponent<ParticleEmitter>()).ToArray();
         },
+        // The arena's result panel holds its own cards.
+        [typeof(ArenaControl)] = c => ((ArenaControl)c).cardCLobj = Scene.Child("cardCLobj", c, 2, typeof(CardControl)),
         // The reward panel's five cards, each its own item in the bag's view, turned over by a click on its collider.
         [typeof(CardControl)] = c => ((CardControl)c).cards = Enumerable.Range(0, 5).Select(i =>
         {

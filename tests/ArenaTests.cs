@@ -170,7 +170,8 @@ public class ArenaTests
 
         pvp.BattlefieldButton();
         Frames(3);
-        new OtherPlayer().Send(Op.LegionPVPAddQueue);
+        var borin = new OtherPlayer();
+        borin.Send(Op.LegionPVPAddQueue);
         Frames(2);
         Assert.Equal(PVPType.isReady, pvp.battlefieldType);
         // No one is asked: both go into the battlefield, whose gates open a minute after its start.
@@ -182,6 +183,11 @@ public class ArenaTests
         AllManage.areCLStatic.AddKill(new int[0]);
         Frames(3);
         Assert.Equal("messages0461\nmessages0470", AllManage.areCLStatic.LabelBattlefieldPoint.text);
+        // The battlefield's list: each player in it with the portrait of its class (Borin, in the map too, is a ranger).
+        borin.Send(Op.PlayerInMap, "Map421");
+        AllManage.UICLStatic.ButtonShowPVPInfo();
+        Frames(5);
+        Assert.Equal(new[] { "Ayla head-zhanshi", "Borin head-youxia" }, AllManage.areCLStatic.invItemArray.Select(x => x.Labelname.text + " " + x.Spriteicon.spriteName));
     }
 
     [Fact]

@@ -99,7 +99,7 @@ namespace GameServer
 			case Op.BattlefieldInfo:
 				var players = Sessions.Values.Where(x => x.Map == s.Map && x.Row != null).Select(x => new Dictionary<string, string> {
 					{ "name", x.Row["PlayerName"].YuanColumnText }, { "teamLabel", x.Team }, { "kill", x.Kills.ToString() }, { "die", x.Deaths.ToString() },
-					{ "score", x.Kills.ToString() }, { "pvpPoint", x.Row["PVPPoint"].YuanColumnText } }).ToArray();
+					{ "score", x.Kills.ToString() }, { "pvpPoint", x.Row["PVPPoint"].YuanColumnText }, { "pro", x.Row["ProID"].YuanColumnText } }).ToArray();
 				r.Args = new object[] { score["Red"].ToString(), score["Blue"].ToString(), Flags("Red").Count.ToString(), Flags("Blue").Count.ToString(), players.Length.ToString(), players };
 				break;
 			case Op.BattlefieldExit: s.Kills = s.Deaths = 0; break;
