@@ -95,9 +95,10 @@ public static class Scene
     /// <summary>The monster spawn point a field map (not a town, Map1xx) holds.</summary>
     public static readonly Type[] SpawnPoint = { typeof(MonsterSpawn), typeof(SphereCollider), typeof(SpawnPointNetView), typeof(PhotonView) };
 
-    /// <summary>The player prefab's parts that start off: ThirdNetworkInit turns them on for the owned copy.</summary>
+    /// <summary>The player prefab's parts that start off: ThirdNetworkInit turns them on for the owned copy.
+    /// (agentLocomotion starts on, so that its Start has run when Autoctrl's switches it off till a walk.)</summary>
     public static readonly Type[] PlayerOff = {
-        typeof(qiuai), typeof(alljoy), typeof(Autoctrl), typeof(NavMeshAgent), typeof(agentLocomotion), typeof(Attack_simple),
+        typeof(qiuai), typeof(alljoy), typeof(Autoctrl), typeof(NavMeshAgent), typeof(Attack_simple),
         typeof(ActiveSkill), typeof(PassiveSkill), typeof(hitsss), typeof(ThirdPersonWeapon), typeof(MainPersonStatus),
         typeof(PlayerCollisionControl), typeof(SoulPet), typeof(PlayerRobot) };
 
@@ -212,7 +213,8 @@ public static class Scene
             if ((PlayerPrefab.Contains(t) || t == typeof(PlayerDead)) && t.Assembly == Game) return null;
             if (t == typeof(MonsterSpawn)) return null; // spawn points are the level's own objects (SpawnPoint), handed round by the game
             Component live;
-            if (t.Assembly == Game && (made.TryGetValue(t, out live) || (live = (Component)Object.FindObjectOfType(t)) != null)) return live;
+            // (NGUI's Localization is one for all: the live one.)
+            if ((t.Assembly == Game || t == typeof(Localization)) && (made.TryGetValue(t, out live) || (live = (Component)Object.FindObjectOfType(t)) != null)) return live;
             if (t.Assembly == Game && (depth <= 1 || Prefabs.Values.Any(p => p.Contains(t)))) return null; // a panel from a prefab is not there till loaded
             return Child(name, owner, depth, t).GetComponent(t);
         }

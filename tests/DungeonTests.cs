@@ -82,6 +82,24 @@ public class DungeonTests
     }
 
     [Fact]
+    public void TheSecondDifficultyIsEnteredByPayingItsFee()
+    {
+        FreshGame.Start();
+        var mtw = OpenPortal();
+        InventoryControl.yt.Rows[0]["Inventory1"].YuanColumnText = "8301,03;;;;;;;;;;;;;;;";
+        int money = int.Parse(Row("Money"));
+        // The panel's second slot: map 711 on difficulty 2, whose fee is its MapLevel2 in gold.
+        mtw.MapYouItems[1].SelectOneRightMap();
+        mtw.GoMapRigthAsInt();
+        Frames(5);
+        Assert.Equal("info1181 7 info1182", AllManage.qrStatic.label.text);
+        AllManage.qrStatic.Yes();
+        Assert.True(Boot.Until(() => Application.loadedLevelName == "Map711" && PlayerStatus.MainCharacter, 3000));
+        Assert.Equal((2, 7), (DungeonControl.NowMapLevel, DungeonControl.level));
+        Assert.True(int.Parse(Row("Money")) < money);
+    }
+
+    [Fact]
     public void AHeroDungeonClearedLeadsItsHeadOnToTheNextMap()
     {
         FreshGame.Start();
@@ -114,12 +132,16 @@ public class DungeonTests
         var boss = Object.FindObjectOfType<BattlefieldCityItem>();
         Assert.Equal("57100(Clone)", boss.name);
         Assert.Equal("100000", boss.Status.Maxhealth);
+        // Another player has dealt it 30000 already.
+        new OtherPlayer().Send(GameServer.Op.ActivityHitBoss, 30000);
         Input.SetAxis("Vertical", 1);
         Frames(22);
         Input.SetAxis("Vertical", 0);
         for (int i = 0; i < 3; i++) { alljoy.attackButton = true; Frames(25); }
         // Each blow goes to the server; the health it answers, from the activity's 100000, is the boss's.
-        Assert.InRange(int.Parse(boss.Status.Health), 90000, 99999);
+        Assert.InRange(int.Parse(boss.Status.Health), 60000, 69999);
+        // Under 80% the boss (a big boss) casts its skill.
+        Assert.Equal("info1188", BtnGameManagerBack.my.warnings.warningAllTime1.lblInfo.text);
         // Map912's boss is counted from its own row's 150000.
         InRoom.GetInRoomInstantiate().PlayerInMap("Map912");
         InRoom.GetInRoomInstantiate().ActivityHitBoss(1000);

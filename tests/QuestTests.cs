@@ -96,7 +96,10 @@ public class QuestTests
         ps.Health = "1";
         AllManage.UICLStatic.CloseNPCtaskItem();
         NowTaskPanel().FindWay();
-        Frames(300);
+        Frames(10);
+        // On the way the walk plays at the agent's pace (agentLocomotion).
+        Assert.NotEqual(1f, PlayerStatus.MainCharacter.GetComponent<ThirdAnimation>().AniSpeedScale);
+        Frames(290);
         Assert.Equal("1003", AllManage.UICLStatic.NowNPCID);
         TakeFirstTaskLine();
         Assert.Equal("", Row("Task"));

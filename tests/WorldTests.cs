@@ -232,6 +232,8 @@ public class WorldTests
         var npcs = Object.FindObjectsOfType(typeof(npcAI)).Cast<npcAI>().Where(n => n.canFuhao).Select(n => n.transform.position.x * 80 / MapCamera.mapsize).OrderBy(x => x);
         Assert.NotEmpty(dots);
         Assert.Equal(npcs, dots);
+        // and a green dot for each NPC.
+        Assert.Equal(Object.FindObjectsOfType(typeof(npcAI)).Length, map.GetComponentsInChildren<Transform>().Count(t => t.name == "greendot(Clone)"));
         // The character's 32-unit cell (12, 11) is in the position table, and the nine around it in the list.
         Frames(50);
         Assert.Equal("1211", map.Positiontable[PhotonNetwork.player.ID]);
@@ -269,6 +271,9 @@ public class WorldTests
         Assert.Equal("CR", lang.Loc.currentLanguage);
         Assert.Same(lang.FontMaterial[1], lang.MainFont.material);
         Assert.Equal(lang.Loc.Get("info599"), lang.war.warningAllEnter.lblInfo.text);
+        // Kept for the next sign-in (SongSelect sends it), and the game's texts (AllManage.Loc) follow.
+        Assert.Equal("CR", PlayerPrefs.GetString("Language"));
+        Assert.Equal("CR", AllManage.AllMge.Loc.currentLanguage);
     }
 
     [Fact]
