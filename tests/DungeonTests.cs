@@ -132,8 +132,10 @@ public class DungeonTests
         var boss = Object.FindObjectOfType<BattlefieldCityItem>();
         Assert.Equal("57100(Clone)", boss.name);
         Assert.Equal("100000", boss.Status.Maxhealth);
-        // Another player has dealt it 30000 already.
-        new OtherPlayer().Send(GameServer.Op.ActivityHitBoss, 30000);
+        // Another player in the map has dealt it 30000 already.
+        var other = new OtherPlayer();
+        other.Send(GameServer.Op.PlayerInMap, "Map911");
+        other.Send(GameServer.Op.ActivityHitBoss, 30000);
         Input.SetAxis("Vertical", 1);
         Frames(22);
         Input.SetAxis("Vertical", 0);
