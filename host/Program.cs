@@ -107,12 +107,13 @@ public static class Commands
         return at.Length < 2 ? Live(TypeOf(at[0])) : GameObject.Find(at[1])?.GetComponent(TypeOf(at[0])) ?? throw new ArgumentException("no live " + spec);
     }
 
-    // The argument of a message whose receiver takes a number (a button handing on its index) is that number.
+    // The argument of a message whose receiver takes a number (a button handing on its index) is that number;
+    // one that takes numbers (a buff's or a blow's values: attacker, kind, value, time) has them comma-separated.
     static object Arg(Component target, string method, string text)
     {
         var p = target.GetComponents<Component>().SelectMany(c => c.GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
             .Where(m => m.Name == method && m.GetParameters().Length == 1).Select(m => m.GetParameters()[0].ParameterType).FirstOrDefault();
-        return p != null && p.IsPrimitive ? Convert.ChangeType(text, p) : text;
+        return p == typeof(int[]) ? text.Split(',').Select(int.Parse).ToArray() : p != null && p.IsPrimitive ? Convert.ChangeType(text, p) : text;
     }
 
     static Component Live(Type t) => (Component)Object.FindObjectOfType(t) ?? throw new ArgumentException("no live " + t.Name);

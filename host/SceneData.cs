@@ -37,8 +37,19 @@ public static class SceneData
             // and, as the scene's first panel object, it hides while another panel shows.
             ((UIAllPanelControl)c).allPanel[0].ap[0] = ((UIAllPanelControl)c).allPanelobject[0] = Scene.Make("Ground", c.transform);
         },
-        // The soul panel's two blinking highlights, which the soul lessons switch.
-        [typeof(SoulControl)] = c => { var sc = (SoulControl)c; sc.shanSoul = Scene.Child("shanSoul", c, 2, typeof(Shan)).GetComponent<Shan>(); sc.shanDigest = Scene.Child("shanDigest", c, 2, typeof(Shan)).GetComponent<Shan>(); },
+        // The soul panel's two blinking highlights, which the soul lessons switch; its slots: six each of the soul
+        // and digest bags, the worn soul (mode 5 calls it out) and the six digests worn with it.
+        [typeof(SoulControl)] = c =>
+        {
+            var sc = (SoulControl)c;
+            sc.shanSoul = Scene.Child("shanSoul", c, 2, typeof(Shan)).GetComponent<Shan>(); sc.shanDigest = Scene.Child("shanDigest", c, 2, typeof(Shan)).GetComponent<Shan>();
+            sc.BagSIT = SoulSlots(sc, "SoulBagSlot", SlotType.BagSoul, 6);
+            sc.BagDIT = SoulSlots(sc, "DigestBagSlot", SlotType.BagDigest, 6);
+            sc.EquepSoulIT = SoulSlots(sc, "SoulSlot", SlotType.Soul, 1)[0];
+            sc.EquepSoulIT.mm = 5;
+            sc.EquepDigestIT = SoulSlots(sc, "DigestSlot", SlotType.Digest, 6);
+            foreach (var d in sc.EquepDigestIT) d.SoulBag = sc.EquepSoulIT;
+        },
         // The task view's list line, which it clones for each task held.
         [typeof(TaskNowControl)] = c => ((TaskNowControl)c).ebItem = Scene.Child("ebItem", c, 2, typeof(TaskNowControlItem)).GetComponent<TaskNowControlItem>(),
         // The story's four shots (Map200): a camera, an animated object and its clip each.
@@ -195,7 +206,13 @@ public static class SceneData
         [typeof(PassiveSkill)] = c => ((PassiveSkill)c).SkillP = Enumerable.Range(0, 8)
             .Select(i => new Skillpassive { explain = "Passive " + (i + 1) + ": #W", levelattribute = new[] { 5, 10, 15 } }).ToArray(),
         // The forge, punch and break down panels copy their item rows from prefabs.
-        [typeof(EquepmentBuildControl)] = c => ((EquepmentBuildControl)c).ebItem = Row<EquepmentBuildItem>(),
+        // The forge's three effects are still until its code starts them (the bar's sparks, the refresh's flash, the success).
+        [typeof(EquepmentBuildControl)] = c =>
+        {
+            var f = (EquepmentBuildControl)c;
+            f.ebItem = Row<EquepmentBuildItem>();
+            f.UIFilledlizi = Still(c, "UIFilledlizi"); f.lizi = Still(c, "lizi"); f.SuccessfulPar = Still(c, "SuccessfulPar");
+        },
         [typeof(EquepmentPunchControl)] = c => { ((EquepmentPunchControl)c).ebItem = Row<EquepmentPunchItem>(); ((EquepmentPunchControl)c).esItem = Row<EquepmentStoneItem>(); },
         [typeof(EquipmentBreakdownControl)] = c => ((EquipmentBreakdownControl)c).ebItem = Row<EquipmentBreakdownItem>(),
         // A socket button of the punch panel shows a sliced sprite (clickMe hands it on as one).
@@ -258,6 +275,21 @@ public static class SceneData
         Scene.Wire(b, 1);
         return b;
     }
+
+    static ParticleEmitter Still(Component owner, string name)
+    {
+        var p = Scene.Child(name, owner, 1, typeof(ParticleEmitter)).GetComponent<ParticleEmitter>();
+        p.emit = false;
+        return p;
+    }
+
+    static BagItem[] SoulSlots(SoulControl sc, string name, SlotType type, int n) => Enumerable.Range(0, n).Select(i =>
+    {
+        var b = Scene.Child(name + i, sc, 2, typeof(BagItem)).GetComponent<BagItem>();
+        b.myType = type;
+        b.invObj = sc.gameObject;
+        return b;
+    }).ToArray();
 
     const string PanelNames = "Ground AchievementPnael Activity ActivityNotice Backhome Bag Breakdown BrushMagic DailyBenefits EverydayAim Exhibition Gamble Hole InviteFriends Luckey MakeGold MiniMap NearPlayer NewActivity NewGM Newjuedou NowTask OfflinePlayer PVP PVPLose PVPWin PanelFrist Reward Section SelectChannel Skill Soul Store TeamCreat VIP WorldBoos branch chuansong dakong dazao fuben jiaoyi jingjichang juedou kaoyu mail paihang renwu shengchan societyTask xunlian zhanchang";
 

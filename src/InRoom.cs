@@ -198,7 +198,7 @@ public class InRoom : MonoBehaviour, IPhotonPeerListener
 		case Op.ShowMoney: ui.ReturnUseTips(a); break;
 		case Op.CostPower: ui.ReturnCostPower((CostPowerType)a[0]); break;
 		case Op.ShowPower: ui.ReturnTipsPower(a); break;
-		case Op.EquepmentBuild: ui.ReturnEquepmentBuild((bool)a[0]); break;
+		case Op.EquepmentBuild: ui.ReturnEquepmentBuild((bool)a[0]); if ((bool)a[0]) ui.BuildSuccessful(); break;
 		case Op.EquepmentHole:
 		case Op.EquepmentMosaic: ui.ReturnEquepmentHole(); break;
 		case Op.EquepmentProduce: ui.ReturnEquepmentProdece(); break;
@@ -264,7 +264,11 @@ public class InRoom : MonoBehaviour, IPhotonPeerListener
 			AllResources.ar.SetPlayerInstanceID((int)a[0]);
 			if (ui) ui.saveMapInstanceID((int)a[0]); // the channel now joined (SelectChannel compares it)
 			break;
-		case Op.SetCurHP: AllResources.ar.AllResSynHealth((int)a[0]); break;
+		case Op.SetCurHP:
+		case Op.ResetHp: AllResources.ar.AllResSynHealth((int)a[0]); break;
+		// A knockback's landing point and buff.
+		case Op.ForceMove: AllResources.ar.ReciveJitui(a); break;
+		case Op.ChangeMapState: ui.SetmapState((int)a[0]); break;
 		case Op.UseSkill:
 			GameObject go = AllResources.ar.FindGameObjectByInstanceID((int)a[4]);
 			if (go) go.SendMessage((int)a[1] >= 100 ? "ResponsePunch" : "ResponseSkill", a, SendMessageOptions.DontRequireReceiver);

@@ -350,11 +350,17 @@ public partial class InventoryControl : Song
     public virtual void UpdateSoulPet()
     {
         // While AllManage.SoulCLStatic is set, this method returns at once and changes nothing,
-        // not even UpdatePetbool.
+        // not even UpdatePetbool: the soul panel saves the pet (SoulControl.UpShowLevel).
         if (AllManage.SoulCLStatic != null)
         {
             return;
         }
+        UpdateSouPetItem();
+    }
+
+    /// <summary>Writes the pet's live level and soul experience into its item and the row's EquipItemSoul.</summary>
+    public virtual void UpdateSouPetItem()
+    {
         UpdatePetbool = false;
         if (!RuntimeServices.EqualityOperator(soulPetInv, null) && !RuntimeServices.EqualityOperator(rs, null))
         {
@@ -394,10 +400,6 @@ public partial class InventoryControl : Song
         // row update.
         if (UpdatePetbool)
             yt.Rows[0]["EquipItemSoul"].YuanColumnText = soulPetInv.itemID;
-    }
-    
-    public virtual void UpdateSouPetItem()
-    {
     }
     
     public virtual void GetTalkShow()

@@ -48,6 +48,11 @@ public class MonsterServerRequest
 				if (sp.CurrentSpawnPointID == (int)a[0])
 					sp.SendMessage((int)a[1] >= 0 ? "OnCallMonster" : "OnMonsterSpawnPointHitted", a[2], SendMessageOptions.DontRequireReceiver);
 			break;
+		// A boss point's boss died on another client: the point here takes the kill too (MonsterSpawn.Boss2WasDie).
+		case Op.Boss2Die:
+			foreach (SpawnPointNetView sp in UnityEngine.Object.FindObjectsOfType(typeof(SpawnPointNetView)))
+				if (sp.CurrentSpawnPointID == (int)a[0]) sp.SendMessage("Boss2WasDie", SendMessageOptions.DontRequireReceiver);
+			break;
 		case Op.MonsterDecision:
 			go = MonsterHandler.GetInstance().FindMonsterByMonsterID((int)a[0]);
 			if (go) go.SendMessage("OnAcceptDecision", new string[] { a[1].ToString(), (string)a[2] }, SendMessageOptions.DontRequireReceiver);

@@ -391,6 +391,8 @@ public class PlayerStatus : MonoBehaviour
         int damage = (int)((long)info[1] * Mathf.Clamp(10000 - reduce, 0, 10000) / 10000);
         battletime = (int)Time.time;
         AddHealth(-Math.Max(damage, 0));
+        // The hit goes to the map; its echo starts the hit passives (PassiveSkill.Behit).
+        ServerRequest.syncAct(instanceID, CommonDefine.ACT_Behit, string.Empty);
     }
 
     /// <summary>An instant kill.</summary>

@@ -15,6 +15,9 @@ public class SoulControl : MonoBehaviour
     public static int NumDigestButtons = 6;
     public BagItem[] BagSIT = new BagItem[0];
     public BagItem[] BagDIT = new BagItem[0];
+    // The worn soul's slot (mode 5: what it holds is called out beside the character) and the digest slots worn with it.
+    public BagItem EquepSoulIT;
+    public BagItem[] EquepDigestIT = new BagItem[0];
     public string BagSoul = string.Empty;
     public string BagDigest = string.Empty;
     // True while a smelt is under way; soul items cannot be dragged meanwhile.
@@ -30,6 +33,45 @@ public class SoulControl : MonoBehaviour
     public virtual void Awake()
     {
         AllManage.SoulCLStatic = this;
+    }
+
+    /// <summary>The panel shows what is worn: InventoryControl's soul and digests from the row's EquipItemSoul.</summary>
+    public virtual void Start()
+    {
+        InventoryControl ic = AllManage.InvclStatic;
+        if (!ic || ic.soulEqueps == null) return;
+        for (int i = 0; i < EquepDigestIT.Length && i < 6; i++)
+            if (EquepDigestIT[i] && ic.soulEqueps[i] != null && !string.IsNullOrEmpty(ic.soulEqueps[i].itemID)) EquepDigestIT[i].SetInv(ic.soulEqueps[i]);
+        if (EquepSoulIT && ic.soulPetInv != null) EquepSoulIT.SetInv(ic.soulPetInv);
+    }
+
+    // A drop in the soul panel (BagItem) hands on what changed: a bag, the worn soul or the worn digests.
+    public virtual void UpdateBagSoulItem()
+    {
+        BagSoul = Save(BagSIT, "BagSoul");
+    }
+
+    public virtual void UpdateBagDigestItem()
+    {
+        BagDigest = Save(BagDIT, "BagDigest");
+    }
+
+    /// <summary>A soul put on is the pet's from now (InventoryControl.SetRealSoul), then saved with the digests.</summary>
+    public virtual void UpdateOnEquepSoulItem()
+    {
+        if (EquepSoulIT && EquepSoulIT.inv != null) AllManage.InvclStatic.SetRealSoul(EquepSoulIT.inv);
+        UpdateEquepSoulItem();
+    }
+
+    /// <summary>The worn soul and digests into the row as SetEquepSoulItem reads them: "soul@digest#digest#..." (0: none).</summary>
+    public virtual void UpdateEquepSoulItem()
+    {
+        InventoryControl ic = AllManage.InvclStatic;
+        string[] digests = new string[EquepDigestIT.Length];
+        for (int i = 0; i < digests.Length; i++)
+            digests[i] = EquepDigestIT[i] && EquepDigestIT[i].inv != null ? EquepDigestIT[i].inv.itemID : "0";
+        ic.EquepPetStr = string.Join("#", digests);
+        InventoryControl.yt.Rows[0]["EquipItemSoul"].YuanColumnText = EquepSoulIT && EquepSoulIT.inv != null ? EquepSoulIT.inv.itemID.Split('@')[0] + "@" + ic.EquepPetStr : string.Empty;
     }
 
     public virtual void ClearAnyItem(BagItem[] items)
@@ -85,7 +127,7 @@ public class SoulControl : MonoBehaviour
     {
         string s = string.Empty;
         foreach (BagItem it in items)
-            s += (it && it.inv != null ? it.inv.itemID : string.Empty) + ";";
+            s += (it && it.inv != null ? it.inv.itemID.Split('@')[0] : string.Empty) + ";";
         InventoryControl.yt.Rows[0][column].YuanColumnText = s;
         return s;
     }
@@ -149,10 +191,11 @@ public class SoulControl : MonoBehaviour
             LabelSoul.text = InventoryControl.yt.Rows[0]["Soul"].YuanColumnText;
     }
 
-    /// <summary>The soul pet went up a level: the panel shows the level of the worn soul anew.</summary>
+    /// <summary>The soul pet went up a level: the panel saves it (InventoryControl.UpdateSouPetItem) and shows the level of the worn soul anew.</summary>
     public virtual IEnumerator UpShowLevel()
     {
         yield return null;
+        if (AllManage.InvclStatic) AllManage.InvclStatic.UpdateSouPetItem();
         if (LabelLevel && AllManage.InvclStatic && AllManage.InvclStatic.soulPetInv != null)
             LabelLevel.text = AllManage.InvclStatic.soulPetInv.itemLevel.ToString();
     }

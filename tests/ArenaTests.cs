@@ -102,10 +102,24 @@ public class ArenaTests
         rival.Peer.Service();
         // (His figure here asks him for his animation too: the answers are among what he hears.)
         Assert.Contains(rival.Events, e => e.SequenceEqual(new object[] { 1, Of("10001").InstanceID }));
-        // Borin falls: Ayla wins, Borin is a player again.
+        // Borin hits her; then he falls: Ayla wins, Borin is a player again, and her health is full again (ResetHp).
+        var ps = PlayerStatus.MainCharacter.GetComponent<PlayerStatus>();
+        ps.Dodge = 0;
+        ps.ApplyDamage(new[] { Of("10002").InstanceID, 20, 20, 0, 1 });
+        Assert.NotEqual(ps.Maxhealth, ps.Health);
         rival.Send(Op.SetCurHP, 0);
         Frames(2);
         Assert.Equal("Player", borin.gameObject.tag);
+        Assert.Equal(ps.Maxhealth, ps.Health);
+        // A new ask, withdrawn by her leaving's clean-up (UIControl.RemoveAllTeam), can no longer be taken up.
+        rival.Send(Op.DuelInvite, Of("10001").InstanceID, 120);
+        Frames(2);
+        int heard = rival.Events.Count;
+        AllManage.UICLStatic.RemoveAllTeam();
+        AllManage.qrStatic.YesDuel();
+        Frames(2);
+        rival.Peer.Service();
+        Assert.DoesNotContain(rival.Events.Skip(heard), e => e.SequenceEqual(new object[] { 1, Of("10001").InstanceID }));
         Assert.Contains(rival.Events, e => e.SequenceEqual(new object[] { Of("10001").InstanceID }));
     }
 

@@ -98,6 +98,30 @@ public class DungeonTests
     }
 
     [Fact]
+    public void ABossKilledOnAnotherClientClearsItsPointHereAndTheClearedDungeonLetsHerLeaveUnasked()
+    {
+        FreshGame.Start();
+        Loading.Level = "Map711";
+        AllResources.ar.StartCoroutine(AllResources.ar.AllLoadLevel("Loading 1"));
+        Assert.True(Boot.Until(() => Application.loadedLevelName == "Map711" && PlayerStatus.MainCharacter, 3000));
+        Frames(60);
+        var sp = Object.FindObjectOfType<MonsterSpawn>();
+        sp.spType = SpawnPointType.boss2;
+        var d = AllManage.dungclStatic;
+        Assert.False(d.isDungeonClear());
+        // Borin's client saw the boss die: the point of that ID is cleared here too.
+        var rival = new OtherPlayer();
+        rival.Send(GameServer.Op.PlayerInMap, "Map711");
+        rival.Send(GameServer.Op.Boss2Die, sp.GetComponent<SpawnPointNetView>().CurrentSpawnPointID);
+        Frames(2);
+        Assert.True(d.isDungeonClear());
+        // The clear tells the server the map's state (1), whose answer lets the return skip its question.
+        d.LookBoss();
+        Frames(3);
+        Assert.Equal(1, AllManage.UICLStatic.nowmapState);
+    }
+
+    [Fact]
     public void TheWorldBossComesToWhoJoinsTheActivityAndItsHealthIsTheServers()
     {
         FreshGame.Start();

@@ -104,6 +104,37 @@ public class FightTests
     static MonsterStatus Monster() => (MonsterStatus)Object.FindObjectOfType(typeof(MonsterStatus));
 
     [Fact]
+    public void AHitRunsTheHitPassiveAndAMonstersKnockbackLandsWhereTheServerSays()
+    {
+        var ps = Start("Map711");
+        var m = Monster();
+        ps.Dodge = 0;
+        // A blow goes to the map; its echo runs the hit passive: two mana a hit for her class.
+        int mana = int.Parse(ps.Mana);
+        ps.ApplyDamage(new[] { m.PlayerID, 10, 10, 0, 1 });
+        Frames(2);
+        Assert.Equal(mana + 2, int.Parse(ps.Mana));
+        Assert.True(ps.battlemod);
+        // The monster's knockback (buff 4, 8 far) asks the server, whose landing point lies away from it.
+        float near = Vector3.Distance(ps.transform.position, m.transform.position);
+        ps.GetComponent<PlayerApplyBuff>().ApplyBuff(new[] { m.PlayerID, 4, 8, 1 });
+        Frames(40);
+        Assert.True(Vector3.Distance(ps.transform.position, m.transform.position) > near + 6);
+    }
+
+    [Fact]
+    public void ABurnOnAMonsterTakesItsHealthAtEachTickThroughTheServer()
+    {
+        var ps = Start("Map711");
+        var m = Monster();
+        int hp = int.Parse(m.Health);
+        // Buff 11: 10 a tick each 2.9 s for 6 s, three ticks (MonsterApplyBuff.healthdebuff).
+        m.GetComponent<MonsterApplyBuff>().ApplyBuff(new[] { ps.instanceID, 11, 10, 6 });
+        Frames(600);
+        Assert.Equal((hp - 30).ToString(), m.Health);
+    }
+
+    [Fact]
     public void AFieldSpawnsItsMonsterThroughTheServerAndPunchesKillItThereForExperience()
     {
         var ps = Start("Map711");

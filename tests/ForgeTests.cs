@@ -32,6 +32,8 @@ public class ForgeTests
         Assert.Equal(A, forge.invItemArray[0].inv.itemID);
         Send("EquepmentBuildControl", "UseBloodStone");
         Send("EquepmentBuildControl", "DoDaZao");
+        // The success shows its effect (UIControl.BuildSuccessful).
+        Assert.True(Boot.Until(() => forge.SuccessfulPar.particleCount > 0, 100));
         Frames(100);
         // Quality 2 adds 4; level 1 × quality 2 × 50 gold, 10 bloodstone, the Green marrow of Equipmentenhance level 1.
         Assert.StartsWith("4201222121300000040000000;", Row("Inventory1"));

@@ -258,6 +258,36 @@ public class SkillTests
     }
 
     [Fact]
+    public void WithTheSoulPanelOpenItSavesThePetsIdleLevel()
+    {
+        Start();
+        AllManage.UICLStatic.yesSoul();
+        Frames(5);
+        Assert.True(AllManage.SoulCLStatic);
+        InventoryControl.yt.Rows[0]["SoulHangUpExp"].YuanColumnText = "1790";
+        for (int i = 0; i < 2000 && Row("SoulHangUpExp") != "0"; i++) Frames(1);
+        Frames(2);
+        Assert.Equal("7106212000@0#0#0#0#0#0", Row("EquipItemSoul"));
+    }
+
+    [Fact]
+    public void ASoulMovedOntoTheWornSlotIsWornAndSavedAndTheOneItReplacesGoesToTheBag()
+    {
+        Start();
+        AllManage.InvclStatic.StartCoroutine(AllManage.InvclStatic.AddBagSoulItemAsID("7103110000"));
+        Frames(8);
+        var sc = AllManage.SoulCLStatic;
+        Assert.Equal("7103110000;;;;;;", Row("BagSoul"));
+        sc.BagSIT[0].SendMessage("OnPress");
+        sc.BagSIT[0].SendMessage("OnDrag");
+        sc.EquepSoulIT.SendMessage("OnDrop", sc.BagSIT[0].gameObject);
+        Frames(3);
+        Assert.Equal("7103110000@0#0#0#0#0#0", Row("EquipItemSoul"));
+        Assert.Equal("7105218000;;;;;;", Row("BagSoul"));
+        Assert.Equal(3, PlayerStatus.MainCharacter.GetComponent<SoulPet>().cc.GetComponent<SoulPetAI>().Soul.level);
+    }
+
+    [Fact]
     public void UnlockingSoulsIsSavedInTheRow()
     {
         Start();

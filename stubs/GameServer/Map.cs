@@ -10,14 +10,20 @@ namespace GameServer
 	{
 		void HandleMap(Op op, Session s, object[] a, Reply r)
 		{
+			OverTimeDue();
 			switch (op)
 			{
-			case Op.SyncAct: ToMap(s, op, a[0], a[1], a[2]); break;
+			case Op.SyncAct:
+				// The stats a character shows those around (29, ACT_PlaySynMax) begin with its full health, which ResetHp gives back.
+				if (I(a[1]) == 29) s.MaxHP = I(((string)a[2]).Split(';')[0]);
+				ToMap(s, op, a[0], a[1], a[2]);
+				break;
 			// A chat message (an item link "[itemID]" from the item panel) goes to the players of the map: sender, text, items, channel.
 			case Op.SendMessage: ToMap(s, op, a[3], a[2], a[0], a[1]); break;
 			case Op.Move: s.Position = (UnityEngine.Vector3)a[1]; break;
 			case Op.UseSkill: ToMap(s, s, op, a[0], a[1], a[2], a[3], s.InstanceID); break;
 			case Op.AddToMap:
+				s.Position = (UnityEngine.Vector3)a[1];
 				r.Args = new object[] { s.InstanceID };
 				// The others in the map learn who came, with the values PlayerInfoInit.SetBasisValue reads.
 				foreach (Session o in Sessions.Values.Where(x => x != s && x.Map == s.Map && x.Row != null))
@@ -36,6 +42,26 @@ namespace GameServer
 					s.Duel.Peer.SendEvent(Event(Op.DuelWin, s.InstanceID));
 					s.Duel.Dueling = s.Dueling = false;
 				}
+				break;
+			// The duel's end or a new round: health back to full, as the character last showed it.
+			case Op.ResetHp:
+				if (s.MaxHP > 0) s.HP = s.MaxHP;
+				r.Args = new object[] { s.HP };
+				break;
+			// A knockback (buffs 4, 5, 6, 37): it lands the buff's distance (a[2][2]) along the push (a[1]) from where the character stood, and the buff comes back.
+			case Op.ForceMove:
+				UnityEngine.Vector3 land = s.Position + (UnityEngine.Vector3)a[1] * ((int[])a[2])[2];
+				r.Args = new object[] { new UnityEngine.Vector2(land.x, land.z), a[2] };
+				break;
+			// A dungeon cleared (1): the return to town asks nothing more.
+			case Op.ChangeMapState: r.Args = new object[] { I(a[0]) }; break;
+			// A boss point's boss died: the others in the map take the kill at their point of that ID.
+			case Op.Boss2Die: ToMap(s, s, op, I(a[0])); break;
+			// Leaving the map: a duel asked of or by this player and not fought is withdrawn.
+			case Op.PVP1InviteRemove:
+				if (s.Duel == null || s.Dueling) break;
+				if (s.Duel.Duel == s) s.Duel.Duel = null;
+				s.Duel = null;
 				break;
 			// A duel asked of the player with instance ID a[0] in this map: it is shown the asker's profession, name, level and power (a[1]).
 			case Op.DuelInvite:
@@ -59,7 +85,7 @@ namespace GameServer
 				break;
 			case Op.MonsterSpawnArea:
 				int id = nextID++;
-				monsterHP[id] = I(a[2]);
+				monsterHP[id] = monsterMax[id] = I(a[2]);
 				// The spawn point's answer: MonsterID, active, HP (or count), its own info string back, and the wave called (OnCallMonster).
 				ToMap(s, op, I(a[0]), I(a[1]), new string[] { id.ToString(), "1", I(a[1]) >= 0 ? a[2].ToString() : "1", (string)a[3], a[1].ToString() });
 				break;
@@ -72,6 +98,11 @@ namespace GameServer
 				// On death: the drop roll (0-99, a drop above 50) and the drop kind (0-2), those the blow's info carries.
 				ToMap(s, op, mid, hp, a[2], info.Length > 6 ? new int[] { I(info[5]), I(info[6]) } : new int[2]);
 				if (hp == 0) monsterHP.Remove(mid);
+				break;
+			// Health over time on a monster (a burn, a heal): monster, its buff's number, buff, value a tick, time, interval.
+			case Op.MonsterBuff:
+				float every = Convert.ToSingle(a[5]);
+				overTime.Add(new OverTime { From = s, Monster = I(a[0]), Value = I(a[3]), Left = (int)(Convert.ToSingle(a[4]) / every) + 1, Interval = every, Next = UnityEngine.Time.time + every });
 				break;
 			case Op.MonsterRemove: monsterHP.Remove(I(a[0])); break;
 			case Op.MonsterHate:
@@ -86,7 +117,7 @@ namespace GameServer
 				for (int k = 0; k < 5; k++) { who[k] = k < top.Count ? top[k].Key.ToString() : "-999"; much[k] = k < top.Count ? top[k].Value.ToString() : "0"; }
 				ToMap(s, op, I(a[0]), who, much);
 				break;
-			case Op.SummonSkull: monsterHP[nextID++] = I(a[1]); break;
+			case Op.SummonSkull: int skull = nextID++; monsterHP[skull] = monsterMax[skull] = I(a[1]); break;
 			case Op.BattlefieldKill:
 			case Op.BattlefieldDie:
 			case Op.BattlefieldGetFlag:
@@ -105,6 +136,24 @@ namespace GameServer
 			case Op.BattlefieldExit: s.Kills = s.Deaths = 0; break;
 			case Op.PVPisFall: r.Args = new object[] { I(s.Row["PVPPoint"].YuanColumnText) }; break;
 			case Op.ActivityPVPAdd: r.Args = new object[] { a[0] }; break;
+			}
+		}
+
+		class OverTime { public Session From; public int Monster, Value, Left; public float Interval, Next; }
+		readonly List<OverTime> overTime = new List<OverTime>();
+		readonly Dictionary<int, int> monsterMax = new Dictionary<int, int>();
+
+		/// <summary>The ticks of health over time that the clock (the process's one, which the frames drive) has reached: the monster's health, told to the map as a blow's would be.</summary>
+		void OverTimeDue()
+		{
+			foreach (OverTime o in overTime.Where(x => x.Next <= UnityEngine.Time.time).ToList())
+			{
+				int hp;
+				if (o.Left-- <= 0 || !monsterHP.TryGetValue(o.Monster, out hp)) { overTime.Remove(o); continue; }
+				o.Next += o.Interval;
+				hp = monsterHP[o.Monster] = Math.Min(Math.Max(0, hp + o.Value), monsterMax[o.Monster]);
+				ToMap(o.From, Op.MonsterDamaged, o.Monster, hp, string.Empty, new int[2]);
+				if (hp == 0) monsterHP.Remove(o.Monster);
 			}
 		}
 

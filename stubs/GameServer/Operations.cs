@@ -188,6 +188,13 @@ namespace GameServer
 			case Op.SetHonor: Set(s, r, (string)a[0], (I(s.Row[(string)a[0]].YuanColumnText) + I(a[1])).ToString()); break;
 			case Op.PlayerInMap:
 			case Op.InGameRoom: s.Map = (string)a[0]; break;
+			// Out of the arena's room: its events no longer reach him.
+			case Op.LeaveRoom: if (s.Map == (string)a[0]) s.Map = ""; break;
+			// The result of a duel against a player (by ID): he has been challenged once more (pvp1BeNum, which UIControl.YaoQingPVP reads of him).
+			case Op.PVP1Fruit:
+				YuanRow foe = Character((string)a[0]);
+				if (foe != null) foe["pvp1BeNum"].YuanColumnText = (I(foe["pvp1BeNum"].YuanColumnText) + 1).ToString();
+				break;
 			case Op.EquepmentBuild:
 				slots = Slots(s);
 				i = Find(slots, (string)a[0], I(a[1]));

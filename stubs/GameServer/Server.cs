@@ -20,7 +20,7 @@ namespace GameServer
 			public YuanRow Row;
 			public int InstanceID;
 			public string Map = "";
-			public int HP;
+			public int HP, MaxHP;
 			public int[] Training;
 			public List<string> Cards = new List<string>();
 			public string Team = "Red";
