@@ -115,8 +115,7 @@ public class DungeonTests
         rival.Send(GameServer.Op.Boss2Die, sp.GetComponent<SpawnPointNetView>().CurrentSpawnPointID);
         Frames(2);
         Assert.True(d.isDungeonClear());
-        // The clear tells the server the map's state (1), whose answer lets the return skip its question.
-        d.LookBoss();
+        // The kill clears the dungeon (LookBoss): its state (1) goes to the server, whose answer lets the return skip its question.
         Frames(3);
         Assert.Equal(1, AllManage.UICLStatic.nowmapState);
     }
