@@ -22,7 +22,7 @@ namespace GameServer
 			// The map instance (channel) it is in: its own instance ID until it joins another's.
 			public int Channel;
 			public string Map = "";
-			public int HP;
+			public int HP, MaxHP;
 			public int[] Training;
 			public List<string> Cards = new List<string>();
 			public string Team = "Red";
