@@ -168,9 +168,9 @@ public static class Scene
 
     /// <summary>Scene references left unset, because the game fills them itself from a prefab when unset
     /// or puts its own objects there (ThirdPersonWeapon's models worn now and on the back; the spawn points and task object makers that DungeonControl finds in the level),
-    /// or that MapData places (the map's task NPCs, none in some maps).</summary>
+    /// or that MapData places (the map's task NPCs, none in some maps), and the minimap's position table, which Unity does not serialize and Minimap.Start makes.</summary>
     static readonly string[] SelfFilled = { "ObjBuyStore", "beginnersGuide", "nowNPC", "nowItemHelmet", "nowItemSpaulders1", "nowItemSpaulders2", "nowItemGauntlets1",
-        "nowItemGauntlets2", "nowItemLeggings1", "nowItemLeggings2", "nowItemRear", "nowItemWeapon1", "nowItemWeapon2", "BeiItemWeapon1", "BeiItemWeapon2", "ObjRideArray", "MonsterSp", "MonsterPrd", "NPCs" };
+        "nowItemGauntlets2", "nowItemLeggings1", "nowItemLeggings2", "nowItemRear", "nowItemWeapon1", "nowItemWeapon2", "BeiItemWeapon1", "BeiItemWeapon2", "ObjRideArray", "MonsterSp", "MonsterPrd", "NPCs", "Positiontable" };
 
     /// <summary>Gives a component's unset scene references blank placeholders, as an artless scene holds them.</summary>
     public static void Wire(Component c, int depth)
