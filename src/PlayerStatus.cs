@@ -182,8 +182,10 @@ public class PlayerStatus : MonoBehaviour
     /// <summary>The own character tells the minimap's position table its cell when it changes (Minimap.UpDatePositiontable).</summary>
     public virtual void Update()
     {
-        if (MainCharacter != transform || !AllManage.mmp || AllManage.mmp.Positiontable == null || Cell(transform.position) == cell) return;
-        cell = Cell(transform.position);
+        if (MainCharacter != transform || !AllManage.mmp || AllManage.mmp.Positiontable == null) return;
+        string now = Cell(transform.position);
+        if (now == cell) return;
+        cell = now;
         AllManage.mmp.UpDatePositiontable(PhotonNetwork.player.ID, cell);
     }
 

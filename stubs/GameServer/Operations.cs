@@ -125,6 +125,9 @@ namespace GameServer
 			return new[] { Math.Max(0, n1), Math.Max(0, n2) };
 		}
 
+		/// <summary>The reward panel's five cards, from the run's card list in turn (none: blanks).</summary>
+		static string[] FiveCards(Session s) { return Enumerable.Range(0, 5).Select(k => s.Cards.Count > 0 ? s.Cards[k % s.Cards.Count] : "").ToArray(); }
+
 		static string Digits(int value, int width) { return Math.Max(0, value).ToString().PadLeft(width, '0'); }
 
 		/// <summary>Marrow gold and iron that resolving this item gives, as EquipmentBreakdownControl.GetBrokenMaterial
@@ -441,7 +444,7 @@ namespace GameServer
 				// Rewards from the run: gold and bloodstone picked up, stars by deaths, five cards from its item list.
 				int stars = Math.Max(1, Math.Min(5, 5 - I(a[0])));
 				s.Cards = ((string)a[7]).Split(';', ',').Where(x => x != "").ToList();
-				string[] cards = Enumerable.Range(0, 5).Select(k => s.Cards.Count > 0 ? s.Cards[k % s.Cards.Count] : "").ToArray();
+				string[] cards = FiveCards(s);
 				Pay(s, r, I(a[8]), I(a[9]));
 				r.Args = new object[] { I(a[8]), 0, cards, stars, stars * 400f, 0, 0, I(a[9]), 0, 0, 0 };
 				break;
@@ -465,7 +468,7 @@ namespace GameServer
 				YuanRow field = Tables["Battlefield"].Rows.FirstOrDefault(x => s.Map.StartsWith("Map" + x["mapid"].YuanColumnText));
 				// Five cards from its list, for the panel's five, turned as the dungeon's are (OpenCard).
 				s.Cards = field == null ? new List<string>() : field["CardItems"].YuanColumnText.Split(';').Where(x => x != "").ToList();
-				r.Args = new object[] { Enumerable.Range(0, 5).Select(k => s.Cards.Count > 0 ? s.Cards[k % s.Cards.Count] : "").ToArray(), I(s.Row["PVPPoint"].YuanColumnText) };
+				r.Args = new object[] { FiveCards(s), I(s.Row["PVPPoint"].YuanColumnText) };
 				break;
 			case Op.JoinActivity:
 				YuanRow act = Row("Activity", "id", (string)a[0]);
