@@ -71,6 +71,18 @@ public static class Scene
         ["Anchor - OfflinePlayer"] = new[] { typeof(PanelOfflinePlayer) },
         // The trapped tower's result panel (UIControl.ShowTowerPanel → show47).
         ["Anchor - BrushMagic"] = new[] { typeof(TrapTower) },
+        // The main UI's panels that its show methods message or whose controllers others look up (issue 34).
+        // The forge and the punch panel: UIBuildControl takes showDaZao/showXiangQian (show2, show18) to its list.
+        ["Anchor - Equpment - Build"] = new[] { typeof(UIBuildControl), typeof(EquepmentBuildControl) },
+        ["Anchor - Equpment - Hole"] = new[] { typeof(UIBuildControl), typeof(EquepmentPunchControl) },
+        ["Anchor - Equpment - Breakdown"] = new[] { typeof(EquipmentBreakdownControl) },
+        ["Anchor - VIP"] = new[] { typeof(VipControl) },
+        // The daily goals' shortcuts (UIControl.EverydayAnimAction → AllManage.everyDayAction).
+        ["Anchor - EverydayAim"] = new[] { typeof(EverydayAnimAction) },
+        // The team panel (AllManage.creatFriendTeam): its leave button and layers.
+        ["Anchor - NewCreatTeam"] = new[] { typeof(CreatAndFriendTeam) },
+        // The map panel's dots and coordinates.
+        ["Anchor - MiniMap"] = new[] { typeof(Minimapinfo) },
     };
 
     /// <summary>The persistent root's pools, each on its own child object: a pool's children are only what it spawned.</summary>

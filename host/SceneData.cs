@@ -215,10 +215,23 @@ public static class SceneData
             f.ebItem = Row<EquepmentBuildItem>();
             f.UIFilledlizi = Still(c, "UIFilledlizi"); f.lizi = Still(c, "lizi"); f.SuccessfulPar = Still(c, "SuccessfulPar");
         },
-        [typeof(EquepmentPunchControl)] = c => { ((EquepmentPunchControl)c).ebItem = Row<EquepmentPunchItem>(); ((EquepmentPunchControl)c).esItem = Row<EquepmentStoneItem>(); },
+        // The punch panel's item view shows the three sockets, each its own button (sockets 1-3), a sliced sprite that clickMe
+        // hands on: the view names it "UIB_Punch" while the socket is shut (a click punches), else a click picks its stone.
+        [typeof(EquepmentPunchControl)] = c =>
+        {
+            var p = (EquepmentPunchControl)c;
+            p.ebItem = Row<EquepmentPunchItem>(); p.esItem = Row<EquepmentStoneItem>();
+            p.eii = Scene.Child("eii", p, 0).AddComponent<EquepmentItemInfo>();
+            p.eii.spriteHoles = Enumerable.Range(0, 3).Select(i =>
+            {
+                var hole = Scene.Child("Socket" + (i + 1), p.eii, 0, typeof(UISlicedSprite), typeof(EquepmentHoleButton)).GetComponent<EquepmentHoleButton>();
+                hole.myID = i + 1;
+                hole.equepmentPC = p;
+                return hole.btnSprite;
+            }).ToArray();
+            Scene.Wire(p.eii, 0);
+        },
         [typeof(EquipmentBreakdownControl)] = c => ((EquipmentBreakdownControl)c).ebItem = Row<EquipmentBreakdownItem>(),
-        // A socket button of the punch panel shows a sliced sprite (clickMe hands it on as one).
-        [typeof(EquepmentHoleButton)] = c => ((EquepmentHoleButton)c).btnSprite = Scene.Child("btnSprite", c, 0, typeof(UISlicedSprite)).GetComponent<UISlicedSprite>(),
     };
 
     static readonly SlotType[] EquipTypes = { SlotType.Weapon1, SlotType.Weapon1, SlotType.Ring, SlotType.Ring, SlotType.Gauntlets,

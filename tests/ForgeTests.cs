@@ -10,12 +10,13 @@ public class ForgeTests
 
     static string Row(string column) => InventoryControl.yt.Rows[0][column].YuanColumnText;
 
-    /// <summary>Boots into the map; edit changes the client's row first (what the player holds), then the panels open.</summary>
-    static void Start(System.Action edit = null, params string[] panels)
+    /// <summary>Boots into the map; edit changes the client's row first (what the player holds), then the main UI's button opens the panel
+    /// (show2 the forge, show18 punch and inlay, show38 break down).</summary>
+    static void Start(System.Action edit, string show)
     {
         FreshGame.Start();
         edit?.Invoke();
-        foreach (var p in panels) Commands.Run("add " + p);
+        Commands.Run("send UIAllPanelControl " + show);
         Frames(30);
     }
 
@@ -27,7 +28,7 @@ public class ForgeTests
     [Fact]
     public void ForgingWithBloodstoneRaisesTheBuildValueAndPaysTheShownPrice()
     {
-        Start(null, "EquepmentBuildControl");
+        Start(null, "show2");
         var forge = Object.FindObjectOfType<EquepmentBuildControl>();
         Assert.Equal(A, forge.invItemArray[0].inv.itemID);
         Send("EquepmentBuildControl", "UseBloodStone");
@@ -45,7 +46,7 @@ public class ForgeTests
     public void ForgingIsRefusedWithTooLittleGoldOrAtTheBuildCap()
     {
         // The cap for quality 2 at level 5 is 5 × 6 + 12 = 42.
-        Start(() => SetItem(A, "4201222121300000420000000"), "EquepmentBuildControl");
+        Start(() => SetItem(A, "4201222121300000420000000"), "show2");
         var forge = Object.FindObjectOfType<EquepmentBuildControl>();
         Send("EquepmentBuildControl", "DoDaZao");
         Frames(80);
@@ -64,7 +65,7 @@ public class ForgeTests
     public void TheVipCapOfAttemptsStartsTheCooldownWhichGoldEnds()
     {
         // VIP 1 may forge 15 times (PlayerService EquipItemUPdate) before the 5-minute wait.
-        Start(() => InventoryControl.yt.Rows[0]["Serving"].YuanColumnText = "1", "EquepmentBuildControl");
+        Start(() => InventoryControl.yt.Rows[0]["Serving"].YuanColumnText = "1", "show2");
         var forge = Object.FindObjectOfType<EquepmentBuildControl>();
         Assert.Equal(15, forge.maxTimesTieZhang);
         forge.timesTieZhang = 14;
@@ -87,19 +88,21 @@ public class ForgeTests
     [Fact]
     public void PunchingOpensAHoleAndInlayingSetsOneStoneOfTheStack()
     {
-        Start(null, "EquepmentPunchControl", "EquepmentHoleButton");
+        Start(null, "show18");
         Send("UIControl", "yesBaoShi");
         Frames(5);
         Assert.Equal("1", Row("isOpenInlay"));
         var punch = Object.FindObjectOfType<EquepmentPunchControl>();
-        Send("EquepmentPunchControl", "DaKong");
+        // A's first socket is shut: its button punches.
+        Send("EquepmentHoleButton@Socket1", "clickMe");
         Frames(5);
         Send("QueRen", "Yes");
         Frames(5);
         // The first hole makes the count 2 (one open socket, as EquepmentItemInfo shows it) for HoleInt's 5 bloodstone.
         Assert.StartsWith("4201222121300000002000000;", Row("Inventory1"));
         Assert.Equal("4201222121300000002000000", punch.myEBI.inv.itemID);
-        Send("EquepmentHoleButton", "clickMe");
+        // Now open, the same socket's button lists the stones to set in it.
+        Send("EquepmentHoleButton@Socket1", "clickMe");
         Frames(3);
         Assert.Equal("8111,02,1", Assert.Single(punch.invStoneItemArray).inv.itemID);
         Send("EquepmentStoneItem", "SelectMe");
@@ -116,7 +119,7 @@ public class ForgeTests
     [Fact]
     public void PunchingAnItemWithAllHolesOpenSendsNothing()
     {
-        Start(() => SetItem(A, "4201222121300000004000000"), "EquepmentPunchControl");
+        Start(() => SetItem(A, "4201222121300000004000000"), "show18");
         Send("EquepmentPunchControl", "DaKong");
         Frames(5);
         Assert.Equal("", AllManage.qrStatic.label2.text);
@@ -126,7 +129,7 @@ public class ForgeTests
     [Fact]
     public void BreakingDownGivesTheShownMarrowAndTheBloodstoneDoublesIt()
     {
-        Start(null, "EquipmentBreakdownControl");
+        Start(null, "show38");
         var breakdown = Object.FindObjectOfType<EquipmentBreakdownControl>();
         // A: Equipmentresolve level 1, Green.
         Assert.Equal(("3", "2"), (breakdown.LabelUSIron.text, breakdown.LabelUSGold.text));
@@ -147,7 +150,7 @@ public class ForgeTests
     [Fact]
     public void BatchActionsTakeOnlyTheTickedQualities()
     {
-        Start(null, "EquipmentBreakdownControl");
+        Start(null, "show38");
         // Nothing ticked: batch selling does nothing.
         Send("EquipmentBreakdownControl", "ButnBatchSell");
         Frames(5);
