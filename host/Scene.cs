@@ -37,6 +37,8 @@ public static class Scene
         new[] { typeof(ArenaControl) }, new[] { typeof(ItemMove) }, new[] { typeof(MapCamera) }, new[] { typeof(Minimap) }, new[] { typeof(AwakeSet) },
         new[] { typeof(RPCAll) }, new[] { typeof(PlayerAI) }, new[] { typeof(EquipEnhance) }, new[] { typeof(ShowLblState) },
         new[] { typeof(ReLian) },
+        // The object the payment SDK calls back by its name, "PlayerStore" (Jia), wherever the recharge panel opens.
+        new[] { typeof(PlayerStore) },
     };
 
     /// <summary>What each prefab that the game loads from Resources holds.</summary>

@@ -3423,7 +3423,9 @@ public class MainTaskWork : XmlControl
                 InRoom.GetInRoomInstantiate().RemoveTempTeam();
             else
                 InRoom.GetInRoomInstantiate().TempTeamPlayerRemove();
-            AllManage.creatFriendTeam.ShowTeamLayer(true);
+            // The team panel (show40) goes back to its create layer, once it has been made.
+            if (AllManage.creatFriendTeam)
+                AllManage.creatFriendTeam.ShowTeamLayer(true);
         }
     }
 

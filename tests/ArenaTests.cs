@@ -235,17 +235,24 @@ public class ArenaTests
     public void TempTeamIsLedByItsMakerLeftAndTakenIntoItsDungeon()
     {
         Start();
-        Commands.Run("add CreatAndFriendTeam");
         var tasks = AllManage.mtwStatic;
         PanelStatic.StaticBtnGameManager.selectTempListName = "111,1";
         tasks.BtnTaskTempTeamAdd();
         Frames(3);
         Assert.True(UIControl.boolTeamHeadYes);
         Assert.Equal("111,1", Waiting("TempTeam").Single()["Place"].YuanColumnText);
-        // Pressed again while leading: the team is left, not a second one made.
+        // Pressed again while leading (the team panel not yet made): the team is left, not a second one made.
         tasks.BtnTaskTempTeamAdd();
         Frames(3);
         Assert.False(UIControl.boolTeamHeadYes);
+        Assert.Empty(Waiting("TempTeam"));
+        Assert.Equal("info1144", AllManage.tsStatic.LabelText.text);
+        // The team panel (show40) names its leave button for the head, and that button leaves too.
+        tasks.BtnTaskTempTeamAdd();
+        Commands.Run("send UIAllPanelControl show40");
+        Frames(3);
+        Assert.Equal("buttons022", AllManage.creatFriendTeam.LabText.text);
+        Commands.Run("send CreatAndFriendTeam TeamEscClick");
         Assert.Empty(Waiting("TempTeam"));
 
         tasks.BtnTaskTempTeamAdd();

@@ -130,7 +130,6 @@ public class ShopTests
         var labels = AllManage.buyStoreControl;
         Assert.Equal(new[] { "6", "30", "98", "328" }, new[] { labels.LabelBloodNum1, labels.LabelBloodNum2, labels.LabelBloodNum3, labels.LabelBloodNum4 }.Select(l => l.text));
         Assert.Equal("3280 Bloodstone", labels.LabelBloodName4.text);
-        Commands.Run("add PlayerStore");
         var buy = (BuyStore)Object.FindObjectOfType(typeof(BuyStore));
         buy.Buy2();
         Frames(3);
@@ -147,7 +146,6 @@ public class ShopTests
     {
         var ui = Start();
         ui.StartCoroutine(ui.StoreMoveOn());
-        Commands.Run("add PlayerStore");
         Frames(3);
         SDKManager.Paid = true;
         ((BuyStore)Object.FindObjectOfType(typeof(BuyStore))).Buy3();
@@ -165,7 +163,8 @@ public class ShopTests
         InventoryControl.yt.Rows[0]["Serving"].YuanColumnText = "2";
         InventoryControl.yt.Rows[0]["ServingMoney"].YuanColumnText = "75";
         ((PlayerStatus)PlayerStatus.MainCharacter.GetComponent(typeof(PlayerStatus))).GetCombat();
-        Commands.Run("add VipControl");
+        Commands.Run("send UIAllPanelControl show16");
+        Frames(2);
         var vip = (VipControl)Object.FindObjectOfType(typeof(VipControl));
         Assert.Equal("75/150", vip.LabelServingMoney.text);
         Assert.Equal("2", vip.LabelLevel2.text);
