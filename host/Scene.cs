@@ -83,6 +83,8 @@ public static class Scene
         ["Anchor - EverydayAim"] = new[] { typeof(EverydayAnimAction) },
         // The team panel (AllManage.creatFriendTeam): its leave button and layers.
         ["Anchor - NewCreatTeam"] = new[] { typeof(CreatAndFriendTeam) },
+        // The portal's dungeon panel: the holder that hands MainTaskWork its parts (SceneData).
+        ["Anchor - ChuanSong"] = new[] { typeof(AwakeSet) },
         // The map panel's dots and coordinates.
         ["Anchor - MiniMap"] = new[] { typeof(Minimapinfo) },
     };

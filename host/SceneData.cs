@@ -68,10 +68,17 @@ public static class SceneData
         [typeof(OtherPlayerInfo)] = c => ((OtherPlayerInfo)c).equepmentIDs = Enumerable.Range(0, 12).ToArray(),
         [typeof(PlayerInfoInit)] = c => { ((PlayerInfoInit)c).equepmentIDs = Enumerable.Range(0, 12).ToArray(); ((PlayerInfoInit)c).PES = EquipTypes.Select(t => new PersonEquipment { invType = t }).ToArray(); },
         // A map's task list and its task NPCs (MapData).
-        // (and the dungeon panel's sweep button, a button with its collider, and its three difficulty slots, one item each).
-        [typeof(MainTaskWork)] = c => { ((MainTaskWork)c).taskList = MapData.Tasks(); ((MainTaskWork)c).sceneMaker = MapData.Maker();
-            ((MainTaskWork)c).ButtonSaoDang = Scene.Child("ButtonSaoDang", c, 2, typeof(BoxCollider)).transform;
-            ((MainTaskWork)c).MapYouItems = Enumerable.Range(0, 3).Select(i => Scene.Child("MapYouItems" + i, c, 2, typeof(TaskSceneIcon)).GetComponent<TaskSceneIcon>()).ToArray(); },
+        [typeof(MainTaskWork)] = c => { ((MainTaskWork)c).taskList = MapData.Tasks(); ((MainTaskWork)c).sceneMaker = MapData.Maker(); },
+        // The portal's dungeon panel (show24), which hands MainTaskWork its parts as it wakes (AwakeSet "mtw"): its sweep button,
+        // a button with its collider, and its three difficulty slots, one item each.
+        [typeof(AwakeSet)] = c =>
+        {
+            var a = (AwakeSet)c;
+            if (a.name != "Anchor - ChuanSong") return;
+            a.SetStr = "mtw";
+            a.ButtonSaoDang = Scene.Child("ButtonSaoDang", a, 2, typeof(BoxCollider)).transform;
+            a.MapYouItems = Enumerable.Range(0, 3).Select(i => Scene.Child("MapYouItems" + i, a, 2, typeof(TaskSceneIcon)).GetComponent<TaskSceneIcon>()).ToArray();
+        },
         [typeof(NPCControl)] = c => MapData.PlaceNPCs((NPCControl)c),
         // The dungeon's win board and star effects, each with the sound it plays.
         [typeof(DungeonControl)] = c =>

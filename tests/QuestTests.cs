@@ -173,7 +173,7 @@ public class QuestTests
     {
         Start();
         Commands.Run("add HelpControl");
-        Commands.Run("add EverydayAnimAction");
+        Commands.Run("send UIAllPanelControl show19");
         Frames(3);
         var help = Object.FindObjectOfType<HelpControl>();
         Assert.Equal(Loading.GameHelp.Rows.Count, help.allHelps.Length);

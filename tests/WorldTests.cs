@@ -221,8 +221,8 @@ public class WorldTests
         Assert.Equal(new Vector3(40 * 80 / MapCamera.mapsize, 20 * 80 / MapCamera.mapsize, map.selfdot.localPosition.z), map.selfdot.localPosition);
         Assert.Equal("40,20", map.LabelZhuobiao.text);
         // The map panel's refresh (Minimapinfo.Callmap) places the same dot.
-        Commands.Run("add Minimapinfo");
-        Frames(2);
+        Commands.Run("send UIAllPanelControl show27");
+        Frames(5);
         var info = (Minimapinfo)Object.FindObjectOfType(typeof(Minimapinfo));
         info.SendMessage("Callmap");
         Assert.Equal("当前位置坐标：40,20", info.LabelZhuobiao.text);
