@@ -87,6 +87,9 @@ public static class Scene
         ["Anchor - ChuanSong"] = new[] { typeof(AwakeSet) },
         // The map panel's dots and coordinates.
         ["Anchor - MiniMap"] = new[] { typeof(Minimapinfo) },
+        // A monster's skill objects (DungeonControl.AddAllSkiss: scopes 0-3, scope 4), as MonsterSkill.CallObject sets them up.
+        ["MonsterSkillO1"] = new[] { typeof(PhotonView), typeof(SphereCollider), typeof(MonsterSkillobject), typeof(MonsterSkillNetInit) },
+        ["MonsterSkillO2"] = new[] { typeof(PhotonView), typeof(SphereCollider), typeof(MonsterSkillobject), typeof(MonsterSkillNetInit) },
     };
 
     /// <summary>The persistent root's pools, each on its own child object: a pool's children are only what it spawned.</summary>
