@@ -37,6 +37,8 @@ public static class Scene
         new[] { typeof(ArenaControl) }, new[] { typeof(ItemMove) }, new[] { typeof(MapCamera) }, new[] { typeof(Minimap) }, new[] { typeof(AwakeSet) },
         new[] { typeof(RPCAll) }, new[] { typeof(PlayerAI) }, new[] { typeof(EquipEnhance) }, new[] { typeof(ShowLblState) },
         new[] { typeof(ReLian) },
+        // The object the payment SDK calls back by its name, "PlayerStore" (Jia), wherever the recharge panel opens.
+        new[] { typeof(PlayerStore) },
     };
 
     /// <summary>What each prefab that the game loads from Resources holds.</summary>
@@ -71,6 +73,23 @@ public static class Scene
         ["Anchor - OfflinePlayer"] = new[] { typeof(PanelOfflinePlayer) },
         // The trapped tower's result panel (UIControl.ShowTowerPanel → show47).
         ["Anchor - BrushMagic"] = new[] { typeof(TrapTower) },
+        // The main UI's panels that its show methods message or whose controllers others look up (issue 34).
+        // The forge and the punch panel: UIBuildControl takes showDaZao/showXiangQian (show2, show18) to its list.
+        ["Anchor - Equpment - Build"] = new[] { typeof(UIBuildControl), typeof(EquepmentBuildControl) },
+        ["Anchor - Equpment - Hole"] = new[] { typeof(UIBuildControl), typeof(EquepmentPunchControl) },
+        ["Anchor - Equpment - Breakdown"] = new[] { typeof(EquipmentBreakdownControl) },
+        ["Anchor - VIP"] = new[] { typeof(VipControl) },
+        // The daily goals' shortcuts (UIControl.EverydayAnimAction → AllManage.everyDayAction).
+        ["Anchor - EverydayAim"] = new[] { typeof(EverydayAnimAction) },
+        // The team panel (AllManage.creatFriendTeam): its leave button and layers.
+        ["Anchor - NewCreatTeam"] = new[] { typeof(CreatAndFriendTeam) },
+        // The portal's dungeon panel: the holder that hands MainTaskWork its parts (SceneData).
+        ["Anchor - ChuanSong"] = new[] { typeof(AwakeSet) },
+        // The map panel's dots and coordinates.
+        ["Anchor - MiniMap"] = new[] { typeof(Minimapinfo) },
+        // A monster's skill objects (DungeonControl.AddAllSkiss: scopes 0-3, scope 4), as MonsterSkill.CallObject sets them up.
+        ["MonsterSkillO1"] = new[] { typeof(PhotonView), typeof(SphereCollider), typeof(MonsterSkillobject), typeof(MonsterSkillNetInit) },
+        ["MonsterSkillO2"] = new[] { typeof(PhotonView), typeof(SphereCollider), typeof(MonsterSkillobject), typeof(MonsterSkillNetInit) },
     };
 
     /// <summary>The persistent root's pools, each on its own child object: a pool's children are only what it spawned.</summary>
