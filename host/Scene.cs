@@ -34,7 +34,7 @@ public static class Scene
         new[] { typeof(UIAllPanelControl) }, new[] { typeof(DungeonControl) }, new[] { typeof(MainTaskWork) },
         new[] { typeof(TaskJiaoChengControl) }, new[] { typeof(TaskInfoList) }, new[] { typeof(NPCControl) },
         new[] { typeof(PlayerUIControl) },
-        new[] { typeof(ArenaControl) }, new[] { typeof(ItemMove) }, new[] { typeof(MapCamera) }, new[] { typeof(Minimap) }, new[] { typeof(AwakeSet) },
+        new[] { typeof(ItemMove) }, new[] { typeof(MapCamera) }, new[] { typeof(Minimap) }, new[] { typeof(AwakeSet) },
         new[] { typeof(RPCAll) }, new[] { typeof(PlayerAI) }, new[] { typeof(EquipEnhance) }, new[] { typeof(ShowLblState) },
         new[] { typeof(ReLian) },
     };
@@ -71,6 +71,16 @@ public static class Scene
         ["Anchor - OfflinePlayer"] = new[] { typeof(PanelOfflinePlayer) },
         // The trapped tower's result panel (UIControl.ShowTowerPanel → show47).
         ["Anchor - BrushMagic"] = new[] { typeof(TrapTower) },
+        // The arena's and battlefields' panel (UIControl.MakePreArena in an arena map), its RPCs on its own view.
+        ["Anchor - Arena"] = new[] { typeof(PhotonView), typeof(ArenaControl) },
+        // The dungeon's win board (MakePreWin): its holder hands the board to DungeonControl (SceneData).
+        ["Anchor - Win"] = new[] { typeof(AwakeSet) },
+        // The death panel (MakePreDead, at the player's death).
+        ["Anchor - Dead"] = new[] { typeof(PlayerDead) },
+        // The training panel (show22), with the tier costs it shows (SceneData).
+        ["Anchor - XunLian"] = new[] { typeof(XunLianControl), typeof(TrainingViplevel) },
+        // The PvP panel (show20); its state line is the main UI's (ShowLblState).
+        ["Anchor - PVP"] = new[] { typeof(PVPControl) },
     };
 
     /// <summary>The persistent root's pools, each on its own child object: a pool's children are only what it spawned.</summary>
@@ -166,11 +176,12 @@ public static class Scene
         foreach (var go in list) if (go) go.SetActive(true);
     }
 
-    /// <summary>Scene references left unset, because the game fills them itself from a prefab when unset
+    /// <summary>Scene references left unset, because the game fills them itself from a prefab when unset (UIControl's arena, death and win panels)
     /// or puts its own objects there (ThirdPersonWeapon's models worn now and on the back; the spawn points and task object makers that DungeonControl finds in the level),
     /// or that MapData places (the map's task NPCs, none in some maps), and the minimap's position table, which Unity does not serialize and Minimap.Start makes.</summary>
     static readonly string[] SelfFilled = { "ObjBuyStore", "beginnersGuide", "nowNPC", "nowItemHelmet", "nowItemSpaulders1", "nowItemSpaulders2", "nowItemGauntlets1",
-        "nowItemGauntlets2", "nowItemLeggings1", "nowItemLeggings2", "nowItemRear", "nowItemWeapon1", "nowItemWeapon2", "BeiItemWeapon1", "BeiItemWeapon2", "ObjRideArray", "MonsterSp", "MonsterPrd", "NPCs", "Positiontable" };
+        "nowItemGauntlets2", "nowItemLeggings1", "nowItemLeggings2", "nowItemRear", "nowItemWeapon1", "nowItemWeapon2", "BeiItemWeapon1", "BeiItemWeapon2", "ObjRideArray", "MonsterSp", "MonsterPrd", "NPCs", "Positiontable",
+        "PreJingji", "PreDead", "PreWin" };
 
     /// <summary>Gives a component's unset scene references blank placeholders, as an artless scene holds them.</summary>
     public static void Wire(Component c, int depth)
@@ -207,10 +218,9 @@ public static class Scene
         {
             if (t.IsAbstract || t == typeof(MonoBehaviour)) return null;
             // A prefab's parts point at their own object's parts; the player's parts belong to the
-            // spawned player, who hands them on itself, and the death panel wakes after the player
-            // (`add PlayerDead`) and registers itself: no scene holds them.
+            // spawned player, who hands them on itself: no scene holds them.
             if (owner.GetComponent(t) is Component own && own) return own;
-            if ((PlayerPrefab.Contains(t) || t == typeof(PlayerDead)) && t.Assembly == Game) return null;
+            if (PlayerPrefab.Contains(t) && t.Assembly == Game) return null;
             if (t == typeof(MonsterSpawn)) return null; // spawn points are the level's own objects (SpawnPoint), handed round by the game
             Component live;
             // (NGUI's Localization is one for all: the live one.)

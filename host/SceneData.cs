@@ -73,13 +73,10 @@ public static class SceneData
             ((MainTaskWork)c).ButtonSaoDang = Scene.Child("ButtonSaoDang", c, 2, typeof(BoxCollider)).transform;
             ((MainTaskWork)c).MapYouItems = Enumerable.Range(0, 3).Select(i => Scene.Child("MapYouItems" + i, c, 2, typeof(TaskSceneIcon)).GetComponent<TaskSceneIcon>()).ToArray(); },
         [typeof(NPCControl)] = c => MapData.PlaceNPCs((NPCControl)c),
-        // The dungeon's win board and star effects, each with the sound it plays.
+        // The dungeon's star effects, each with the sound it plays (its win board is the win panel's, AwakeSet below).
         [typeof(DungeonControl)] = c =>
         {
             var d = (DungeonControl)c;
-            d.WinBordUI = Scene.Child("WinBordUI", c, 2, typeof(UIPanel), typeof(AudioSource)).GetComponent<UIPanel>();
-            d.WinBord = Scene.Child("WinBord", c, 2, typeof(TweenScale), typeof(AudioSource)).GetComponent<TweenScale>();
-            d.TweenWin = Scene.Child("TweenWin", c, 2, typeof(TweenScale), typeof(AudioSource)).GetComponent<TweenScale>();
             d.ParticleXingXings = Enumerable.Range(0, 5).Select(i => Scene.Child("ParticleXingXings" + i, c, 2, typeof(ParticleEmitter), typeof(AudioSource)).GetComponent<ParticleEmitter>()).ToArray();
         },
         // The reward panel's five cards, each its own item in the bag's view, turned over by a click on its collider.
@@ -92,7 +89,8 @@ public static class SceneData
             return card;
         }).ToArray(),
         // The battlefield's reward panel: its cards (CardControl), which ArenaControl takes from it.
-        [typeof(ArenaControl)] = c => ((ArenaControl)c).cardCLobj = Scene.Child("cardCLobj", c, 3, typeof(CardControl)),
+        // (and the row template that its info list copies for each player; the list holds no rows till then.)
+        [typeof(ArenaControl)] = c => { ((ArenaControl)c).cardCLobj = Scene.Child("cardCLobj", c, 3, typeof(CardControl)); ((ArenaControl)c).arenaIT = Row<ArenaItem>(c); },
         // The gamble panel's prize slots, each with its count label and icon.
         [typeof(PanelGamble)] = c => ((PanelGamble)c).sprites = Enumerable.Range(0, Scene.ArraySize).Select(i => Scene.Child("sprite" + i, c, 1, typeof(SpriteForGamble)).GetComponent<SpriteForGamble>()).ToArray(),
         // The tutorials and the controls their steps point at.
@@ -219,6 +217,18 @@ public static class SceneData
         [typeof(EquipmentBreakdownControl)] = c => ((EquipmentBreakdownControl)c).ebItem = Row<EquipmentBreakdownItem>(),
         // A socket button of the punch panel shows a sliced sprite (clickMe hands it on as one).
         [typeof(EquepmentHoleButton)] = c => ((EquepmentHoleButton)c).btnSprite = Scene.Child("btnSprite", c, 0, typeof(UISlicedSprite)).GetComponent<UISlicedSprite>(),
+        // The win panel's holder ("win"), which hands DungeonControl its board, banner and shield: the board's panel, the board and the banner each with the sound it plays.
+        [typeof(AwakeSet)] = c =>
+        {
+            var a = (AwakeSet)c;
+            if (a.name != "Anchor - Win") return;
+            a.SetStr = "win";
+            a.WinBordUI = Scene.Child("WinBordUI", c, 1, typeof(UIPanel), typeof(AudioSource)).GetComponent<UIPanel>();
+            a.WinBord = Scene.Child("WinBord", c, 1, typeof(TweenScale), typeof(AudioSource)).GetComponent<TweenScale>();
+            a.TweenWin = Scene.Child("TweenWin", c, 1, typeof(TweenScale), typeof(AudioSource)).GetComponent<TweenScale>();
+        },
+        // The training panel's bloodstone cost of tiers 3 to 5, as DoXunLian charges them (tier 1 pays gold only).
+        [typeof(TrainingViplevel)] = c => { var t = (TrainingViplevel)c; t.yongShi = 12; t.qiShi = 20; t.duJun = 40; },
     };
 
     static readonly SlotType[] EquipTypes = { SlotType.Weapon1, SlotType.Weapon1, SlotType.Ring, SlotType.Ring, SlotType.Gauntlets,

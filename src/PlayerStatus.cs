@@ -422,6 +422,7 @@ public class PlayerStatus : MonoBehaviour
         dead = true;
         Health = "0";
         if (ridemod) rideOff();
+        if (isMine) AllManage.UICLStatic.MakePreDead();
         if (isMine && AllManage.pDeadStatic)
             AllManage.pDeadStatic.StartCoroutine(AllManage.pDeadStatic.Dead(ParseInt(Level)));
     }

@@ -11,7 +11,7 @@ public class ArenaTests
     static PVPControl Start()
     {
         FreshGame.Start();
-        Commands.Run("add PVPControl ShowLblState");
+        Commands.Run("send UIControl ButtonsPVP");
         Frames(2);
         return AllManage.UICLStatic.pvpcl;
     }
@@ -222,6 +222,9 @@ public class ArenaTests
         rival.Send(Op.LegionOneAdd, "MapOut");
         Assert.True(Boot.Until(() => Application.loadedLevelName == "Map411" && PlayerStatus.MainCharacter, 3000));
         rival.Send(Op.PlayerInMap, "Map411");
+        // The info, opened twice, lists both each time (clearing its list keeps the row template).
+        for (int i = 0; i < 2; i++) { Commands.Run("send UIControl ButtonShowPVPInfo"); Frames(5); }
+        Assert.Equal(new[] { "Ayla", "Borin" }, AllManage.areCLStatic.invItemArray.Select(x => x.Labelname.text));
         // Borin fells Ayla's side's boss: everyone in the map gets the tally, Borin's side winning; Ayla has lost and is told her PvP stones.
         Boot.Server.Players.Rows[0]["PVPPoint"].YuanColumnText = "7";
         rival.Send(Op.BattlefieldHitBoss, UIControl.myTeamInfo, 100000);

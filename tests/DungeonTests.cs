@@ -178,7 +178,7 @@ public class DungeonTests
     public void InTheIceBattlefieldTheCrystalsSendTheirWavesOnceTheDoorOpens()
     {
         FreshGame.Start();
-        Commands.Run("add PVPControl ShowLblState");
+        Commands.Run("send UIControl ButtonsPVP");
         Frames(2);
         // She opens a battlefield outside (the snowfield); Borin joins it: a match, and both go in.
         AllManage.UICLStatic.CreateXueDi();

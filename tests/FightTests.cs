@@ -59,10 +59,9 @@ public class FightTests
     public void ADeadPlayerGetsTheRevivePanelAndTheFreeReviveOnlyTheFreeOneBelowLevelTen()
     {
         var ps = Start("Map711");
-        Commands.Run("add PlayerDead");
-        var dead = AllManage.pDeadStatic;
         ps.Miaosha();
         Frames(5);
+        var dead = AllManage.pDeadStatic;
         Assert.True(ps.dead);
         Assert.True(dead.parent.activeSelf);
         // Level 5: both paid revives are refused, and no revive stone (8861) is in the bag.

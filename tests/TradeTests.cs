@@ -71,8 +71,12 @@ public class TradeTests
     [Fact]
     public void TrainingKeepsOrDropsTheRolledStatsAndRefusesLockedTiersAndTooFewPoints()
     {
-        Start("TrainingViplevel", "XunLianControl");
+        Start();
+        Send("UIAllPanelControl", "show22");
         Frames(10);
+        var xl = Object.FindObjectOfType<XunLianControl>();
+        // Tiers 3 to 5 show the bloodstone they charge.
+        Assert.Equal(new[] { "buttons47112", "buttons47120", "buttons47140" }, new[] { xl.RightXiaoHaoText3, xl.RightXiaoHaoText4, xl.RightXiaoHaoText5 }.Select(l => l.text));
         string[] stats = { "Stamina", "Strength", "Agility", "Intellect", "Focus" };
         // No free points: tier 1 is refused; VIP 0 opens tiers 1 to 3 only, so tier 4 is locked.
         Send("XunLianControl", "Xun1");
@@ -93,7 +97,6 @@ public class TradeTests
         // Kept: each stat moves by what the panel showed.
         Send("XunLianControl", "Xun2");
         Frames(20);
-        var xl = Object.FindObjectOfType<XunLianControl>();
         var shown = new[] { xl.MidText1, xl.MidText2, xl.MidText3, xl.MidText4, xl.MidText5 }.Select(l => int.Parse(l.text.Split('\n')[1])).ToArray();
         Send("XunLianControl", "xSave");
         Frames(20);
