@@ -33,7 +33,8 @@ public class OtherPlayer : IPhotonPeerListener
     }
 
     /// <summary>He comes into a map: the server is told, and his figure stands in this player's world, as his
-    /// client's network instantiation of his class's prefab (playerPrefabs[ProID]) puts it there.</summary>
+    /// client's network instantiation of his class's prefab (playerPrefabs[ProID]) puts it there; then his
+    /// figure joins the server's map at its position, as the client's ClientAddToMap does.</summary>
     public GameObject Enter(string map)
     {
         Send(Op.PlayerInMap, map);
@@ -44,6 +45,7 @@ public class OtherPlayer : IPhotonPeerListener
         Photon = PhotonNetwork.JoinOther();
         var figure = PhotonNetwork.InstantiateOf(Photon, prefab, Vector3.zero, Quaternion.identity);
         AllManage.mmp.photonView.RPC("SynPositiontable", PhotonTargets.All, Photon.ID, PlayerStatus.Cell(figure.transform.position));
+        Send(Op.AddToMap, int.Parse(map.Substring(3, 3)), figure.transform.position);
         return figure;
     }
 

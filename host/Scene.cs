@@ -83,8 +83,7 @@ public static class Scene
         typeof(PlayerStatus), typeof(ThirdNetworkInit), typeof(ThirdPersonController), typeof(ThirdAnimation),
         typeof(ThirdPersonPlayerAnimation), typeof(ThirdPersonWeapon), typeof(Attack_simple), typeof(ActiveSkill),
         typeof(PassiveSkill), typeof(PlayerApplyBuff), typeof(alljoy), typeof(qiuai), typeof(Autoctrl), typeof(agentLocomotion),
-        typeof(hitsss), typeof(MainPersonStatus), typeof(PlayerCollisionControl), typeof(SoulPet), typeof(PlayerInfoInit),
-        typeof(PlayerRobot) };
+        typeof(hitsss), typeof(MainPersonStatus), typeof(PlayerCollisionControl), typeof(SoulPet), typeof(PlayerInfoInit) };
 
     /// <summary>A monster prefab ("5xx00", after its NPCInfo row's NPCID, as DungeonControl loads it).</summary>
     public static readonly Type[] MonsterPrefab = {
@@ -100,7 +99,7 @@ public static class Scene
     public static readonly Type[] PlayerOff = {
         typeof(qiuai), typeof(alljoy), typeof(Autoctrl), typeof(NavMeshAgent), typeof(Attack_simple),
         typeof(ActiveSkill), typeof(PassiveSkill), typeof(hitsss), typeof(ThirdPersonWeapon), typeof(MainPersonStatus),
-        typeof(PlayerCollisionControl), typeof(SoulPet), typeof(PlayerRobot) };
+        typeof(PlayerCollisionControl), typeof(SoulPet) };
 
     /// <summary>Hooks the level and prefab builders into the Unity stand-in.</summary>
     public static void Install()

@@ -62,11 +62,11 @@ public static class SceneData
         [typeof(PlayerSelect1)] = c => ((PlayerSelect1)c).Person = Enumerable.Range(0, 4).Select(i => Hero(c, i).GetComponent<ThirdPersonWeapon>()).ToArray(),
         [typeof(PlayerCreatToSkill)] = c => { var p = (PlayerCreatToSkill)c; p.aSkillSoldier = Hero(c, 1).GetComponent<ActiveSkill>();
             p.aSkillRanger = Hero(c, 2).GetComponent<ActiveSkill>(); p.aSkillMaster = Hero(c, 3).GetComponent<ActiveSkill>(); },
-        // A player model's 12 worn slots, in the bag's order of the EquipItem column, each a blank item as the serializer leaves it.
-        [typeof(ThirdPersonWeapon)] = c => ((ThirdPersonWeapon)c).playerInventory = EquipTypes.Select(t => new PersonEquipment { invType = t, inv = new InventoryItem() }).ToArray(),
-        // Another player's model: its 12 worn slots in the order of the EquipItem column.
-        [typeof(OtherPlayerInfo)] = c => ((OtherPlayerInfo)c).equepmentIDs = Enumerable.Range(0, 12).ToArray(),
-        [typeof(PlayerInfoInit)] = c => { ((PlayerInfoInit)c).equepmentIDs = Enumerable.Range(0, 12).ToArray(); ((PlayerInfoInit)c).PES = EquipTypes.Select(t => new PersonEquipment { invType = t }).ToArray(); },
+        // A player model's 12 worn slots, by slot number, each a blank item as the serializer leaves it.
+        [typeof(ThirdPersonWeapon)] = c => ((ThirdPersonWeapon)c).playerInventory = SlotTypes.Select(t => new PersonEquipment { invType = t, inv = new InventoryItem() }).ToArray(),
+        // Another player's model: the slot number of each place of the EquipItem column.
+        [typeof(OtherPlayerInfo)] = c => ((OtherPlayerInfo)c).equepmentIDs = EquipSlots,
+        [typeof(PlayerInfoInit)] = c => { ((PlayerInfoInit)c).equepmentIDs = EquipSlots; ((PlayerInfoInit)c).PES = SlotTypes.Select(t => new PersonEquipment { invType = t }).ToArray(); },
         // A map's task list and its task NPCs (MapData).
         // (and the dungeon panel's sweep button, a button with its collider, and its three difficulty slots, one item each).
         [typeof(MainTaskWork)] = c => { ((MainTaskWork)c).taskList = MapData.Tasks(); ((MainTaskWork)c).sceneMaker = MapData.Maker();
@@ -223,6 +223,11 @@ public static class SceneData
 
     static readonly SlotType[] EquipTypes = { SlotType.Weapon1, SlotType.Weapon1, SlotType.Ring, SlotType.Ring, SlotType.Gauntlets,
         SlotType.Leggings, SlotType.Breastplate, SlotType.Rear, SlotType.Collar, SlotType.Belt, SlotType.Helmet, SlotType.Spaulders };
+    // The worn slot (equepmentIDs) of each place of the EquipItem column: the weapon in hand is slot 10 and the one
+    // on the back 11 (ThirdPersonWeapon mounts them there, PlayerInfoInit.PES[10] is the weapon); the places they
+    // take, 10 and 11, have slots 0 and 1. The slots' types, in slot order.
+    static readonly int[] EquipSlots = { 10, 11, 2, 3, 4, 5, 6, 7, 8, 9, 0, 1 };
+    static readonly SlotType[] SlotTypes = EquipSlots.Select(i => EquipTypes[i]).ToArray();
 
     static InventoryControl bag;
 
@@ -237,15 +242,15 @@ public static class SceneData
         Scene.Wire(ic.EquepInfo.invInfoObj, 1);
         ic.BagIt = Enumerable.Range(0, 15).Select(i => BagSlot(ic, "BagSlot" + i, SlotType.Bag, i)).ToArray();
         // The second weapon slot (1) is the one BagItem knows by its name and auto-equipping skips.
-        ic.EquepInfo.EquItems = ic.EquipIt = EquipTypes.Select((t, i) => BagSlot(ic, i == 1 ? "Equepment2" : "EquipSlot" + i, t, i)).ToArray();
+        ic.EquepInfo.EquItems = ic.EquipIt = EquipTypes.Select((t, i) => BagSlot(ic, i == 1 ? "Equepment2" : "EquipSlot" + i, t, EquipSlots[i])).ToArray();
         ic.useEquipType = ic.useZhuangBeiType = EquipTypes;
         // The prefab of one entry of the item (daoju) list.
         ic.DaojuPre = Scene.Make("DaojuPre", ic.transform, typeof(ItemDaoJu));
         Scene.Wire(ic.DaojuPre.GetComponent<ItemDaoJu>(), 1);
-        ic.equepmentIDs = Enumerable.Range(0, 12).ToArray();
-        // The worn items and the compared set by the same 12 slots, and the same neutral modifier per slot type (1-11) as Inventorymaker's.
-        ic.PES = EquipTypes.Select(t => new PersonEquipment { invType = t }).ToArray();
-        ic.NewPes = EquipTypes.Select(t => new PersonEquipment { invType = t }).ToArray();
+        ic.equepmentIDs = EquipSlots;
+        // The worn items and the compared set by slot number, and the same neutral modifier per slot type (1-11) as Inventorymaker's.
+        ic.PES = SlotTypes.Select(t => new PersonEquipment { invType = t }).ToArray();
+        ic.NewPes = SlotTypes.Select(t => new PersonEquipment { invType = t }).ToArray();
         ic.itemXiuZheng = Enumerable.Repeat(1f, 11).ToArray();
         ic.EquipStatus = new int[13]; // the 13 equipment totals that PlayerStatus reads (myPes)
         Scene.Wire(ic.EquepInfo, 1);

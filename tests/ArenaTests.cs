@@ -221,7 +221,13 @@ public class ArenaTests
         var rival = new OtherPlayer();
         rival.Send(Op.LegionOneAdd, "MapOut");
         Assert.True(Boot.Until(() => Application.loadedLevelName == "Map411" && PlayerStatus.MainCharacter, 3000));
-        rival.Send(Op.PlayerInMap, "Map411");
+        // Borin comes in: his figure takes his values and wears his gear, and nothing throws.
+        var thrown = new List<string>();
+        UnityEngine.Player.OnException = (e, mb) => thrown.Add(e.ToString());
+        var figure = rival.Enter("Map411");
+        Frames(100);
+        Assert.Equal("Borin", figure.GetComponent<PlayerInfoInit>().playerName);
+        Assert.Empty(thrown);
         // Borin fells Ayla's side's boss: everyone in the map gets the tally, Borin's side winning; Ayla has lost and is told her PvP stones.
         Boot.Server.Players.Rows[0]["PVPPoint"].YuanColumnText = "7";
         rival.Send(Op.BattlefieldHitBoss, UIControl.myTeamInfo, 100000);

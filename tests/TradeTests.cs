@@ -54,12 +54,11 @@ public class TradeTests
         Start();
         var borin = new OtherPlayer();
         var copy = borin.Enter("Map111");
-        borin.Send(Op.AddToMap, 111, Vector3.zero);
         Frames(10);
         copy.SendMessage("OnClick");
         Frames(10);
         var panel = Object.FindObjectOfType<OtherPlayerControl>();
-        Assert.Equal(("Borin", "1", "Knight"), (panel.LabelName.text, panel.LabelLevel.text, panel.LabelTitle.text));
+        Assert.Equal(("Borin", "1", "Knight", "10002"), (panel.LabelName.text, panel.LabelLevel.text, panel.LabelTitle.text, panel.playerID));
         Assert.Equal(2, copy.GetComponent<PlayerInfoInit>().rankInt);
         // A click on one's own character opens nothing.
         Object.Destroy(panel.gameObject);

@@ -80,9 +80,10 @@ public class WorldTests
         Commands.Run("add PlayerSelect1 PlayerCreatToSkill");
         Frames(40);
         var show = (PlayerSelect1)Object.FindObjectOfType(typeof(PlayerSelect1));
-        // Each class hero wears its fixed outfit: the helmet on its mount, the slot holding the item.
+        // Each class hero wears its fixed outfit: the helmet on its mount, the weapon in hand in slot 10, on its mount.
         Assert.Same(show.Person[1].TransHelmet, show.Person[1].nowItemHelmet.transform.parent);
-        Assert.Equal("6160813822212005000000000", show.Person[3].playerInventory[10].inv.itemID);
+        Assert.Equal("3260813421222005000000000", show.Person[3].playerInventory[10].inv.itemID);
+        Assert.Same(show.Person[3].Weapon1[0], show.Person[3].nowItemWeapon1.transform.parent);
         var demo = (PlayerCreatToSkill)Object.FindObjectOfType(typeof(PlayerCreatToSkill));
         demo.SendMessage("SoldierClickGeneral");
         Assert.Equal(Time.time, demo.aSkillSoldier.SkillP[1].cdstime);
