@@ -377,11 +377,13 @@ public class PlayerStatus : MonoBehaviour
         AddHealth(ParseInt(Maxhealth) * Mathf.Clamp(level, 1, 10) / 10);
     }
 
-    /// <summary>The server's health for this character.</summary>
+    /// <summary>The server's health for this character. Full health given back to a fallen character (ResetHp
+    /// at a duel's end) raises it, as the revive panel's own revive does.</summary>
     public virtual void SynHealth(string hp)
     {
         Health = hp;
         if (ParseInt(hp) <= 0 && !dead) Die();
+        else if (dead && ParseInt(hp) >= ParseInt(Maxhealth)) { if (AllManage.pDeadStatic) AllManage.pDeadStatic.doFuHuo(); else spawn(); }
     }
 
     public virtual void SynMana(string mana)

@@ -111,6 +111,16 @@ public class ArenaTests
         Frames(2);
         Assert.Equal("Player", borin.gameObject.tag);
         Assert.Equal(ps.Maxhealth, ps.Health);
+        // A second duel, which she loses: she falls, then is up again with full health and the revive panel closed.
+        Commands.Run("add PlayerDead");
+        rival.Send(Op.DuelInvite, Of("10001").InstanceID, 120);
+        Frames(2);
+        AllManage.qrStatic.YesDuel();
+        Assert.True(Boot.Until(() => borin.gameObject.tag == "Enemy", 600));
+        ps.ApplyDamage(new[] { Of("10002").InstanceID, 1000000, 20, 0, 1 });
+        Assert.True(ps.dead);
+        Frames(2);
+        Assert.Equal((false, ps.Maxhealth, false), (ps.dead, ps.Health, AllManage.pDeadStatic.parent.activeSelf));
         // A new ask, withdrawn by her leaving's clean-up (UIControl.RemoveAllTeam), can no longer be taken up.
         rival.Send(Op.DuelInvite, Of("10001").InstanceID, 120);
         Frames(2);
