@@ -277,7 +277,7 @@ public class ArenaTests
     }
 
     [Fact]
-    public void AJoinerIsATempTeamMemberAndFollowsItsHeadIn()
+    public void AJoinerIsATempTeamMemberLeavesOrFollowsItsHeadIn()
     {
         Start();
         var rival = new OtherPlayer();
@@ -287,7 +287,17 @@ public class ArenaTests
         Frames(3);
         Assert.Equal("info1141", AllManage.tsStatic.LabelText.text);
         Assert.False(UIControl.boolTeamHeadYes);
-        // Borin, the head, goes in: Ayla is asked to follow, and goes to his instance.
+        Assert.NotEqual("", Loading.TeamID);
+        // Asked to follow Borin in, she says no (TeamPlayerYesNO): she leaves; her team ID goes, and Borin is told his team is himself.
+        rival.Send(Op.TempTeamHeadGoMap, 1001);
+        Frames(2);
+        AllManage.qrStatic.No();
+        Frames(2);
+        Assert.Equal("", Loading.TeamID);
+        Assert.Equal(new[] { "10002" }, ((YuanTable)rival.Heard()[0]).Rows.Select(r => r["PlayerID"].YuanColumnText));
+        // She joins again; Borin goes in: Ayla is asked to follow, and goes to his instance.
+        AllManage.mtwStatic.BtnTaskTempTeamAdd();
+        Frames(3);
         rival.Send(Op.TempTeamHeadGoMap, 1001);
         Frames(2);
         Assert.Equal("TeamPlayerYesOK", AllManage.qrStatic.returnFunctionY);

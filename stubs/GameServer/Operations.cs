@@ -546,7 +546,14 @@ namespace GameServer
 				if (a[0].Equals(1) || a[0].Equals(true)) s.Ready = true; else { foreach (Session o in pair) { matches.Remove(o); o.Peer.SendEvent(Event(Op.PVPCancel)); } break; }
 				if (pair.All(o => o.Ready)) Go(pair);
 				break;
-			case Op.RemoveTempTeam: case Op.TempTeamPlayerRemove: Leave(s, "TempTeam"); r.Args = new object[0]; break;
+			// She leaves her temp team: the team is told as for TeamRemove (she gets an empty one), and she is answered.
+			case Op.RemoveTempTeam:
+			case Op.TempTeamPlayerRemove:
+				team = Team(s);
+				Leave(s, "TempTeam");
+				if (team.Count > 0) TellTeam(team[0]["Place"].YuanColumnText, new[] { s });
+				r.Args = new object[0];
+				break;
 			case Op.LegionOneRemove: Leave(s, "LegionOne"); r.Args = new object[0]; break;
 			case Op.GetTempTeam: r.Table = CopyOf("TempTeam", "id", List("TempTeam").Where(x => x["Place"].YuanColumnText == (string)a[0])); break;
 			case Op.GetLegionOneList: r.Table = CopyOf("LegionOne", "PlayerID", List("LegionOne")); break;
