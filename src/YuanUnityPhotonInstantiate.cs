@@ -55,7 +55,7 @@ public class YuanUnityPhotonInstantiate : MonoBehaviour, IPhotonPeerListener
 			peer.Connect(PlayerPrefs.GetString("InAppServerIP", "203.0.113.10:5055"), "DarkSword2");
 	}
 
-	/// <summary>Signs in; the answer sets passID and fills ytPlayers (IsUpdate is false again then).</summary>
+	/// <summary>Signs in; the answer sets passID (empty when refused) and fills ytPlayers (IsUpdate is false again then).</summary>
 	public virtual void Login(string userID, string password)
 	{
 		ytPlayers.IsUpdate = true;
@@ -81,6 +81,7 @@ public class YuanUnityPhotonInstantiate : MonoBehaviour, IPhotonPeerListener
 		if (r.OperationCode == (byte)Op.Login)
 		{
 			ytPlayers.Clear();
+			passID = string.Empty;
 			if (r.ReturnCode == 0)
 			{
 				passID = (string)a[0];

@@ -44,6 +44,11 @@ public class WorldTests
         Commands.Run("send UIControl Disconnectleave");
         Commands.Run("send QueRen Yes");
         Assert.True(Boot.Until(() => Application.loadedLevelName == "Login-1" && BtnManager.my, 600));
+        // A wrong password is refused, the last sign-in's pass notwithstanding.
+        BtnManager.my.password = "wrong";
+        BtnManager.my.BtnLogin();
+        Frames(100);
+        Assert.Equal("Sign-in refused", BtnManager.my.war.warningAllEnter.lblInfo.text);
         BtnManager.my.password = "123456";
         BtnManager.my.BtnLogin();
         Assert.True(Boot.Until(() => Object.FindObjectOfType<BtnPlayer>(), 600));
