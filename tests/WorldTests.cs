@@ -165,25 +165,25 @@ public class WorldTests
     }
 
     [Fact]
-    public void ServerLostInPlayBringsTheReconnectPromptWhoseYesRejoins()
+    public void ServerLostInPlayBringsTheReconnectPromptWhoseYesRejoinsEachTime()
     {
         Start();
         Frames(10);
-        int before = PlayerUtil.myID;
-        Commands.Run("server down");
-        Frames(2);
-        Assert.Equal(Text("messages003"), AllManage.qrStatic.label.text);
-        Assert.False(InRoom.GetInRoomInstantiate().ServerConnected);
-        Commands.Run("server up");
-        AllManage.qrStatic.Yes();
-        // PUN and the game server again: the character sent anew, spawned and in its map.
-        Assert.True(Boot.Until(() => PlayerUtil.myID != before && PlayerStatus.MainCharacter && PlayerStatus.MainCharacter.GetComponent<PlayerStatus>().instanceID == PlayerUtil.myID
-            && Boot.Server.Sessions.Values.Any(s => s.Row != null && s.Channel == PlayerUtil.myID), 600));
-        // PUN online loses its server too and says so.
-        Commands.Run("server down");
-        Assert.False(PhotonNetwork.connected);
-        Assert.Equal(Text("tips099"), AllManage.tsStatic.LabelText2.text);
-        Commands.Run("server up");
+        for (int lost = 0; lost < 2; lost++)
+        {
+            int before = PlayerUtil.myID;
+            Commands.Run("server down");
+            // The second time PUN, online since the first, loses its server too, says so and plays on offline.
+            if (lost == 1) Assert.Equal((true, Text("tips099")), (PhotonNetwork.offlineMode, AllManage.tsStatic.LabelText2.text));
+            Frames(2);
+            Assert.Equal(Text("messages003"), AllManage.qrStatic.label.text);
+            Assert.False(InRoom.GetInRoomInstantiate().ServerConnected);
+            Commands.Run("server up");
+            AllManage.qrStatic.Yes();
+            // PUN and the game server again: the character sent anew, spawned and in its map.
+            Assert.True(Boot.Until(() => PlayerUtil.myID != before && PlayerStatus.MainCharacter && PlayerStatus.MainCharacter.GetComponent<PlayerStatus>().instanceID == PlayerUtil.myID
+                && Boot.Server.Sessions.Values.Any(s => s.Row != null && s.Channel == PlayerUtil.myID), 600));
+        }
         PhotonNetwork.offlineMode = true; // as the next start finds it
     }
 

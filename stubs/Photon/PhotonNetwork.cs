@@ -3,7 +3,7 @@
 // (but for the host's other player, let in through JoinOther) and the master client of every room it creates or joins.
 // PUN's callbacks (OnJoinedRoom, OnLeftRoom, ...) are sent at once to the scene's MonoBehaviours through SendMessage,
 // as offline PUN does. Connect succeeds only for a loopback address where an in-process server is registered
-// (ExitGames.Client.Photon.LocalPhotonServers), and is lost when it stops.
+// (ExitGames.Client.Photon.LocalPhotonServers), and is lost when it stops (play then goes on offline).
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -142,8 +142,16 @@ public static class PhotonNetwork
         Send("OnDisconnectedFromPhoton");
     }
 
-    /// <summary>The server connected to stopped: the connection is lost, as PUN finds it.</summary>
-    internal static void ServerStopped(ILocalPhotonServer s) { if (online && s == server) Disconnect(); }
+    /// <summary>The server connected to stopped: the connection is lost, as PUN finds it; play goes on offline in the
+    /// offline room with its objects, as Loading starts it, which is where ReLian's reconnect starts from.</summary>
+    internal static void ServerStopped(ILocalPhotonServer s)
+    {
+        if (!online || s != server) return;
+        if (room != null) LeftRoom(false);
+        online = false;
+        Send("OnDisconnectedFromPhoton");
+        offlineMode = offlineMode_inRoom = true;
+    }
 
     public static RoomInfo[] GetRoomList() { return rooms.Values.Where(r => r.visible).ToArray<RoomInfo>(); }
 
