@@ -206,8 +206,16 @@ public class WorldTests
         AllManage.qrStatic.Yes();
         Frames(2);
         Assert.Equal(Text("messages158"), AllManage.tsStatic.LabelText.text);
-        // Borin's channel is there to join: the map loads again into it, the player keeping its own ID.
-        new OtherPlayer().Enter("Map111");
+        // Borin's instance in another map is no channel of this one.
+        var borin = new OtherPlayer();
+        borin.Send(GameServer.Op.PlayerInMap, "Map231");
+        borin.Send(GameServer.Op.AddToMap, 231, Vector3.zero);
+        ui.SelectChannel(UIControl.nowSelectChannel);
+        AllManage.qrStatic.Yes();
+        Frames(100);
+        Assert.Same(ui, AllManage.UICLStatic);
+        // Here, his channel is there to join: the map loads again into it, the player keeping its own ID.
+        borin.Enter("Map111");
         ui.SelectChannel(UIControl.nowSelectChannel);
         AllManage.qrStatic.Yes();
         Assert.True(Boot.Until(() => AllManage.UICLStatic != ui && AllManage.UICLStatic.nowmapInstanceID == PlayerUtil.myID + 1, 600));

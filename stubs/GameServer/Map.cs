@@ -24,8 +24,8 @@ namespace GameServer
 			case Op.UseSkill: ToMap(s, s, op, a[0], a[1], a[2], a[3], s.InstanceID); break;
 			case Op.AddToMap:
 				s.Position = (UnityEngine.Vector3)a[1];
-				// The instance asked for where another player is in it (a channel chosen), else its own; then its instance ID and the channel.
-				s.Channel = Sessions.Values.Any(x => x != s && x.Channel == I(a[0])) ? I(a[0]) : s.InstanceID;
+				// The instance asked for where another player is in it in this map (a channel chosen), else its own; then its instance ID and the channel.
+				s.Channel = Sessions.Values.Any(x => x != s && x.Map == s.Map && x.Channel == I(a[0])) ? I(a[0]) : s.InstanceID;
 				r.Args = new object[] { s.InstanceID, s.Channel };
 				// The others in the map learn who came, with the values PlayerInfoInit.SetBasisValue reads.
 				foreach (Session o in Sessions.Values.Where(x => x != s && x.Map == s.Map && x.Row != null))
@@ -81,7 +81,8 @@ namespace GameServer
 				if (I(a[0]) == 1) r.Args = new object[] { 1, asker.InstanceID };
 				asker.Peer.SendEvent(Event(Op.AcceptDuel, I(a[0]), s.InstanceID));
 				break;
-			case Op.CanAddToInsMap: r.Args = new object[] { Sessions.Values.Any(x => x != s && x.Channel == I(a[0])) }; break;
+			// A channel is one of this map's instances.
+			case Op.CanAddToInsMap: r.Args = new object[] { Sessions.Values.Any(x => x != s && x.Map == s.Map && x.Channel == I(a[0])) }; break;
 			// The tower is entered at the Bosstower table's first floor: its id and level.
 			case Op.TrappedTower:
 				var first = Tables["Bosstower"].Rows.First();
