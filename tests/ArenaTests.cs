@@ -111,6 +111,16 @@ public class ArenaTests
         Frames(2);
         Assert.Equal("Player", borin.gameObject.tag);
         Assert.Equal(ps.Maxhealth, ps.Health);
+        // A second duel, which she loses: she falls, then is up again with full health and the revive panel closed.
+        Commands.Run("add PlayerDead");
+        rival.Send(Op.DuelInvite, Of("10001").InstanceID, 120);
+        Frames(2);
+        AllManage.qrStatic.YesDuel();
+        Assert.True(Boot.Until(() => borin.gameObject.tag == "Enemy", 600));
+        ps.ApplyDamage(new[] { Of("10002").InstanceID, 1000000, 20, 0, 1 });
+        Assert.True(ps.dead);
+        Frames(2);
+        Assert.Equal((false, ps.Maxhealth, false), (ps.dead, ps.Health, AllManage.pDeadStatic.parent.activeSelf));
         // A new ask, withdrawn by her leaving's clean-up (UIControl.RemoveAllTeam), can no longer be taken up.
         rival.Send(Op.DuelInvite, Of("10001").InstanceID, 120);
         Frames(2);
@@ -221,10 +231,16 @@ public class ArenaTests
         var rival = new OtherPlayer();
         rival.Send(Op.LegionOneAdd, "MapOut");
         Assert.True(Boot.Until(() => Application.loadedLevelName == "Map411" && PlayerStatus.MainCharacter, 3000));
-        rival.Send(Op.PlayerInMap, "Map411");
+        // Borin comes in: his figure takes his values and wears his gear, and nothing throws.
+        var thrown = new List<string>();
+        UnityEngine.Player.OnException = (e, mb) => thrown.Add(e.ToString());
+        var figure = rival.Enter("Map411");
+        Frames(100);
+        Assert.Equal("Borin", figure.GetComponent<PlayerInfoInit>().playerName);
         // The info, opened twice, lists both each time (clearing its list keeps the row template).
         for (int i = 0; i < 2; i++) { Commands.Run("send UIControl ButtonShowPVPInfo"); Frames(5); }
         Assert.Equal(new[] { "Ayla", "Borin" }, AllManage.areCLStatic.invItemArray.Select(x => x.Labelname.text));
+        Assert.Empty(thrown);
         // Borin fells Ayla's side's boss: everyone in the map gets the tally, Borin's side winning; Ayla has lost and is told her PvP stones.
         Boot.Server.Players.Rows[0]["PVPPoint"].YuanColumnText = "7";
         rival.Send(Op.BattlefieldHitBoss, UIControl.myTeamInfo, 100000);
@@ -271,7 +287,7 @@ public class ArenaTests
     }
 
     [Fact]
-    public void AJoinerIsATempTeamMemberAndFollowsItsHeadIn()
+    public void AJoinerIsATempTeamMemberLeavesOrFollowsItsHeadIn()
     {
         Start();
         var rival = new OtherPlayer();
@@ -281,7 +297,17 @@ public class ArenaTests
         Frames(3);
         Assert.Equal("info1141", AllManage.tsStatic.LabelText.text);
         Assert.False(UIControl.boolTeamHeadYes);
-        // Borin, the head, goes in: Ayla is asked to follow, and goes to his instance.
+        Assert.NotEqual("", Loading.TeamID);
+        // Asked to follow Borin in, she says no (TeamPlayerYesNO): she leaves; her team ID goes, and Borin is told his team is himself.
+        rival.Send(Op.TempTeamHeadGoMap, 1001);
+        Frames(2);
+        AllManage.qrStatic.No();
+        Frames(2);
+        Assert.Equal("", Loading.TeamID);
+        Assert.Equal(new[] { "10002" }, ((YuanTable)rival.Heard()[0]).Rows.Select(r => r["PlayerID"].YuanColumnText));
+        // She joins again; Borin goes in: Ayla is asked to follow, and goes to his instance.
+        AllManage.mtwStatic.BtnTaskTempTeamAdd();
+        Frames(3);
         rival.Send(Op.TempTeamHeadGoMap, 1001);
         Frames(2);
         Assert.Equal("TeamPlayerYesOK", AllManage.qrStatic.returnFunctionY);

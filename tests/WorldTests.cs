@@ -44,6 +44,11 @@ public class WorldTests
         Commands.Run("send UIControl Disconnectleave");
         Commands.Run("send QueRen Yes");
         Assert.True(Boot.Until(() => Application.loadedLevelName == "Login-1" && BtnManager.my, 600));
+        // A wrong password is refused, the last sign-in's pass notwithstanding.
+        BtnManager.my.password = "wrong";
+        BtnManager.my.BtnLogin();
+        Frames(100);
+        Assert.Equal("Sign-in refused", BtnManager.my.war.warningAllEnter.lblInfo.text);
         BtnManager.my.password = "123456";
         BtnManager.my.BtnLogin();
         Assert.True(Boot.Until(() => Object.FindObjectOfType<BtnPlayer>(), 600));
@@ -80,9 +85,10 @@ public class WorldTests
         Commands.Run("add PlayerSelect1 PlayerCreatToSkill");
         Frames(40);
         var show = (PlayerSelect1)Object.FindObjectOfType(typeof(PlayerSelect1));
-        // Each class hero wears its fixed outfit: the helmet on its mount, the slot holding the item.
+        // Each class hero wears its fixed outfit: the helmet on its mount, the weapon in hand in slot 10, on its mount.
         Assert.Same(show.Person[1].TransHelmet, show.Person[1].nowItemHelmet.transform.parent);
-        Assert.Equal("6160813822212005000000000", show.Person[3].playerInventory[10].inv.itemID);
+        Assert.Equal("3260813421222005000000000", show.Person[3].playerInventory[10].inv.itemID);
+        Assert.Same(show.Person[3].Weapon1[0], show.Person[3].nowItemWeapon1.transform.parent);
         var demo = (PlayerCreatToSkill)Object.FindObjectOfType(typeof(PlayerCreatToSkill));
         demo.SendMessage("SoldierClickGeneral");
         Assert.Equal(Time.time, demo.aSkillSoldier.SkillP[1].cdstime);
@@ -159,25 +165,25 @@ public class WorldTests
     }
 
     [Fact]
-    public void ServerLostInPlayBringsTheReconnectPromptWhoseYesRejoins()
+    public void ServerLostInPlayBringsTheReconnectPromptWhoseYesRejoinsEachTime()
     {
         Start();
         Frames(10);
-        int before = PlayerUtil.myID;
-        Commands.Run("server down");
-        Frames(2);
-        Assert.Equal(Text("messages003"), AllManage.qrStatic.label.text);
-        Assert.False(InRoom.GetInRoomInstantiate().ServerConnected);
-        Commands.Run("server up");
-        AllManage.qrStatic.Yes();
-        // PUN and the game server again: the character sent anew, spawned and in its map.
-        Assert.True(Boot.Until(() => PlayerUtil.myID != before && PlayerStatus.MainCharacter && PlayerStatus.MainCharacter.GetComponent<PlayerStatus>().instanceID == PlayerUtil.myID
-            && Boot.Server.Sessions.Values.Any(s => s.Row != null && s.Channel == PlayerUtil.myID), 600));
-        // PUN online loses its server too and says so.
-        Commands.Run("server down");
-        Assert.False(PhotonNetwork.connected);
-        Assert.Equal(Text("tips099"), AllManage.tsStatic.LabelText2.text);
-        Commands.Run("server up");
+        for (int lost = 0; lost < 2; lost++)
+        {
+            int before = PlayerUtil.myID;
+            Commands.Run("server down");
+            // The second time PUN, online since the first, loses its server too, says so and plays on offline.
+            if (lost == 1) Assert.Equal((true, Text("tips099")), (PhotonNetwork.offlineMode, AllManage.tsStatic.LabelText2.text));
+            Frames(2);
+            Assert.Equal(Text("messages003"), AllManage.qrStatic.label.text);
+            Assert.False(InRoom.GetInRoomInstantiate().ServerConnected);
+            Commands.Run("server up");
+            AllManage.qrStatic.Yes();
+            // PUN and the game server again: the character sent anew, spawned and in its map.
+            Assert.True(Boot.Until(() => PlayerUtil.myID != before && PlayerStatus.MainCharacter && PlayerStatus.MainCharacter.GetComponent<PlayerStatus>().instanceID == PlayerUtil.myID
+                && Boot.Server.Sessions.Values.Any(s => s.Row != null && s.Channel == PlayerUtil.myID), 600));
+        }
         PhotonNetwork.offlineMode = true; // as the next start finds it
     }
 
@@ -200,8 +206,16 @@ public class WorldTests
         AllManage.qrStatic.Yes();
         Frames(2);
         Assert.Equal(Text("messages158"), AllManage.tsStatic.LabelText.text);
-        // Borin's channel is there to join: the map loads again into it, the player keeping its own ID.
-        new OtherPlayer().Enter("Map111");
+        // Borin's instance in another map is no channel of this one.
+        var borin = new OtherPlayer();
+        borin.Send(GameServer.Op.PlayerInMap, "Map231");
+        borin.Send(GameServer.Op.AddToMap, 231, Vector3.zero);
+        ui.SelectChannel(UIControl.nowSelectChannel);
+        AllManage.qrStatic.Yes();
+        Frames(100);
+        Assert.Same(ui, AllManage.UICLStatic);
+        // Here, his channel is there to join: the map loads again into it, the player keeping its own ID.
+        borin.Enter("Map111");
         ui.SelectChannel(UIControl.nowSelectChannel);
         AllManage.qrStatic.Yes();
         Assert.True(Boot.Until(() => AllManage.UICLStatic != ui && AllManage.UICLStatic.nowmapInstanceID == PlayerUtil.myID + 1, 600));
