@@ -47,9 +47,11 @@ public class DungeonTests
         Frames(60);
         // Cleared without a death: five stars, kept as ten points for 711 on difficulty 1; the cards are the map's RanItem.
         var d = AllManage.dungclStatic;
+        d.pickBlood = 7;
         d.StartCoroutine(d.wanchengFuBen());
         Frames(400);
         Assert.Equal(5, d.xingxing);
+        Assert.Equal("107", Row("Bloodstone"));
         Assert.Equal("7111,10;", Row("DuplicateEvaNormal"));
         Assert.All(d.donecardinvs, c => Assert.StartsWith("8840", c.itemID));
         // A turned card goes to her items; the same card cannot be turned again.
@@ -62,6 +64,10 @@ public class DungeonTests
         card.ClickMe();
         Frames(10);
         Assert.Equal("8840,04;", Row("Item"));
+        // The run's pickups are paid once.
+        d.DoneCard();
+        Frames(60);
+        Assert.Equal("107", Row("Bloodstone"));
 
         // Leaving takes her back to town, where ten points open the sweep of that map.
         d.SendMessage("DungeonClose");
@@ -75,9 +81,11 @@ public class DungeonTests
         Assert.Equal("42", Row("Power"));
         Assert.Equal("info1224 2 meg0081", AllManage.qrStatic.label.text);
         d = AllManage.dungclStatic;
+        // A sweep's end pays no pickups: she is in town, not in the dungeon.
+        d.pickBlood = 5000;
         AllManage.qrStatic.Yes();
         Frames(300);
-        Assert.Equal("4998", Row("Money"));
+        Assert.Equal(("4998", "107"), (Row("Money"), Row("Bloodstone")));
         Assert.All(d.donecardinvs, c => Assert.StartsWith("8840", c.itemID));
     }
 

@@ -78,6 +78,12 @@ public class ShopTests
         Assert.Equal(("3867", "85", "42"), Asked(yuan.YuanPhoton.UseMoneyType.Null, 0));
         InRoom.GetInRoomInstantiate().Coststrength(yuan.YuanPhoton.CostPowerType.CommonBlackPrison, 0, 0, "");
         Assert.Equal(("3867", "85", "100"), Asked(yuan.YuanPhoton.UseMoneyType.Null, -50));
+        // Two sub-branches: a bloodstone each, as their prompt labels it (info297).
+        Assert.Equal(("3867", "83", "100"), Asked(yuan.YuanPhoton.UseMoneyType.CharacterOptions, 2));
+        // Only an honour counts up: another client's request to add to his bloodstone is refused.
+        var borin = new OtherPlayer();
+        borin.Send(GameServer.Op.SetHonor, "Bloodstone", 5000);
+        Assert.Equal(("not an honour", "10"), (borin.Refused, Boot.Server.Players.Rows[1]["Bloodstone"].YuanColumnText));
     }
 
     [Fact]

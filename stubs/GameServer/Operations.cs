@@ -113,6 +113,8 @@ namespace GameServer
 			// The skill reset by the resets made (SkillControl.Buttonxidian), the branch change (BranchControl), a hole (EquepmentPunchControl.HoleInt by the holes open).
 			case "SkillXidian": int w = I(s.Row["WashAttributePoints"].YuanColumnText); n2 = w == 0 ? 500 : w > 5 ? 1000 : 500 + w * 100; n1 = 0; break;
 			case "SkillsBranch": n2 = Parm("SelectBranch"); n1 = 0; break;
+			// The sub-branches (SkillControl.SaveAllBranch): one bloodstone each of the num1 changed, as TipsSaveBranchTips labels it (info297).
+			case "CharacterOptions": n2 = n1; n1 = 0; break;
 			case "打开挖宝厂的选项窗口30": n2 = n1 < 2 ? 5 : n1 == 2 ? 10 : 20; n1 = 0; break;
 			// A dungeon's Power (AllResources.GetMapCostPower): its MapLevel of the difficulty num1, 8 to 20, the map
 			// asked for (itemID) or the one the player is in; the first kill there spends it (MonsterStatus, the map's level).
@@ -256,9 +258,13 @@ namespace GameServer
 				}
 				else { r.Code = 5; r.Message = "no trade asked by " + a[2]; }
 				break;
-			case Op.SetHonor: Set(s, r, (string)a[0], (I(s.Row[(string)a[0]].YuanColumnText) + I(a[1])).ToString()); break;
+			// An honour (HonorType) counts up; no other column is the request's to add to.
+			case Op.SetHonor:
+				if (!Enum.IsDefined(typeof(yuan.YuanPhoton.HonorType), a[0])) { r.Code = 13; r.Message = "not an honour"; break; }
+				Set(s, r, (string)a[0], (I(s.Row[(string)a[0]].YuanColumnText) + I(a[1])).ToString());
+				break;
 			case Op.PlayerInMap:
-			case Op.InGameRoom: s.Map = (string)a[0]; break;
+			case Op.InGameRoom: s.Map = s.Run = (string)a[0]; break;
 			// Out of the arena's room: its events no longer reach him.
 			case Op.LeaveRoom: if (s.Map == (string)a[0]) s.Map = ""; break;
 			// The result of a duel against a player (by ID): he has been challenged once more (pvp1BeNum, which UIControl.YaoQingPVP reads of him).
@@ -441,12 +447,16 @@ namespace GameServer
 				s.Training = null;
 				break;
 			case Op.DoneCard:
-				// Rewards from the run: gold and bloodstone picked up, stars by deaths, five cards from its item list.
+				// Rewards from the run: stars by deaths, five cards from its item list; the gold and bloodstone picked up are paid
+				// once, at the end of a run in the dungeon it names (a[11]) that the player entered (a town, "Map1..", is none: UIControl.Awake).
 				int stars = Math.Max(1, Math.Min(5, 5 - I(a[0])));
 				s.Cards = ((string)a[7]).Split(';', ',').Where(x => x != "").ToList();
 				string[] cards = FiveCards(s);
-				Pay(s, r, I(a[8]), I(a[9]));
-				r.Args = new object[] { I(a[8]), 0, cards, stars, stars * 400f, 0, 0, I(a[9]), 0, 0, 0 };
+				bool run = s.Run == "Map" + a[11] && !s.Run.StartsWith("Map1");
+				int gold = run ? I(a[8]) : 0, blood = run ? I(a[9]) : 0;
+				if (run) s.Run = "";
+				Pay(s, r, gold, blood);
+				r.Args = new object[] { gold, 0, cards, stars, stars * 400f, 0, 0, blood, 0, 0, 0 };
 				break;
 			case Op.OpenCard:
 				if (s.Cards.Count == 0) { r.Code = 5; r.Message = "no card"; break; }

@@ -22,6 +22,8 @@ namespace GameServer
 			// The map instance (channel) it is in: its own instance ID until it joins another's.
 			public int Channel;
 			public string Map = "";
+			// The map entered whose run's pickups are not paid yet (DoneCard).
+			public string Run = "";
 			public int HP, MaxHP;
 			public int[] Training;
 			public List<string> Cards = new List<string>();
