@@ -72,6 +72,10 @@ public class SoulControl : MonoBehaviour
             digests[i] = EquepDigestIT[i] && EquepDigestIT[i].inv != null ? EquepDigestIT[i].inv.itemID : "0";
         ic.EquepPetStr = string.Join("#", digests);
         InventoryControl.yt.Rows[0]["EquipItemSoul"].YuanColumnText = EquepSoulIT && EquepSoulIT.inv != null ? EquepSoulIT.inv.itemID.Split('@')[0] + "@" + ic.EquepPetStr : string.Empty;
+        // What is worn now counts in the stats (as SetEquepSoulItem and GetPersonEquipment make it count at login).
+        for (int i = 0; i < digests.Length && i < 6; i++) ic.soulEqueps[i] = EquepDigestIT[i] ? EquepDigestIT[i].inv : null;
+        ic.soulEqueps[6] = EquepSoulIT ? EquepSoulIT.inv : null;
+        ic.GetPersonEquipment();
     }
 
     public virtual void ClearAnyItem(BagItem[] items)

@@ -277,7 +277,7 @@ public class SkillTests
     }
 
     [Fact]
-    public void ASoulMovedOntoTheWornSlotIsWornAndSavedAndTheOneItReplacesGoesToTheBag()
+    public void ASoulMovedOntoTheWornSlotIsWornAndSavedTheOneItReplacesGoesToTheBagAndADigestWornWithItCountsAtOnce()
     {
         Start();
         AllManage.InvclStatic.StartCoroutine(AllManage.InvclStatic.AddBagSoulItemAsID("7103110000"));
@@ -290,6 +290,22 @@ public class SkillTests
         Frames(3);
         Assert.Equal("7103110000@0#0#0#0#0#0", Row("EquipItemSoul"));
         Assert.Equal("7105218000;;;;;;", Row("BagSoul"));
+        // A digest worn with it counts in the stats at once (level 5 × quality 1 on attribute 1, attack), and no longer once taken off.
+        var ic = AllManage.InvclStatic;
+        ic.StartCoroutine(ic.AddBagDigestItemAsID("7005110000"));
+        Frames(8);
+        int attack = ic.EquipStatus[0];
+        sc.BagDIT[0].SendMessage("OnPress");
+        sc.BagDIT[0].SendMessage("OnDrag");
+        sc.EquepDigestIT[0].SendMessage("OnDrop", sc.BagDIT[0].gameObject);
+        Frames(3);
+        Assert.Equal("7103110000@7005110000#0#0#0#0#0", Row("EquipItemSoul"));
+        Assert.Equal(attack + 5, ic.EquipStatus[0]);
+        sc.EquepDigestIT[0].SendMessage("OnPress");
+        sc.EquepDigestIT[0].SendMessage("OnDrag");
+        sc.BagDIT[1].SendMessage("OnDrop", sc.EquepDigestIT[0].gameObject);
+        Frames(3);
+        Assert.Equal((attack, "7103110000@0#0#0#0#0#0"), (ic.EquipStatus[0], Row("EquipItemSoul")));
         Assert.Equal(3, PlayerStatus.MainCharacter.GetComponent<SoulPet>().cc.GetComponent<SoulPetAI>().Soul.level);
     }
 
