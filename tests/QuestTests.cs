@@ -90,8 +90,8 @@ public class QuestTests
     {
         Start();
         int money = int.Parse(Row("Money")), rank = int.Parse(Row("Rank"));
-        // 30 short of level 7 at level 5 (ClientParms PlayerExp5 200, PlayerExp6 240), as the server keeps it.
-        Boot.Server.Players.Rows[0]["Exp"].YuanColumnText = InventoryControl.yt.Rows[0]["Exp"].YuanColumnText = "410";
+        // 30 short of level 15 at level 5 (ClientParms PlayerExp5 200 to PlayerExp14 560, 40 a level), as the server keeps it.
+        Boot.Server.Players.Rows[0]["Exp"].YuanColumnText = InventoryControl.yt.Rows[0]["Exp"].YuanColumnText = "3770";
         var ps = PlayerStatus.MainCharacter.GetComponent<PlayerStatus>();
         ps.Health = "1";
         AllManage.UICLStatic.CloseNPCtaskItem();
@@ -106,10 +106,10 @@ public class QuestTests
         Assert.EndsWith(";3;", Row("CompletTask"));
         Assert.Equal(money + 100, int.Parse(Row("Money")));
         Assert.Equal(rank + 1, int.Parse(Row("Rank")));
-        // Its 50 experience makes two levels, the rest carried over; the level-up tip and full health.
-        Assert.Equal(("7", "20"), (Row("PlayerLevel"), Row("Exp")));
-        Assert.Equal(("7", "20"), (ps.Level, ps.Experience));
-        Assert.Equal("meg02132", AllManage.tsStatic.LabelText.text);
+        // Its 50 experience makes ten levels, the rest carried over; the level-up tip and full health.
+        Assert.Equal(("15", "20"), (Row("PlayerLevel"), Row("Exp")));
+        Assert.Equal(("15", "20"), (ps.Level, ps.Experience));
+        Assert.Equal("meg021310", AllManage.tsStatic.LabelText.text);
         Assert.Equal(ps.Maxhealth, ps.Health);
     }
 

@@ -35,6 +35,10 @@ public class WorldTests
         Assert.Equal(SystemInfo.deviceUniqueIdentifier, borin["deviceID"].YuanColumnText);
         Assert.Equal("Borin", InventoryControl.yt.Rows[0]["PlayerName"].YuanColumnText);
         Assert.Equal("Map200", Loading.Level);
+        // There his class's skill ranks (PlayerSkill proType 2) give the skill panel the levels they ask for.
+        Assert.True(Boot.Until(() => Application.loadedLevelName == "Map200" && PlayerStatus.MainCharacter, 3000));
+        Frames(60);
+        Assert.Equal(new[] { 5, 10, 15 }, AllManage.SkillCLStatic.personSkills[3].level);
     }
 
     [Fact]
