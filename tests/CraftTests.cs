@@ -238,6 +238,9 @@ public class CraftTests
         Assert.Equal("51", ps.Health);
         Assert.False(food.gameObject.activeSelf);
         // A flag: taking one held by the other side counts, not while moving nor one already held.
+        // (Flags stand in a battlefield, whose main UI has made the arena panel that tells the capture.)
+        AllManage.UICLStatic.MakePreArena();
+        Frames(2);
         var flag = Spot(ConsumablesType.Flag, "");
         flag.myFlagID = UIControl.myTeamInfo;
         wak.SendMessage("StartWaFlag");
