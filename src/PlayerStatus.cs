@@ -383,7 +383,7 @@ public class PlayerStatus : MonoBehaviour
     {
         Health = hp;
         if (ParseInt(hp) <= 0 && !dead) Die();
-        else if (dead && ParseInt(hp) >= ParseInt(Maxhealth)) { if (AllManage.pDeadStatic) AllManage.pDeadStatic.doFuHuo(); else spawn(); }
+        else if (dead && ParseInt(hp) >= ParseInt(Maxhealth)) AllManage.pDeadStatic.doFuHuo();
     }
 
     public virtual void SynMana(string mana)

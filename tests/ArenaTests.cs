@@ -112,7 +112,6 @@ public class ArenaTests
         Assert.Equal("Player", borin.gameObject.tag);
         Assert.Equal(ps.Maxhealth, ps.Health);
         // A second duel, which she loses: she falls, then is up again with full health and the revive panel closed.
-        Commands.Run("add PlayerDead");
         rival.Send(Op.DuelInvite, Of("10001").InstanceID, 120);
         Frames(2);
         AllManage.qrStatic.YesDuel();
