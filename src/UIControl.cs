@@ -894,9 +894,11 @@ public partial class UIControl : Song
 
 	public virtual void MakePreArena()
 	{
-		// Same guard: one arena panel per UIControl instance.
+		// Same guard: one arena panel per UIControl instance. Its Awake takes the death panel,
+		// which the arena's end closes: that panel is made first.
 		if (PreJingji == null)
 		{
+			MakePreDead();
 			PreJingji = (GameObject)Resources.Load("Anchor - Arena", typeof(GameObject));
 			ObjJingji = (GameObject)UnityEngine.Object.Instantiate(PreJingji);
 			ObjJingji.transform.parent = ParentJingji;

@@ -67,6 +67,8 @@ public class ArenaTests
         Assert.True(Boot.Until(() => ArenaControl.Corps.Rows.Count == 1, 1200));
         // The win, as LookArena would end it (nothing calls LookArena): 1000 + 0.22 × 1000 + 14, three quarters in a 2v2.
         int lists = int.Parse(InventoryControl.yt.Rows[0]["ListsPoint"].YuanColumnText);
+        var thrown = new List<string>();
+        UnityEngine.Player.OnException = (e, mb) => thrown.Add(e.ToString());
         AllManage.areCLStatic.WinTeamID = UIControl.myTeamInfo;
         AllManage.areCLStatic.GameOver();
         Frames(5);
@@ -74,6 +76,10 @@ public class ArenaTests
         Assert.Equal((lists + 925).ToString(), InventoryControl.yt.Rows[0]["ListsPoint"].YuanColumnText);
         Assert.Equal("1", Boot.Server.Saved["Corps:1"].Rows[0]["VictoryNum"].YuanColumnText);
         Assert.Equal("1925", Of("10001").Row["ArenaWin"].YuanColumnText);
+        // The result board comes up and the arena's part of the death panel closes, with nothing thrown.
+        Assert.True(Boot.Until(() => AllManage.areCLStatic.LabelTime1.text.StartsWith("messages044"), 600));
+        Frames(1);
+        Assert.Empty(thrown);
     }
 
     static Server.Session Of(string id) => Boot.Server.Sessions.Values.Single(x => x.Row != null && x.Row["PlayerID"].YuanColumnText == id);
