@@ -22,6 +22,8 @@ public static class FreshGame
         // A new run starts with a new player table, as a new process does (the game makes it once).
         InventoryControl.yt = new yuan.YuanMemoryDB.YuanTable("PlayerInfo", "PlayerID");
         InstantiateAllResources.InstantiateBool = false;
+        // No path-finding or auto-battle left on by an earlier run: it walks the player off (or blocks riding).
+        Autoctrl.Wayfinding = PlayerAI.AutoAI = false;
         PlayerPrefs.FilePath = System.IO.Path.GetTempFileName();
         Assert.True(Boot.Run(3000, s => { }, loginOnly));
     }

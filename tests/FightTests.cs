@@ -137,7 +137,6 @@ public class FightTests
     public void AFieldSpawnsItsMonsterThroughTheServerAndPunchesKillItThereForExperience()
     {
         var ps = Start("Map711");
-        ps.Dodge = ps.Distortion = 0;
         // The player stands in the spawn point's reach: it asked the server, whose answer made the monster.
         var m = Monster();
         Assert.NotNull(m);
@@ -163,7 +162,6 @@ public class FightTests
     public void ASpikeTrapHurtsWhoStandsOnItOnceInTwoSeconds()
     {
         var ps = Start("Map711");
-        ps.Dodge = ps.Distortion = 0;
         Commands.Run("add TrapItem BoxCollider");
         Frames(3);
         int hp = int.Parse(ps.Health);

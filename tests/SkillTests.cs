@@ -8,8 +8,6 @@ public class SkillTests
 {
     static SkillControl Start()
     {
-        // A fresh program: no path-finding or auto-battle left on by an earlier test (it would block riding).
-        Autoctrl.Wayfinding = PlayerAI.AutoAI = false;
         FreshGame.Start();
         return OpenSkills();
     }
