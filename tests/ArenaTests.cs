@@ -182,6 +182,27 @@ public class ArenaTests
     }
 
     [Fact]
+    public void AHeadInAnotherPlayersChannelHandsHisMembersThatInstance()
+    {
+        FreshGame.Start();
+        // Borin is in the dungeon; Ayla makes a team for it, he joins it.
+        var borin = new OtherPlayer();
+        borin.Enter("Map231");
+        int his = Boot.Server.Sessions.Values.Single(x => x.Row == Boot.Server.Players.Rows[1]).InstanceID;
+        PanelStatic.StaticBtnGameManager.selectTempListName = "231,1";
+        AllManage.mtwStatic.BtnTaskTempTeamAdd();
+        Frames(3);
+        borin.Send(Op.TempTeamAdd, "231,1");
+        // She, the head, goes in on his channel: her members are told to follow into his instance, where she is.
+        UIControl.nowSelectChannel = his;
+        (Loading.Level, Loading.nandu, UIControl.teamHeadMapName) = ("Map231", "1", "Map2311"); // as the dungeon list's entry sets them
+        AllResources.ar.StartCoroutine(AllResources.ar.AllLoadLevel("Loading 1"));
+        Assert.True(Boot.Until(() => Application.loadedLevelName == "Map231" && PlayerStatus.MainCharacter, 3000));
+        borin.Heard();
+        Assert.Contains(borin.Events, e => e[0].Equals("Map2311") && e[1].Equals(his));
+    }
+
+    [Fact]
     public void BattlefieldGateQueueCancelMatchAndScore()
     {
         var pvp = Start();

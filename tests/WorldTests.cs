@@ -39,6 +39,20 @@ public class WorldTests
         Assert.True(Boot.Until(() => Application.loadedLevelName == "Map200" && PlayerStatus.MainCharacter, 3000));
         Frames(60);
         Assert.Equal(new[] { 5, 10, 15 }, AllManage.SkillCLStatic.personSkills[3].level);
+        // Then in town his skill panel shows his ranks (rank and branch, two digits each), and a rank-up is paid as hers is.
+        Assert.True(Boot.Until(() => Application.loadedLevelName == "Map111" && PlayerStatus.MainCharacter, 3000));
+        Frames(60);
+        AllManage.psStatic.Level = "3";
+        Commands.Run("send UIAllPanelControl show32");
+        Frames(10);
+        var skill = AllManage.SkillCLStatic.skItems[0];
+        Assert.Equal("messages0601", skill.LabelLevel.text);
+        skill.StartCoroutine(skill.OnClick());
+        Frames(4);
+        AllManage.SkillObjDet.upSkill();
+        Frames(6);
+        Assert.StartsWith("20;10;", InventoryControl.yt.Rows[0]["Skill"].YuanColumnText);
+        Assert.Equal("600", InventoryControl.yt.Rows[0]["Money"].YuanColumnText);
     }
 
     [Fact]

@@ -526,14 +526,14 @@ namespace GameServer
 				foreach (YuanRow g in gone) List("TempTeam").Remove(g);
 				TellTeam(member["Place"].YuanColumnText, SessionsOf(gone));
 				break;
-			// The head came into a map: the other members are asked to follow, to its level and difficulty and its instance
-			// (TempTeamHeadGoMap: to the instance it sent, in the team's place "map,difficulty").
+			// The head came into a map: the other members are asked to follow, to its level and difficulty and the instance it is in
+			// (its channel; TempTeamHeadGoMap: to the instance it sent, in the team's place "map,difficulty").
 			case Op.TeamHeadIn:
 			case Op.TempTeamHeadGoMap:
 				team = Team(s);
 				if (team.Count == 0 || team[0]["PlayerID"].YuanColumnText != s.Row["PlayerID"].YuanColumnText) break;
 				foreach (Session o in SessionsOf(team).Where(x => x != s))
-					o.Peer.SendEvent(op == Op.TeamHeadIn ? Event(op, (string)a[0], s.InstanceID) : Event(op, I(a[0]), team[0]["Place"].YuanColumnText));
+					o.Peer.SendEvent(op == Op.TeamHeadIn ? Event(op, (string)a[0], s.Channel) : Event(op, I(a[0]), team[0]["Place"].YuanColumnText));
 				break;
 			// Alone or the maker of her temp team (its first member): she leads, and is answered; a member is not.
 			case Op.IsTeamHead: if (Team(s).Select(x => x["PlayerID"].YuanColumnText).DefaultIfEmpty(s.Row["PlayerID"].YuanColumnText).First() == s.Row["PlayerID"].YuanColumnText) r.Args = new object[0]; break;
