@@ -130,8 +130,9 @@ public static class SceneData
             ui.ButtonsTypeShowZhu = Enumerable.Repeat(BenefitsType.JingJiChang1V1, Scene.ArraySize).ToArray();
             // The NPC's talk line sits in the talk box's panel.
             ui.LabelNPCTalk = Scene.Child("LabelNPCTalk", Scene.Child("NPCTalkBox", ui, 2, typeof(UIPanel)).GetComponent<UIPanel>(), 2, typeof(UILabel)).GetComponent<UILabel>();
-            // The NPC panel's task list: five lines, each its own item.
+            // The NPC panel's task list: five lines, each its own item, hidden until the list fills them.
             ui.NPCtaskItem = Enumerable.Range(0, 5).Select(i => Scene.Child("NPCtaskItem" + i, ui, 2, typeof(TaskNpcItem)).GetComponent<TaskNpcItem>()).ToArray();
+            foreach (var item in ui.NPCtaskItem) item.gameObject.SetActive(false);
             // The team bar: a slot with its item for each of the other three of a team of four.
             ui.UITeam = Enumerable.Range(0, 3).Select(i => Scene.Child("UITeam" + i, ui, 2, typeof(TeamItem))).ToArray();
         },

@@ -178,7 +178,6 @@ public class CraftTests
         Frames(10);
         Object.FindObjectsOfType<TaskNowControl>().First(c => c.name.StartsWith("Anchor - NowTask")).FindWay();
         Frames(300);
-        AllManage.UICLStatic.CloseNPCtaskItem();
         AllManage.UICLStatic.OneNPCTalk();
         Frames(60);
         AllManage.UICLStatic.NPCtaskItem.First(t => t.myTask != null && t.myTask.id == "31").selectme();

@@ -16,10 +16,9 @@ public class QuestTests
         FreshGame.Start();
     }
 
-    // The NPC panel's close button, then the talk button (the nearest NPC).
+    // The talk button (the nearest NPC), the first talk since the map loaded.
     static void TalkToNearestNpc()
     {
-        AllManage.UICLStatic.CloseNPCtaskItem();
         AllManage.UICLStatic.OneNPCTalk();
         Frames(60);
     }
@@ -94,7 +93,6 @@ public class QuestTests
         Boot.Server.Players.Rows[0]["Exp"].YuanColumnText = InventoryControl.yt.Rows[0]["Exp"].YuanColumnText = "3770";
         var ps = PlayerStatus.MainCharacter.GetComponent<PlayerStatus>();
         ps.Health = "1";
-        AllManage.UICLStatic.CloseNPCtaskItem();
         NowTaskPanel().FindWay();
         Frames(10);
         // On the way the walk plays at the agent's pace (agentLocomotion).
