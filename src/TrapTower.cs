@@ -27,11 +27,26 @@ public class TrapTower : MonoBehaviour
         InRoom.GetInRoomInstantiate().TrappedTower();
     }
 
+    // The last floor's result, 1 cleared, 0 failed (-1: none yet), which the panel shows once it is shown.
+    private int result = -1;
+
     public virtual void OpenTowerPanel(bool win)
     {
+        result = win ? 1 : 0;
         gameObject.SetActive(true);
-        if (objWin) objWin.SetActive(win);
-        if (objLose) objLose.SetActive(!win);
+        ShowResult();
         if (labelFloor) labelFloor.text = UIControl.towerNum.ToString();
+    }
+
+    // Showing the panel (UIAllPanelControl.showThisPanel) switches all its children on: the result is shown again after it.
+    public virtual void LateUpdate()
+    {
+        if (result >= 0) ShowResult();
+    }
+
+    private void ShowResult()
+    {
+        if (objWin) objWin.SetActive(result == 1);
+        if (objLose) objLose.SetActive(result == 0);
     }
 }

@@ -224,14 +224,14 @@ public class DungeonTests
         int exp = int.Parse(Row("Exp"));
         // The floor is cleared: the win panel, the server pays floor 1's 100 experience and names floor 2, whose monster comes.
         Frames(200);
-        Assert.True(TrapTower.instance.objWin.activeSelf);
+        Assert.Equal((true, false), (TrapTower.instance.objWin.activeSelf, TrapTower.instance.objLose.activeSelf));
         Assert.Equal(exp + 100, int.Parse(Row("Exp")));
         Assert.Equal(2, UIControl.towerNum);
         Assert.Contains(Object.FindObjectsOfType<MonsterStatus>(), x => !x.dead && x.Health == x.Maxhealth);
         // Leaving asks first; yes loses the floor (the lose panel) and goes back to town.
         AllManage.UICLStatic.StartCoroutine(AllManage.UICLStatic.returnLevel());
         AllManage.qrStatic.Yes();
-        Assert.True(TrapTower.instance.objLose.activeSelf);
+        Assert.Equal((false, true), (TrapTower.instance.objWin.activeSelf, TrapTower.instance.objLose.activeSelf));
         Assert.True(Boot.Until(() => Application.loadedLevelName == "Map111" && PlayerStatus.MainCharacter, 3000));
     }
 
