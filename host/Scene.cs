@@ -150,6 +150,15 @@ public static class Scene
             cam.tag = "MainCamera";
             roots.Add(cam);
             foreach (var p in new[] { "spawn", "end" }) { var g = Make(p, null); g.tag = p; roots.Add(g); }
+            // A town's portal: its trigger registers under "ChuanSongMeng" as the one MainTaskWork waits for, and at level 0 opens the town's dungeon list (GoWay).
+            // Elsewhere a task of another map offers the way back instead (MainTaskWork.FindWay, by the "end"). Behind the spawn, away from the NPCs; it reaches the 3 m at which a walk counts as arrived (Autoctrl).
+            if (level.StartsWith("Map1"))
+            {
+                var portal = Make("ChuanSongMeng", null);
+                Make("TriggerLoadLevel", portal.transform, typeof(SphereCollider), typeof(TriggerLoadLevel)).GetComponent<SphereCollider>().radius = 3;
+                portal.transform.position = new Vector3(0, 0, -20);
+                roots.Add(portal);
+            }
             if (!level.StartsWith("Map1"))
             {
                 var sp = Make("MonsterSpawn", null, SpawnPoint); sp.transform.position = new Vector3(0, 0, 10); roots.Add(sp);
@@ -196,10 +205,11 @@ public static class Scene
 
     /// <summary>Scene references left unset, because the game fills them itself from a prefab when unset (UIControl's arena, death and win panels)
     /// or puts its own objects there (ThirdPersonWeapon's models worn now and on the back; the spawn points and task object makers that DungeonControl finds in the level),
-    /// or that MapData places (the map's task NPCs, none in some maps), and the minimap's position table, which Unity does not serialize and Minimap.Start makes.</summary>
+    /// or that MapData places (the map's task NPCs, none in some maps), the portals that MainTaskWork takes from TriggerLoadLevel's registration (chuansongObj, chuansongObj1;
+    /// the name leaves TaskInfoItem's unset too, which nothing sets and only the unreachable go1 reads), and the minimap's position table, which Unity does not serialize and Minimap.Start makes.</summary>
     static readonly string[] SelfFilled = { "ObjBuyStore", "beginnersGuide", "nowNPC", "nowItemHelmet", "nowItemSpaulders1", "nowItemSpaulders2", "nowItemGauntlets1",
         "nowItemGauntlets2", "nowItemLeggings1", "nowItemLeggings2", "nowItemRear", "nowItemWeapon1", "nowItemWeapon2", "BeiItemWeapon1", "BeiItemWeapon2", "ObjRideArray", "MonsterSp", "MonsterPrd", "NPCs", "Positiontable",
-        "PreJingji", "PreDead", "PreWin" };
+        "PreJingji", "PreDead", "PreWin", "chuansongObj", "chuansongObj1" };
 
     /// <summary>Gives a component's unset scene references blank placeholders, as an artless scene holds them.</summary>
     public static void Wire(Component c, int depth)

@@ -8,14 +8,14 @@ public class DungeonTests
 {
     static string Row(string col) => InventoryControl.yt.Rows[0][col].YuanColumnText;
 
-    /// <summary>The player steps into the town's portal: the dungeon panel lists the maps reached (GetPlace);
+    /// <summary>The player walks back with the stick into the town's portal: the dungeon panel lists the maps reached (GetPlace);
     /// she picks map 711 ("7111"), normal difficulty, in the panel's first slot.</summary>
     static MainTaskWork OpenPortal()
     {
-        Commands.Run("add TriggerLoadLevel");
-        Commands.Run("send TriggerLoadLevel OnTriggerEnter =PlayerStatus.collider");
-        Commands.Run("send MainPersonStatus NoDaoHang");
-        Frames(5);
+        Input.SetAxis("Vertical", -1);
+        Frames(60);
+        Input.SetAxis("Vertical", 0);
+        Frames(10);
         var mtw = AllManage.mtwStatic;
         mtw.MapYouItems[0].SelectOneRightMap();
         Assert.Equal(("711", 1), (mtw.nowTSI.mapID, mtw.nowTSI.nandu));

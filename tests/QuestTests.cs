@@ -114,6 +114,21 @@ public class QuestTests
     }
 
     [Fact]
+    public void InATownWithoutTheTasksTargetItsWayLeadsToThePortalWhichOpensTheDungeonList()
+    {
+        Start();
+        Loading.Level = "Map121";
+        AllResources.ar.StartCoroutine(AllResources.ar.AllLoadLevel("Loading 1"));
+        Assert.True(Boot.Until(() => Application.loadedLevelName == "Map121" && PlayerStatus.MainCharacter, 3000));
+        Frames(60);
+        // The guard of A Word with the Guard (3) is in Map111: the tracker's Go leads to this town's portal.
+        AllManage.taskILStatic.FindWay();
+        Frames(300);
+        Assert.True(Vector3.Distance(TriggerLoadLevel.chuansongmen.transform.position, PlayerStatus.MainCharacter.position) < 3);
+        Assert.Equal("chuansong", AllManage.UIALLPCStatic.nowStr);
+    }
+
+    [Fact]
     public void GivingUpDropsTheTaskFromTheRowAndFromItsTargetNpc()
     {
         Start();
