@@ -172,6 +172,16 @@ public static class Scene
                     crystal.GetComponent<DOTMonsterControl>().MonsterSp = new[] { sp.GetComponent<MonsterSpawn>() };
                     roots.Add(crystal);
                 }
+                // The battlefields' flags (Battlefield rows with a field: the city 421, the snowfield 411), which ArenaControl finds (flags)
+                // and marks with the side that holds each; five, ids 1-5, in a row 5 m ahead of the spawn.
+                if (level == "Map411" || level == "Map421") for (int f = 1; f <= 5; f++)
+                {
+                    var flag = Make("Flag" + f, null, typeof(BoxCollider), typeof(TriggerStone));
+                    flag.transform.position = new Vector3(10 * (f - 1), 0, 5);
+                    flag.GetComponent<TriggerStone>().myType = ConsumablesType.Flag;
+                    flag.GetComponent<TriggerStone>().flagID = f.ToString();
+                    roots.Add(flag);
+                }
             }
         }
         Component iar;
@@ -205,11 +215,11 @@ public static class Scene
 
     /// <summary>Scene references left unset, because the game fills them itself from a prefab when unset (UIControl's arena, death and win panels)
     /// or puts its own objects there (ThirdPersonWeapon's models worn now and on the back; the spawn points and task object makers that DungeonControl finds in the level),
-    /// or that MapData places (the map's task NPCs, none in some maps), the portals that MainTaskWork takes from TriggerLoadLevel's registration (chuansongObj, chuansongObj1;
+    /// or that MapData places (the map's task NPCs, none in some maps), the battlefield's flags that ArenaControl finds, the portals that MainTaskWork takes from TriggerLoadLevel's registration (chuansongObj, chuansongObj1;
     /// the name leaves TaskInfoItem's unset too, which nothing sets and only the unreachable go1 reads), and the minimap's position table, which Unity does not serialize and Minimap.Start makes.</summary>
     static readonly string[] SelfFilled = { "ObjBuyStore", "beginnersGuide", "nowNPC", "nowItemHelmet", "nowItemSpaulders1", "nowItemSpaulders2", "nowItemGauntlets1",
         "nowItemGauntlets2", "nowItemLeggings1", "nowItemLeggings2", "nowItemRear", "nowItemWeapon1", "nowItemWeapon2", "BeiItemWeapon1", "BeiItemWeapon2", "ObjRideArray", "MonsterSp", "MonsterPrd", "NPCs", "Positiontable",
-        "PreJingji", "PreDead", "PreWin", "chuansongObj", "chuansongObj1" };
+        "PreJingji", "PreDead", "PreWin", "chuansongObj", "chuansongObj1", "flags" };
 
     /// <summary>Gives a component's unset scene references blank placeholders, as an artless scene holds them.</summary>
     public static void Wire(Component c, int depth)

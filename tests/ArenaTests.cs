@@ -241,6 +241,16 @@ public class ArenaTests
         AllManage.UICLStatic.ButtonShowPVPInfo();
         Frames(5);
         Assert.Equal(new[] { "Ayla head-zhanshi", "Borin head-youxia" }, AllManage.areCLStatic.invItemArray.Select(x => x.Labelname.text + " " + x.Spriteicon.spriteName));
+        // A flag of the map that Borin takes is marked his side's; she walks to it, takes it once (JIQIAO 20), it is hers, and taking it again gives nothing.
+        borin.Send(Op.BattlefieldGetFlag, "1");
+        Frames(3);
+        var flag = Object.FindObjectsOfType<TriggerStone>().Single(f => f.flagID == "1");
+        Assert.NotEqual(UIControl.myTeamInfo, flag.myFlagID);
+        Input.SetAxis("Vertical", 1);
+        Frames(15);
+        Input.SetAxis("Vertical", 0);
+        for (int i = 0; i < 2; i++) { AllManage.WakCLStatic.SendMessage("StartWaFlag"); Frames(160); }
+        Assert.Equal((UIControl.myTeamInfo, 20), (flag.myFlagID, AllManage.psStatic.pvp8Info[0]));
         // Its cards are Map421's row's, five of them.
         AllManage.areCLStatic.NextZhanChang();
         Frames(3);

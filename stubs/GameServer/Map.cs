@@ -135,7 +135,7 @@ namespace GameServer
 				if (op == Op.BattlefieldKill) { s.Kills++; score[s.Team]++; }
 				if (op == Op.BattlefieldDie) s.Deaths++;
 				if (op == Op.BattlefieldGetFlag) { Flags("Red").Remove((string)a[0]); Flags("Blue").Remove((string)a[0]); Flags(s.Team).Add((string)a[0]); }
-				ToMap(s, Op.BattlefieldScore, score["Red"], score["Blue"], Flags("Blue").ToList(), Flags("Red").ToList());
+				ToMap(s, Op.BattlefieldScore, score["Red"], score["Blue"], Flags("Red").ToList(), Flags("Blue").ToList());
 				break;
 			case Op.BattlefieldInfo: r.Args = Tally(s); break;
 			case Op.BattlefieldExit: s.Kills = s.Deaths = 0; break;
