@@ -24,6 +24,9 @@ public static class FreshGame
         InstantiateAllResources.InstantiateBool = false;
         // No path-finding or auto-battle left on by an earlier run: it walks the player off (or blocks riding).
         Autoctrl.Wayfinding = PlayerAI.AutoAI = false;
+        // No temp team left pending by an earlier run: a team button would leave it instead of making one.
+        UIControl.TeamHeadYesOKmapid = UIControl.tempTeamPlayerGoMapID = string.Empty;
+        UIControl.boolTeamHeadYes = false;
         PlayerPrefs.FilePath = System.IO.Path.GetTempFileName();
         Assert.True(Boot.Run(3000, s => { }, loginOnly));
     }
