@@ -163,6 +163,33 @@ public static class Scene
                     crystal.GetComponent<DOTMonsterControl>().MonsterSp = new[] { sp.GetComponent<MonsterSpawn>() };
                     roots.Add(crystal);
                 }
+                // The defence map's ball of light (TMonsterControl), tagged as the monsters' target till it falls (MonsterAI.Enemytag),
+                // its trigger handing the monsters that reach it the ball; its waves' points lie away from the player's spawn: the map's
+                // point for every wave, a boss point for waves 3 and 6 and one for wave 9, each its own ID on the server; and its health
+                // and wave number display (ShowMonsterHP).
+                if (level == "Map271")
+                {
+                    sp.transform.position = new Vector3(0, 0, 50);
+                    var ball = Make("LightBall", null, typeof(PhotonView), typeof(AudioSource), typeof(SphereCollider), typeof(TMonsterControl));
+                    ball.tag = "Player";
+                    ball.transform.position = new Vector3(0, 0, 10);
+                    ball.GetComponent<SphereCollider>().radius = 5;
+                    var bosses = new[] { SpawnPointType.boss1, SpawnPointType.boss2 }.Select((type, i) =>
+                    {
+                        var point = Make("MonsterSpawn" + type, null, SpawnPoint);
+                        point.transform.position = new Vector3(i == 0 ? -30 : 30, 0, 45);
+                        point.GetComponent<SpawnPointNetView>().CurrentSpawnPointID = i + 1;
+                        point.GetComponent<MonsterSpawn>().spType = type;
+                        roots.Add(point);
+                        return point.GetComponent<MonsterSpawn>();
+                    }).ToArray();
+                    var tmc = ball.GetComponent<TMonsterControl>();
+                    tmc.MonsterSp = new[] { sp.GetComponent<MonsterSpawn>() };
+                    tmc.MonsterSpBoss1 = bosses[0];
+                    tmc.MonsterSpBoss2 = bosses[1];
+                    roots.Add(ball);
+                    roots.Add(Make("LightBallHP", null, typeof(ShowMonsterHP)));
+                }
             }
         }
         Component iar;
@@ -199,7 +226,7 @@ public static class Scene
     /// or that MapData places (the map's task NPCs, none in some maps), and the minimap's position table, which Unity does not serialize and Minimap.Start makes.</summary>
     static readonly string[] SelfFilled = { "ObjBuyStore", "beginnersGuide", "nowNPC", "nowItemHelmet", "nowItemSpaulders1", "nowItemSpaulders2", "nowItemGauntlets1",
         "nowItemGauntlets2", "nowItemLeggings1", "nowItemLeggings2", "nowItemRear", "nowItemWeapon1", "nowItemWeapon2", "BeiItemWeapon1", "BeiItemWeapon2", "ObjRideArray", "MonsterSp", "MonsterPrd", "NPCs", "Positiontable",
-        "PreJingji", "PreDead", "PreWin" };
+        "PreJingji", "PreDead", "PreWin", "AllMonster" };
 
     /// <summary>Gives a component's unset scene references blank placeholders, as an artless scene holds them.</summary>
     public static void Wire(Component c, int depth)

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static FreshGame;
 
-/// <summary>Dungeons (issue 18): choosing and entering one, clearing it, its cards, leaving, sweeping, its next map; the world boss; the crystals' waves.</summary>
+/// <summary>Dungeons (issue 18): choosing and entering one, clearing it, its cards, leaving, sweeping, its next map; the world boss; the crystals' waves; the defence map.</summary>
 public class DungeonTests
 {
     static string Row(string col) => InventoryControl.yt.Rows[0][col].YuanColumnText;
@@ -236,23 +236,36 @@ public class DungeonTests
     }
 
     [Fact]
-    public void TheDefendedBallTakesItsHealthFromTheServerAndFallsAtZero()
+    public void TheDefenceMapIsEnteredFromTheListItsWavesHitTheBallAndTheLastClearedFinishesIt()
     {
         FreshGame.Start();
-        Commands.Run("add ShowMonsterHP");
-        Commands.Run("add TMonsterControl PhotonView AudioSource");
-        var ball = (TMonsterControl)Object.FindObjectOfType(typeof(TMonsterControl));
-        // The battle starts after ten seconds; the hits gathered are sent every 0.2 s from five seconds later.
-        Frames(460);
-        int full = ball.Health;
-        Assert.Equal(DungeonControl.level * 1000, full);
-        ball.ApplyDamage(new[] { 0, 50, 0, 1 });
-        Frames(10);
-        Assert.Equal(full - 50, ball.Health);
-        Assert.False(ball.dead);
-        ball.ApplyDamage(new[] { 0, full, 0, 1 });
-        Frames(10);
-        Assert.Equal(0, ball.Health);
-        Assert.True(ball.dead);
+        // Borin holds the ball of light in the defence map: his battle there has begun, and his ball has taken 1000.
+        var borin = new OtherPlayer();
+        borin.Send(GameServer.Op.PlayerInMap, "Map271");
+        borin.Send(GameServer.Op.DefenceBattleStart, 3000);
+        borin.Send(GameServer.Op.BallApplyDamage, 1000);
+        // The portal's list holds the defence map (reached: 2711) before map 711; a click on it offers it, she picks normal, with room in the bag.
+        var mtw = OpenPortal();
+        InventoryControl.yt.Rows[0]["Inventory1"].YuanColumnText = "8301,03;;;;;;;;;;;;;;;";
+        Commands.Run("send TaskSceneIcon@RightTksIcon0(Clone) SelectThisMap");
+        mtw.MapYouItems[0].SelectOneRightMap();
+        Assert.Equal(("271", 1), (mtw.nowTSI.mapID, mtw.nowTSI.nandu));
+        mtw.GoMapRigthAsInt();
+        Assert.True(Boot.Until(() => Application.loadedLevelName == "Map271" && PlayerStatus.MainCharacter, 3000));
+        var ball = Object.FindObjectOfType<TMonsterControl>();
+        var shown = Object.FindObjectOfType<ShowMonsterHP>();
+        // He has held it for 345 s: ten seconds on, her ball (level 3: 3000) joins his battle at its eighth wave.
+        Boot.Server.DefenceBegun["Map271"] = Time.time - 345;
+        Frames(320);
+        Assert.Equal(("8", "3000/3000"), (shown.labelNumber.text, shown.labelHP.text));
+        // A monster's blow (MonsterAI's close attack), sent on with the blows gathered from five seconds on: the ball's health is the server's answer, his battle's.
+        Commands.Run("send TMonsterControl ApplyDamage 1001,50,50,1");
+        Frames(160);
+        Assert.Equal(("1950/3000", 1950), (shown.labelHP.text, ball.Health));
+        // The ninth wave brings its boss (the monsters: waves 8 and 9, and the boss); Borin kills them, and with none left the battle is finished.
+        Assert.True(Boot.Until(() => ball.canFinish && Object.FindObjectsOfType<MonsterStatus>().Length == 3, 300));
+        foreach (var m in Object.FindObjectsOfType<MonsterNetView>())
+            borin.Send(GameServer.Op.MonsterDamaged, m.MonsterID, 100000, "0,1,0,0,100000,0,0,Player");
+        Assert.True(Boot.Until(() => !Boot.Server.DefenceBegun.ContainsKey("Map271"), 600));
     }
 }

@@ -494,15 +494,19 @@ namespace GameServer
 				// A side's boss down ends the battlefield, the other side winning (ArenaControl.LookTeam: a side's base at no health).
 				if (HitBoss((string)a[0], 0) == 0) EndBattlefield(s, (string)a[0] == "Red" ? "Blue" : "Red");
 				break;
+			// The defence battle of the player's map: joined if another player there has one going, else begun with this ball's full
+			// health; answered with the seconds since it began, from which the client counts its waves.
 			case Op.DefenceBattleStart:
-				ballHP = I(a[0]);
-				defenceStart = DateTime.Now;
-				r.Args = new object[] { 0 };
+				if (!DefenceBegun.ContainsKey(s.Map) || !Sessions.Values.Any(x => x != s && x.Map == s.Map))
+				{
+					DefenceBegun[s.Map] = UnityEngine.Time.time;
+					ballHP[s.Map] = I(a[0]);
+				}
+				r.Args = new object[] { (int)(UnityEngine.Time.time - DefenceBegun[s.Map]) };
 				break;
-			case Op.BallApplyDamage:
-				ballHP -= I(a[0]);
-				r.Args = new object[] { ballHP };
-				break;
+			case Op.BallApplyDamage: r.Args = new object[] { ballHP[s.Map] -= I(a[0]) }; break;
+			// Its last wave beaten: the battle is over.
+			case Op.DefenceFinish: DefenceBegun.Remove(s.Map); break;
 			case Op.GetTable:
 				YuanTable t0;
 				// What the client saved, else the table's row of that id (a Corps), else none.

@@ -48,8 +48,10 @@ namespace GameServer
 		public readonly Dictionary<string, List<YuanRow>> Lists = new Dictionary<string, List<YuanRow>>();
 		readonly Dictionary<int, int> monsterHP = new Dictionary<int, int>();
 		readonly Dictionary<string, int> bossHP = new Dictionary<string, int>();
-		int nextID = 1000, ballHP;
-		DateTime defenceStart;
+		int nextID = 1000;
+		// The defence battles, by map: when each began (the game's clock, by which the clients count their waves) and its ball's health.
+		public readonly Dictionary<string, float> DefenceBegun = new Dictionary<string, float>();
+		readonly Dictionary<string, int> ballHP = new Dictionary<string, int>();
 		readonly Random random = new Random();
 
 		public YuanTable Players { get { return Tables["PlayerInfo"]; } }
