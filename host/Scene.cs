@@ -182,6 +182,33 @@ public static class Scene
                     flag.GetComponent<TriggerStone>().flagID = f.ToString();
                     roots.Add(flag);
                 }
+                // The defence map's ball of light (TMonsterControl), tagged as the monsters' target till it falls (MonsterAI.Enemytag),
+                // its trigger handing the monsters that reach it the ball; its waves' points lie away from the player's spawn: the map's
+                // point for every wave, a boss point for waves 3 and 6 and one for wave 9, each its own ID on the server; and its health
+                // and wave number display (ShowMonsterHP).
+                if (level == "Map271")
+                {
+                    sp.transform.position = new Vector3(0, 0, 50);
+                    var ball = Make("LightBall", null, typeof(PhotonView), typeof(AudioSource), typeof(SphereCollider), typeof(TMonsterControl));
+                    ball.tag = "Player";
+                    ball.transform.position = new Vector3(0, 0, 10);
+                    ball.GetComponent<SphereCollider>().radius = 5;
+                    var bosses = new[] { SpawnPointType.boss1, SpawnPointType.boss2 }.Select((type, i) =>
+                    {
+                        var point = Make("MonsterSpawn" + type, null, SpawnPoint);
+                        point.transform.position = new Vector3(i == 0 ? -30 : 30, 0, 45);
+                        point.GetComponent<SpawnPointNetView>().CurrentSpawnPointID = i + 1;
+                        point.GetComponent<MonsterSpawn>().spType = type;
+                        roots.Add(point);
+                        return point.GetComponent<MonsterSpawn>();
+                    }).ToArray();
+                    var tmc = ball.GetComponent<TMonsterControl>();
+                    tmc.MonsterSp = new[] { sp.GetComponent<MonsterSpawn>() };
+                    tmc.MonsterSpBoss1 = bosses[0];
+                    tmc.MonsterSpBoss2 = bosses[1];
+                    roots.Add(ball);
+                    roots.Add(Make("LightBallHP", null, typeof(ShowMonsterHP)));
+                }
             }
         }
         Component iar;
@@ -215,11 +242,11 @@ public static class Scene
 
     /// <summary>Scene references left unset, because the game fills them itself from a prefab when unset (UIControl's arena, death and win panels)
     /// or puts its own objects there (ThirdPersonWeapon's models worn now and on the back; the spawn points and task object makers that DungeonControl finds in the level),
-    /// or that MapData places (the map's task NPCs, none in some maps), the battlefield's flags that ArenaControl finds, the portals that MainTaskWork takes from TriggerLoadLevel's registration (chuansongObj, chuansongObj1;
+    /// or that MapData places (the map's task NPCs, none in some maps), the battlefield's flags that ArenaControl finds and the monsters the defended ball counts (AllMonster), the portals that MainTaskWork takes from TriggerLoadLevel's registration (chuansongObj, chuansongObj1;
     /// the name leaves TaskInfoItem's unset too, which nothing sets and only the unreachable go1 reads), and the minimap's position table, which Unity does not serialize and Minimap.Start makes.</summary>
     static readonly string[] SelfFilled = { "ObjBuyStore", "beginnersGuide", "nowNPC", "nowItemHelmet", "nowItemSpaulders1", "nowItemSpaulders2", "nowItemGauntlets1",
         "nowItemGauntlets2", "nowItemLeggings1", "nowItemLeggings2", "nowItemRear", "nowItemWeapon1", "nowItemWeapon2", "BeiItemWeapon1", "BeiItemWeapon2", "ObjRideArray", "MonsterSp", "MonsterPrd", "NPCs", "Positiontable",
-        "PreJingji", "PreDead", "PreWin", "chuansongObj", "chuansongObj1", "flags" };
+        "PreJingji", "PreDead", "PreWin", "chuansongObj", "chuansongObj1", "flags", "AllMonster" };
 
     /// <summary>Gives a component's unset scene references blank placeholders, as an artless scene holds them.</summary>
     public static void Wire(Component c, int depth)
