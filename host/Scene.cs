@@ -159,7 +159,7 @@ public static class Scene
                 portal.transform.position = new Vector3(0, 0, -20);
                 roots.Add(portal);
             }
-            if (!level.StartsWith("Map1"))
+            else
             {
                 var sp = Make("MonsterSpawn", null, SpawnPoint); sp.transform.position = new Vector3(0, 0, 10); roots.Add(sp);
                 // The world boss's maps (MonsterSpawn.OnTriggerEnter): its point is the boss's.
@@ -176,11 +176,11 @@ public static class Scene
                 // and marks with the side that holds each; five, ids 1-5, in a row 5 m ahead of the spawn.
                 if (level == "Map411" || level == "Map421") for (int f = 1; f <= 5; f++)
                 {
-                    var flag = Make("Flag" + f, null, typeof(BoxCollider), typeof(TriggerStone));
+                    var flag = Make("Flag" + f, null, typeof(BoxCollider), typeof(TriggerStone)).GetComponent<TriggerStone>();
                     flag.transform.position = new Vector3(10 * (f - 1), 0, 5);
-                    flag.GetComponent<TriggerStone>().myType = ConsumablesType.Flag;
-                    flag.GetComponent<TriggerStone>().flagID = f.ToString();
-                    roots.Add(flag);
+                    flag.myType = ConsumablesType.Flag;
+                    flag.flagID = f.ToString();
+                    roots.Add(flag.gameObject);
                 }
                 // The defence map's ball of light (TMonsterControl), tagged as the monsters' target till it falls (MonsterAI.Enemytag),
                 // its trigger handing the monsters that reach it the ball; its waves' points lie away from the player's spawn: the map's
