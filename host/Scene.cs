@@ -114,11 +114,14 @@ public static class Scene
         typeof(PassiveSkill), typeof(PlayerApplyBuff), typeof(alljoy), typeof(qiuai), typeof(Autoctrl), typeof(agentLocomotion),
         typeof(hitsss), typeof(MainPersonStatus), typeof(PlayerCollisionControl), typeof(SoulPet), typeof(PlayerInfoInit) };
 
-    /// <summary>A monster prefab ("5xx00", after its NPCInfo row's NPCID, as DungeonControl loads it).</summary>
+    /// <summary>A monster prefab ("5xx00", after its NPCInfo row's NPCID, as DungeonControl loads it), its Animation added first with its model's clips.</summary>
     public static readonly Type[] MonsterPrefab = {
-        typeof(PhotonView), typeof(CharacterController), typeof(NavMeshAgent), typeof(Animation), typeof(AudioSource),
+        typeof(PhotonView), typeof(CharacterController), typeof(NavMeshAgent), typeof(AudioSource),
         typeof(MonsterStatus), typeof(MonsterNetView), typeof(MonsterNetInit), typeof(MonsterAI), typeof(MonsterInfo),
         typeof(MonsterSkill), typeof(MonsterApplyBuff), typeof(MonsterAnimation) };
+
+    /// <summary>The clips a monster's model holds: those MonsterAnimation sets up, and its blow.</summary>
+    public static readonly string[] MonsterClips = { "idle", "walk", "run", "battle", "hit", "die", "attacka1" };
 
     /// <summary>The monster spawn point a field map (not a town, Map1xx) holds.</summary>
     public static readonly Type[] SpawnPoint = { typeof(MonsterSpawn), typeof(SphereCollider), typeof(SpawnPointNetView), typeof(PhotonView) };
@@ -339,6 +342,9 @@ public static class Scene
             types = prefab.name == "57100" || prefab.name == "58500" ? MonsterPrefab.Append(typeof(BattlefieldCityItem)).ToArray() : MonsterPrefab;
             prefab.tag = "Enemy";
             Child("model", prefab.transform, 0, typeof(SkinnedMeshRenderer));
+            // A close fighter's clips: one blow (attacka1) and no shot (attackb1), which MonsterAI counts as it wakes.
+            var anim = prefab.AddComponent<Animation>();
+            foreach (var clip in MonsterClips) anim.AddClip(new AnimationClip(), clip);
         }
         else if (!Prefabs.TryGetValue(prefab.name, out types)) return;
         foreach (var t in types) prefab.AddComponent(t);

@@ -17,6 +17,8 @@ public static class SceneData
     /// <summary>The editor data of a component, by its type: run once before Scene.Wire fills the rest.</summary>
     public static readonly Dictionary<Type, Action<Component>> Layouts = new Dictionary<Type, Action<Component>>
     {
+        // A lane's tower (MonsterSpawn.myTower, DOTMonsterControl.Towers) with the parts its code uses: its view for its shots' RPCs, its sound.
+        [typeof(DotTower)] = c => { c.gameObject.AddComponent<PhotonView>(); c.gameObject.AddComponent<AudioSource>(); },
         // One money callback entry and one price check entry (TipsMoney) for each kind of payment.
         [typeof(AllManage)] = c =>
         {

@@ -291,7 +291,7 @@ public class SoulPetAI : MonoBehaviour {
                 yield return StartCoroutine("SoulSK");
             } else
                 if (PlayerUtil.isMine(targetID) && Soul.quality > 1 && !(Time.time <= delayAttackTime + lastatktime))
-                    yield return StartCoroutine("Shoot", damageT);
+                    yield return StartCoroutine("Shoot", (int)damageT);
         }
 
         if (!targetp) yield break;

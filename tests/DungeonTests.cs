@@ -258,10 +258,9 @@ public class DungeonTests
         Boot.Server.DefenceBegun["Map271"] = Time.time - 345;
         Frames(320);
         Assert.Equal(("8", "3000/3000"), (shown.labelNumber.text, shown.labelHP.text));
-        // A monster's blow (MonsterAI's close attack), sent on with the blows gathered from five seconds on: the ball's health is the server's answer, his battle's.
-        Commands.Run("send TMonsterControl ApplyDamage 1001,50,50,1");
-        Frames(160);
-        Assert.Equal(("1950/3000", 1950), (shown.labelHP.text, ball.Health));
+        // The monsters reach the ball and strike it (MonsterAI's close attack); their blows, sent on from five seconds on, come back as his battle's health.
+        Assert.True(Boot.Until(() => ball.Health < 2000, 1500));
+        Assert.Equal(ball.Health + "/3000", shown.labelHP.text);
         // The ninth wave brings its boss (the monsters: waves 8 and 9, and the boss); Borin kills them, and with none left the battle is finished.
         Assert.True(Boot.Until(() => ball.canFinish && Object.FindObjectsOfType<MonsterStatus>().Length == 3, 300));
         foreach (var m in Object.FindObjectsOfType<MonsterNetView>())

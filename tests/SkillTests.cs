@@ -173,7 +173,7 @@ public class SkillTests
         Input.SetAxis("Vertical", 1);
         Frames(22);
         Input.SetAxis("Vertical", 0);
-        for (int i = 0; i < 40 && !m.dead; i++) { alljoy.attackButton = true; Frames(2); if (!m.dead) Frames(25); }
+        for (int i = 0; i < 40 && !m.dead; i++) { ps.UseXuePing(9); alljoy.attackButton = true; Frames(2); if (!m.dead) Frames(25); }
         // Slot 6 (ID 17) of branch 2: rank 1's value of the player's passives, taken back after 5 s.
         var passive = ps.GetComponent<PassiveSkill>().SkillP[6];
         Assert.Equal(passive.levelattribute[0], passive.buffvalue);

@@ -114,13 +114,16 @@ namespace UnityEngine
         readonly List<AnimationState> m_States = new List<AnimationState>();
         readonly List<string> m_Queue = new List<string>();
 
+        // A model's clips (copied with its prefab): once any is added, other names have no state, as in Unity; till then every name has one.
+        List<AnimationClip> m_Clips = new List<AnimationClip>();
         public AnimationState this[string name] => State(name, true);
+        public void AddClip(AnimationClip clip, string newName) { clip.name = newName; m_Clips.Add(clip); }
         AnimationState State(string name, bool create)
         {
             var s = m_States.FirstOrDefault(x => x.name == name);
-            if (s == null && create)
+            if (s == null && create && (m_Clips.Count == 0 || m_Clips.Any(c => c.name == name)))
             {
-                s = new AnimationState { name = name, clip = clip != null && clip.name == name ? clip : new AnimationClip { name = name } };
+                s = new AnimationState { name = name, clip = m_Clips.FirstOrDefault(c => c.name == name) ?? (clip != null && clip.name == name ? clip : new AnimationClip { name = name }) };
                 m_States.Add(s);
             }
             return s;
@@ -132,13 +135,14 @@ namespace UnityEngine
         public bool Play(string animation, PlayMode mode)
         {
             var s = State(animation, true);
+            if (s == null) return false;
             foreach (var o in m_States) if (o != s && (mode == PlayMode.StopAll || o.layer == s.layer)) { o.enabled = false; o.weight = 0; }
             s.enabled = true; s.weight = 1; s.time = 0;
             return true;
         }
         public void CrossFade(string animation) => Play(animation);
         public void CrossFade(string animation, float fadeLength) => Play(animation);
-        public void Blend(string animation, float targetWeight, float fadeLength) { var s = State(animation, true); s.enabled = true; s.weight = targetWeight; }
+        public void Blend(string animation, float targetWeight, float fadeLength) { var s = State(animation, true); if (s != null) { s.enabled = true; s.weight = targetWeight; } }
         // CompleteOthers: starts once the playing states have ended.
         public AnimationState PlayQueued(string animation, QueueMode queue)
         {

@@ -241,7 +241,7 @@ namespace UnityEngine
         public Transform transform => collider?.transform;
     }
 
-    // No physics scene: rays and lines hit nothing; OverlapSphere answers from the colliders' bounds.
+    // No physics scene: rays hit nothing; lines and OverlapSphere answer from the colliders' bounds.
     public static class Physics
     {
         public static bool Raycast(Vector3 origin, Vector3 direction) => false;
@@ -249,9 +249,31 @@ namespace UnityEngine
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { hit = default; return false; }
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance) { hit = default; return false; }
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance, int layerMask) { hit = default; return false; }
-        public static bool Linecast(Vector3 start, Vector3 end) => false;
-        public static bool Linecast(Vector3 start, Vector3 end, int layerMask) => false;
-        public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hit) { hit = default; return false; }
+        public static bool Linecast(Vector3 start, Vector3 end) => Linecast(start, end, out _);
+        public static bool Linecast(Vector3 start, Vector3 end, int layerMask) => Linecast(start, end, out _, layerMask);
+        public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hit) => Linecast(start, end, out hit, -1);
+        // A line hits the first collider whose bounds it enters; one holding its start is not hit, as in Unity.
+        static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hit, int layerMask)
+        {
+            hit = default;
+            float best = float.MaxValue;
+            foreach (var c in Object.FindObjectsOfType<Collider>())
+            {
+                if (!c.enabled || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
+                Bounds b = c.bounds; Vector3 mn = b.min, mx = b.max;
+                float t0 = 0, t1 = 1;
+                for (int i = 0; i < 3 && t0 <= t1; i++)
+                {
+                    float s = start[i], d = end[i] - s;
+                    if (Math.Abs(d) < 1e-6f) { if (s < mn[i] || s > mx[i]) t1 = -1; continue; }
+                    float a = (mn[i] - s) / d, z = (mx[i] - s) / d;
+                    t0 = Math.Max(t0, Math.Min(a, z)); t1 = Math.Min(t1, Math.Max(a, z));
+                }
+                if (t0 > t1 || t0 == 0) continue;
+                if (t0 < best) { best = t0; Vector3 p = start + (end - start) * t0; hit = new RaycastHit { collider = c, point = p, distance = Vector3.Distance(start, p) }; }
+            }
+            return hit.collider != null;
+        }
         public static Collider[] OverlapSphere(Vector3 position, float radius) => OverlapSphere(position, radius, -1);
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask) =>
             Object.FindObjectsOfType<Collider>().Where(c => c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0
