@@ -121,9 +121,10 @@ namespace UnityEngine
         AnimationState State(string name, bool create)
         {
             var s = m_States.FirstOrDefault(x => x.name == name);
-            if (s == null && create && (m_Clips.Count == 0 || m_Clips.Any(c => c.name == name)))
+            var listed = m_Clips.FirstOrDefault(c => c.name == name);
+            if (s == null && create && (listed != null || m_Clips.Count == 0))
             {
-                s = new AnimationState { name = name, clip = m_Clips.FirstOrDefault(c => c.name == name) ?? (clip != null && clip.name == name ? clip : new AnimationClip { name = name }) };
+                s = new AnimationState { name = name, clip = listed ?? (clip != null && clip.name == name ? clip : new AnimationClip { name = name }) };
                 m_States.Add(s);
             }
             return s;
