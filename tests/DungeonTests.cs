@@ -222,8 +222,8 @@ public class DungeonTests
         Assert.True(m.dead);
         Frames(5);
         int exp = int.Parse(Row("Exp"));
-        // The floor is cleared: the win panel, the server pays floor 1's 100 experience and names floor 2, whose monster comes.
-        Frames(200);
+        // The floor is cleared: the win panel, the server pays floor 1's 100 experience and names floor 2, whose monster comes (potions keep her up).
+        for (int i = 0; i < 8; i++) { AllManage.psStatic.UseXuePing(9); Frames(25); }
         Assert.Equal((true, false), (TrapTower.instance.objWin.activeSelf, TrapTower.instance.objLose.activeSelf));
         Assert.Equal(exp + 100, int.Parse(Row("Exp")));
         Assert.Equal(2, UIControl.towerNum);

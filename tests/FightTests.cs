@@ -145,8 +145,8 @@ public class FightTests
         Input.SetAxis("Vertical", 1);
         Frames(22);
         Input.SetAxis("Vertical", 0);
-        // Struck, it shoots back: its bullet finds the player.
-        Punch();
+        // Struck, it strikes back: its blow finds the player. (A dodged punch leaves it unstruck: she punches till one lands.)
+        for (int i = 0; i < 5 && m.Health == m.Maxhealth; i++) { Punch(); Frames(25); }
         Frames(120);
         Assert.True(int.Parse(ps.Health) < int.Parse(ps.Maxhealth));
         // Each blow goes to the server, whose answer sets the monster's health (a blow may be dodged); potions keep the player up.
