@@ -16,7 +16,7 @@ public static class Scene
 
     static readonly Assembly Game = typeof(AllResources).Assembly;
     static readonly List<GameObject> pending = new List<GameObject>();
-    static readonly Dictionary<Type, Component> made = new Dictionary<Type, Component>();
+    internal static readonly Dictionary<Type, Component> made = new Dictionary<Type, Component>();
 
     /// <summary>The game's components of each level, in the order a scene would wake them.</summary>
     public static readonly Dictionary<string, Type[][]> Levels = new Dictionary<string, Type[][]>

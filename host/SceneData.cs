@@ -138,6 +138,15 @@ public static class SceneData
             // The team bar: a slot with its item for each of the other three of a team of four.
             ui.UITeam = Enumerable.Range(0, 3).Select(i => Scene.Child("UITeam" + i, ui, 2, typeof(TeamItem))).ToArray();
         },
+        // The auto-battle's potion button (PlayerAI.UseXueping) is the main UI's, whose click drinks a potion (UIControl.UseYaoPing).
+        [typeof(PlayerAI)] = c =>
+        {
+            var ui = Scene.made[typeof(UIControl)];
+            var button = Scene.Child("ButtonXuePing", ui, 1, typeof(UIButtonMessage)).GetComponent<UIButtonMessage>();
+            button.target = ui.gameObject;
+            button.functionName = "UseYaoPing";
+            ((PlayerAI)c).xuepinbutton = button.gameObject;
+        },
         // The skill panel: 15 active and 8 passive skills (ids 1-23), the 15 branch slots, a cost entry each.
         [typeof(SkillControl)] = c =>
         {

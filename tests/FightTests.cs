@@ -213,6 +213,12 @@ public class FightTests
         ai.AutoTrusteeship();
         Frames(30);
         Assert.True(PlayerAI.AutoAI);
+        // Under 30 % health it clicks the main UI's potion button: she drinks one.
+        AllManage.InvclStatic.VipYaoPing = 3;
+        ps.Health = "10";
+        Frames(10);
+        Assert.Equal(2, AllManage.InvclStatic.VipYaoPing);
+        Assert.Equal((10 + int.Parse(ps.Maxhealth) / 10).ToString(), ps.Health);
         // A second of auto-battle uses a second of the bought time.
         Frames(90);
         int left = ps.AutoAITime;
