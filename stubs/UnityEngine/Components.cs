@@ -121,12 +121,11 @@ namespace UnityEngine
         AnimationState State(string name, bool create)
         {
             var s = m_States.FirstOrDefault(x => x.name == name);
+            if (s != null || !create) return s;
             var listed = m_Clips.FirstOrDefault(c => c.name == name);
-            if (s == null && create && (listed != null || m_Clips.Count == 0))
-            {
-                s = new AnimationState { name = name, clip = listed ?? (clip != null && clip.name == name ? clip : new AnimationClip { name = name }) };
-                m_States.Add(s);
-            }
+            if (listed == null && m_Clips.Count > 0) return null;
+            s = new AnimationState { name = name, clip = listed ?? (clip != null && clip.name == name ? clip : new AnimationClip { name = name }) };
+            m_States.Add(s);
             return s;
         }
 
