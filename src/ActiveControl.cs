@@ -9,6 +9,8 @@ public class ActiveControl : MonoBehaviour
 
     public virtual void Awake()
     {
+        if (!Application.isPlaying)
+            return;
 
         // Collects inactive children of every active Transform, because FindObjectsOfType skips
         // inactive objects themselves.

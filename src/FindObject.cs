@@ -12,6 +12,8 @@ public class FindObject : MonoBehaviour
 	/// record its scale.
 	/// </summary>
 	public void  Awake (){
+		if (!Application.isPlaying)
+			return;
 		Transform[] array = null;
 		int j = 0;
 		array = (Transform[])FindObjectsOfType(typeof(Transform));

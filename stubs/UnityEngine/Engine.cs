@@ -37,6 +37,7 @@ namespace UnityEngine
         public static string loadedLevelName => s_LevelName;
         public static int loadedLevel => Player.Levels.IndexOf(s_LevelName);
         public static bool isLoadingLevel => Player.s_PendingLevel != null;
+        public static bool isPlaying => true;
         public static bool runInBackground { get; set; }
         public static int targetFrameRate { get; set; } = -1;
         public static string persistentDataPath => Path.Combine(Directory.GetCurrentDirectory(), "persistent");
