@@ -579,7 +579,7 @@ public class AllManage : Song
         {
             plusExp1 = nowExp + plusExp;
             nowExp = (int)(plusExp1 % 100);
-            for (; plusExp1 > 99; plusExp1 -= 99)
+            for (; plusExp1 > 99; plusExp1 -= 100)
             {
                 lQuailty = SoulAddLevel(nowQual, nowLevel, 1);
                 nowQual = lQuailty[0];
