@@ -455,7 +455,8 @@ public class ArenaControl : MonoBehaviour
         str0 = string.Empty;
         for (int i = useInt; i < s0.Length; i++)
         {
-            str0 += s0[i] + ";";
+            if (s0[i].Length > 0)
+                str0 += s0[i] + ";";
         }
         str0 += str;
         InventoryControl.yt.Rows[0]["PVP1Info"].YuanColumnText = str0;	//保存决斗场记录字符串
@@ -561,8 +562,8 @@ public class ArenaControl : MonoBehaviour
                 blue++;
             BattlefieldPointRed = red;
             BattlefieldPointBlue = blue;
+            photonView.RPC("TongBuBattlefieldPoint", PhotonTargets.AllBuffered, BattlefieldPointRed, BattlefieldPointBlue);
         }
-        photonView.RPC("TongBuBattlefieldPoint", PhotonTargets.AllBuffered, BattlefieldPointRed, BattlefieldPointBlue);
     }
 
     [RPC]
@@ -786,7 +787,8 @@ public class ArenaControl : MonoBehaviour
         str1 = string.Empty;
         for (int i = useInt; i < s1.Length; i++)
         {
-            str1 += s1[i] + ";";
+            if (s1[i].Length > 0)
+                str1 += s1[i] + ";";
         }
 
         str1 += str;
@@ -1032,7 +1034,8 @@ public class ArenaControl : MonoBehaviour
         }
         str0 = string.Empty;
         for (int i = useInt; i < s0.Length; i++)
-            str0 += s0[i] + ";";
+            if (s0[i].Length > 0)
+                str0 += s0[i] + ";";
 
         str0 += str;
         InventoryControl.yt.Rows[0]["PVP1Info"].YuanColumnText = str0;
@@ -1134,9 +1137,9 @@ public class ArenaControl : MonoBehaviour
             //干货（公式）
             useFloat = GetCarpBDInfoInt("Point", 0);
             if (useFloat <= 1500)
-                useFloat = useFloat + (0.22f * useFloat) + 14;
+                useFloat = (0.22f * useFloat) + 14;
             else
-                useFloat = useFloat + ((1500 / useFloat) * 330) + 14;
+                useFloat = ((1500 / useFloat) * 330) + 14;
 
             if (UIControl.arenaType == "2")
                 useFloat = useFloat * 0.75f;
@@ -1552,6 +1555,7 @@ public class ArenaControl : MonoBehaviour
     {
         int useInt = 0;
         int rankType = 4;
+        mmo = false;
 
 
         InRoom.GetInRoomInstantiate().GetRankOne((RankingType)rankType,

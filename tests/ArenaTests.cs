@@ -65,17 +65,17 @@ public class ArenaTests
         Assert.Equal(ArenaType.jingjichang, ArenaControl.areType);
         // Ten seconds in, the arena reads Ayla's corps (1).
         Assert.True(Boot.Until(() => ArenaControl.Corps.Rows.Count == 1, 1200));
-        // The win, as LookArena would end it (nothing calls LookArena): 1000 + 0.22 × 1000 + 14, three quarters in a 2v2.
+        // The win, as LookArena would end it (nothing calls LookArena): 1000 + (0.22 × 1000 + 14) × three quarters in a 2v2.
         int lists = int.Parse(InventoryControl.yt.Rows[0]["ListsPoint"].YuanColumnText);
         var thrown = new List<string>();
         UnityEngine.Player.OnException = (e, mb) => thrown.Add(e.ToString());
         AllManage.areCLStatic.WinTeamID = UIControl.myTeamInfo;
         AllManage.areCLStatic.GameOver();
         Frames(5);
-        Assert.Equal("1925", ArenaControl.Corps.Rows[0]["Point"].YuanColumnText);
-        Assert.Equal((lists + 925).ToString(), InventoryControl.yt.Rows[0]["ListsPoint"].YuanColumnText);
+        Assert.Equal("1175", ArenaControl.Corps.Rows[0]["Point"].YuanColumnText);
+        Assert.Equal((lists + 175).ToString(), InventoryControl.yt.Rows[0]["ListsPoint"].YuanColumnText);
         Assert.Equal("1", Boot.Server.Saved["Corps:1"].Rows[0]["VictoryNum"].YuanColumnText);
-        Assert.Equal("1925", Of("10001").Row["ArenaWin"].YuanColumnText);
+        Assert.Equal("1175", Of("10001").Row["ArenaWin"].YuanColumnText);
         // The result board comes up and the arena's part of the death panel closes, with nothing thrown.
         Assert.True(Boot.Until(() => AllManage.areCLStatic.LabelTime1.text.StartsWith("messages044"), 600));
         Frames(1);
