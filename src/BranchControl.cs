@@ -62,6 +62,7 @@ public class BranchControl : MonoBehaviour{
 				BranchID = GetBDInfoInt("SkillsBranch", 0);
 				ProID = GetBDInfoInt("ProID", 0);
 				PlayerLevel = GetBDInfoInt("PlayerLevel", 1);
+				mm = true;
 			}
 			#endregion
 			

@@ -122,6 +122,8 @@ public class SkillTests
     {
         Start();
         var bc = OpenBranches();
+        // The panel shows the change's price: SelectBranch, 1000 bloodstone.
+        Assert.Equal("meg02071000messages053", bc.LabelCost.text);
         bc.select1();
         bc.SaveBranch();
         Assert.Equal("tips002", Tip);
