@@ -15,7 +15,7 @@ public class ColliderPosition : MonoBehaviour
 	
 	public void  OnEnable() {
 		if (colder)
-			transform.localScale = Vector3.one;
+			transform.localScale = oldScale;
 	}
 	
 	/// <summary>
