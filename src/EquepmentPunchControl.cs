@@ -674,12 +674,15 @@ public class EquepmentPunchControl : MonoBehaviour
     public virtual void  DoDaZao()
     {
         int i = 0;
-        // The loop is bounded by invItemArray but indexes useInvID; they differ in length since
-        // useInvID also holds empties, stones and other items.
-        for (i = 0; i < invItemArray.Length; i++)
+        // The loop runs over every entry of useInvID, which also holds empties, stones and other
+        // items.
+        for (i = 0; i < useInvID.Length; i++)
         {
             if (useInvID[i] == myEBI.inv.itemID)
+            {
                 BuildOneID(useInvID[i], i);
+                break;
+            }
         }
 
     }
