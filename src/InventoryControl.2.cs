@@ -133,10 +133,10 @@ public partial class InventoryControl : Song
 				// Entries look like "8841,05": a four-character ID, a comma, then a two-digit
 				// count at positions 5 and 6. Adding "8841,03" to "8841,05" gives "8841,08".
 				num = UnityBuiltins.parseInt(UseDaojuIDs[i].Substring(5, 2)) + UnityBuiltins.parseInt(id.Substring(5, 2));
+				num = Mathf.Min(num, 99);
 				// The count is re-padded to two digits, so 8 is stored as ",08". A sum of zero or
-				// less empties the entry, and the rebuild loop then drops it. A sum above 99 would
-				// produce three digits, and the two-character parse at position 5 would read it
-				// wrong.
+				// less empties the entry, and the rebuild loop then drops it. A sum above 99 is
+				// held at 99, so the two-character parse at position 5 still reads it correctly.
 				if(num > 9)
 				{
 					UseDaojuIDs[i] = UseDaojuIDs[i].Substring(0, 4) + "," + num;
