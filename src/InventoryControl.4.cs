@@ -120,13 +120,11 @@ public partial class InventoryControl : Song
 						bagInventorys [i2].itemID = bagInventorys [i2].itemID.Substring (0, 5) + (bagInventorys [i2].consumablesNum.ToString () + "," + bagInventorys [i2].itemID.Substring (8, 1));
 						UpdateBagItem ();
 						inv.consumablesNum = hingha + inv.consumablesNum - 20;
+						// The leftover's ID carries its own two-digit count, as in AddBagItem.
+						inv.itemID = inv.itemID.Substring (0, 5) + ((inv.consumablesNum < 10 ? "0" : "") + inv.consumablesNum.ToString () + "," + inv.itemID.Substring (8, 1));
 						if (jianchabaoguoForXiaoHao (inv)) {
 							for (int i3 = 0; (i3 < bagInventorys.Length); (i3)++) {
 								if ((bagInventorys [i3] == null)) {
-									// The overflow formula is applied again here even though
-									// inv.consumablesNum already holds the leftover. Changing
-									// either line changes how many items land in the new slot.
-									inv.consumablesNum = hingha + inv.consumablesNum - 20;
 									bagInventorys [i3] = inv;
 									UpdateBagItem ();
 									mtw.JianChaItem (bagInventorys [i3].itemID);
@@ -573,7 +571,9 @@ public partial class InventoryControl : Song
 
 	public virtual void RideButtonOff ()
 	{
-		SpriteRideButton1.enabled = false;
+		if (SpriteRideButton1) {
+			SpriteRideButton1.enabled = false;
+		}
 		SpriteRideButtonPar.SetActiveRecursively (false);
 	}
 

@@ -9,12 +9,13 @@ public class BagTests
 {
     const string Helmet = "4105222120000000000000000", Breastplate = "4220222120000000000000000";
 
-    /// <summary>Boots, then gives Ayla this bag and item list and lets the game reload them from her row.</summary>
-    static InventoryControl Start(string bag = Helmet + ";8301,03;" + Breastplate + ";8301,02;8901,01;8902,01;;;;;;;;;;")
+    /// <summary>Boots, then gives Ayla this bag (and second bag) and item list and lets the game reload them from her row.</summary>
+    static InventoryControl Start(string bag = Helmet + ";8301,03;" + Breastplate + ";8301,02;8901,01;8902,01;;;;;;;;;;", string bag2 = null)
     {
         FreshGame.Start();
         var ic = AllManage.InvclStatic;
         InventoryControl.yt.Rows[0]["Inventory1"].YuanColumnText = bag;
+        if (bag2 != null) InventoryControl.yt.Rows[0]["Inventory2"].YuanColumnText = bag2;
         InventoryControl.yt.Rows[0]["Item"].YuanColumnText = "8840,03;";
         ic.StartCoroutine_Auto(ic.ReInitItem());
         Frames(5);
@@ -174,6 +175,15 @@ public class BagTests
         Assert.Equal("tips030", AllManage.qrStatic.label.text);
         Assert.Equal(bag, Row("Inventory1"));
         Assert.Equal("8840,03;", Row("Item"));
+
+        // At level 10 with two bags, bag 1 full: the hero box's five fish fill its 19 to 20, the other
+        // four fill the second bag's 18 to 20 and leave 2 in a new stack there.
+        ic = Start("8301,19,1;8902,01;" + string.Concat(Enumerable.Repeat(Helmet + ";", 13)), "8301,18,1;;;;;;;;;;;;;;;");
+        InventoryControl.PlayerInventoryNum = 2;
+        AllManage.psStatic.Level = "10";
+        Click(Holding(ic, "8902"), "ZhuangBeiItem");
+        Assert.Equal("8301,20,1", Bag[0]);
+        Assert.Equal(new[] { "8301,20,1", "8301,02,1" }, Row("Inventory2").Split(';').Where(x => x != ""));
     }
 
     [Fact]
