@@ -164,10 +164,10 @@ public partial class InventoryControl : Song
 		{
 			for (count = 0; count < invStacking.Length; count++)
 			{
-				// Stacks only onto an existing entry with a matching five-character prefix whose
+				// Stacks only onto an existing entry below 20 with a matching five-character prefix whose
 				// ID is longer than five characters and does not start with "9"; a leading "9"
 				// therefore never stacks.
-				if (invStacking[count] != null && invStacking[count].itemID.Length > 5 && invStacking[count].itemID.Substring(0, 5) == inv.itemID.Substring(0, 5) && invStacking[count].itemID.Substring(0, 1) != "9")
+				if (invStacking[count] != null && invStacking[count].consumablesNum < 20 && invStacking[count].itemID.Length > 5 && invStacking[count].itemID.Substring(0, 5) == inv.itemID.Substring(0, 5) && invStacking[count].itemID.Substring(0, 1) != "9")
 				{
 					// A stack holds at most 20. Example: 12 held plus 5 incoming gives 17,
 					// rewritten as prefix + "17" + "," + the character at index 8 of the old ID.
@@ -521,7 +521,14 @@ public partial class InventoryControl : Song
 				}
 				else
 				{
-					itemQuality = UnityScript.Lang.UnityBuiltins.parseInt(item.itemID.Substring(8, 1));
+					if (item.slotType == SlotType.Ride)
+					{
+						itemQuality = UnityScript.Lang.UnityBuiltins.parseInt(item.itemID.Substring(4, 1));
+					}
+					else
+					{
+						itemQuality = UnityScript.Lang.UnityBuiltins.parseInt(item.itemID.Substring(8, 1));
+					}
 				}
 				if (itemQuality < 6)
 				{

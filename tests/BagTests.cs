@@ -198,6 +198,11 @@ public class BagTests
         Assert.True(lastEquipment < items.FindIndex(x => x.Length < 25));
         Assert.Equal(items.Count, Bag.TakeWhile(x => x != "").Count());
         Assert.Equal("5", Holding(ic, "8301").labelItemNum.text);
+
+        // A full stack ahead of two partial ones: the partial ones merge into one.
+        ic = Start("8301,20,1;8301,05,1;8301,03,1;;;;;;;;;;;;;");
+        ic.SendMessage("InventoryArrange");
+        Assert.Equal(new[] { "8301,20,1", "8301,08,1" }, Bag.Where(x => x != ""));
     }
 
     [Fact]
