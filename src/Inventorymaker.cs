@@ -1993,7 +1993,7 @@ public class Inventorymaker:MonoBehaviour{
 			itemidd=(string)(objs[0]);
 			sps=(UISprite)(objs[1]);
 			invv=GetItemInfo(itemidd,invv);
-			sps.spriteName=invv.atlasStr;
+			if(invv!=null)sps.spriteName=invv.atlasStr;
 		}
 	public virtual void LabelName(object[] objs) {
 			string itemidd=null;
@@ -2054,6 +2054,7 @@ public class Inventorymaker:MonoBehaviour{
 			itemidd=(string)(objs[0]);
 			sps=(UILabel)(objs[1]);
 			invv=GetItemInfo(itemidd,invv);
+			if(invv==null)return;
 			string yanseim=null;
 			// Colours only apply to equipment slots below 12. Other slots keep a null colour and
 			// show only the name.
