@@ -42,6 +42,8 @@ public class LanguageSelect : UnityEngine.MonoBehaviour
 
 	public virtual void SelectChinese()
 	{
+		MainFont.material = FontMaterial[0];
+		myBMFontReader.Load(MainFont.bmFont, NGUITools.GetHierarchy(MainFont.gameObject), FontImport[0].bytes);
 		Loc.currentLanguage = "CH";
 		btnm.SelectBtnSize();
 		if (@bool) {
@@ -52,7 +54,7 @@ public class LanguageSelect : UnityEngine.MonoBehaviour
 	public virtual void SelectKorea()
 	{
 		// Index 1 of the font arrays is the Korean font and index 2 is Traditional Chinese;
-		// Simplified Chinese keeps the font already loaded.
+		// index 0 is Simplified Chinese.
 		MainFont.material = FontMaterial[1];
 		myBMFontReader.Load(MainFont.bmFont, NGUITools.GetHierarchy(MainFont.gameObject), FontImport[1].bytes);
 		Loc.currentLanguage = "CR";
