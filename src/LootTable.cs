@@ -366,8 +366,12 @@ public class LootTable : MonoBehaviour
 		{
 			int num = 0;
 			// The level is within the stored player level minus 2 up to plus 1, since the upper
-			// bound is exclusive; a stored level of 1 or 2 can yield zero or a negative value.
+			// bound is exclusive; a result below 1 is raised to 1.
 			num = UnityEngine.Random.Range(UnityBuiltins.parseInt(InventoryControl.yt.Rows[0]["PlayerLevel"].YuanColumnText) - 2, UnityBuiltins.parseInt(InventoryControl.yt.Rows[0]["PlayerLevel"].YuanColumnText) + 2);
+			if (num < 1)
+			{
+				num = 1;
+			}
 			if (num < 10)
 			{
 				levelstring = RuntimeServices.op_Addition("0", num.ToString());
@@ -390,9 +394,8 @@ public class LootTable : MonoBehaviour
 			}
 			int num2 = 0;
 			num2 = UnityEngine.Random.Range(0, 10000);
-			// The quality roll gives 2 at 10%, 3 at 70%, 4 at 19.98% and 5 at 0.02%; it is rolled
-			// but not written into useQuality, so the code uses the last value left by another
-			// builder.
+			// The quality roll gives 2 at 10%, 3 at 70%, 4 at 19.98% and 5 at 0.02%, and is
+			// written into useQuality.
 			if (num2 < 1000)
 			{
 				num2 = 2;
@@ -409,6 +412,7 @@ public class LootTable : MonoBehaviour
 			{
 				num2 = 5;
 			}
+			useQuality = num2;
 			useInt = (int[])new UnityScript.Lang.Array(5).ToBuiltin(typeof(int));
 			useInt = GetRandomInt(useInt);
 			useBuild = "00000";
