@@ -766,8 +766,8 @@ public class MainTaskWork : XmlControl
                     {
                         // Item tasks finish only when the required items can be taken from the
                         // bag. When they cannot, nothing is sent, and only the list is refreshed
-                        // below.
-                        if (GetAndUseTaskItem(OneTask.doneItem.Substring(0, 4), OneTask.doneNum, OneTask.id))
+                        // below. The server's reply pass does not take them again.
+                        if (stepIsServer || GetAndUseTaskItem(OneTask.doneItem.Substring(0, 4), OneTask.doneNum, OneTask.id))
                         {
                             if (!stepIsServer)
                             {
@@ -996,7 +996,7 @@ public class MainTaskWork : XmlControl
     public virtual void ProducePop(string id, int i)
     {
         //生成实例后赋值监听id
-        if (os.Length > 1)
+        if (i < os.Length)
         {
             os[i].Popid = id;
         }
@@ -1675,7 +1675,7 @@ public class MainTaskWork : XmlControl
     {
 
         if (Dobj == null)
-            Dobj = (GameObject)Resources.LoadAssetAtPath("Assets/Resources/Prefabs/Daoda/Daoda.prefab", typeof(GameObject));
+            Dobj = (GameObject)Resources.Load("Prefabs/Daoda/Daoda", typeof(GameObject));
 
         obj = (GameObject)Instantiate(Dobj, transform.position, Quaternion.identity);
         obj.transform.position = new Vector3(int.Parse(task.doneType.Substring(7, 3)), 0, int.Parse(task.doneType.Substring(10, 3))) + new Vector3(UnityEngine.Random.Range(1, 4), 0, UnityEngine.Random.Range(1, 4));
@@ -1693,7 +1693,7 @@ public class MainTaskWork : XmlControl
 
         // The NPC item layout is shifted by one character from the task layout: ID is 0–4, x is
         // 8–10, z is 11–13.
-        prefab = (GameObject)Resources.LoadAssetAtPath("Assets/Resources/Prefabs/NPC/NPC" + task.doneType.Substring(0, 5) + ".prefab", typeof(GameObject));
+        prefab = (GameObject)Resources.Load("Prefabs/NPC/NPC" + task.doneType.Substring(0, 5), typeof(GameObject));
         if (prefab != null)
         {
             obj = (GameObject)Instantiate(prefab, transform.position, Quaternion.identity);
@@ -3111,7 +3111,7 @@ public class MainTaskWork : XmlControl
                     case 2:
                         if (OneTask.taskType == MainTaskType.wupin)
                         {
-                            if (GetAndUseTaskItem(OneTask.doneItem.Substring(0, 4), OneTask.doneNum, OneTask.id))
+                            if (stepIsServer || GetAndUseTaskItem(OneTask.doneItem.Substring(0, 4), OneTask.doneNum, OneTask.id))
                             {
                                 if (!stepIsServer)
                                 {

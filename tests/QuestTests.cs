@@ -112,6 +112,24 @@ public class QuestTests
     }
 
     [Fact]
+    public void AnItemTaskHandedInAtItsNpcTakesItsItemsOnce()
+    {
+        Start();
+        // The Guard's Ore for the Smith (31): six iron ores. Taken at his line, then twelve in the bag make it ready.
+        void NextOnLine31() { AllManage.UICLStatic.NPCtaskItem.First(i => i.myTask?.id == "31").selectme(); Frames(5); AllManage.UICLStatic.TaskInfoNext(); Frames(30); }
+        PlayerStatus.MainCharacter.position = AllManage.npcclStatic.GetNPCAsID("1003").transform.position + Vector3.forward * 2;
+        TalkToNearestNpc();
+        NextOnLine31();
+        InventoryControl.yt.Rows[0]["Inventory1"].YuanColumnText = Row("Inventory1").Replace("8401,05,1", "8401,12,1");
+        Assert.True(Boot.Until(() => Row("Task").EndsWith("31,2,6;"), 150));
+        TalkToNearestNpc();
+        NextOnLine31();
+        Assert.EndsWith(";31;", Row("CompletTask"));
+        // Six taken, six left: the server's reply does not take them again.
+        Assert.Contains("8401,06,1", Row("Inventory1").Split(';'));
+    }
+
+    [Fact]
     public void InATownWithoutTheTasksTargetItsWayLeadsToThePortalWhichOpensTheDungeonList()
     {
         Start();
