@@ -51,7 +51,7 @@ public class MonsterAnimation : MonoBehaviour {
 	[RPC]
 	public virtual void SyncAnimation(string animat) {
 		// Repeating the current name is ignored, so a resent sync does not restart the crossfade.
-		// aniStart is not cleared by StopAnimation.
+		// aniStart is cleared by StopAnimation when that clip is stopped.
 		if (anim_[animat] != null && aniStart != animat) {
 			anim_.CrossFade(animat);
 			aniStart = animat;
@@ -62,6 +62,9 @@ public class MonsterAnimation : MonoBehaviour {
 	public virtual void StopAnimation(string animat) {
 		if (anim_[animat] != null) {
 			anim_.Stop(animat);
+			if (aniStart == animat) {
+				aniStart = null;
+				}
 			}
 		}
 	
