@@ -57,7 +57,7 @@ public class MonsterApplyBuff : MonoBehaviour {
 		pnumber=info[0];
 		for(int i=0;i<8;i++){
 			//if the buff type has already existed
-			if(info[1]==buff[i].buffID&&info[2]>=buff[i].buffvalue||info[1]==19||info[1]==20){
+			if(info[1]==buff[i].buffID&&(info[2]>=buff[i].buffvalue||info[1]==19||info[1]==20)){
 				//set a switch to break the collaps the buff duration
 				buff[i].off=!buff[i].off;			
 				buff[i].buffID=info[1];
@@ -94,8 +94,7 @@ public class MonsterApplyBuff : MonoBehaviour {
 		if(buff[i].buffID==1)StartCoroutine(setyunself(i));
 		//cast the frog and sleep
 		else if(buff[i].buffID==2||buff[i].buffID==3){
-			StartCoroutine(setbingself(i));
-			StartCoroutine(wudiself(i));
+			StartCoroutine(bingwudi(i));
 		}
 		//cast the KB
 		else if(buff[i].buffID==4)StartCoroutine(jitui(buff[i].buffvalue,1,i,false,false,AttackerInstID));
@@ -251,6 +250,16 @@ public class MonsterApplyBuff : MonoBehaviour {
 		buff[i].buffID=0;
 	}
 
+	//frog or sleep together with the super save, sharing one countdown
+	private IEnumerator bingwudi (int i) {
+		Status.Unableattack=100;
+		bool immune=(Status.BTMode && Status.modetime>=1) || Status.getMonsterLevel()<2;
+		yield return StartCoroutine(setbingself(i));
+		if(immune)yield return StartCoroutine(Timer(i));
+		Status.Unableattack=0;
+		buff[i].buffID=0;
+	}
+
 	//Defence save
 	public virtual IEnumerator dunqiang (int i) {
 		Status.Unableattack=buff[i].buffvalue;
@@ -281,6 +290,7 @@ public class MonsterApplyBuff : MonoBehaviour {
 		AddHealthBuffStatusID=AddHealthBuffStatusID+1;
 		MonsterServerRequest.MonsterAddHealthBuff(Status.PlayerID,AddHealthBuffStatusID,buff[i].buffID,-buff[i].buffvalue,buff[i].bufftime,2.9f);
 		while(buff[i].bufftime>=0){		
+			float before=buff[i].bufftime;
 			yield return new WaitForSeconds(2.9f);
 			AllResources.FontpoolStatic.SpawnEffect(0,transform,"-"+buff[i].buffvalue,controller.height*0.5f);
 			int[] settingsArray = new int[3];
@@ -288,7 +298,7 @@ public class MonsterApplyBuff : MonoBehaviour {
 			settingsArray[1] = buff[i].buffvalue;//the taunt time count by value second
 			settingsArray[2] = (int)(buff[i].buffvalue*0.6f);
 			SendMessageUpwards("saveHatred",settingsArray,SendMessageOptions.DontRequireReceiver);
-			buff[i].bufftime-=2.9f;
+			if(buff[i].bufftime==before)buff[i].bufftime-=2.9f;
 			if(buff[i].breako==buff[i].off){
 				buff[i].breako=!buff[i].off;
 				break;
