@@ -71,17 +71,17 @@ public class MonsterNetInit : Photon.MonoBehaviour
         rotaa = usefloat / 10f;
         StartCoroutine(Findwaym(nextPos));
         // Differences of 1 degree or less are ignored so tiny updates don't start a turn.
-        if (Math.Abs(transform.eulerAngles.y - rotaa) > 1) StartCoroutine(smoothrota(rotaa));
+        if (Math.Abs(Mathf.DeltaAngle(transform.eulerAngles.y, rotaa)) > 1) StartCoroutine(smoothrota(rotaa));
     }
 
     public virtual void SyncRot(float rota)
     {
-        if (Math.Abs(transform.eulerAngles.y - rota) > 1) StartCoroutine(smoothrota(rota));
+        if (Math.Abs(Mathf.DeltaAngle(transform.eulerAngles.y, rota)) > 1) StartCoroutine(smoothrota(rota));
     }
 
     public virtual void SyncRotation(float rota)
     {
-        if (Math.Abs(transform.eulerAngles.y - rota) > 1) StartCoroutine(smoothrota(rota));
+        if (Math.Abs(Mathf.DeltaAngle(transform.eulerAngles.y, rota)) > 1) StartCoroutine(smoothrota(rota));
     }
 
     /// <summary>
@@ -93,7 +93,7 @@ public class MonsterNetInit : Photon.MonoBehaviour
         int step = 12;
         while (step > 0)
         {
-            var a = Mathf.Lerp(transform.eulerAngles.y, Anglesy, Time.deltaTime * 8);
+            var a = Mathf.LerpAngle(transform.eulerAngles.y, Anglesy, Time.deltaTime * 8);
             Vector3 b;
             transform.eulerAngles = b = new Vector3(transform.eulerAngles.x, a, transform.eulerAngles.z);
             step--;

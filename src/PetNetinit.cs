@@ -175,8 +175,8 @@ public class PetNetInit : Photon.MonoBehaviour   {
 		
 		while(step>0) {
 
-			// Lerp on raw angles does not wrap, so a turn from 355 to 5 sweeps the long way round.
-			float Eulerangle = Mathf.Lerp(  transform.eulerAngles.y, Anglesy ,Time.deltaTime*8);
+			// LerpAngle wraps at 0/360, so a turn from 355 to 5 takes the short way.
+			float Eulerangle = Mathf.LerpAngle(  transform.eulerAngles.y, Anglesy ,Time.deltaTime*8);
 			Vector3 ange=transform.eulerAngles;
 			ange.y =Eulerangle; 
 			transform.eulerAngles=ange;
