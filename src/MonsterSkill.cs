@@ -91,10 +91,10 @@ public class MonsterSkill : UnityEngine.MonoBehaviour
 		for (int i = 1; i < 4; i++)
 		{
 			SkillP[i] = new GameSkill();
-			if (info[i - 1] >= 0)
+			if (info[i - 1] > 0)
 			{
-				// info holds 1-based skill ids, hence the -1. A negative entry leaves the slot as
-				// an empty GameSkill.
+				// info holds 1-based skill ids, hence the -1. A zero or negative entry leaves the
+				// slot as an empty GameSkill.
 				SkillP[i] = DungeonControl.AllSkiss[info[i - 1] - 1];
 				if (((bool) anim_["attackf1"]))
 				{
