@@ -711,7 +711,7 @@ public class MonsterStatus : MonoBehaviour
 		}
 		if (monsterType == MonsterType.strong)
 		{
-			addmana(damageT / UnityBuiltins.parseInt(Maxhealth) * 100 + 1);
+			addmana(num * 100 / UnityBuiltins.parseInt(Maxhealth) + 1);
 		}
 		if (!dead && UnityBuiltins.parseInt(Health) <= 0)
 		{
@@ -1135,6 +1135,7 @@ public class MonsterStatus : MonoBehaviour
 			if (pnumbers[i] == pnumber)
 			{
 				hatreds[i] = hatreds[i] + Hatred;
+				break;
 			}
 		}
 	}
