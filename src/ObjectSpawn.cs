@@ -81,7 +81,7 @@ public class ObjectSpawn : UnityEngine.MonoBehaviour
     {
         PopPrefab = randomPop();
         // Needs both the cooldown elapsed and the previous object gone before spawning again.
-        if (pp && (UnityEngine.Object)currentObject == (UnityEngine.Object)null)
+        if (PhotonNetwork.isMasterClient && pp && (UnityEngine.Object)currentObject == (UnityEngine.Object)null)
         {
             currentObject = PhotonNetwork.InstantiateSceneObject(((UnityEngine.Object)PopPrefab).name, ((UnityEngine.Component)this).transform.position, UnityEngine.Quaternion.identity, 0, (object[])null);
             currentObject.transform.eulerAngles = new UnityEngine.Vector3((float)0, (float)UnityEngine.Random.Range(-90, 90), (float)0);
