@@ -90,9 +90,9 @@ public class PassiveSkill : MonoBehaviour
 			for (int j = 0; j < self_.SkillP.Length; j++)
 			{
 				self_.Leveattr(j);
-				// A slot counts only when the stored branch owns it: "1" owns slots 2-4 and "2"
-				// owns slots 5-7.
-				bool is_selected = self_.Branch == "1" && (j >= 2 && j <= 4) || self_.Branch == "2" && (j >= 5 && j <= 7);
+				// A slot counts only when the stored branch owns it: slots 0-1 always count, "1"
+				// owns slots 2-4, "2" owns slots 5-7 and "3" owns all.
+				bool is_selected = j < 2 || self_.Branch == "3" || self_.Branch == "1" && (j >= 2 && j <= 4) || self_.Branch == "2" && (j >= 5 && j <= 7);
 				if (self_.SkillP[j].SkillType == 1 && self_.SkillP[j].level != 0 && is_selected)
 				{
 					self_.StartCoroutine(self_.Ring(self_.SkillP[j].ID, self_.SkillP[j].buffvalue, j));
