@@ -1,8 +1,11 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 [System.Serializable]
 public class PickupGamepool : MonoBehaviour {
 	public PickupSS[] PickupP;
+	private Dictionary<GameObject,int> spawnGen = new Dictionary<GameObject,int>();
+	private int GetGen(GameObject o){int g; spawnGen.TryGetValue(o,out g); return g;}
 	public PickupGamepool(){}
 	public virtual void Awake () {
 		AllResources.PickpoolStatic = this;
@@ -43,12 +46,14 @@ public class PickupGamepool : MonoBehaviour {
     }
 	public virtual IEnumerator AutoUpspwn (float mTime, int mNum, GameObject mObj) 
 	{
+		int gen = mObj ? GetGen(mObj) : 0;
 		yield return new WaitForSeconds(mTime);
-		// Skips the unspawn if the object was destroyed during the wait.
-		if(mObj)UnspawnPickup(mNum,mObj);
+		// Skips the unspawn if the object was destroyed or already unspawned during the wait.
+		if(mObj && GetGen(mObj)==gen)UnspawnPickup(mNum,mObj);
 	}
    public virtual void UnspawnPickup (int i, GameObject obj) 
 	{
+		if(obj)spawnGen[obj]=GetGen(obj)+1;
 		PickupP[i].pickPool.Unspawn(obj);
 	}
 	public virtual void Main () { }
