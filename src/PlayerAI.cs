@@ -126,11 +126,11 @@ public class PlayerAI : Song {
 		}
 		else
 		{
+			AutoAIType = CommonDefine.AutoAttackSimple;
 			if (!AutoAI)
 			{
 				StartCoroutine_Auto(StartAI());
 			}
-			AutoAIType = CommonDefine.AutoAttackSimple;
 		}
 	}
 	

@@ -231,5 +231,10 @@ public class FightTests
         left = ps.AutoAITime;
         Frames(90);
         Assert.Equal(left, ps.AutoAITime);
+        // Simple auto-attack (the quest's Go, a counter-attack) started from idle keeps on in its own mode.
+        ai.AutoAttackSimple();
+        Frames(125);
+        Assert.True(PlayerAI.AutoAI);
+        Assert.Equal(CommonDefine.AutoAttackSimple, ai.AutoAIType);
     }
 }
