@@ -153,10 +153,10 @@ public class PlayerApplyBuff : UnityEngine.MonoBehaviour
 				}
 				continue;
 			}
-			// A slot is taken over when it holds the same ID at an equal or lower value, or always
-			// for IDs 19 and 20. Flipping off makes the coroutine already running on that slot see
-			// breako equal to off on its next check and stop early.
-			if ((info[1] == buff[i].buffID && info[2] >= buff[i].buffvalue) || (info[1] == 19 || info[1] == 20))
+			// A slot is taken over when it holds the same ID at an equal or lower value, or at any
+			// value for IDs 19 and 20. Flipping off makes the coroutine already running on that slot
+			// see breako equal to off on its next check and stop early.
+			if (info[1] == buff[i].buffID && (info[2] >= buff[i].buffvalue || info[1] == 19 || info[1] == 20))
 			{
 				buff[i].off = !buff[i].off;
 				buff[i].buffID = info[1];
@@ -209,8 +209,8 @@ public class PlayerApplyBuff : UnityEngine.MonoBehaviour
 		}
 		else if (buff[i].buffID == 2 || buff[i].buffID == 3)
 		{
-			StartCoroutine_Auto(setbingself(i));
 			StartCoroutine_Auto(wudiself(i));
+			StartCoroutine_Auto(setbingself(i));
 		}
 		else if (buff[i].buffID == 4)
 		{
@@ -229,6 +229,7 @@ public class PlayerApplyBuff : UnityEngine.MonoBehaviour
 			if (resistbing)
 			{
 				AllResources.FontpoolStatic.SpawnEffect(8, transform, "免疫！", 2f);
+				buff[i].buffID = 0;
 				yield break;
 			}
 			// Freeze-type IDs 7 and 8 become a move speed effect with value 1. Given the formula
@@ -522,6 +523,7 @@ public class PlayerApplyBuff : UnityEngine.MonoBehaviour
 		if (resistyun)
 		{
 			AllResources.FontpoolStatic.SpawnEffect(8, transform, "免疫！", 2f);
+			buff[i].buffID = 0;
 			yield break;
 		}
 		TController.yun = true;
@@ -551,7 +553,13 @@ public class PlayerApplyBuff : UnityEngine.MonoBehaviour
 		{
 			TController.bing = true;
 			TController.isControllable = false;
-			yield return StartCoroutine_Auto(Timer(i));
+			// wudiself's Timer counts the slot down; this wait ends with it, also when the slot is
+			// taken over (off flips).
+			bool off = buff[i].off;
+			while (!(buff[i].bufftime < 0f) && canTimer && buff[i].off == off)
+			{
+				yield return null;
+			}
 			TController.bing = false;
 			TController.isControllable = true;
 		}
@@ -597,6 +605,7 @@ public class PlayerApplyBuff : UnityEngine.MonoBehaviour
 	{
 		while (!(buff[i].bufftime < 0f))
 		{
+			float before = buff[i].bufftime;
 			yield return new UnityEngine.WaitForSeconds(2.9f);
 			// Armor is mapped into a resistance out of 10000: Armor × 4000 / (Armor + 400 + 60 ×
 			// Level), plus extraResist. For Armor 400 and Level 10, that is 1600000 / 1400 = 1142.
@@ -605,7 +614,10 @@ public class PlayerApplyBuff : UnityEngine.MonoBehaviour
 			// truncated to −88.
 			float damageT = (0f - buff[i].buffvalue) * (float)(10000 - Resist) * 0.0001f;
 			Status.AddHealth((int)damageT);
-			buff[i].bufftime = buff[i].bufftime - 2.9f;
+			if (buff[i].bufftime == before)
+			{
+				buff[i].bufftime = buff[i].bufftime - 2.9f;
+			}
 			if (buff[i].breako == buff[i].off)
 			{
 				buff[i].breako = !buff[i].off;
@@ -762,13 +774,15 @@ public class PlayerApplyBuff : UnityEngine.MonoBehaviour
 		if (resistjian)
 		{
 			AllResources.FontpoolStatic.SpawnEffect(8, transform, "免疫！", 2f);
+			buff[i].buffID = 0;
 		}
 		else
 		{
 			// While a knockback or its landing is under way, a new one is ignored and its slot
-			// keeps its ID.
+			// is freed.
 			if (busy)
 			{
+				buff[i].buffID = 0;
 				yield break;
 			}
 			busy = true;

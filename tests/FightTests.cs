@@ -100,6 +100,28 @@ public class FightTests
         Assert.Equal(11, buffs.buff[0].buffID);
     }
 
+    [Fact]
+    public void AFreezeHoldsThePlayerItsWholeTimeAndAStunUnderImmunityFreesItsSlot()
+    {
+        var ps = Start("Map711");
+        var buffs = ps.GetComponent<PlayerApplyBuff>();
+        var tpc = ps.GetComponent<ThirdPersonController>();
+        // A 4 s freeze (2) put on himself ends, though its echo from the map takes the slot over.
+        buffs.ApplyBuff(new[] { 0, 2, 0, 4 });
+        Frames(300);
+        Assert.False(tpc.bing);
+        // One the map tells him of holds him the whole 4 s.
+        ServerRequest.syncAct(ps.instanceID, CommonDefine.ACT_ApplyBuff, "0;2;0;4");
+        Frames(90);
+        Assert.True(tpc.bing);
+        // Under stun immunity (21) a stun (1) is shrugged off, and its slot is freed with the rest.
+        buffs.ApplyBuff(new[] { 0, 21, 10, 5 });
+        Frames(10);
+        buffs.ApplyBuff(new[] { 0, 1, 0, 2 });
+        Frames(300);
+        Assert.All(buffs.buff, b => Assert.Equal(0, b.buffID));
+    }
+
     static MonsterStatus Monster() => (MonsterStatus)Object.FindObjectOfType(typeof(MonsterStatus));
 
     [Fact]
