@@ -263,6 +263,7 @@ public class PlayerRobot : MonoBehaviour
 			// Normal attacks are spaced 1.5 × Attackspeed seconds, e.g. 1.5 s at Attackspeed 1.
 			if (Time.time > delayAttackTime * Status.Attackspeed + lastatktime)
 			{	
+				lastatktime = Time.time;
 				yield return StartCoroutine("Attackn");
 			}
 		}
