@@ -333,16 +333,16 @@ public class SkillControl : MonoBehaviour
             else if ((contr >= 9 && contr <= 14) || (contr >= 20 && contr <= 22))
                 ex = 2;
 
-            @bool = GetIsBranch(ex, i);
+            bool isBranch = GetIsBranch(ex, i);
             // The first three active skills and passives 15 and 16 belong to no branch and are
             // always open.
-            if (i < 3 || i == 15 || i == 16) @bool = true;
-            if (PlayerLevel >= level && useInt < 3 && @bool)
+            if (i < 3 || i == 15 || i == 16) isBranch = true;
+            if (PlayerLevel >= level && useInt < 3 && isBranch)
             {
                 skItems[i].ThisCanUpDate();
-                if (@bool)
+                if (boolq)
                 {
-                    @bool = false;
+                    boolq = false;
                     // The tip is shown only in the main city and outside Map200.
                     if (UnityEngine.Application.loadedLevelName != "Map200" && UIControl.mapType == MapType.zhucheng)
                         AllManage.tsStatic.Show("tips042");
@@ -352,7 +352,7 @@ public class SkillControl : MonoBehaviour
             else
                 skItems[i].CantUpDate();
 
-            if (!@bool)
+            if (!isBranch)
                 skItems[i].notBranch();
         }
         showSkillCanUpdateButton();
@@ -528,7 +528,7 @@ public class SkillControl : MonoBehaviour
 
         // The cost prompt is shown only when the player turned on ConsumerTip, outside tutorial 9
         // step 4, and when something is to be paid. Otherwise payment goes straight ahead.
-        if (PlayerPrefs.GetInt("ConsumerTip", 0) == 1 && AllManage.jiaochengCLStatic.JiaoChengID != 9 && AllManage.jiaochengCLStatic.step != 4 && numBranch != 0)
+        if (PlayerPrefs.GetInt("ConsumerTip", 0) == 1 && !(AllManage.jiaochengCLStatic.JiaoChengID == 9 && AllManage.jiaochengCLStatic.step == 4) && numBranch != 0)
         {
             AllManage.AllMge.TipsMoney(UseMoneyType.CharacterOptions, numBranch, 0, "", gameObject, "TipsSaveBranchTips");
         }
