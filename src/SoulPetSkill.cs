@@ -128,8 +128,8 @@ public class SoulPetSkill : MonoBehaviour {
 			{
 				SendMessage("SyncAnimation", SkillP[i].animation.name);
 				ServerRequest.syncAct (MAI.targetID, CommonDefine.ACT_SoulSyncAnimation, SkillP[i].animation.name);
+				yield return new WaitForSeconds(SkillP[i].animation.length-0.5f);
 			}
-			yield return new WaitForSeconds(SkillP[i].animation.length-0.5f);
 			CallObject(i);
 			yield return new WaitForSeconds(0.5f);
 			combo--;
@@ -308,9 +308,8 @@ public class SoulPetSkill : MonoBehaviour {
 	{
 		
 		Collider[] hitColliders = Physics.OverlapSphere(transform.position, radius);
-		// Here damage is scaled by MAI.damage a second time, on top of the scaling the caller
-		// already applied.
-		int[] integers = new int[] {PlayerID, (int)(buffValue * MAI.damage * 0.01f), (int)(buffValue * MAI.damage * 0.01f), damagetype, MAI.Level};
+		// buffValue arrives already scaled by MAI.damage from the caller.
+		int[] integers = new int[] {PlayerID, buffValue, buffValue, damagetype, MAI.Level};
 		
 		foreach(Collider h in hitColliders)
 		{
