@@ -344,20 +344,35 @@ public class TaskNowControl : MonoBehaviour
         this.LabelBlood.text = p.reward.rank.ToString();
         if (p.reward.itemId != string.Empty)
         {
-            // Unlike ShowTaskInfo, inv is not checked for null here, so an unknown itemId throws
-            // on atlasStr.
+            // GetItemInfo can return null for an unknown item ID; in that case the item slot is
+            // hidden like an empty reward.
             this.inv = AllResources.InvmakerStatic.GetItemInfo(p.reward.itemId, this.inv);
-            this.invSprite.enabled = true;
-            this.invSprite.spriteName = this.inv.atlasStr;
-
-            if ((bool)this.QualitySprite)
+            if (this.inv != null)
             {
-                this.QualitySprite.enabled = true;
-                this.QualitySprite.spriteName = "yanse" + this.inv.itemQuality;
-            }
+                this.invSprite.enabled = true;
+                this.invSprite.spriteName = this.inv.atlasStr;
 
-            this.tdi.inv = this.inv;
-            this.tdi.ShowLabelName();
+                if ((bool)this.QualitySprite)
+                {
+                    this.QualitySprite.enabled = true;
+                    this.QualitySprite.spriteName = "yanse" + this.inv.itemQuality;
+                }
+
+                this.tdi.inv = this.inv;
+                this.tdi.ShowLabelName();
+            }
+            else
+            {
+                this.invSprite.enabled = false;
+
+                if ((bool)this.QualitySprite)
+                {
+                    this.QualitySprite.enabled = false;
+                }
+
+                if (rewardObj3)
+                    rewardObj3.SetActiveRecursively(false);
+            }
         }
         else
         {
