@@ -398,7 +398,7 @@ public class TestButton : MonoBehaviour
 	public virtual void Start()
 	{
 		// While the button is held, an attack is started every 0.1 seconds; OnPress sets the flag
-		// on press and on release alike, so releasing Fire1 or a click clears it.
+		// on press and clears it on release, as releasing Fire1 or a click also do.
 		InvokeRepeating("anxia", 0.1f, 0.1f);
 	}
 
@@ -444,7 +444,7 @@ public class TestButton : MonoBehaviour
 
 	public virtual void OnPress(bool isPressed)
 	{
-		@bool = true;
+		@bool = isPressed;
 	}
 
 	public virtual void ReSetAnXia()
