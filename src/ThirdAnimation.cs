@@ -258,9 +258,8 @@ public class ThirdAnimation : MonoBehaviour {
 		rideanim_[bname].speed = AniSpeedScale;
 		rideanim_.CrossFade(bname, 0.2f);
 		
-		// The wait uses the rider clip's length, so anim_ must have a clip of the same name or
-		// this throws.
-		yield return new WaitForSeconds(anim_[bname].length);
+		// The wait uses the mount clip's length.
+		yield return new WaitForSeconds(rideanim_[bname].length);
 		try {
 			rideanim_[bname].layer = -1;
 			
