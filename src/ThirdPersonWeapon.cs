@@ -621,6 +621,7 @@ public class ThirdPersonWeapon : MonoBehaviour
             // coroutine never finishes.
             while (!(bool)this.otherPC) {
                 yield return null;
+                this.otherPC = (OtherPlayerControl)UnityEngine.Object.FindObjectOfType(typeof(OtherPlayerControl));
             }
             this.otherPC.ShowRemotePlayer(this.playerS.PlayerName, this.playerS.Level, this.playerS.ProID.ToString(), this.playerS.PlayerID.ToString(), this.playerS.GuildName, ((PlayerInfoInit)this.GetComponent(typeof(PlayerInfoInit))).forceValue.ToString(), ((PlayerInfoInit)this.GetComponent(typeof(PlayerInfoInit))).selectTitle, this.playerS.Maxhealth, this.playerS.Maxmana, this.playerS.PVPRank, this.playerS.instanceID, ((PlayerInfoInit)this.GetComponent(typeof(PlayerInfoInit))).playerDuelState);
             this.otherPC.ClickMe(this);

@@ -65,6 +65,15 @@ public class TradeTests
         PlayerStatus.MainCharacter.SendMessage("OnClick");
         Frames(10);
         Assert.Null(Object.FindObjectOfType<OtherPlayerControl>());
+        // Borin clicked while the panel is hidden: he is shown once the panel appears.
+        var pc = AllManage.UIALLPCStatic;
+        pc.showJiaoYi25();
+        pc.allPanelobject[4].SetActiveRecursively(false);
+        copy.SendMessage("OnClick");
+        Frames(10);
+        pc.StartCoroutine(pc.show25());
+        Frames(10);
+        Assert.Equal("Borin", Object.FindObjectOfType<OtherPlayerControl>().LabelName.text);
     }
 
     [Fact]
