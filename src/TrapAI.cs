@@ -65,15 +65,15 @@ public class TrapAI : MonoBehaviour
             case TrapType.qiangci:
                 StartCoroutine(TripMove(tweenDiCI.transform, "x", -1, 0, 10, 0.3f));
                 yield return new WaitForSeconds(1);
-                // Three network projectiles are spawned 0.2 s apart, each visible to every client
-                // in the room; cc only keeps the last one.
-                cc = PhotonNetwork.Instantiate(myTripObjName, transform.position, transform.rotation, 0);
+                // Only the master client spawns the three network projectiles, 0.2 s apart; each is
+                // visible to every client in the room. cc only keeps the last one.
+                if (PhotonNetwork.isMasterClient) cc = PhotonNetwork.Instantiate(myTripObjName, transform.position, transform.rotation, 0);
                 yield return new WaitForSeconds(0.2f);
-                cc = PhotonNetwork.Instantiate(myTripObjName, transform.position, transform.rotation, 0);
+                if (PhotonNetwork.isMasterClient) cc = PhotonNetwork.Instantiate(myTripObjName, transform.position, transform.rotation, 0);
                 StartCoroutine(TripMove(tweenDiCI.transform, "x", 0, -1, 20, 0.3f));
                
                 yield return new WaitForSeconds(0.2f);
-                cc = PhotonNetwork.Instantiate(myTripObjName, transform.position, transform.rotation, 0);
+                if (PhotonNetwork.isMasterClient) cc = PhotonNetwork.Instantiate(myTripObjName, transform.position, transform.rotation, 0);
                 break;
 
         }
