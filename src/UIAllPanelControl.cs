@@ -364,6 +364,11 @@ public class UIAllPanelControl : MonoBehaviour
             objectIndex++;
         }
 
+        // The dungeon and achievement panels share slot 7, so both are hidden here as well.
+        if (objFuBen && showObject != objFuBen) objFuBen.SetActiveRecursively(false);
+        if (objAchievementPnael && showObject != objAchievementPnael)
+            objAchievementPnael.SetActiveRecursively(false);
+
         // For "Bag" and the names in RemoveList, widgets on the skill and main panels are made
         // non-static so they keep updating. Every other panel closes the new-player info and runs
         // the ground clean-up on uicl.

@@ -343,6 +343,17 @@ public class WorldTests
         Frames(3);
         Assert.True(pc.allPanel[0].ap[0].activeSelf);
         Assert.False(pc.allPanelobject[14].activeSelf);
+        // The dungeon panel, pushed out of slot 7 by the achievement panel, is still hidden by the next switches.
+        pc.StartCoroutine(pc.show26());
+        Frames(3);
+        var fuben = pc.allPanelobject[7];
+        Assert.True(fuben.activeSelf);
+        pc.StartCoroutine(pc.show31());
+        Frames(3);
+        Assert.False(fuben.activeSelf);
+        pc.StartCoroutine(pc.show0());
+        Frames(3);
+        Assert.False(fuben.activeSelf);
     }
 
     [Fact]
