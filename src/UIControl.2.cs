@@ -769,8 +769,12 @@ public partial class UIControl : Song
 	public virtual IEnumerator OpenLiaoTianOne(object mObj)
 {
 		// This waits for ShowLiaoTian, and a player below level 5 receives only its tip. The chat
-		// widgets are then activated here regardless.
+		// widgets are then activated here only for players at level 5 or above.
 		yield return StartCoroutine(ShowLiaoTian());
+		if (parseInt(InventoryControl.yt.Rows[0]["PlayerLevel"].YuanColumnText) < 5)
+		{
+			yield break;
+		}
 		yuanInputCtrl.transform.localPosition = new Vector3(yuanInputCtrl.transform.localPosition.x, 268, yuanInputCtrl.transform.localPosition.z);
 		yuanInputCtrl.SetActiveRecursively(true);
 		((Behaviour)LiaoTian).enabled = true;
