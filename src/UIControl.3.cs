@@ -56,6 +56,7 @@ public partial class UIControl : Song
 	public virtual void CloseXunLian () {
 		isXunLian = false;
 		TransBag.localPosition=new Vector3(TransBag.localPosition.x,0.0f,TransBag.localPosition.z);
+		xunPanel.transform.localPosition=new Vector3(xunPanel.transform.localPosition.x,1000.0f,xunPanel.transform.localPosition.z);
 	}
 	public virtual void FindOreStone (TriggerStone ts) {
 		wkcl.FindStone(ts);
@@ -305,7 +306,7 @@ public partial class UIControl : Song
 		// NpcTypeName is indexed by the enum value, so it needs an entry for every NPCFunctions
 		// value.
 		LableNPCTitleName.text = AllManage.AllMge.Loc.Get(NpcTypeName[(int)nowNPCType]);
-		ButtonJingJi.localPosition=new Vector3(ButtonJingJi.localPosition.x,3000.0f,ButtonJingJi.localPosition.z);
+		if(ButtonJingJi)ButtonJingJi.localPosition=new Vector3(ButtonJingJi.localPosition.x,3000.0f,ButtonJingJi.localPosition.z);
 		ButtonZhanChang.localPosition=new Vector3(ButtonZhanChang.localPosition.x,3000.0f,ButtonZhanChang.localPosition.z);
 		Battlefield1.SetActiveRecursively(false);
 		OnePvpList.SetActiveRecursively(false);
