@@ -59,7 +59,10 @@ public partial class UIControl : Song
             // Lerp uses deltaTime*20 but the loop waits 0.1s between steps, so the speed per step
             // depends on the frame time, not on the wait. With deltaTime 0.02 each step covers 40%
             // of the remaining distance.
+            UnityEngine.Vector3 prev = this.objStone.transform.position;
             this.objStone.transform.position = UnityEngine.Vector3.Lerp(this.objStone.transform.position, to, UnityEngine.Time.deltaTime * 20f);
+            // A step that no longer lowers the flag places it on the target.
+            if (!(this.objStone.transform.position.y < prev.y)) this.objStone.transform.position = to;
             if (!(this.objStone.transform.position.y > 2)) isDone = false;
             yield return new UnityEngine.WaitForSeconds(0.1f);
         }
