@@ -946,6 +946,10 @@ public partial class UIControl : Song
 			{
 				activityID = text.Substring(7);
 			}
+			else
+			{
+				activityID = string.Empty;
+			}
 			int num = 0;
 			// Characters 3-4 choose the name lookup. For example "Map123..." gives 12, under 70,
 			// so GetMapName(12) is used; "Map7xx..." gives 70 or more and GetMapName1 takes

@@ -167,6 +167,11 @@ public class ArenaTests
         ui.TeamTiChu();
         Frames(2);
         Assert.Equal(2, Waiting("TempTeam").Count);
+        // Asked to follow him into an activity (its id after the difficulty), Ayla says no; it is not kept for the next ask.
+        rival.Send(Op.TeamHeadIn, "Map23115");
+        Frames(2);
+        AllManage.qrStatic.No();
+        Frames(2);
         // Borin, the head, takes the team into the dungeon: Ayla is asked to follow, and goes.
         rival.Send(Op.TeamHeadIn, "Map2311");
         Frames(2);
