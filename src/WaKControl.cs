@@ -335,7 +335,7 @@ public class WaKControl:Song
 		// is level/20+1 clamped to 1..5. Example: level 45 gives 3.
 		if(topNum > 9998)
 		{
-			itemID = "89" + Random.Range(1,4) + Mathf.Clamp((DungeonControl.level / 20 + 1),1,5) + ", 01";
+			itemID = "89" + Random.Range(1,4) + Mathf.Clamp((DungeonControl.level / 20 + 1),1,5) + ",01";
 			item3 = AllResources.InvmakerStatic.GetItemInfo(itemID,item3);
 			invCL.AddBagItem(item3);
 			InRoom.GetInRoomInstantiate().SetSetPlayerBehavior(PlayerBehaviorType.NOW_OPENBOX_GET, item3.itemID);
@@ -749,9 +749,9 @@ public class WaKControl:Song
 		WaStoneIng = false;
 		UIStone.SetActiveRecursively(false);
 		
-		// The stone is hidden before the reward is granted. This line runs before the null check
-		// below, so a missing stone throws here.
-		nowStone.gameObject.SetActiveRecursively(false);
+		// The stone is hidden before the reward is granted. A missing stone is skipped here.
+		if(nowStone)
+			nowStone.gameObject.SetActiveRecursively(false);
 		
 		TiaoStone.gameObject.SetActiveRecursively(false);
 		if(nowStone)
