@@ -24,5 +24,8 @@ public class firedragon : MonoBehaviour
 
 	public virtual void  Start (){}
 
-	public virtual void  Update (){ StartCoroutine(StartEffect()); }
+	// Pooled copies are switched off and on again, so each enable plays the effect once.
+	public virtual void  OnEnable (){ StartCoroutine(StartEffect()); }
+
+	public virtual void  Update (){}
 }
