@@ -311,6 +311,7 @@ public class npcAI : MonoBehaviour
             if (regPool == null) regPool = AllResources.FuhaopoolStatic;
             // The marker goes back to the pool under fuhaoID, the same id it was spawned with.
             regPool.UnspawnEffect(fuhaoID, fuhao);
+            fuhao = null;
         }
         canFuhao = false;
         yield return new WaitForSeconds(1);
@@ -402,8 +403,8 @@ public class npcAI : MonoBehaviour
                             isItem = false;
                             maxFuHaoID = 0;
                         }
-                        // jindu 3 clears the marker but still leaves canFuhao true.
-                        if (task[a].jindu == 3)
+                        // jindu 3 clears an in-progress marker but still leaves canFuhao true.
+                        if (task[a].jindu == 3 && maxFuHaoID < 1)
                         {
                             if (fuhao != null)
                                 regPool.UnspawnEffect(fuhaoID, fuhao);
