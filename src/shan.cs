@@ -112,8 +112,8 @@ public class Shan : MonoBehaviour
 	public virtual void OnEnable()
 	{
 		useFloat = 0;
-		// A finished one-shot is reset so it flashes again on the next enable.
-		if (useInt >= 2)
+		// A one-shot is reset so it flashes again on the next enable.
+		if (useInt != 0)
 		{
 			useInt = 0;
 		}
