@@ -1,5 +1,5 @@
 // Replacement for Boo.Lang's generator base classes: the state machines that the Boo compiler
-// emits for coroutines (src/InventoryControl.6.cs, src/UIControl.9.cs ...) derive from these.
+// emits for coroutines (src/InventoryControl.LoadRoutines.cs, src/UIControl.NpcDialogRoutines.cs ...) derive from these.
 using System.Collections;
 using System.Collections.Generic;
 

@@ -5,7 +5,7 @@ using yuan.YuanMemoryDB;
 
 /// <summary>
 /// The InventoryControl members that callers use and no other piece declares: the methods that
-/// start the generators of InventoryControl.6.cs and .7.cs, and the bag, equipment and tab
+/// start the generators of InventoryControl.LoadRoutines.cs and InventoryControl.EquipRoutines.cs, and the bag, equipment and tab
 /// methods around them. A bag is a ";"-terminated list of item IDs (an empty entry is an empty
 /// slot) kept in Inventory1..4 and in the player's row; bagInventorys holds the selected bag
 /// (BagID) and BagIt shows it.

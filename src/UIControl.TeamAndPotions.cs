@@ -27,7 +27,7 @@ public partial class UIControl : Song
 	public virtual void UpDateLevelShowZhuButtons()
 {
 		// Increment first so the coroutine started next carries the latest token. See the token
-		// check in ars (UIControl.12.cs), which StartlookShowZhuButtons runs.
+		// check in ars (UIControl.ButtonUnlockRoutines.cs), which StartlookShowZhuButtons runs.
 		startButtonTime++;
 		StartCoroutine_Auto(StartlookShowZhuButtons(startButtonTime));
 }
