@@ -73,7 +73,7 @@ public static class Scene
         ["Anchor - OfflinePlayer"] = new[] { typeof(PanelOfflinePlayer) },
         // The trapped tower's result panel (UIControl.ShowTowerPanel → show47).
         ["Anchor - BrushMagic"] = new[] { typeof(TrapTower) },
-        // The main UI's panels that its show methods message or whose controllers others look up (issue 34).
+        // The main UI's panels that its show methods message or whose controllers others look up.
         // The forge and the punch panel: UIBuildControl takes showDaZao/showXiangQian (show2, show18) to its list.
         ["Anchor - Equpment - Build"] = new[] { typeof(UIBuildControl), typeof(EquepmentBuildControl) },
         ["Anchor - Equpment - Hole"] = new[] { typeof(UIBuildControl), typeof(EquepmentPunchControl) },

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static FreshGame;
 
-/// <summary>The bag (issue 12): moving, equipping, selling, using, arranging, opening boxes; potions, unstuck and the timed grants.</summary>
+/// <summary>The bag: moving, equipping, selling, using, arranging, opening boxes; potions, unstuck and the timed grants.</summary>
 public class BagTests
 {
     const string Helmet = "4105222120000000000000000", Breastplate = "4220222120000000000000000";

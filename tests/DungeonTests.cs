@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static FreshGame;
 
-/// <summary>Dungeons (issue 18): choosing and entering one, clearing it, its cards, leaving, sweeping, its next map; the world boss; the crystals' waves; the defence map.</summary>
+/// <summary>Dungeons: choosing and entering one, clearing it, its cards, leaving, sweeping, its next map; the world boss; the crystals' waves; the defence map.</summary>
 public class DungeonTests
 {
     static string Row(string col) => InventoryControl.yt.Rows[0][col].YuanColumnText;

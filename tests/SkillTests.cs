@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static FreshGame;
 
-/// <summary>Issue 16: skills and talent branches, soul pets, mounts, through the game's own panels.</summary>
+/// <summary>Skills and talent branches, soul pets, mounts, through the game's own panels.</summary>
 public class SkillTests
 {
     static SkillControl Start()
