@@ -105,7 +105,7 @@ public class BtnManager : MonoBehaviour
 		while (!room.ServerConnected && Time.time < end) yield return null;
 	}
 
-	public virtual void RunBeginTimeOut(int timeOut, int times, axl connect, Action request, Action fail)
+	public virtual void RunBeginTimeOut(int timeOut, int times, CoroutineFunc connect, Action request, Action fail)
 	{
 		StartCoroutine(BeginTimeOut(timeOut, times, ActionAdapter.Adapt(connect), request, fail));
 	}

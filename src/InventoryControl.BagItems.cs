@@ -500,7 +500,7 @@ public partial class InventoryControl : Song
     }
     public virtual IEnumerator YesHaveEquep()
     {
-        return new InventoryControl.pn(this).GetEnumerator();
+        return new InventoryControl.SuggestEquipGenerator(this).GetEnumerator();
     }
     public virtual IEnumerator InsMainUI()
     {

@@ -26,7 +26,7 @@ public partial class InventoryControl : Song
 	/// <summary>Sends the player's row to the server, waits for it, then rebuilds.</summary>
 	public virtual void UpdatePhotonEquep() { StartCoroutine_Auto(new SaveTableGenerator(this).GetEnumerator()); }
 
-	public virtual IEnumerator QieHuanEquepZhuangBei() { return new pi(this).GetEnumerator(); }
+	public virtual IEnumerator QieHuanEquepZhuangBei() { return new EquipTabGenerator(this).GetEnumerator(); }
 
 	public virtual void SelectBag1() { SelectNoOpenBag1(); }
 	public virtual void SelectBag2() { SelectNoOpenBag2(); }

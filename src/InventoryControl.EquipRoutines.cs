@@ -9,10 +9,10 @@ using Object = UnityEngine.Object;
 
 public partial class InventoryControl : Song
 {
-    internal sealed partial class pi : Boo.Lang.GenericGenerator<object>
+    internal sealed partial class EquipTabGenerator : Boo.Lang.GenericGenerator<object>
     {
         [System.Serializable]
-        internal sealed class pj : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
+        internal sealed class EquipTabEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
         {
             internal int firstTabY;
 
@@ -24,7 +24,7 @@ public partial class InventoryControl : Song
 
             internal InventoryControl owner;
 
-            public pj(InventoryControl self_)
+            public EquipTabEnumerator(InventoryControl self_)
             {
                 owner = self_;
             }
@@ -69,26 +69,26 @@ public partial class InventoryControl : Song
     }
 
     [System.Serializable]
-    internal sealed class pk : Boo.Lang.GenericGenerator<object>
+    internal sealed class WearSuggestedGenerator : Boo.Lang.GenericGenerator<object>
     {
         internal InventoryControl owner;
 
-        public pk(InventoryControl self_)
+        public WearSuggestedGenerator(InventoryControl self_)
         {
             owner = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
         {
-            return new InventoryControl.pk.pm(owner);
+            return new InventoryControl.WearSuggestedGenerator.WearSuggestedEnumerator(owner);
         }
 
         [System.Serializable]
-        internal sealed class pm : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
+        internal sealed class WearSuggestedEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
         {
             internal InventoryControl owner;
 
-            public pm(InventoryControl self_)
+            public WearSuggestedEnumerator(InventoryControl self_)
             {
                 owner = self_;
             }
@@ -139,22 +139,22 @@ public partial class InventoryControl : Song
     }
 
     [System.Serializable]
-    internal sealed class pn : Boo.Lang.GenericGenerator<Coroutine>
+    internal sealed class SuggestEquipGenerator : Boo.Lang.GenericGenerator<Coroutine>
     {
         internal InventoryControl owner;
 
-        public pn(InventoryControl self_)
+        public SuggestEquipGenerator(InventoryControl self_)
         {
             owner = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
         {
-            return new InventoryControl.pn.po(owner);
+            return new InventoryControl.SuggestEquipGenerator.SuggestEquipEnumerator(owner);
         }
 
         [System.Serializable]
-        internal sealed class po : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+        internal sealed class SuggestEquipEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
         {
             internal int bagIndex;
 
@@ -164,7 +164,7 @@ public partial class InventoryControl : Song
 
             internal InventoryControl owner;
 
-            public po(InventoryControl self_)
+            public SuggestEquipEnumerator(InventoryControl self_)
             {
                 owner = self_;
             }
@@ -238,13 +238,13 @@ public partial class InventoryControl : Song
     }
 
     [System.Serializable]
-    internal sealed class pu : Boo.Lang.GenericGenerator<object>
+    internal sealed class AddRideItemGenerator : Boo.Lang.GenericGenerator<object>
     {
         internal string id;
 
         internal InventoryControl owner;
 
-        public pu(string id, InventoryControl self_)
+        public AddRideItemGenerator(string id, InventoryControl self_)
         {
             this.id = id;
             owner = self_;
@@ -252,11 +252,11 @@ public partial class InventoryControl : Song
 
         public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
         {
-            return new InventoryControl.pu.pv(id, owner);
+            return new InventoryControl.AddRideItemGenerator.AddRideItemEnumerator(id, owner);
         }
 
         [System.Serializable]
-        internal sealed class pv : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
+        internal sealed class AddRideItemEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
         {
             internal yuan.YuanMemoryDB.YuanRow row;
 
@@ -274,7 +274,7 @@ public partial class InventoryControl : Song
 
             internal InventoryControl owner;
 
-            public pv(string id, InventoryControl self_)
+            public AddRideItemEnumerator(string id, InventoryControl self_)
             {
                 this.id = id;
                 owner = self_;
@@ -344,13 +344,13 @@ public partial class InventoryControl : Song
     }
 
     [System.Serializable]
-    internal sealed class qa : Boo.Lang.GenericGenerator<object>
+    internal sealed class AddSoulItemGenerator : Boo.Lang.GenericGenerator<object>
     {
         internal string id;
 
         internal InventoryControl owner;
 
-        public qa(string ID, InventoryControl self_)
+        public AddSoulItemGenerator(string ID, InventoryControl self_)
         {
             id = ID;
             owner = self_;
@@ -358,17 +358,17 @@ public partial class InventoryControl : Song
 
         public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
         {
-            return new InventoryControl.qa.qb(id, owner);
+            return new InventoryControl.AddSoulItemGenerator.AddSoulItemEnumerator(id, owner);
         }
 
         [System.Serializable]
-        internal sealed class qb : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
+        internal sealed class AddSoulItemEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
         {
             internal string id;
 
             internal InventoryControl owner;
 
-            public qb(string ID, InventoryControl self_)
+            public AddSoulItemEnumerator(string ID, InventoryControl self_)
             {
                 id = ID;
                 owner = self_;
@@ -416,13 +416,13 @@ public partial class InventoryControl : Song
     }
 
     [System.Serializable]
-    internal sealed class qc : Boo.Lang.GenericGenerator<object>
+    internal sealed class AddDigestItemGenerator : Boo.Lang.GenericGenerator<object>
     {
         internal string id;
 
         internal InventoryControl owner;
 
-        public qc(string ID, InventoryControl self_)
+        public AddDigestItemGenerator(string ID, InventoryControl self_)
         {
             id = ID;
             owner = self_;
@@ -430,17 +430,17 @@ public partial class InventoryControl : Song
 
         public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
         {
-            return new InventoryControl.qc.qd(id, owner);
+            return new InventoryControl.AddDigestItemGenerator.AddDigestItemEnumerator(id, owner);
         }
 
         [System.Serializable]
-        internal sealed class qd : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
+        internal sealed class AddDigestItemEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
         {
             internal string id;
 
             internal InventoryControl owner;
 
-            public qd(string ID, InventoryControl self_)
+            public AddDigestItemEnumerator(string ID, InventoryControl self_)
             {
                 id = ID;
                 owner = self_;

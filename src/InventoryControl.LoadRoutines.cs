@@ -7,21 +7,21 @@ using UnityScript.Lang;
 
 public partial class InventoryControl : Song
 {
-	internal sealed partial class oh : GenericGenerator<WaitForSeconds>
+	internal sealed partial class MapEntryGenerator : GenericGenerator<WaitForSeconds>
 	{
-		internal InventoryControl cgn;
-		public oh(InventoryControl self_) { cgn = self_; }
-		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() { return new oi(cgn); }
-		internal sealed partial class oi : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+		internal InventoryControl owner;
+		public MapEntryGenerator(InventoryControl self_) { owner = self_; }
+		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() { return new MapEntryEnumerator(owner); }
+		internal sealed partial class MapEntryEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
 		{
-			internal InventoryControl cgn;
-			internal int cgh;
-			internal bool cgi;
-			internal string cgj;
-			internal bool cgk;
-			internal int cgl;
-			internal bool cgm;
-			public oi(InventoryControl self_) { cgn = self_; }
+			internal InventoryControl owner;
+			internal int index;
+			internal bool rowLoaded;
+			internal string vipTypeText;
+			internal bool solutionWeekPassed;
+			internal int storedSolutionLevel;
+			internal bool canRide;
+			public MapEntryEnumerator(InventoryControl self_) { owner = self_; }
 			public override bool MoveNext()
 			{
 				// Resumable state machine for the map-entry load. Case 0 fills fields from row 0
@@ -32,20 +32,20 @@ public partial class InventoryControl : Song
 				switch (_state)
 				{
 				case 0:
-					cgh = 0;
-					while ((cgh < cgn.EquipStatus.Length))
+					index = 0;
+					while ((index < owner.EquipStatus.Length))
 					{
-						cgn.EquipStatus[cgh] = 0;
-						cgh++;
+						owner.EquipStatus[index] = 0;
+						index++;
 					}
-					cgh = 0;
-					while ((cgh < cgn.PES.Length))
+					index = 0;
+					while ((index < owner.PES.Length))
 					{
-						cgn.PES[cgh].inv = null;
-						cgh++;
+						owner.PES[index].inv = null;
+						index++;
 					}
-					cgn.ClearDaoJuObj();
-					cgi = false;
+					owner.ClearDaoJuObj();
+					rowLoaded = false;
 					// The map is reported first, then the shared tables are copied from the Photon
 					// singleton for the rest of the UI.
 					InRoom.GetInRoomInstantiate().PlayerInMap(Application.loadedLevelName);
@@ -58,98 +58,98 @@ public partial class InventoryControl : Song
 					InventoryControl.TaskItem = YuanUnityPhoton.GetYuanUnityPhotonInstantiate().ytTaskItem;
 					InventoryControl.PlayerPet = YuanUnityPhoton.GetYuanUnityPhotonInstantiate().ytPlayerPet;
 					BtnGameManager.yt = InventoryControl.yt;
-					cgn.EquipItemSoul = InventoryControl.yt.Rows[0]["EquipItemSoul"].YuanColumnText;
+					owner.EquipItemSoul = InventoryControl.yt.Rows[0]["EquipItemSoul"].YuanColumnText;
 					// An empty soul string becomes seven separators, which is eight empty fields,
 					// so later splitting always finds every slot.
-					if ((cgn.EquipItemSoul == string.Empty))
+					if ((owner.EquipItemSoul == string.Empty))
 					{
-						cgn.EquipItemSoul = ";;;;;;;";
+						owner.EquipItemSoul = ";;;;;;;";
 					}
 					InventoryControl.PlayerSelect = InventoryControl.yt.Rows[0]["ProID"].YuanColumnText;
-					cgn.Inventory1 = InventoryControl.yt.Rows[0]["Inventory1"].YuanColumnText;
-					cgn.Inventory2 = InventoryControl.yt.Rows[0]["Inventory2"].YuanColumnText;
-					cgn.Inventory3 = InventoryControl.yt.Rows[0]["Inventory3"].YuanColumnText;
-					cgn.Inventory4 = InventoryControl.yt.Rows[0]["Inventory4"].YuanColumnText;
-					cgn.EquipItemStr = InventoryControl.yt.Rows[0]["EquipItem"].YuanColumnText;
-					cgn.DaoJuItemStr = InventoryControl.yt.Rows[0]["Item"].YuanColumnText;
-					cgn.DaoJuNoBug();
-					cgn.TimeGOWCard = cgn.GetBDInfoInt("GOWCard", 0);
-					cgn.TimeDoubleCard = cgn.GetBDInfoInt("DoubleCard", 0);
-					cgn.SpeakComplete = InventoryControl.yt.Rows[0]["SpeakComplete"].YuanColumnText;
-					cgn.expFishing = cgn.GetBDInfoInt("FishingExp", 0);
-					cgn.expMining = cgn.GetBDInfoInt("MiningExp", 0);
-					cgn.expCooking = cgn.GetBDInfoInt("CookingExp", 0);
-					cgn.expMake = cgn.GetBDInfoInt("MakeExp", 0);
+					owner.Inventory1 = InventoryControl.yt.Rows[0]["Inventory1"].YuanColumnText;
+					owner.Inventory2 = InventoryControl.yt.Rows[0]["Inventory2"].YuanColumnText;
+					owner.Inventory3 = InventoryControl.yt.Rows[0]["Inventory3"].YuanColumnText;
+					owner.Inventory4 = InventoryControl.yt.Rows[0]["Inventory4"].YuanColumnText;
+					owner.EquipItemStr = InventoryControl.yt.Rows[0]["EquipItem"].YuanColumnText;
+					owner.DaoJuItemStr = InventoryControl.yt.Rows[0]["Item"].YuanColumnText;
+					owner.DaoJuNoBug();
+					owner.TimeGOWCard = owner.GetBDInfoInt("GOWCard", 0);
+					owner.TimeDoubleCard = owner.GetBDInfoInt("DoubleCard", 0);
+					owner.SpeakComplete = InventoryControl.yt.Rows[0]["SpeakComplete"].YuanColumnText;
+					owner.expFishing = owner.GetBDInfoInt("FishingExp", 0);
+					owner.expMining = owner.GetBDInfoInt("MiningExp", 0);
+					owner.expCooking = owner.GetBDInfoInt("CookingExp", 0);
+					owner.expMake = owner.GetBDInfoInt("MakeExp", 0);
 					// Skipped on Map200, as is the login reward in case 2.
-					if (Application.loadedLevelName != "Map200") cgn.JianCeShan();
-					InventoryControl.PlayerInventoryNum = cgn.GetBDInfoInt("InventoryNum", 1);
+					if (Application.loadedLevelName != "Map200") owner.JianCeShan();
+					InventoryControl.PlayerInventoryNum = owner.GetBDInfoInt("InventoryNum", 1);
 					// There are only four inventory columns, Inventory1 to Inventory4, so a stored
 					// count above 4 is cut to 4.
 					if ((InventoryControl.PlayerInventoryNum > 4))
 					{
 						InventoryControl.PlayerInventoryNum = 4;
 					}
-					cgn.RideItemStr = InventoryControl.yt.Rows[0]["Mounts"].YuanColumnText;
-					cgi = true;
+					owner.RideItemStr = InventoryControl.yt.Rows[0]["Mounts"].YuanColumnText;
+					rowLoaded = true;
 					InventoryControl.ytLoad = true;
-					cgj = cgn.GetBDInfoInt("Serving", 0).ToString();
+					vipTypeText = owner.GetBDInfoInt("Serving", 0).ToString();
 					// Action points come from the VIP table row whose `VIPType` equals the stored
 					// `Serving` value, which defaults to "0".
-					InventoryControl.xingdongzhi = UnityBuiltins.parseInt(InventoryControl.VIpTable.SelectRowEqual("VIPType", cgj)["HP"].YuanColumnText);
-					cgn.VipYaoPing = cgn.GetBDInfoInt("SolutionNum", 0);
+					InventoryControl.xingdongzhi = UnityBuiltins.parseInt(InventoryControl.VIpTable.SelectRowEqual("VIPType", vipTypeText)["HP"].YuanColumnText);
+					owner.VipYaoPing = owner.GetBDInfoInt("SolutionNum", 0);
 					// Compares the stored potion time with the server time, in days, using 7 as
 					// the period.
-					cgk = cgn.LookTimesAs(InventoryControl.yt.Rows[0]["SolutionTime"].YuanColumnText, InRoom.GetInRoomInstantiate().serverTime.ToString(), "day", 7);
-					cgn.maxSolutionNum = UnityBuiltins.parseInt(InventoryControl.VIpTable.SelectRowEqual("VIPType", cgj)["SolutionUpdate"].YuanColumnText);
-					cgn.maxXuePingNum = UnityBuiltins.parseInt(InventoryControl.VIpTable.SelectRowEqual("VIPType", cgj)["numSolution"].YuanColumnText);
-					cgn.vipLevel = UnityBuiltins.parseInt(cgj);
-					cgl = cgn.GetBDInfoInt("SolutionLevel", 1);
+					solutionWeekPassed = owner.LookTimesAs(InventoryControl.yt.Rows[0]["SolutionTime"].YuanColumnText, InRoom.GetInRoomInstantiate().serverTime.ToString(), "day", 7);
+					owner.maxSolutionNum = UnityBuiltins.parseInt(InventoryControl.VIpTable.SelectRowEqual("VIPType", vipTypeText)["SolutionUpdate"].YuanColumnText);
+					owner.maxXuePingNum = UnityBuiltins.parseInt(InventoryControl.VIpTable.SelectRowEqual("VIPType", vipTypeText)["numSolution"].YuanColumnText);
+					owner.vipLevel = UnityBuiltins.parseInt(vipTypeText);
+					storedSolutionLevel = owner.GetBDInfoInt("SolutionLevel", 1);
 					// A stored level above the VIP maximum is kept as is, without the 9 cap.
 					// Otherwise the VIP maximum is used, capped at 9. For example, stored 3 with
 					// max 5 gives 5, stored 12 with max 5 gives 12, and stored 1 with max 11 gives
 					// 9.
-					if ((cgl > cgn.maxSolutionNum))
+					if ((storedSolutionLevel > owner.maxSolutionNum))
 					{
-						cgn.VipYaoPingLevel = cgl;
+						owner.VipYaoPingLevel = storedSolutionLevel;
 					}
 					else
 					{
-						cgn.VipYaoPingLevel = cgn.maxSolutionNum;
-						if ((cgn.VipYaoPingLevel > 9))
+						owner.VipYaoPingLevel = owner.maxSolutionNum;
+						if ((owner.VipYaoPingLevel > 9))
 						{
-							cgn.VipYaoPingLevel = 9;
+							owner.VipYaoPingLevel = 9;
 						}
 					}
 					// This is applied after the cap of 4 above, so a larger VIP bag count is not
 					// limited by that cap.
-					if ((cgn.GetVIPBagNum() > InventoryControl.PlayerInventoryNum))
+					if ((owner.GetVIPBagNum() > InventoryControl.PlayerInventoryNum))
 					{
-						InventoryControl.PlayerInventoryNum = cgn.GetVIPBagNum();
+						InventoryControl.PlayerInventoryNum = owner.GetVIPBagNum();
 					}
-					cgn.UICL.ShowYaoShuiIcon(cgn.VipYaoPingLevel);
-					cgn.UICL.UseYaoPingAsNum1(0, 10);
-					cgn.SetInitValue();
+					owner.UICL.ShowYaoShuiIcon(owner.VipYaoPingLevel);
+					owner.UICL.UseYaoPingAsNum1(0, 10);
+					owner.SetInitValue();
 					// Without resources or a Photon connection, no player is spawned. The `break`
 					// skips cases 2 to 4 and goes straight to the shared tail below.
 					if (((AllResources.ar == null) || (!PhotonNetwork.connected)))
 					{
 						break;
 					}
-					cgn.StartCoroutine_Auto(AllResources.ar.CreatePlayer(UnityBuiltins.parseInt(InventoryControl.yt.Rows[0]["ProID"].YuanColumnText), UIControl.myTeamInfo, InventoryControl.yt.Rows[0]["PlayerName"].YuanColumnText));
+					owner.StartCoroutine_Auto(AllResources.ar.CreatePlayer(UnityBuiltins.parseInt(InventoryControl.yt.Rows[0]["ProID"].YuanColumnText), UIControl.myTeamInfo, InventoryControl.yt.Rows[0]["PlayerName"].YuanColumnText));
 					return YieldDefault(2);
 				case 2:
 					// `ps` is filled lazily from the main character, because the player created
 					// two frames earlier may only exist now.
-					if (((cgn.ps == null) && PlayerStatus.MainCharacter))
+					if (((owner.ps == null) && PlayerStatus.MainCharacter))
 					{
-						cgn.ps = (PlayerStatus)PlayerStatus.MainCharacter.gameObject.GetComponent(typeof(PlayerStatus));
+						owner.ps = (PlayerStatus)PlayerStatus.MainCharacter.gameObject.GetComponent(typeof(PlayerStatus));
 					}
-					if (((cgn.ps != null) && AllResources.ridemod))
+					if (((owner.ps != null) && AllResources.ridemod))
 					{
-						cgm = false;
+						canRide = false;
 						if ((UIControl.mapType == MapType.zhucheng))
 						{
-							cgm = true;
+							canRide = true;
 						}
 						else
 						{
@@ -158,57 +158,57 @@ public partial class InventoryControl : Song
 							// read up to index 5, so the string must have at least 6 characters.
 							if (((InventoryControl.yt.Rows[0]["SelectMounts"].YuanColumnText != string.Empty) && (UnityBuiltins.parseInt(InventoryControl.yt.Rows[0]["SelectMounts"].YuanColumnText.Substring(4, 1)) > 3)))
 							{
-								cgm = true;
+								canRide = true;
 							}
 						}
-						if (cgm)
+						if (canRide)
 						{
 							// The two characters at index 2 give the mount number, which is
 							// 1-based, so 1 is subtracted. The character at index 5 is passed as
 							// the second argument.
-							cgn.ps.rideOn((UnityBuiltins.parseInt(InventoryControl.yt.Rows[0]["SelectMounts"].YuanColumnText.Substring(2, 2)) - 1), UnityBuiltins.parseInt(InventoryControl.yt.Rows[0]["SelectMounts"].YuanColumnText.Substring(5, 1)));
+							owner.ps.rideOn((UnityBuiltins.parseInt(InventoryControl.yt.Rows[0]["SelectMounts"].YuanColumnText.Substring(2, 2)) - 1), UnityBuiltins.parseInt(InventoryControl.yt.Rows[0]["SelectMounts"].YuanColumnText.Substring(5, 1)));
 						}
 					}
-					InventoryControl.Plys = cgn.ps;
+					InventoryControl.Plys = owner.ps;
 					if ((Application.loadedLevelName != "Map200"))
 					{
-						cgn.StartCoroutine_Auto(cgn.RewardShangXian());
+						owner.StartCoroutine_Auto(owner.RewardShangXian());
 					}
-					cgn.UICL.showPlayer(UnityBuiltins.parseInt(InventoryControl.PlayerSelect));
+					owner.UICL.showPlayer(UnityBuiltins.parseInt(InventoryControl.PlayerSelect));
 					InventoryControl.PlayerProfession = (ProfessionType)UnityBuiltins.parseInt(InventoryControl.yt.Rows[0]["ProID"].YuanColumnText);
 					return YieldDefault(3);
 				case 3:
 					return YieldDefault(4);
 				case 4:
-					cgn.ClearBagItem();
-					cgn.SetEquepSoulItem(cgn.EquipItemSoul);
-					cgn.SetSelectBagItem(cgn.Inventory1);
-					cgn.SetEquipItem(cgn.EquipItemStr);
-					cgn.GetPersonEquipment();
-					cgn.ShowFuYeLevel();
+					owner.ClearBagItem();
+					owner.SetEquepSoulItem(owner.EquipItemSoul);
+					owner.SetSelectBagItem(owner.Inventory1);
+					owner.SetEquipItem(owner.EquipItemStr);
+					owner.GetPersonEquipment();
+					owner.ShowFuYeLevel();
 					// Health is reset to full on every map entry and reported to the server, so
 					// the server's current HP matches the client.
-					cgn.ps.Health = cgn.ps.Maxhealth;
-					ServerRequest.requestSetCurHP(UnityBuiltins.parseInt(cgn.ps.Health));
+					owner.ps.Health = owner.ps.Maxhealth;
+					ServerRequest.requestSetCurHP(UnityBuiltins.parseInt(owner.ps.Health));
 					// Starting mana depends on the profession: ProID 1 starts at 30, ProID 2 at 0,
 					// and others at full. On Map200 every profession gets full mana.
-					if ((cgn.ps.ProID == 1))
+					if ((owner.ps.ProID == 1))
 					{
-						cgn.ps.Mana = "30";
+						owner.ps.Mana = "30";
 					}
-					else if ((cgn.ps.ProID == 2))
+					else if ((owner.ps.ProID == 2))
 					{
-						cgn.ps.Mana = "0";
+						owner.ps.Mana = "0";
 					}
 					else
 					{
-						cgn.ps.Mana = cgn.ps.Maxmana;
+						owner.ps.Mana = owner.ps.Maxmana;
 					}
 					if ((Application.loadedLevelName == "Map200"))
 					{
-						cgn.ps.Mana = cgn.ps.Maxmana;
+						owner.ps.Mana = owner.ps.Maxmana;
 					}
-					cgn.LabelHP.text = InventoryControl.xingdongzhi.ToString();
+					owner.LabelHP.text = InventoryControl.xingdongzhi.ToString();
 					break;
 				case 5:
 					if (PlayerStatus.MainCharacter)
@@ -232,15 +232,15 @@ public partial class InventoryControl : Song
 				// updates and schedules case 5 four seconds later.
 				if ((InventoryControl.yt.Rows[0]["SelectMounts"].YuanColumnText.Length > 2))
 				{
-					cgn.RideButtonOn(UnityBuiltins.parseInt(InventoryControl.yt.Rows[0]["SelectMounts"].YuanColumnText.Substring(2, 2)).ToString());
+					owner.RideButtonOn(UnityBuiltins.parseInt(InventoryControl.yt.Rows[0]["SelectMounts"].YuanColumnText.Substring(2, 2)).ToString());
 				}
 				// After a 2 second delay, `Updateyt` runs every 2 seconds and `UpDateSt` runs
 				// every second. They are started here only, so each load path starts them once.
-				cgn.InvokeRepeating("Updateyt", float.Parse("2"), float.Parse("2"));
-				cgn.InvokeRepeating("UpDateSt", float.Parse("2"), float.Parse("1"));
+				owner.InvokeRepeating("Updateyt", float.Parse("2"), float.Parse("2"));
+				owner.InvokeRepeating("UpDateSt", float.Parse("2"), float.Parse("1"));
 				if ((UIControl.mapType != MapType.zhucheng))
 				{
-					cgn.StartCoroutine_Auto(AllManage.UIALLPCStatic.showSkill32());
+					owner.StartCoroutine_Auto(AllManage.UIALLPCStatic.showSkill32());
 				}
 				return Yield(5, new WaitForSeconds(4));
 			}
@@ -825,18 +825,18 @@ public partial class InventoryControl : Song
 	
 	
 	[Serializable()]
-	internal sealed partial class pi : GenericGenerator<object>
+	internal sealed partial class EquipTabGenerator : GenericGenerator<object>
 	{
 		internal InventoryControl owner;
 		
-		public pi(InventoryControl self_)
+		public EquipTabGenerator(InventoryControl self_)
 		{
 			owner = self_;
 		}
 		
 		public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
 		{
-			return new pj(owner);
+			return new EquipTabEnumerator(owner);
 		}
 	}
 }

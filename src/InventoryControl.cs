@@ -479,8 +479,8 @@ public partial class InventoryControl : Song {
 	}
 
 	public override IEnumerator Start() {
-		// The map entry (oh): tables, bags and equipment from the player's row, then the player.
-		StartCoroutine_Auto(new oh(this).GetEnumerator());
+		// The map entry (MapEntryGenerator): tables, bags and equipment from the player's row, then the player.
+		StartCoroutine_Auto(new MapEntryGenerator(this).GetEnumerator());
 		long forLoop = 0L;
 		while(true) {
 			forLoop += 1;

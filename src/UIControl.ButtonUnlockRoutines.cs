@@ -1,13 +1,13 @@
 using UnityEngine;
 
 public partial class UIControl : Song {
-	internal sealed partial class aro : Boo.Lang.GenericGenerator<object> {
+	internal sealed partial class EnterDuelGenerator : Boo.Lang.GenericGenerator<object> {
 		[System.Serializable]
-		internal sealed class arp : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
+		internal sealed class EnterDuelEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
 			internal UIControl.GuildTableRequest guildClosure;
 			internal UIControl owner;
 			private System.Collections.Generic.IEnumerator<object> steps;
-			public arp(UIControl self_) => owner = self_;
+			public EnterDuelEnumerator(UIControl self_) => owner = self_;
 			public override bool MoveNext() {
 				if (steps == null) steps = Run();
 				if (steps.MoveNext()) return Yield(2, steps.Current);
@@ -59,16 +59,16 @@ public partial class UIControl : Song {
 		}
 	}
 	[System.Serializable]
-	internal sealed class arq : Boo.Lang.GenericGenerator<object> {
-		public arq() {
+	internal sealed class SpawnDuelOpponentGenerator : Boo.Lang.GenericGenerator<object> {
+		public SpawnDuelOpponentGenerator() {
 		}
-		public override System.Collections.Generic.IEnumerator<object> GetEnumerator() => new UIControl.arq.arr();
+		public override System.Collections.Generic.IEnumerator<object> GetEnumerator() => new UIControl.SpawnDuelOpponentGenerator.SpawnDuelOpponentEnumerator();
 		[System.Serializable]
-		internal sealed class arr : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
+		internal sealed class SpawnDuelOpponentEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
 			internal UnityEngine.GameObject enemy;
 			internal UnityEngine.GameObject spawnPoint;
 			private System.Collections.Generic.IEnumerator<object> steps;
-			public arr() {
+			public SpawnDuelOpponentEnumerator() {
 			}
 			public override bool MoveNext() {
 				if (steps == null) steps = Run();
@@ -93,23 +93,23 @@ public partial class UIControl : Song {
 		}
 	}
 	[System.Serializable]
-	internal sealed class ars : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
+	internal sealed class RevealMainButtonsGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
 		internal int rtime;
 		internal UIControl owner;
-		public ars(int rtime, UIControl self_) {
+		public RevealMainButtonsGenerator(int rtime, UIControl self_) {
 			this.rtime = rtime;
 			owner = self_;
 		}
-		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() => new UIControl.ars.art(rtime, owner);
+		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() => new UIControl.RevealMainButtonsGenerator.RevealMainButtonsEnumerator(rtime, owner);
 		[System.Serializable]
-		internal sealed class art : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
+		internal sealed class RevealMainButtonsEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
 			internal int rtime;
 			internal int index;
 			internal bool active;
 			internal int rtimeParam;
 			internal UIControl owner;
 			private System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> steps;
-			public art(int rtime, UIControl self_) {
+			public RevealMainButtonsEnumerator(int rtime, UIControl self_) {
 				rtimeParam = rtime;
 				owner = self_;
 			}
@@ -202,12 +202,12 @@ public partial class UIControl : Song {
 		}
 	}
 	[System.Serializable]
-	internal sealed class aru : Boo.Lang.GenericGenerator<object> {
+	internal sealed class TeamListGenerator : Boo.Lang.GenericGenerator<object> {
 		internal UIControl owner;
-		public aru(UIControl self_) => owner = self_;
-		public override System.Collections.Generic.IEnumerator<object> GetEnumerator() => new UIControl.aru.arv(owner);
+		public TeamListGenerator(UIControl self_) => owner = self_;
+		public override System.Collections.Generic.IEnumerator<object> GetEnumerator() => new UIControl.TeamListGenerator.TeamListEnumerator(owner);
 		[System.Serializable]
-		internal sealed class arv : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
+		internal sealed class TeamListEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
 			internal int index;
 			internal bool sameTeam;
 			internal UnityEngine.GameObject itemObject;
@@ -216,7 +216,7 @@ public partial class UIControl : Song {
 			internal UnityEngine.Vector3 sayPosition;
 			internal UIControl owner;
 			private System.Collections.Generic.IEnumerator<object> steps;
-			public arv(UIControl self_) => owner = self_;
+			public TeamListEnumerator(UIControl self_) => owner = self_;
 			public override bool MoveNext() {
 				if (steps == null) steps = Run();
 				if (steps.MoveNext()) return Yield(2, steps.Current);
@@ -258,15 +258,15 @@ public partial class UIControl : Song {
 		}
 	}
 	[System.Serializable]
-	internal sealed class asb : Boo.Lang.GenericGenerator<object> {
+	internal sealed class PlayerSelectInfoGenerator : Boo.Lang.GenericGenerator<object> {
 		internal UIControl owner;
-		public asb(UIControl self_) => owner = self_;
-		public override System.Collections.Generic.IEnumerator<object> GetEnumerator() => new UIControl.asb.asc(owner);
+		public PlayerSelectInfoGenerator(UIControl self_) => owner = self_;
+		public override System.Collections.Generic.IEnumerator<object> GetEnumerator() => new UIControl.PlayerSelectInfoGenerator.PlayerSelectInfoEnumerator(owner);
 		[System.Serializable]
-		internal sealed class asc : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
+		internal sealed class PlayerSelectInfoEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
 			internal UIControl owner;
 			private System.Collections.Generic.IEnumerator<object> steps;
-			public asc(UIControl self_) => owner = self_;
+			public PlayerSelectInfoEnumerator(UIControl self_) => owner = self_;
 			public override bool MoveNext() {
 				if (steps == null) steps = Run();
 				if (steps.MoveNext()) return Yield(2, steps.Current);
@@ -288,19 +288,19 @@ public partial class UIControl : Song {
 		}
 	}
 	[System.Serializable]
-	internal sealed class asd : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
+	internal sealed class PlayerSelectSkillGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
 		internal UIControl owner;
-		public asd(UIControl self_) => owner = self_;
-		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() => new UIControl.asd.ase(owner);
+		public PlayerSelectSkillGenerator(UIControl self_) => owner = self_;
+		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() => new UIControl.PlayerSelectSkillGenerator.PlayerSelectSkillEnumerator(owner);
 		[System.Serializable]
-		internal sealed class ase : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
+		internal sealed class PlayerSelectSkillEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
 			internal int firstY;
 			internal UnityEngine.Vector3 firstPosition;
 			internal int secondY;
 			internal UnityEngine.Vector3 secondPosition;
 			internal UIControl owner;
 			private System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> steps;
-			public ase(UIControl self_) => owner = self_;
+			public PlayerSelectSkillEnumerator(UIControl self_) => owner = self_;
 			public override bool MoveNext() {
 				if (steps == null) steps = Run();
 				if (steps.MoveNext()) return Yield(2, steps.Current);
@@ -340,20 +340,20 @@ public partial class UIControl : Song {
 		}
 	}
 	[System.Serializable]
-	internal sealed class asf : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
+	internal sealed class AddNewTaskGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
 		internal string taskid;
 		internal UIControl owner;
-		public asf(string taskid, UIControl self_) {
+		public AddNewTaskGenerator(string taskid, UIControl self_) {
 			this.taskid = taskid;
 			owner = self_;
 		}
-		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() => new UIControl.asf.asg(taskid, owner);
+		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() => new UIControl.AddNewTaskGenerator.AddNewTaskEnumerator(taskid, owner);
 		[System.Serializable]
-		internal sealed class asg : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
+		internal sealed class AddNewTaskEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
 			internal string taskid;
 			internal UIControl owner;
 			private System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> steps;
-			public asg(string taskid, UIControl self_) {
+			public AddNewTaskEnumerator(string taskid, UIControl self_) {
 				this.taskid = taskid;
 				owner = self_;
 			}
@@ -386,20 +386,20 @@ public partial class UIControl : Song {
 		}
 	}
 	[System.Serializable]
-	internal sealed class ash : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
+	internal sealed class AddActivityTaskGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
 		internal string taskid;
 		internal UIControl owner;
-		public ash(string taskid, UIControl self_) {
+		public AddActivityTaskGenerator(string taskid, UIControl self_) {
 			this.taskid = taskid;
 			owner = self_;
 		}
-		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() => new UIControl.ash.asi(taskid, owner);
+		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() => new UIControl.AddActivityTaskGenerator.AddActivityTaskEnumerator(taskid, owner);
 		[System.Serializable]
-		internal sealed class asi : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
+		internal sealed class AddActivityTaskEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
 			internal string taskid;
 			internal UIControl owner;
 			private System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> steps;
-			public asi(string taskid, UIControl self_) {
+			public AddActivityTaskEnumerator(string taskid, UIControl self_) {
 				this.taskid = taskid;
 				owner = self_;
 			}
@@ -420,20 +420,20 @@ public partial class UIControl : Song {
 		}
 	}
 	[System.Serializable]
-	internal sealed class asj : Boo.Lang.GenericGenerator<object> {
+	internal sealed class JoinActivityMapGenerator : Boo.Lang.GenericGenerator<object> {
 		internal string mapID;
 		internal UIControl owner;
-		public asj(string mapID, UIControl self_) {
+		public JoinActivityMapGenerator(string mapID, UIControl self_) {
 			this.mapID = mapID;
 			owner = self_;
 		}
-		public override System.Collections.Generic.IEnumerator<object> GetEnumerator() => new UIControl.asj.ask(mapID, owner);
+		public override System.Collections.Generic.IEnumerator<object> GetEnumerator() => new UIControl.JoinActivityMapGenerator.JoinActivityMapEnumerator(mapID, owner);
 		[System.Serializable]
-		internal sealed class ask : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
+		internal sealed class JoinActivityMapEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
 			internal string mapID;
 			internal UIControl owner;
 			private System.Collections.Generic.IEnumerator<object> steps;
-			public ask(string mapID, UIControl self_) {
+			public JoinActivityMapEnumerator(string mapID, UIControl self_) {
 				this.mapID = mapID;
 				owner = self_;
 			}
@@ -464,21 +464,21 @@ public partial class UIControl : Song {
 		}
 	}
 	[System.Serializable]
-	internal sealed class asl : Boo.Lang.GenericGenerator<object> {
+	internal sealed class JoinActivityInstanceGenerator : Boo.Lang.GenericGenerator<object> {
 		internal object[] objs;
 		internal UIControl owner;
-		public asl(object[] objs, UIControl self_) {
+		public JoinActivityInstanceGenerator(object[] objs, UIControl self_) {
 			this.objs = objs;
 			owner = self_;
 		}
-		public override System.Collections.Generic.IEnumerator<object> GetEnumerator() => new UIControl.asl.asm(objs, owner);
+		public override System.Collections.Generic.IEnumerator<object> GetEnumerator() => new UIControl.JoinActivityInstanceGenerator.JoinActivityInstanceEnumerator(objs, owner);
 		[System.Serializable]
-		internal sealed class asm : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
+		internal sealed class JoinActivityInstanceEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
 			internal string mapID;
 			internal object[] objs;
 			internal UIControl owner;
 			private System.Collections.Generic.IEnumerator<object> steps;
-			public asm(object[] objs, UIControl self_) {
+			public JoinActivityInstanceEnumerator(object[] objs, UIControl self_) {
 				this.objs = objs;
 				owner = self_;
 			}

@@ -18,7 +18,7 @@ public partial class UIControl : Song
 	public UIGrid parentListC;
 
 	/// <summary>The buy-info request that the blood-store panel sends through RunOpenLoading.</summary>
-	internal Action ekv { get { return RequestBuyInfo; } }
+	internal Action RequestBuyInfoAction { get { return RequestBuyInfo; } }
 
 	/// <summary>One frame of MainTweenMove's tweens: the list slides to the tween's value.</summary>
 	public virtual void InvkoeInvoke(GameObject target, int times)
@@ -29,5 +29,5 @@ public partial class UIControl : Song
 	}
 
 	/// <summary>Waits three frames, then lets the current NPC show its other tasks, if any.</summary>
-	public virtual IEnumerator FindNpcOtherTask() { return new apn(this).GetEnumerator(); }
+	public virtual IEnumerator FindNpcOtherTask() { return new FindNpcOtherTaskGenerator(this).GetEnumerator(); }
 }

@@ -296,7 +296,7 @@ public partial class UIControl : Song
 
 	public virtual IEnumerator SetTeamList(string equStr)
 	{
-		return new aru(this).GetEnumerator();
+		return new TeamListGenerator(this).GetEnumerator();
 	}
 
 	public virtual void addtmItem(TeamItem tm)

@@ -219,8 +219,8 @@ public partial class UIControl : Song
 
 	}
 
-	/// <summary>Shows the NPC's talk text and its task list (apl).</summary>
-	public virtual IEnumerator OpenNPC (MainTask[] tasks, string str) { return new apl(tasks, str, this).GetEnumerator(); }
+	/// <summary>Shows the NPC's talk text and its task list (OpenNpcGenerator).</summary>
+	public virtual IEnumerator OpenNPC (MainTask[] tasks, string str) { return new OpenNpcGenerator(tasks, str, this).GetEnumerator(); }
 
 	/// <summary>
 	/// True if any visible slot holds a task whose progress is not 1.

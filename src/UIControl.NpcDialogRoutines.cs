@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using UnityScript.Lang;
 
 public partial class UIControl : Song {
-	internal sealed partial class aoz : Boo.Lang.GenericGenerator<object> {
-		internal UIControl enx;
-		public aoz(UIControl self_) { enx = self_; }
-		public override System.Collections.Generic.IEnumerator<object> GetEnumerator() { return new UIControl.aoz.apa(enx); }
-		internal sealed partial class apa : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
-			internal UIControl enx;
-			public apa(UIControl self_) { enx = self_; }
+	internal sealed partial class ReturnMainTownGenerator : Boo.Lang.GenericGenerator<object> {
+		internal UIControl owner;
+		public ReturnMainTownGenerator(UIControl self_) { owner = self_; }
+		public override System.Collections.Generic.IEnumerator<object> GetEnumerator() { return new UIControl.ReturnMainTownGenerator.ReturnMainTownEnumerator(owner); }
+		internal sealed partial class ReturnMainTownEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
+			internal UIControl owner;
+			public ReturnMainTownEnumerator(UIControl self_) { owner = self_; }
 			public override bool MoveNext()
 			{
 				switch ( _state )
@@ -22,9 +22,9 @@ public partial class UIControl : Song {
 						// destroyed.
 						InRoom.isMessageQueueRunning = false;
 						PhotonNetwork.LeaveRoom();
-						// The coroutine runs on enx instead of this enumerator's owner, so the
-						// load keeps going even if the UI object is torn down with the room.
-						enx.StartCoroutine_Auto(AllResources.ar.AllLoadLevel("Loading 1"));
+						// The coroutine runs on owner (the UIControl) rather than on this enumerator, so
+						// the load keeps going even if the UI object is torn down with the room.
+						owner.StartCoroutine_Auto(AllResources.ar.AllLoadLevel("Loading 1"));
 						YieldDefault(1);
 						return false;
 				}
@@ -59,23 +59,23 @@ public partial class UIControl : Song {
 		}
 	}
 	[System.Serializable]
-	internal sealed class apb : Boo.Lang.GenericGenerator<object> {
+	internal sealed class ShowChatGenerator : Boo.Lang.GenericGenerator<object> {
 		internal UIControl owner;
-		public apb(UIControl self_)
+		public ShowChatGenerator(UIControl self_)
 		{
 			owner = self_;
 		}
 		public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
 		{
-			return new UIControl.apb.apc(owner);
+			return new UIControl.ShowChatGenerator.ShowChatEnumerator(owner);
 		}
 		[System.Serializable]
-		internal sealed class apc : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
+		internal sealed class ShowChatEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
 			internal GameObject mainUIPrefab;
 			internal int inputY;
 			internal Vector3 inputPosition;
 			internal UIControl owner;
-			public apc(UIControl self_)
+			public ShowChatEnumerator(UIControl self_)
 			{
 				owner = self_;
 			}
@@ -145,25 +145,25 @@ public partial class UIControl : Song {
 		}
 	}
 	[System.Serializable]
-	internal sealed class apd : Boo.Lang.GenericGenerator<Coroutine> {
+	internal sealed class OpenChatMessageGenerator : Boo.Lang.GenericGenerator<Coroutine> {
 		internal object message;
 		internal UIControl owner;
-		public apd(object mObj, UIControl self_)
+		public OpenChatMessageGenerator(object mObj, UIControl self_)
 		{
 			message = mObj;
 			owner = self_;
 		}
 		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
 		{
-			return new UIControl.apd.ape(message, owner);
+			return new UIControl.OpenChatMessageGenerator.OpenChatMessageEnumerator(message, owner);
 		}
 		[System.Serializable]
-		internal sealed class ape : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator {
+		internal sealed class OpenChatMessageEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator {
 			internal int inputY;
 			internal Vector3 inputPosition;
 			internal object message;
 			internal UIControl owner;
-			public ape(object mObj, UIControl self_)
+			public OpenChatMessageEnumerator(object mObj, UIControl self_)
 			{
 				message = mObj;
 				owner = self_;
@@ -193,20 +193,20 @@ public partial class UIControl : Song {
 		}
 	}
 	[System.Serializable]
-	internal sealed class apf : Boo.Lang.GenericGenerator<object> {
+	internal sealed class ReturnToLoginGenerator : Boo.Lang.GenericGenerator<object> {
 		internal UIControl owner;
-		public apf(UIControl self_)
+		public ReturnToLoginGenerator(UIControl self_)
 		{
 			owner = self_;
 		}
 		public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
 		{
-			return new UIControl.apf.apg(owner);
+			return new UIControl.ReturnToLoginGenerator.ReturnToLoginEnumerator(owner);
 		}
 		[System.Serializable]
-		internal sealed class apg : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
+		internal sealed class ReturnToLoginEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
 			internal UIControl owner;
-			public apg(UIControl self_)
+			public ReturnToLoginEnumerator(UIControl self_)
 			{
 				owner = self_;
 			}
@@ -239,13 +239,13 @@ public partial class UIControl : Song {
 	/// uses messages118, 2 uses messages119. Any other value leaves the label unchanged.
 	/// </summary>
 	[System.Serializable]
-	internal sealed class apj : Boo.Lang.GenericGenerator<object> {
+	internal sealed class TaskDialogStepGenerator : Boo.Lang.GenericGenerator<object> {
 		internal TaskDialog dialog;
 		internal MainTask task;
 		internal bool showGo;
 		internal int step;
 		internal UIControl owner;
-		public apj(TaskDialog log, MainTask OneTask, bool isGO, int step, UIControl self_)
+		public TaskDialogStepGenerator(TaskDialog log, MainTask OneTask, bool isGO, int step, UIControl self_)
 		{
 			dialog = log;
 			task = OneTask;
@@ -255,10 +255,10 @@ public partial class UIControl : Song {
 		}
 		public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
 		{
-			return new UIControl.apj.apk(dialog, task, showGo, step, owner);
+			return new UIControl.TaskDialogStepGenerator.TaskDialogStepEnumerator(dialog, task, showGo, step, owner);
 		}
 		[System.Serializable]
-		internal sealed class apk : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
+		internal sealed class TaskDialogStepEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
 			internal string talkText;
 			internal int currentStep;
 			internal int hiddenY;
@@ -280,7 +280,7 @@ public partial class UIControl : Song {
 			internal bool showGo;
 			internal int step;
 			internal UIControl owner;
-			public apk(TaskDialog log, MainTask OneTask, bool isGO, int step, UIControl self_)
+			public TaskDialogStepEnumerator(TaskDialog log, MainTask OneTask, bool isGO, int step, UIControl self_)
 			{
 				dialog = log;
 				task = OneTask;
@@ -418,11 +418,11 @@ public partial class UIControl : Song {
 		}
 	}
 	[System.Serializable]
-	internal sealed class apl : Boo.Lang.GenericGenerator<object> {
+	internal sealed class OpenNpcGenerator : Boo.Lang.GenericGenerator<object> {
 		internal MainTask[] tasks;
 		internal string text;
 		internal UIControl owner;
-		public apl(MainTask[] tasks, string str, UIControl self_)
+		public OpenNpcGenerator(MainTask[] tasks, string str, UIControl self_)
 		{
 			this.tasks = tasks;
 			text = str;
@@ -430,10 +430,10 @@ public partial class UIControl : Song {
 		}
 		public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
 		{
-			return new UIControl.apl.apm(tasks, text, owner);
+			return new UIControl.OpenNpcGenerator.OpenNpcEnumerator(tasks, text, owner);
 		}
 		[System.Serializable]
-		internal sealed class apm : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
+		internal sealed class OpenNpcEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
 			internal bool openTaskDirectly;
 			internal bool otherCanShow;
 			internal PrivateTask privateTask;
@@ -448,7 +448,7 @@ public partial class UIControl : Song {
 			internal MainTask[] tasks;
 			internal string text;
 			internal UIControl owner;
-			public apm(MainTask[] tasks, string str, UIControl self_)
+			public OpenNpcEnumerator(MainTask[] tasks, string str, UIControl self_)
 			{
 				this.tasks = tasks;
 				text = str;
@@ -585,21 +585,21 @@ public partial class UIControl : Song {
 		}
 	}
 	[System.Serializable]
-	internal sealed class apn : Boo.Lang.GenericGenerator<object> {
+	internal sealed class FindNpcOtherTaskGenerator : Boo.Lang.GenericGenerator<object> {
 		internal UIControl owner;
-		public apn(UIControl self_)
+		public FindNpcOtherTaskGenerator(UIControl self_)
 		{
 			owner = self_;
 		}
 		public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
 		{
-			return new UIControl.apn.apo(owner);
+			return new UIControl.FindNpcOtherTaskGenerator.FindNpcOtherTaskEnumerator(owner);
 		}
 		[System.Serializable]
-		internal sealed class apo : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
+		internal sealed class FindNpcOtherTaskEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
 			internal bool otherCanShow;
 			internal UIControl owner;
-			public apo(UIControl self_)
+			public FindNpcOtherTaskEnumerator(UIControl self_)
 			{
 				owner = self_;
 			}
@@ -627,20 +627,20 @@ public partial class UIControl : Song {
 		}
 	}
 	[System.Serializable]
-	internal sealed class app : Boo.Lang.GenericGenerator<Coroutine> {
+	internal sealed class NpcTalkGenerator : Boo.Lang.GenericGenerator<Coroutine> {
 		internal string text;
 		internal UIControl owner;
-		public app(string str, UIControl self_)
+		public NpcTalkGenerator(string str, UIControl self_)
 		{
 			text = str;
 			owner = self_;
 		}
 		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
 		{
-			return new UIControl.app.apq(text, owner);
+			return new UIControl.NpcTalkGenerator.NpcTalkEnumerator(text, owner);
 		}
 		[System.Serializable]
-		internal sealed class apq : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator {
+		internal sealed class NpcTalkEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator {
 			internal int hiddenY;
 			internal Vector3 arenaPosition;
 			internal int npcGroupY;
@@ -649,7 +649,7 @@ public partial class UIControl : Song {
 			internal Vector3 playerGroupPosition;
 			internal string text;
 			internal UIControl owner;
-			public apq(string str, UIControl self_)
+			public NpcTalkEnumerator(string str, UIControl self_)
 			{
 				text = str;
 				owner = self_;
@@ -704,12 +704,12 @@ public partial class UIControl : Song {
 		}
 	}
 	[System.Serializable]
-	internal sealed partial class apr : Boo.Lang.GenericGenerator<object> {
+	internal sealed partial class ShowNpcTalkGenerator : Boo.Lang.GenericGenerator<object> {
 		internal string text;
 		internal NPCFunctions npcType;
 		internal string npcName;
 		internal UIControl owner;
-		public apr(string str, NPCFunctions npcType, string NPCname, UIControl self_)
+		public ShowNpcTalkGenerator(string str, NPCFunctions npcType, string NPCname, UIControl self_)
 		{
 			text = str;
 			this.npcType = npcType;
@@ -718,33 +718,33 @@ public partial class UIControl : Song {
 		}
 		public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
 		{
-			return new UIControl.apr.aps(text, npcType, npcName, owner);
+			return new UIControl.ShowNpcTalkGenerator.ShowNpcTalkEnumerator(text, npcType, npcName, owner);
 		}
 		[System.Serializable]
-		internal sealed partial class aps : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
-			internal NPCFunctions eqt;
-			internal int equ;
-			internal Vector3 eqv;
-			internal int eqw;
-			internal Vector2 eqx;
-			internal int eqy;
-			internal Vector3 eqz;
-			internal int era;
-			internal Vector3 erb;
-			internal int erc;
-			internal Vector3 erd;
-			internal int ere;
-			internal Vector3 erf;
-			internal string erg;
-			internal NPCFunctions erh;
-			internal string eri;
-			internal UIControl erj;
-			public aps(string str, NPCFunctions npcType, string NPCname, UIControl self_)
+		internal sealed partial class ShowNpcTalkEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
+			internal NPCFunctions npcTypeSwitch;
+			internal int hiddenY;
+			internal Vector3 arenaParentPosition;
+			internal int panelOffsetY;
+			internal Vector2 panelOffset;
+			internal int panelY;
+			internal Vector3 panelPosition;
+			internal int arenaY;
+			internal Vector3 arenaPosition;
+			internal int battlefieldY;
+			internal Vector3 battlefieldPosition;
+			internal int shownY;
+			internal Vector3 arenaParentShownPosition;
+			internal string text;
+			internal NPCFunctions npcType;
+			internal string npcName;
+			internal UIControl owner;
+			public ShowNpcTalkEnumerator(string str, NPCFunctions npcType, string NPCname, UIControl self_)
 			{
-				erg = str;
-				erh = npcType;
-				eri = NPCname;
-				erj = self_;
+				text = str;
+				this.npcType = npcType;
+				npcName = NPCname;
+				owner = self_;
 			}
 		}
 	}

@@ -8,9 +8,9 @@ using UnityScript.Lang;
 
 public partial class UIControl : Song
 {
-	internal sealed partial class apr : GenericGenerator<object>
+	internal sealed partial class ShowNpcTalkGenerator : GenericGenerator<object>
 	{
-		internal sealed partial class aps : GenericGeneratorEnumerator<object>, IEnumerator
+		internal sealed partial class ShowNpcTalkEnumerator : GenericGeneratorEnumerator<object>, IEnumerator
 		{
 			/// <summary>
 			/// Steps through the NPC dialogue panel. The first call (default) shows the talk text
@@ -38,67 +38,67 @@ public partial class UIControl : Song
 				case 8:
 					// The clip offset and the panel's local y are both reset to 0. Without this, a
 					// scrolled NPC panel would reopen at its last scroll position.
-					if (erj.NPCPanel1)
+					if (owner.NPCPanel1)
 					{
-						eqw = 0;
-						eqx = erj.NPCPanel1.clipOffset;
-						eqx.y = eqw;
-						erj.NPCPanel1.clipOffset = eqx;
-						eqy = 0;
-						eqz = erj.NPCPanel1.gameObject.transform.localPosition;
-						eqz.y = eqy;
-						erj.NPCPanel1.gameObject.transform.localPosition = eqz;
+						panelOffsetY = 0;
+						panelOffset = owner.NPCPanel1.clipOffset;
+						panelOffset.y = panelOffsetY;
+						owner.NPCPanel1.clipOffset = panelOffset;
+						panelY = 0;
+						panelPosition = owner.NPCPanel1.gameObject.transform.localPosition;
+						panelPosition.y = panelY;
+						owner.NPCPanel1.gameObject.transform.localPosition = panelPosition;
 					}
-					erj.LabelNPCTouXiangName.text = eri;
-					erj.nowNPCType = erh;
+					owner.LabelNPCTouXiangName.text = npcName;
+					owner.nowNPCType = npcType;
 					// NpcTypeName is indexed by the enum's integer value. Every NPCFunctions value
 					// that can reach here therefore needs an entry, or the lookup throws.
-					erj.LableNPCTitleName.text = AllManage.AllMge.Loc.Get(erj.NpcTypeName[(int)erj.nowNPCType]);
+					owner.LableNPCTitleName.text = AllManage.AllMge.Loc.Get(owner.NpcTypeName[(int)owner.nowNPCType]);
 					// The arena and battlefield buttons are parked at y = 3000, off screen, for
 					// every NPC type. No branch below moves them back.
-					era = 3000;
-					erb = erj.ButtonJingJi.localPosition;
-					erb.y = era;
-					erj.ButtonJingJi.localPosition = erb;
-					erc = 3000;
-					erd = erj.ButtonZhanChang.localPosition;
-					erd.y = erc;
-					erj.ButtonZhanChang.localPosition = erd;
-					erj.Battlefield1.SetActiveRecursively(false);
-					erj.OnePvpList.SetActiveRecursively(false);
-					eqt = erj.nowNPCType;
-					if (eqt == NPCFunctions.Non)
+					arenaY = 3000;
+					arenaPosition = owner.ButtonJingJi.localPosition;
+					arenaPosition.y = arenaY;
+					owner.ButtonJingJi.localPosition = arenaPosition;
+					battlefieldY = 3000;
+					battlefieldPosition = owner.ButtonZhanChang.localPosition;
+					battlefieldPosition.y = battlefieldY;
+					owner.ButtonZhanChang.localPosition = battlefieldPosition;
+					owner.Battlefield1.SetActiveRecursively(false);
+					owner.OnePvpList.SetActiveRecursively(false);
+					npcTypeSwitch = owner.nowNPCType;
+					if (npcTypeSwitch == NPCFunctions.Non)
 					{
-						erj.NPCFunctionsButton.SetActiveRecursively(false);
-						erj.LableNPCName.text = AllManage.AllMge.Loc.Get(erj.NpcTypeName[(int)erj.nowNPCType]);
+						owner.NPCFunctionsButton.SetActiveRecursively(false);
+						owner.LableNPCName.text = AllManage.AllMge.Loc.Get(owner.NpcTypeName[(int)owner.nowNPCType]);
 					}
-					else if (eqt == NPCFunctions.WeaponShop)
+					else if (npcTypeSwitch == NPCFunctions.WeaponShop)
 					{
-						erj.LableNPCName.text = AllManage.AllMge.Loc.Get(erj.NpcTypeName[(int)erj.nowNPCType]);
+						owner.LableNPCName.text = AllManage.AllMge.Loc.Get(owner.NpcTypeName[(int)owner.nowNPCType]);
 					}
-					else if (eqt == NPCFunctions.Grocerystore)
+					else if (npcTypeSwitch == NPCFunctions.Grocerystore)
 					{
-						erj.LableNPCName.text = AllManage.AllMge.Loc.Get(erj.NpcTypeName[(int)erj.nowNPCType]);
+						owner.LableNPCName.text = AllManage.AllMge.Loc.Get(owner.NpcTypeName[(int)owner.nowNPCType]);
 					}
-					else if (eqt == NPCFunctions.GuildShop)
+					else if (npcTypeSwitch == NPCFunctions.GuildShop)
 					{
-						erj.LableNPCName.text = AllManage.AllMge.Loc.Get(erj.NpcTypeName[(int)erj.nowNPCType]);
+						owner.LableNPCName.text = AllManage.AllMge.Loc.Get(owner.NpcTypeName[(int)owner.nowNPCType]);
 					}
-					else if (eqt == NPCFunctions.HonorStore)
+					else if (npcTypeSwitch == NPCFunctions.HonorStore)
 					{
-						erj.LableNPCName.text = AllManage.AllMge.Loc.Get(erj.NpcTypeName[(int)erj.nowNPCType]);
+						owner.LableNPCName.text = AllManage.AllMge.Loc.Get(owner.NpcTypeName[(int)owner.nowNPCType]);
 					}
-					else if (eqt == NPCFunctions.Arena)
+					else if (npcTypeSwitch == NPCFunctions.Arena)
 					{
 						// When the server PVP switch string is exactly "1", the function buttons
 						// for this NPC are hidden. Any other value, including an empty one, leaves
 						// them shown.
 						if (InRoom.GetInRoomInstantiate().GetServerSwitchString(yuan.YuanPhoton.BenefitsType.PVPSwitch) == "1")
 						{
-							erj.NPCFunctionsButton.SetActiveRecursively(false);
+							owner.NPCFunctionsButton.SetActiveRecursively(false);
 						}
 					}
-					else if (eqt == NPCFunctions.Battlefield)
+					else if (npcTypeSwitch == NPCFunctions.Battlefield)
 					{
 						if (InRoom.GetInRoomInstantiate().GetServerSwitchString(yuan.YuanPhoton.BenefitsType.PVPSwitch) == "1")
 						{
@@ -107,56 +107,56 @@ public partial class UIControl : Song
 							// the label.
 							AllManage.AllMge.Keys.Clear();
 							AllManage.AllMge.Keys.Add("buttons198");
-							AllManage.AllMge.SetLabelLanguageAsID(erj.LableNPCName);
+							AllManage.AllMge.SetLabelLanguageAsID(owner.LableNPCName);
 						}
 					}
-					else if (eqt == NPCFunctions.Duel)
+					else if (npcTypeSwitch == NPCFunctions.Duel)
 					{
 						if (InRoom.GetInRoomInstantiate().GetServerSwitchString(yuan.YuanPhoton.BenefitsType.PVPSwitch) == "1")
 						{
 							AllManage.AllMge.Keys.Clear();
 							AllManage.AllMge.Keys.Add("buttons095");
-							AllManage.AllMge.SetLabelLanguageAsID(erj.LableNPCName);
+							AllManage.AllMge.SetLabelLanguageAsID(owner.LableNPCName);
 						}
 					}
-					else if (eqt == NPCFunctions.Skill)
+					else if (npcTypeSwitch == NPCFunctions.Skill)
 					{
-						erj.LableNPCName.text = AllManage.AllMge.Loc.Get(erj.NpcTypeName[(int)erj.nowNPCType]);
+						owner.LableNPCName.text = AllManage.AllMge.Loc.Get(owner.NpcTypeName[(int)owner.nowNPCType]);
 					}
-					else if (eqt == NPCFunctions.RandomStore)
+					else if (npcTypeSwitch == NPCFunctions.RandomStore)
 					{
-						erj.LableNPCName.text = AllManage.AllMge.Loc.Get(erj.NpcTypeName[(int)erj.nowNPCType]);
+						owner.LableNPCName.text = AllManage.AllMge.Loc.Get(owner.NpcTypeName[(int)owner.nowNPCType]);
 					}
-					else if (eqt == NPCFunctions.PVPStore)
+					else if (npcTypeSwitch == NPCFunctions.PVPStore)
 					{
-						erj.LableNPCName.text = AllManage.AllMge.Loc.Get(erj.NpcTypeName[(int)erj.nowNPCType]);
+						owner.LableNPCName.text = AllManage.AllMge.Loc.Get(owner.NpcTypeName[(int)owner.nowNPCType]);
 					}
-					if (erj.ButtonJingJi)
+					if (owner.ButtonJingJi)
 					{
-						ere = 0;
-						erf = erj.ButtonJingJi.parent.localPosition;
-						erf.y = ere;
-						erj.ButtonJingJi.parent.localPosition = erf;
+						shownY = 0;
+						arenaParentShownPosition = owner.ButtonJingJi.parent.localPosition;
+						arenaParentShownPosition.y = shownY;
+						owner.ButtonJingJi.parent.localPosition = arenaParentShownPosition;
 					}
 					// Setting state 1 before returning false makes any later MoveNext also return
 					// false.
 					YieldDefault(1);
 					return false;
 				default:
-					if (erj.ButtonJingJi)
+					if (owner.ButtonJingJi)
 					{
 						// Pushing the arena button row's parent to y = 3000 moves it out of the
 						// visible area while the talk text is filled in. State 8 brings it back to
 						// y = 0.
-						equ = 3000;
-						eqv = erj.ButtonJingJi.parent.localPosition;
-						eqv.y = equ;
-						erj.ButtonJingJi.parent.localPosition = eqv;
+						hiddenY = 3000;
+						arenaParentPosition = owner.ButtonJingJi.parent.localPosition;
+						arenaParentPosition.y = hiddenY;
+						owner.ButtonJingJi.parent.localPosition = arenaParentPosition;
 					}
-					erj.NPCFunctionsButton.SetActiveRecursively(true);
-					erj.LabelNPCTalk.text = erg.ToString();
-					((Component)((UIRect)erj.LabelNPCTalk).parent).active = true;
-					erj.LabelNPCTalk1.text = erg.ToString();
+					owner.NPCFunctionsButton.SetActiveRecursively(true);
+					owner.LabelNPCTalk.text = text.ToString();
+					((Component)((UIRect)owner.LabelNPCTalk).parent).active = true;
+					owner.LabelNPCTalk1.text = text.ToString();
 					return YieldDefault(2);
 				}
 			}
@@ -164,13 +164,13 @@ public partial class UIControl : Song
 	}
 
 	[Serializable]
-	internal sealed class apv : GenericGenerator<object>
+	internal sealed class PvpGoGenerator : GenericGenerator<object>
 	{
 		internal string[] values;
 
 		internal UIControl owner;
 
-		public apv(string[] str, UIControl self_)
+		public PvpGoGenerator(string[] str, UIControl self_)
 		{
 			values = str;
 			owner = self_;
@@ -178,11 +178,11 @@ public partial class UIControl : Song
 
 		public override IEnumerator<object> GetEnumerator()
 		{
-			return new apw(values, owner);
+			return new PvpGoEnumerator(values, owner);
 		}
 
 		[Serializable]
-		internal sealed class apw : GenericGeneratorEnumerator<object>, IEnumerator
+		internal sealed class PvpGoEnumerator : GenericGeneratorEnumerator<object>, IEnumerator
 		{
 			internal DateTime startTime;
 
@@ -198,7 +198,7 @@ public partial class UIControl : Song
 
 			internal UIControl owner;
 
-			public apw(string[] str, UIControl self_)
+			public PvpGoEnumerator(string[] str, UIControl self_)
 			{
 				values = str;
 				owner = self_;
@@ -317,13 +317,13 @@ public partial class UIControl : Song
 	}
 
 	[Serializable]
-	internal sealed class apx : GenericGenerator<object>
+	internal sealed class InviteGoGenerator : GenericGenerator<object>
 	{
 		internal object[] args;
 
 		internal UIControl owner;
 
-		public apx(object[] objs, UIControl self_)
+		public InviteGoGenerator(object[] objs, UIControl self_)
 		{
 			args = objs;
 			owner = self_;
@@ -331,11 +331,11 @@ public partial class UIControl : Song
 
 		public override IEnumerator<object> GetEnumerator()
 		{
-			return new apy(args, owner);
+			return new InviteGoEnumerator(args, owner);
 		}
 
 		[Serializable]
-		internal sealed class apy : GenericGeneratorEnumerator<object>, IEnumerator
+		internal sealed class InviteGoEnumerator : GenericGeneratorEnumerator<object>, IEnumerator
 		{
 			internal string invite;
 
@@ -343,7 +343,7 @@ public partial class UIControl : Song
 
 			internal UIControl owner;
 
-			public apy(object[] objs, UIControl self_)
+			public InviteGoEnumerator(object[] objs, UIControl self_)
 			{
 				args = objs;
 				owner = self_;
@@ -395,13 +395,13 @@ public partial class UIControl : Song
 	}
 
 	[Serializable]
-	internal sealed class apz : GenericGenerator<object>
+	internal sealed class GoTeamDungeonGenerator : GenericGenerator<object>
 	{
 		internal object[] args;
 
 		internal UIControl owner;
 
-		public apz(object[] objs, UIControl self_)
+		public GoTeamDungeonGenerator(object[] objs, UIControl self_)
 		{
 			args = objs;
 			owner = self_;
@@ -409,11 +409,11 @@ public partial class UIControl : Song
 
 		public override IEnumerator<object> GetEnumerator()
 		{
-			return new aqa(args, owner);
+			return new GoTeamDungeonEnumerator(args, owner);
 		}
 
 		[Serializable]
-		internal sealed class aqa : GenericGeneratorEnumerator<object>, IEnumerator
+		internal sealed class GoTeamDungeonEnumerator : GenericGeneratorEnumerator<object>, IEnumerator
 		{
 			internal int teamId;
 
@@ -425,7 +425,7 @@ public partial class UIControl : Song
 
 			internal UIControl owner;
 
-			public aqa(object[] objs, UIControl self_)
+			public GoTeamDungeonEnumerator(object[] objs, UIControl self_)
 			{
 				args = objs;
 				owner = self_;
@@ -476,13 +476,13 @@ public partial class UIControl : Song
 	}
 
 	[Serializable]
-	internal sealed class aqb : GenericGenerator<object>
+	internal sealed class OpenStoreGenerator : GenericGenerator<object>
 	{
 		internal int storeType;
 
 		internal UIControl owner;
 
-		public aqb(int tp, UIControl self_)
+		public OpenStoreGenerator(int tp, UIControl self_)
 		{
 			storeType = tp;
 			owner = self_;
@@ -490,11 +490,11 @@ public partial class UIControl : Song
 
 		public override IEnumerator<object> GetEnumerator()
 		{
-			return new aqc(storeType, owner);
+			return new OpenStoreEnumerator(storeType, owner);
 		}
 
 		[Serializable]
-		internal sealed class aqc : GenericGeneratorEnumerator<object>, IEnumerator
+		internal sealed class OpenStoreEnumerator : GenericGeneratorEnumerator<object>, IEnumerator
 		{
 			internal GameObject prefab;
 
@@ -518,7 +518,7 @@ public partial class UIControl : Song
 
 			internal UIControl owner;
 
-			public aqc(int tp, UIControl self_)
+			public OpenStoreEnumerator(int tp, UIControl self_)
 			{
 				storeType = tp;
 				owner = self_;
@@ -604,28 +604,28 @@ public partial class UIControl : Song
 	}
 
 	[Serializable]
-	internal sealed class aqd : GenericGenerator<object>
+	internal sealed class PotionShopGenerator : GenericGenerator<object>
 	{
 		internal UIControl owner;
 
-		public aqd(UIControl self_)
+		public PotionShopGenerator(UIControl self_)
 		{
 			owner = self_;
 		}
 
 		public override IEnumerator<object> GetEnumerator()
 		{
-			return new aqe(owner);
+			return new PotionShopEnumerator(owner);
 		}
 
 		[Serializable]
-		internal sealed class aqe : GenericGeneratorEnumerator<object>, IEnumerator
+		internal sealed class PotionShopEnumerator : GenericGeneratorEnumerator<object>, IEnumerator
 		{
 			internal GameObject prefab;
 
 			internal UIControl owner;
 
-			public aqe(UIControl self_)
+			public PotionShopEnumerator(UIControl self_)
 			{
 				owner = self_;
 			}
@@ -692,33 +692,33 @@ public partial class UIControl : Song
 				{
 					owner.ObjBuyStore.SetActive(true);
 				}
-				PanelStatic.StaticBtnGameManager.RunOpenLoading(owner.ekv);
+				PanelStatic.StaticBtnGameManager.RunOpenLoading(owner.RequestBuyInfoAction);
 				return YieldDefault(3);
 			}
 		}
 	}
 
 	[Serializable]
-	internal sealed class aqf : GenericGenerator<Coroutine>
+	internal sealed class SkillMoveOnGenerator : GenericGenerator<Coroutine>
 	{
 		internal UIControl owner;
 
-		public aqf(UIControl self_)
+		public SkillMoveOnGenerator(UIControl self_)
 		{
 			owner = self_;
 		}
 
 		public override IEnumerator<Coroutine> GetEnumerator()
 		{
-			return new aqg(owner);
+			return new SkillMoveOnEnumerator(owner);
 		}
 
 		[Serializable]
-		internal sealed class aqg : GenericGeneratorEnumerator<Coroutine>, IEnumerator
+		internal sealed class SkillMoveOnEnumerator : GenericGeneratorEnumerator<Coroutine>, IEnumerator
 		{
 			internal UIControl owner;
 
-			public aqg(UIControl self_)
+			public SkillMoveOnEnumerator(UIControl self_)
 			{
 				owner = self_;
 			}
@@ -755,26 +755,26 @@ public partial class UIControl : Song
 	}
 
 	[Serializable]
-	internal sealed class aqh : GenericGenerator<Coroutine>
+	internal sealed class TrainingMoveOnGenerator : GenericGenerator<Coroutine>
 	{
 		internal UIControl owner;
 
-		public aqh(UIControl self_)
+		public TrainingMoveOnGenerator(UIControl self_)
 		{
 			owner = self_;
 		}
 
 		public override IEnumerator<Coroutine> GetEnumerator()
 		{
-			return new aqi(owner);
+			return new TrainingMoveOnEnumerator(owner);
 		}
 
 		[Serializable]
-		internal sealed class aqi : GenericGeneratorEnumerator<Coroutine>, IEnumerator
+		internal sealed class TrainingMoveOnEnumerator : GenericGeneratorEnumerator<Coroutine>, IEnumerator
 		{
 			internal UIControl owner;
 
-			public aqi(UIControl self_)
+			public TrainingMoveOnEnumerator(UIControl self_)
 			{
 				owner = self_;
 			}
@@ -807,26 +807,26 @@ public partial class UIControl : Song
 	}
 
 	[Serializable]
-	internal sealed class aqj : GenericGenerator<object>
+	internal sealed class ShowTrainingGenerator : GenericGenerator<object>
 	{
 		internal UIControl owner;
 
-		public aqj(UIControl self_)
+		public ShowTrainingGenerator(UIControl self_)
 		{
 			owner = self_;
 		}
 
 		public override IEnumerator<object> GetEnumerator()
 		{
-			return new aqk(owner);
+			return new ShowTrainingEnumerator(owner);
 		}
 
 		[Serializable]
-		internal sealed class aqk : GenericGeneratorEnumerator<object>, IEnumerator
+		internal sealed class ShowTrainingEnumerator : GenericGeneratorEnumerator<object>, IEnumerator
 		{
 			internal UIControl owner;
 
-			public aqk(UIControl self_)
+			public ShowTrainingEnumerator(UIControl self_)
 			{
 				owner = self_;
 			}
@@ -860,26 +860,26 @@ public partial class UIControl : Song
 	}
 
 	[Serializable]
-	internal sealed class aql : GenericGenerator<Coroutine>
+	internal sealed class OfflinePvpMoveOnGenerator : GenericGenerator<Coroutine>
 	{
 		internal UIControl owner;
 
-		public aql(UIControl self_)
+		public OfflinePvpMoveOnGenerator(UIControl self_)
 		{
 			owner = self_;
 		}
 
 		public override IEnumerator<Coroutine> GetEnumerator()
 		{
-			return new aqm(owner);
+			return new OfflinePvpMoveOnEnumerator(owner);
 		}
 
 		[Serializable]
-		internal sealed class aqm : GenericGeneratorEnumerator<Coroutine>, IEnumerator
+		internal sealed class OfflinePvpMoveOnEnumerator : GenericGeneratorEnumerator<Coroutine>, IEnumerator
 		{
 			internal UIControl owner;
 
-			public aqm(UIControl self_)
+			public OfflinePvpMoveOnEnumerator(UIControl self_)
 			{
 				owner = self_;
 			}
@@ -913,26 +913,26 @@ public partial class UIControl : Song
 	}
 
 	[Serializable]
-	internal sealed class aqn : GenericGenerator<Coroutine>
+	internal sealed class StoreOpenMoveOnGenerator : GenericGenerator<Coroutine>
 	{
 		internal UIControl owner;
 
-		public aqn(UIControl self_)
+		public StoreOpenMoveOnGenerator(UIControl self_)
 		{
 			owner = self_;
 		}
 
 		public override IEnumerator<Coroutine> GetEnumerator()
 		{
-			return new aqo(owner);
+			return new StoreOpenMoveOnEnumerator(owner);
 		}
 
 		[Serializable]
-		internal sealed class aqo : GenericGeneratorEnumerator<Coroutine>, IEnumerator
+		internal sealed class StoreOpenMoveOnEnumerator : GenericGeneratorEnumerator<Coroutine>, IEnumerator
 		{
 			internal UIControl owner;
 
-			public aqo(UIControl self_)
+			public StoreOpenMoveOnEnumerator(UIControl self_)
 			{
 				owner = self_;
 			}
@@ -979,18 +979,18 @@ public partial class UIControl : Song
 	}
 
 	[Serializable]
-	internal sealed partial class aqp : GenericGenerator<Coroutine>
+	internal sealed partial class TaskMoveOnGenerator : GenericGenerator<Coroutine>
 	{
 		internal UIControl owner;
 
-		public aqp(UIControl self_)
+		public TaskMoveOnGenerator(UIControl self_)
 		{
 			owner = self_;
 		}
 
 		public override IEnumerator<Coroutine> GetEnumerator()
 		{
-			return new aqq(owner);
+			return new TaskMoveOnEnumerator(owner);
 		}
 	}
 }

@@ -3,14 +3,14 @@ using System.Collections;
 
 public partial class UIControl : Song
 {
-    internal sealed partial class aqp : Boo.Lang.GenericGenerator<UnityEngine.Coroutine>
+    internal sealed partial class TaskMoveOnGenerator : Boo.Lang.GenericGenerator<UnityEngine.Coroutine>
     {
         [System.Serializable]
-        internal sealed class aqq : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.Coroutine>, System.Collections.IEnumerator
+        internal sealed class TaskMoveOnEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.Coroutine>, System.Collections.IEnumerator
         {
             internal UIControl owner;
 
-            public aqq(UIControl self_) : base()
+            public TaskMoveOnEnumerator(UIControl self_) : base()
             {
                 owner = self_;
             }
@@ -51,26 +51,26 @@ public partial class UIControl : Song
     }
 
     [System.Serializable]
-    internal sealed class aqr : Boo.Lang.GenericGenerator<UnityEngine.Coroutine>
+    internal sealed class BagMoveOnGenerator : Boo.Lang.GenericGenerator<UnityEngine.Coroutine>
     {
         internal UIControl owner;
 
-        public aqr(UIControl self_) : base()
+        public BagMoveOnGenerator(UIControl self_) : base()
         {
             owner = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<UnityEngine.Coroutine> GetEnumerator()
         {
-            return new UIControl.aqr.aqs(owner);
+            return new UIControl.BagMoveOnGenerator.BagMoveOnEnumerator(owner);
         }
 
         [System.Serializable]
-        internal sealed class aqs : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.Coroutine>, System.Collections.IEnumerator
+        internal sealed class BagMoveOnEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.Coroutine>, System.Collections.IEnumerator
         {
             internal UIControl owner;
 
-            public aqs(UIControl self_) : base()
+            public BagMoveOnEnumerator(UIControl self_) : base()
             {
                 owner = self_;
             }
@@ -100,26 +100,26 @@ public partial class UIControl : Song
     }
 
     [System.Serializable]
-    internal sealed class aqt : Boo.Lang.GenericGenerator<UnityEngine.Coroutine>
+    internal sealed class PvpMoveOnGenerator : Boo.Lang.GenericGenerator<UnityEngine.Coroutine>
     {
         internal UIControl owner;
 
-        public aqt(UIControl self_) : base()
+        public PvpMoveOnGenerator(UIControl self_) : base()
         {
             owner = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<UnityEngine.Coroutine> GetEnumerator()
         {
-            return new UIControl.aqt.aqu(owner);
+            return new UIControl.PvpMoveOnGenerator.PvpMoveOnEnumerator(owner);
         }
 
         [System.Serializable]
-        internal sealed class aqu : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.Coroutine>, System.Collections.IEnumerator
+        internal sealed class PvpMoveOnEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.Coroutine>, System.Collections.IEnumerator
         {
             internal UIControl owner;
 
-            public aqu(UIControl self_) : base()
+            public PvpMoveOnEnumerator(UIControl self_) : base()
             {
                 owner = self_;
             }
@@ -148,26 +148,26 @@ public partial class UIControl : Song
     }
 
     [System.Serializable]
-    internal sealed class aqv : Boo.Lang.GenericGenerator<UnityEngine.Coroutine>
+    internal sealed class BattleMoveOnGenerator : Boo.Lang.GenericGenerator<UnityEngine.Coroutine>
     {
         internal UIControl owner;
 
-        public aqv(UIControl self_) : base()
+        public BattleMoveOnGenerator(UIControl self_) : base()
         {
             owner = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<UnityEngine.Coroutine> GetEnumerator()
         {
-            return new UIControl.aqv.aqw(owner);
+            return new UIControl.BattleMoveOnGenerator.BattleMoveOnEnumerator(owner);
         }
 
         [System.Serializable]
-        internal sealed class aqw : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.Coroutine>, System.Collections.IEnumerator
+        internal sealed class BattleMoveOnEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.Coroutine>, System.Collections.IEnumerator
         {
             internal UIControl owner;
 
-            public aqw(UIControl self_) : base()
+            public BattleMoveOnEnumerator(UIControl self_) : base()
             {
                 owner = self_;
             }
@@ -199,26 +199,26 @@ public partial class UIControl : Song
     }
 
     [System.Serializable]
-    internal sealed class aqx : Boo.Lang.GenericGenerator<object>
+    internal sealed class ToggleBagGenerator : Boo.Lang.GenericGenerator<object>
     {
         internal UIControl owner;
 
-        public aqx(UIControl self_) : base()
+        public ToggleBagGenerator(UIControl self_) : base()
         {
             owner = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
         {
-            return new UIControl.aqx.aqy(owner);
+            return new UIControl.ToggleBagGenerator.ToggleBagEnumerator(owner);
         }
 
         [System.Serializable]
-        internal sealed class aqy : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
+        internal sealed class ToggleBagEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
         {
             internal UIControl owner;
 
-            public aqy(UIControl self_) : base()
+            public ToggleBagEnumerator(UIControl self_) : base()
             {
                 owner = self_;
             }
@@ -406,26 +406,26 @@ public partial class UIControl : Song
     }
 
     [System.Serializable]
-    internal sealed class aqz : Boo.Lang.GenericGenerator<object>
+    internal sealed class ReturnLevelGenerator : Boo.Lang.GenericGenerator<object>
     {
         internal UIControl owner;
 
-        public aqz(UIControl self_) : base()
+        public ReturnLevelGenerator(UIControl self_) : base()
         {
             owner = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
         {
-            return new UIControl.aqz.ara(owner);
+            return new UIControl.ReturnLevelGenerator.ReturnLevelEnumerator(owner);
         }
 
         [System.Serializable]
-        internal sealed class ara : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
+        internal sealed class ReturnLevelEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
         {
             internal UIControl owner;
 
-            public ara(UIControl self_) : base()
+            public ReturnLevelEnumerator(UIControl self_) : base()
             {
                 owner = self_;
             }
@@ -531,26 +531,26 @@ public partial class UIControl : Song
     }
 
     [System.Serializable]
-    internal sealed class arb : Boo.Lang.GenericGenerator<object>
+    internal sealed class ReturnTownNoBossGenerator : Boo.Lang.GenericGenerator<object>
     {
         internal UIControl owner;
 
-        public arb(UIControl self_) : base()
+        public ReturnTownNoBossGenerator(UIControl self_) : base()
         {
             owner = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
         {
-            return new UIControl.arb.arc(owner);
+            return new UIControl.ReturnTownNoBossGenerator.ReturnTownNoBossEnumerator(owner);
         }
 
         [System.Serializable]
-        internal sealed class arc : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
+        internal sealed class ReturnTownNoBossEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
         {
             internal UIControl owner;
 
-            public arc(UIControl self_) : base()
+            public ReturnTownNoBossEnumerator(UIControl self_) : base()
             {
                 owner = self_;
             }
@@ -607,26 +607,26 @@ public partial class UIControl : Song
     }
 
     [System.Serializable]
-    internal sealed class ard : Boo.Lang.GenericGenerator<object>
+    internal sealed class PaidReturnGenerator : Boo.Lang.GenericGenerator<object>
     {
         internal UIControl owner;
 
-        public ard(UIControl self_) : base()
+        public PaidReturnGenerator(UIControl self_) : base()
         {
             owner = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
         {
-            return new UIControl.ard.arf(owner);
+            return new UIControl.PaidReturnGenerator.PaidReturnEnumerator(owner);
         }
 
         [System.Serializable]
-        internal sealed class arf : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
+        internal sealed class PaidReturnEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
         {
             internal UIControl owner;
 
-            public arf(UIControl self_) : base()
+            public PaidReturnEnumerator(UIControl self_) : base()
             {
                 owner = self_;
             }
@@ -672,26 +672,26 @@ public partial class UIControl : Song
     }
 
     [System.Serializable]
-    internal sealed class arg : Boo.Lang.GenericGenerator<object>
+    internal sealed class ForcedReturnGenerator : Boo.Lang.GenericGenerator<object>
     {
         internal UIControl owner;
 
-        public arg(UIControl self_) : base()
+        public ForcedReturnGenerator(UIControl self_) : base()
         {
             owner = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
         {
-            return new UIControl.arg.arh(owner);
+            return new UIControl.ForcedReturnGenerator.ForcedReturnEnumerator(owner);
         }
 
         [System.Serializable]
-        internal sealed class arh : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
+        internal sealed class ForcedReturnEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
         {
             internal UIControl owner;
 
-            public arh(UIControl self_) : base()
+            public ForcedReturnEnumerator(UIControl self_) : base()
             {
                 owner = self_;
             }
@@ -729,13 +729,13 @@ public partial class UIControl : Song
     }
 
     [System.Serializable]
-    internal sealed class ari : Boo.Lang.GenericGenerator<object>
+    internal sealed class ShowTradeGenerator : Boo.Lang.GenericGenerator<object>
     {
         internal string id;
 
         internal UIControl owner;
 
-        public ari(string id, UIControl self_) : base()
+        public ShowTradeGenerator(string id, UIControl self_) : base()
         {
             this.id = id;
             owner = self_;
@@ -743,17 +743,17 @@ public partial class UIControl : Song
 
         public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
         {
-            return new UIControl.ari.arj(id, owner);
+            return new UIControl.ShowTradeGenerator.ShowTradeEnumerator(id, owner);
         }
 
         [System.Serializable]
-        internal sealed class arj : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
+        internal sealed class ShowTradeEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
         {
             internal string id;
 
             internal UIControl owner;
 
-            public arj(string id, UIControl self_) : base()
+            public ShowTradeEnumerator(string id, UIControl self_) : base()
             {
                 this.id = id;
                 owner = self_;
@@ -795,26 +795,26 @@ public partial class UIControl : Song
     }
 
     [System.Serializable]
-    internal sealed class ark : Boo.Lang.GenericGenerator<object>
+    internal sealed class OpenCookingGenerator : Boo.Lang.GenericGenerator<object>
     {
         internal UIControl owner;
 
-        public ark(UIControl self_) : base()
+        public OpenCookingGenerator(UIControl self_) : base()
         {
             owner = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
         {
-            return new UIControl.ark.arl(owner);
+            return new UIControl.OpenCookingGenerator.OpenCookingEnumerator(owner);
         }
 
         [System.Serializable]
-        internal sealed class arl : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
+        internal sealed class OpenCookingEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
         {
             internal UIControl owner;
 
-            public arl(UIControl self_) : base()
+            public OpenCookingEnumerator(UIControl self_) : base()
             {
                 owner = self_;
             }
@@ -859,26 +859,26 @@ public partial class UIControl : Song
     }
 
     [System.Serializable]
-    internal sealed class arm : Boo.Lang.GenericGenerator<WaitForSeconds>
+    internal sealed class ResetDuelCountGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
     {
         internal UIControl owner;
 
-        public arm(UIControl self_) : base()
+        public ResetDuelCountGenerator(UIControl self_) : base()
         {
             owner = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new UIControl.arm.arn(owner);
+            return new UIControl.ResetDuelCountGenerator.ResetDuelCountEnumerator(owner);
         }
 
         [System.Serializable]
-        internal sealed class arn : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed class ResetDuelCountEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
         {
             internal UIControl owner;
 
-            public arn(UIControl self_) : base()
+            public ResetDuelCountEnumerator(UIControl self_) : base()
             {
                 owner = self_;
             }
@@ -916,18 +916,18 @@ public partial class UIControl : Song
     }
 
     [System.Serializable]
-    internal sealed partial class aro : Boo.Lang.GenericGenerator<object>
+    internal sealed partial class EnterDuelGenerator : Boo.Lang.GenericGenerator<object>
     {
         internal UIControl owner;
 
-        public aro(UIControl self_) : base()
+        public EnterDuelGenerator(UIControl self_) : base()
         {
             owner = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
         {
-            return new UIControl.aro.arp(owner);
+            return new UIControl.EnterDuelGenerator.EnterDuelEnumerator(owner);
         }
     }
 }

@@ -22,12 +22,12 @@ public partial class UIControl : Song
 		}
 		yield break;
 }
-	/// <summary>Hides the main buttons not yet unlocked and reveals the newly unlocked ones (ars).</summary>
-	public virtual IEnumerator StartlookShowZhuButtons(int rtime) { return new ars(rtime, this).GetEnumerator(); }
+	/// <summary>Hides the main buttons not yet unlocked and reveals the newly unlocked ones (RevealMainButtonsGenerator).</summary>
+	public virtual IEnumerator StartlookShowZhuButtons(int rtime) { return new RevealMainButtonsGenerator(rtime, this).GetEnumerator(); }
 	public virtual void UpDateLevelShowZhuButtons()
 {
 		// Increment first so the coroutine started next carries the latest token. See the token
-		// check in ars (UIControl.ButtonUnlockRoutines.cs), which StartlookShowZhuButtons runs.
+		// check in RevealMainButtonsGenerator (UIControl.ButtonUnlockRoutines.cs), which StartlookShowZhuButtons runs.
 		startButtonTime++;
 		StartCoroutine_Auto(StartlookShowZhuButtons(startButtonTime));
 }

@@ -8,15 +8,15 @@ using Boo.Lang.Runtime;
 namespace CompilerGenerated
 {
 	/// <summary>
-	/// Adapts a parameterless axl to BtnManager.ActionCon. Invoke ignores its int and returns the
+	/// Adapts a parameterless CoroutineFunc to BtnManager.ActionCon. Invoke ignores its int and returns the
 	/// wrapped call's enumerator.
 	/// </summary>
 	[Serializable]
 	sealed class ActionAdapter
 	{
-		protected axl source;
+		protected CoroutineFunc source;
 		
-		public ActionAdapter ( axl from )
+		public ActionAdapter ( CoroutineFunc from )
 		{
 			this.source = from;
 		}
@@ -26,7 +26,7 @@ namespace CompilerGenerated
 			return source();
 		}
 
-		public static BtnManager.ActionCon Adapt( axl from )
+		public static BtnManager.ActionCon Adapt( CoroutineFunc from )
 		{
 			return new BtnManager.ActionCon( new ActionAdapter( from ).Invoke );
 		}
