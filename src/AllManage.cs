@@ -204,7 +204,7 @@ public class AllManage : Song
     public override IEnumerator Start()
     {
         bool c = true;
-        yield return new WaitForSeconds((float)1);
+        yield return new WaitForSeconds(1f);
         try
         {
             if (!isGoto && Application.loadedLevelName != "Loading 1")
@@ -602,13 +602,13 @@ public class AllManage : Song
     {
         // The quality prompt is delayed by half a second and the experience prompt by one second,
         // so they follow the level prompt in that order.
-        yield return new WaitForSeconds((float)0.5f);
+        yield return new WaitForSeconds(0.5f);
         StartCoroutine(AllResources.FontpoolStatic.SpawnEffect(14, point));
         tsStatic.Show1(AllMge.Loc.Get("meg0214") + plus);
     }
     public virtual IEnumerator TipsUpExp(int plus)
     {
-        yield return new WaitForSeconds((float)1);
+        yield return new WaitForSeconds(1f);
         tsStatic.Show1(AllMge.Loc.Get("meg0215") + plus);
     }
 

@@ -50,7 +50,7 @@ public class BodyguardSpawn : MonoBehaviour
 	public virtual IEnumerator Start()
 	{
 		// Waits two seconds before checking the guild level; a level of -1 skips spawning.
-		yield return new WaitForSeconds((float)2);
+		yield return new WaitForSeconds(2f);
 		if (UIControl.GuildLevel != -1)
 		{
 			CallMonsterGuildLevel();
@@ -123,7 +123,7 @@ public class BodyguardSpawn : MonoBehaviour
 		// The level comes from the guild level again, not from the payload.
 		monsterLevel = UIControl.GuildLevel * 10;
 		currentEnemy = MonsterHandler.CreateMonster(MonsterPrefab, ((Component)this).transform.position, Quaternion.identity, spawnPointID);
-		currentEnemy.transform.eulerAngles = new Vector3((float)0, (float)UnityEngine.Random.Range(-90, 90), (float)0);
+		currentEnemy.transform.eulerAngles = new Vector3(0f, (float)UnityEngine.Random.Range(-90, 90), 0f);
 		int[] stats = new int[4] { 2, monsterType, monsterMapID, monsterLevel };
 		((MonsterStatus)currentEnemy.GetComponent(typeof(MonsterStatus))).SetMonsterStatus(stats, monstername, 1, hp);
 		pp = false;

@@ -44,7 +44,7 @@ public class BulletNetInit : Photon.MonoBehaviour
 		if ((pp == Vector3.zero))
 		{
 			// A zero point means no point given, so aim 40 units straight ahead.
-			targetp = transform.position + transform.forward*(float)40;
+			targetp = transform.position + transform.forward*40f;
 		}
 		else
 		{
@@ -60,8 +60,8 @@ public class BulletNetInit : Photon.MonoBehaviour
 			// The lerp factor grows with elapsed time, reaching 1 after about 1.1 s, so the bullet
 			// snaps onto a point two units above the target. A lost target falls through to the
 			// point branch.
-			thistransform.position = Vector3.Lerp(thistransform.position, (target.position + ((UnityEngine.Component)target).transform.up*(float)2), (Time.time - ttr)*0.9F);
-			thistransform.LookAt(target.position + ((UnityEngine.Component)target).transform.up*(float)2);
+			thistransform.position = Vector3.Lerp(thistransform.position, (target.position + ((UnityEngine.Component)target).transform.up*2f), (Time.time - ttr)*0.9F);
+			thistransform.LookAt(target.position + ((UnityEngine.Component)target).transform.up*2f);
 		}
 		else if (aa && !(target))
 		{

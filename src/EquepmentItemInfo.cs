@@ -122,7 +122,7 @@ public class EquepmentItemInfo : MonoBehaviour
 			}
 			// Parks the panel off screen at startup. The panel stays active so its references stay
 			// valid.
-			InfoObj.transform.localPosition = new Vector3(InfoObj.transform.localPosition.x, (float)3000, InfoObj.transform.localPosition.z);
+			InfoObj.transform.localPosition = new Vector3(InfoObj.transform.localPosition.x, 3000f, InfoObj.transform.localPosition.z);
 		}
 	}
 	/// <summary>
@@ -138,7 +138,7 @@ public class EquepmentItemInfo : MonoBehaviour
 		}
 		if (buttons4)
 		{
-			buttons4.localPosition = new Vector3(buttons4.localPosition.x, (float)0, buttons4.localPosition.z);
+			buttons4.localPosition = new Vector3(buttons4.localPosition.x, 0f, buttons4.localPosition.z);
 		}
 		inv = iv;
 		LabelInfo.text = string.Empty;
@@ -179,31 +179,31 @@ public class EquepmentItemInfo : MonoBehaviour
 			if (inv.slotType == SlotType.Digest)
 			{
 				SpriteBiankuang.enabled = true;
-				SpriteBiankuang.spriteName = RuntimeServices.op_Addition("yanse", (int)1);
+				SpriteBiankuang.spriteName = RuntimeServices.op_Addition("yanse", 1);
 			}
 			else
 			{
-				int temW = (int)0;
+				int temW = 0;
 				if (inv.slotType != SlotType.Formula)
 				{
-					temW = UnityBuiltins.parseInt(inv.itemID.Substring((int)8, (int)1));
+					temW = UnityBuiltins.parseInt(inv.itemID.Substring(8, 1));
 				}
 				else
 				{
-					temW = UnityBuiltins.parseInt(inv.itemID.Substring((int)5, (int)1));
+					temW = UnityBuiltins.parseInt(inv.itemID.Substring(5, 1));
 				}
-				if (temW < (int)6)
+				if (temW < 6)
 				{
 					SpriteBiankuang.spriteName = RuntimeServices.op_Addition("yanse", temW);
 				}
 				else
 				{
-					SpriteBiankuang.spriteName = RuntimeServices.op_Addition("yanse", temW - (int)4);
+					SpriteBiankuang.spriteName = RuntimeServices.op_Addition("yanse", temW - 4);
 				}
 			}
 		}
 		// Quality 0 items get no frame, whatever branch set the sprite above.
-		if (inv.itemQuality == (int)0)
+		if (inv.itemQuality == 0)
 		{
 			SpriteBiankuang.enabled = false;
 		}
@@ -225,9 +225,9 @@ public class EquepmentItemInfo : MonoBehaviour
 		ButtonMoveOut(true);
 		// When oo is 1, the bag behind the panel is parked off screen while the panel is open.
 		// InfoClose brings it back.
-		if (oo == (int)1)
+		if (oo == 1)
 		{
-			bagParent.localPosition = new Vector3(bagParent.localPosition.x, (float)3000, bagParent.localPosition.z);
+			bagParent.localPosition = new Vector3(bagParent.localPosition.x, 3000f, bagParent.localPosition.z);
 		}
 		if (LaberQiangHuaHou)
 		{
@@ -245,7 +245,7 @@ public class EquepmentItemInfo : MonoBehaviour
 		}
 		if (ObjBagJiaoYi)
 		{
-			ObjBagJiaoYi.localPosition = new Vector3(ObjBagJiaoYi.localPosition.x, (float)3000, ObjBagJiaoYi.localPosition.z);
+			ObjBagJiaoYi.localPosition = new Vector3(ObjBagJiaoYi.localPosition.x, 3000f, ObjBagJiaoYi.localPosition.z);
 		}
 		string wp = (string)null;
 		// wp is the colour tag placed before the item name. It stays null for Digest items and for
@@ -260,7 +260,7 @@ public class EquepmentItemInfo : MonoBehaviour
 				}
 				else
 				{
-					wp = colors[inv.itemQuality - (int)4];
+					wp = colors[inv.itemQuality - 4];
 				}
 			}
 			else
@@ -271,7 +271,7 @@ public class EquepmentItemInfo : MonoBehaviour
 				}
 				else
 				{
-					wp = colors[inv.itemQuality - (int)4];
+					wp = colors[inv.itemQuality - 4];
 				}
 			}
 		}
@@ -279,13 +279,13 @@ public class EquepmentItemInfo : MonoBehaviour
 		{
 			if (inv.slotType != SlotType.Digest)
 			{
-				if (UnityBuiltins.parseInt(inv.itemID.Substring(8, (int)1)) < (int)6)
+				if (UnityBuiltins.parseInt(inv.itemID.Substring(8, 1)) < 6)
 				{
-					wp = colors[UnityBuiltins.parseInt(inv.itemID.Substring(8, (int)1))];
+					wp = colors[UnityBuiltins.parseInt(inv.itemID.Substring(8, 1))];
 				}
 				else
 				{
-					wp = colors[UnityBuiltins.parseInt(inv.itemID.Substring(8, (int)1)) - (int)4];
+					wp = colors[UnityBuiltins.parseInt(inv.itemID.Substring(8, 1)) - 4];
 				}
 			}
 		}
@@ -301,7 +301,7 @@ public class EquepmentItemInfo : MonoBehaviour
 			// buy is actually sent, so the shown price and the charged price match.
 			if ((null != OneBagItem) && OneBagItem.isShangDian)
 			{
-				AllManage.AllMge.Keys.Add(RuntimeServices.op_Addition((ToInt.StrToInt(iv.costGold) * (int)2), string.Empty));
+				AllManage.AllMge.Keys.Add(RuntimeServices.op_Addition((ToInt.StrToInt(iv.costGold) * 2), string.Empty));
 			}
 			else
 			{
@@ -310,7 +310,7 @@ public class EquepmentItemInfo : MonoBehaviour
 			AllManage.AllMge.SetLabelLanguageAsID(LabelJinBi);
 			InventoryItem temInv = null;
 			temInv = AllResources.InvmakerStatic.GetItemInfo(iv.itemID, iv);
-			if (ToInt.StrToInt(iv.costBlood) > (int)0)
+			if (ToInt.StrToInt(iv.costBlood) > 0)
 			{
 				// Blood cost is shown on its own line when this copy's blood cost differs from the
 				// catalogue entry, or when the item is in a shop. Otherwise blood is folded into a
@@ -331,7 +331,7 @@ public class EquepmentItemInfo : MonoBehaviour
 					AllManage.AllMge.Keys.Add("meg0159");
 					// Folded price is gold + blood × 500, clamped to 0..20000. For example, gold
 					// 1200 and blood 3 gives 2700, while blood 40 alone gives the cap of 20000.
-					AllManage.AllMge.Keys.Add(RuntimeServices.op_Addition(Mathf.Clamp(ToInt.StrToInt(iv.costGold) + (ToInt.StrToInt(iv.costBlood) * (int)500), (int)0, (int)20000), string.Empty));
+					AllManage.AllMge.Keys.Add(RuntimeServices.op_Addition(Mathf.Clamp(ToInt.StrToInt(iv.costGold) + (ToInt.StrToInt(iv.costBlood) * 500), 0, 20000), string.Empty));
 					AllManage.AllMge.SetLabelLanguageAsID(LabelJinBi);
 				}
 			}
@@ -355,7 +355,7 @@ public class EquepmentItemInfo : MonoBehaviour
 		invSprite.spriteName = inv.atlasStr;
 		LabelName.text = RuntimeServices.op_Addition(wp, inv.itemName);
 		// Items with at least one socket get an extra line under the name.
-		if (inv.itemHole > (int)0)
+		if (inv.itemHole > 0)
 		{
 			AllManage.AllMge.Keys.Clear();
 			AllManage.AllMge.Keys.Add(RuntimeServices.op_Addition(LabelName.text, string.Empty));
@@ -470,7 +470,7 @@ public class EquepmentItemInfo : MonoBehaviour
 		}
 		// Only IDs whose first digit is 6 or lower get an upgrade preview. The preview item is
 		// looked up under the ID returned by getNewItemID.
-		if (LaberQiangHuaHou && UnityBuiltins.parseInt(inv.itemID.Substring((int)0, (int)1)) <= (int)6)
+		if (LaberQiangHuaHou && UnityBuiltins.parseInt(inv.itemID.Substring(0, 1)) <= 6)
 		{
 			newInv.itemID = getNewItemID(inv.itemID);
 			newInv = AllResources.InvmakerStatic.GetItemInfo(newInv.itemID, newInv);
@@ -479,15 +479,15 @@ public class EquepmentItemInfo : MonoBehaviour
 		// with bad data still shows its other lines.
 		try
 		{
-			int bsjiashu = (int)0;
+			int bsjiashu = 0;
 			bsjiashu = AllResources.InvmakerStatic.GetInvFenMuAsQuality(iv);
-			int temQuality = (int)0;
+			int temQuality = 0;
 			temQuality = iv.itemQuality;
 			// Qualities 6 and up count as quality − 4 for how many bonus attributes are shown. For
 			// example, quality 7 acts as 3 and shows the first two.
-			if (temQuality >= (int)6)
+			if (temQuality >= 6)
 			{
-				temQuality = temQuality - (int)4;
+				temQuality = temQuality - 4;
 			}
 			if (null != iv.ATabt1)
 			{
@@ -495,17 +495,17 @@ public class EquepmentItemInfo : MonoBehaviour
 				// Attribute 1 is shown from quality 2, attribute 2 from quality 3, and attribute 3
 				// from quality 4. When an attribute is below its threshold, a bare newline is
 				// added to both columns so the green lines and the preview lines stay level.
-				if (temQuality >= (int)2)
+				if (temQuality >= 2)
 				{
 					if (labelGreen)
 					{
 						labelGreen.text = RuntimeServices.op_Addition(labelGreen.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("[00ff00]", AllManage.AllMge.Loc.Get(iv.ATabt1.iStr[(int)(iv.ATabt1.iType)])), "+"), iv.ATabt1.iValue), "\n"));
 					}
-					if (LaberQiangHuaHou && UnityBuiltins.parseInt(inv.itemID.Substring((int)0, (int)1)) <= (int)6)
+					if (LaberQiangHuaHou && UnityBuiltins.parseInt(inv.itemID.Substring(0, 1)) <= 6)
 					{
 						// Preview value for the same attribute slot on the upgraded item. The
 						// current item's attribute name is reused.
-						LaberQiangHuaHou.text = RuntimeServices.op_Addition(LaberQiangHuaHou.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("[00ff00]+", AllResources.InvmakerStatic.getAtb(newInv.itemAbt1, newInv.ItemPinZhiLevel, newInv.slotType, newInv.professionType, newInv, (int)1, bsjiashu).ATabt1.iValue), AllManage.AllMge.Loc.Get(iv.ATabt1.iStr[(int)(iv.ATabt1.iType)])), "\n"));
+						LaberQiangHuaHou.text = RuntimeServices.op_Addition(LaberQiangHuaHou.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("[00ff00]+", AllResources.InvmakerStatic.getAtb(newInv.itemAbt1, newInv.ItemPinZhiLevel, newInv.slotType, newInv.professionType, newInv, 1, bsjiashu).ATabt1.iValue), AllManage.AllMge.Loc.Get(iv.ATabt1.iStr[(int)(iv.ATabt1.iType)])), "\n"));
 					}
 				}
 				else
@@ -523,15 +523,15 @@ public class EquepmentItemInfo : MonoBehaviour
 			if (null != iv.ATabt2)
 			{
 				temabtType = iv.ATabt2.iType;
-				if (temQuality >= (int)3)
+				if (temQuality >= 3)
 				{
 					if (labelGreen)
 					{
 						labelGreen.text = RuntimeServices.op_Addition(labelGreen.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("[00ff00]", AllManage.AllMge.Loc.Get(iv.ATabt2.iStr[(int)(iv.ATabt2.iType)])), "+"), iv.ATabt2.iValue), "\n"));
 					}
-					if (LaberQiangHuaHou && UnityBuiltins.parseInt(inv.itemID.Substring((int)0, (int)1)) <= (int)6)
+					if (LaberQiangHuaHou && UnityBuiltins.parseInt(inv.itemID.Substring(0, 1)) <= 6)
 					{
-						LaberQiangHuaHou.text = RuntimeServices.op_Addition(LaberQiangHuaHou.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("[00ff00]+", AllResources.InvmakerStatic.getAtb(newInv.itemAbt2, newInv.ItemPinZhiLevel, newInv.slotType, newInv.professionType, newInv, (int)2, bsjiashu).ATabt2.iValue), AllManage.AllMge.Loc.Get(iv.ATabt2.iStr[(int)(iv.ATabt2.iType)])), "\n"));
+						LaberQiangHuaHou.text = RuntimeServices.op_Addition(LaberQiangHuaHou.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("[00ff00]+", AllResources.InvmakerStatic.getAtb(newInv.itemAbt2, newInv.ItemPinZhiLevel, newInv.slotType, newInv.professionType, newInv, 2, bsjiashu).ATabt2.iValue), AllManage.AllMge.Loc.Get(iv.ATabt2.iStr[(int)(iv.ATabt2.iType)])), "\n"));
 					}
 				}
 				else
@@ -549,15 +549,15 @@ public class EquepmentItemInfo : MonoBehaviour
 			if (null != iv.ATabt3)
 			{
 				temabtType = iv.ATabt3.iType;
-				if (temQuality >= (int)4)
+				if (temQuality >= 4)
 				{
 					if (labelGreen)
 					{
 						labelGreen.text = RuntimeServices.op_Addition(labelGreen.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("[00ff00]", AllManage.AllMge.Loc.Get(iv.ATabt3.iStr[(int)(iv.ATabt3.iType)])), "+"), iv.ATabt3.iValue), "\n"));
 					}
-					if (LaberQiangHuaHou && UnityBuiltins.parseInt(inv.itemID.Substring((int)0, (int)1)) <= (int)6)
+					if (LaberQiangHuaHou && UnityBuiltins.parseInt(inv.itemID.Substring(0, 1)) <= 6)
 					{
-						LaberQiangHuaHou.text = RuntimeServices.op_Addition(LaberQiangHuaHou.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("[00ff00]+", AllResources.InvmakerStatic.getAtb(newInv.itemAbt3, newInv.ItemPinZhiLevel, newInv.slotType, newInv.professionType, newInv, (int)3, bsjiashu).ATabt3.iValue), AllManage.AllMge.Loc.Get(iv.ATabt3.iStr[(int)(iv.ATabt3.iType)])), "\n"));
+						LaberQiangHuaHou.text = RuntimeServices.op_Addition(LaberQiangHuaHou.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("[00ff00]+", AllResources.InvmakerStatic.getAtb(newInv.itemAbt3, newInv.ItemPinZhiLevel, newInv.slotType, newInv.professionType, newInv, 3, bsjiashu).ATabt3.iValue), AllManage.AllMge.Loc.Get(iv.ATabt3.iStr[(int)(iv.ATabt3.iType)])), "\n"));
 					}
 				}
 				else
@@ -582,7 +582,7 @@ public class EquepmentItemInfo : MonoBehaviour
 			tem1Inv = new InventoryItem();
 			// Characters 1 to 25 of a formula ID are the ID of the item it builds. That item is
 			// looked up only to choose the name colour.
-			tem1Inv = AllResources.InvmakerStatic.GetItemInfo(inv.itemID.Substring((int)1, (int)25), tem1Inv);
+			tem1Inv = AllResources.InvmakerStatic.GetItemInfo(inv.itemID.Substring(1, 25), tem1Inv);
 			if ((int)tem1Inv.slotType < 12)
 			{
 				if (tem1Inv.slotType == SlotType.Weapon1 || tem1Inv.slotType == SlotType.Weapon2)
@@ -593,7 +593,7 @@ public class EquepmentItemInfo : MonoBehaviour
 					}
 					else
 					{
-						wp = colors[inv.itemQuality - (int)4];
+						wp = colors[inv.itemQuality - 4];
 					}
 				}
 				else
@@ -604,7 +604,7 @@ public class EquepmentItemInfo : MonoBehaviour
 					}
 					else
 					{
-						wp = colors[tem1Inv.itemQuality - (int)4];
+						wp = colors[tem1Inv.itemQuality - 4];
 					}
 				}
 			}
@@ -620,7 +620,7 @@ public class EquepmentItemInfo : MonoBehaviour
 			// A formula has four ingredients. This block writes NeedBagItem[0] to [3], so the
 			// array needs at least four entries whenever it is not empty. inv is cleared before
 			// SetInv, so each slot is refreshed even if the same item was shown before.
-			if (NeedBagItem.Length > (int)0)
+			if (NeedBagItem.Length > 0)
 			{
 				temNeedInfo = AllResources.InvmakerStatic.GetItemInfo(RuntimeServices.op_Addition(RuntimeServices.op_Addition(inv.formulaItemNeed1.consumablesID, ","), inv.formulaItemNeed1.consumablesNum), temNeedInfo);
 				NeedBagItem[0].inv = null;
@@ -659,7 +659,7 @@ public class EquepmentItemInfo : MonoBehaviour
 		// "83" and some pack prefixes turn button 1 back on below with their own label.
 		if (inv.slotType != SlotType.Formula && XiaoHaoButton1)
 		{
-			if (UnityBuiltins.parseInt(iv.itemID.Substring((int)0, (int)1)) < (int)7)
+			if (UnityBuiltins.parseInt(iv.itemID.Substring(0, 1)) < 7)
 			{
 				XiaoHaoButton1.SetActiveRecursively(true);
 				XiaoHaoButton2.SetActiveRecursively(true);
@@ -670,7 +670,7 @@ public class EquepmentItemInfo : MonoBehaviour
 				XiaoHaoButton2.SetActiveRecursively(false);
 			}
 		}
-		if (inv.itemID.Substring((int)0, (int)2) == "83")
+		if (inv.itemID.Substring(0, 2) == "83")
 		{
 			if (XiaoHaoButton1)
 			{
@@ -684,7 +684,7 @@ public class EquepmentItemInfo : MonoBehaviour
 		{
 			// Openable packs: the "890", "891" and "893" prefixes, and "89" followed by a digit of
 			// 4 or more. ZhuangBeiItem uses the same prefixes to decide how a pack is opened.
-			if (inv.itemID.Substring((int)0, (int)3) == "891" || inv.itemID.Substring((int)0, (int)3) == "890" || inv.itemID.Substring((int)0, (int)3) == "893" || (inv.itemID.Substring((int)0, (int)2) == "89" && UnityBuiltins.parseInt(inv.itemID.Substring((int)2, (int)1)) >= (int)4))
+			if (inv.itemID.Substring(0, 3) == "891" || inv.itemID.Substring(0, 3) == "890" || inv.itemID.Substring(0, 3) == "893" || (inv.itemID.Substring(0, 2) == "89" && UnityBuiltins.parseInt(inv.itemID.Substring(2, 1)) >= 4))
 			{
 				if (XiaoHaoButton1)
 				{
@@ -697,7 +697,7 @@ public class EquepmentItemInfo : MonoBehaviour
 		}
 		// Gem sockets are shown only on equipment IDs (first digit 0 to 6) with non-zero quality.
 		// Otherwise all three socket sprites are hidden.
-		if (UnityBuiltins.parseInt(inv.itemID.Substring((int)0, (int)1)) <= (int)6 && inv.itemQuality != (int)0)
+		if (UnityBuiltins.parseInt(inv.itemID.Substring(0, 1)) <= 6 && inv.itemQuality != 0)
 		{
 			// A socket code "00" means empty. Otherwise the first digit is the stone type, counted
 			// from 1 and used as an index into StoneTypeInfo and StoneValueInfo, and the second
@@ -706,14 +706,14 @@ public class EquepmentItemInfo : MonoBehaviour
 			if (inv.itemHole1 != "00")
 			{
 				spriteHolesAttr[0].spriteName = RuntimeServices.op_Addition("UIP_Gem_", inv.itemHole1);
-				int temInt1 = UnityBuiltins.parseInt(inv.itemHole1.Substring((int)0, (int)1));
-				int temInt2 = UnityBuiltins.parseInt(inv.itemHole1.Substring((int)1, (int)1));
+				int temInt1 = UnityBuiltins.parseInt(inv.itemHole1.Substring(0, 1));
+				int temInt2 = UnityBuiltins.parseInt(inv.itemHole1.Substring(1, 1));
 				if (labelPurple)
 				{
 					// The first socket line starts with three newlines so the purple column begins
 					// below the lines above it. Empty sockets still add a newline, so later
 					// sockets stay on fixed rows.
-					labelPurple.text = RuntimeServices.op_Addition(labelPurple.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("\n", "\n"), "\n"), "       [ff00ff]"), temInt2), AllManage.AllMge.Loc.Get(AllResources.StoneTypeInfo[temInt1 - (int)1])), " + "), getHole(inv.holeAttr1, inv.itemHole1)), AllManage.AllMge.Loc.Get(AllResources.StoneValueInfo[temInt1 - (int)1])), "\n"));
+					labelPurple.text = RuntimeServices.op_Addition(labelPurple.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("\n", "\n"), "\n"), "       [ff00ff]"), temInt2), AllManage.AllMge.Loc.Get(AllResources.StoneTypeInfo[temInt1 - 1])), " + "), getHole(inv.holeAttr1, inv.itemHole1)), AllManage.AllMge.Loc.Get(AllResources.StoneValueInfo[temInt1 - 1])), "\n"));
 				}
 			}
 			else
@@ -727,11 +727,11 @@ public class EquepmentItemInfo : MonoBehaviour
 			if (inv.itemHole2 != "00")
 			{
 				spriteHolesAttr[1].spriteName = RuntimeServices.op_Addition("UIP_Gem_", inv.itemHole2);
-				int temInt1 = UnityBuiltins.parseInt(inv.itemHole2.Substring((int)0, (int)1));
-				int temInt2 = UnityBuiltins.parseInt(inv.itemHole2.Substring((int)1, (int)1));
+				int temInt1 = UnityBuiltins.parseInt(inv.itemHole2.Substring(0, 1));
+				int temInt2 = UnityBuiltins.parseInt(inv.itemHole2.Substring(1, 1));
 				if (labelPurple)
 				{
-					labelPurple.text = RuntimeServices.op_Addition(labelPurple.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("\n", "       [ff00ff]"), temInt2), AllManage.AllMge.Loc.Get(AllResources.StoneTypeInfo[temInt1 - (int)1])), " + "), getHole(inv.holeAttr2, inv.itemHole2)), AllManage.AllMge.Loc.Get(AllResources.StoneValueInfo[temInt1 - (int)1])), "\n"));
+					labelPurple.text = RuntimeServices.op_Addition(labelPurple.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("\n", "       [ff00ff]"), temInt2), AllManage.AllMge.Loc.Get(AllResources.StoneTypeInfo[temInt1 - 1])), " + "), getHole(inv.holeAttr2, inv.itemHole2)), AllManage.AllMge.Loc.Get(AllResources.StoneValueInfo[temInt1 - 1])), "\n"));
 				}
 			}
 			else
@@ -745,11 +745,11 @@ public class EquepmentItemInfo : MonoBehaviour
 			if (inv.itemHole3 != "00")
 			{
 				spriteHolesAttr[2].spriteName = RuntimeServices.op_Addition("UIP_Gem_", inv.itemHole3);
-				int temInt1 = UnityBuiltins.parseInt(inv.itemHole3.Substring((int)0, (int)1));
-				int temInt2 = UnityBuiltins.parseInt(inv.itemHole3.Substring((int)1, (int)1));
+				int temInt1 = UnityBuiltins.parseInt(inv.itemHole3.Substring(0, 1));
+				int temInt2 = UnityBuiltins.parseInt(inv.itemHole3.Substring(1, 1));
 				if (labelPurple)
 				{
-					labelPurple.text = RuntimeServices.op_Addition(labelPurple.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("\n", "       [ff00ff]"), temInt2), AllManage.AllMge.Loc.Get(AllResources.StoneTypeInfo[temInt1 - (int)1])), " + "), getHole(inv.holeAttr3, inv.itemHole3)), AllManage.AllMge.Loc.Get(AllResources.StoneValueInfo[temInt1 - (int)1])), "\n"));
+					labelPurple.text = RuntimeServices.op_Addition(labelPurple.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("\n", "       [ff00ff]"), temInt2), AllManage.AllMge.Loc.Get(AllResources.StoneTypeInfo[temInt1 - 1])), " + "), getHole(inv.holeAttr3, inv.itemHole3)), AllManage.AllMge.Loc.Get(AllResources.StoneValueInfo[temInt1 - 1])), "\n"));
 				}
 			}
 			else
@@ -769,9 +769,9 @@ public class EquepmentItemInfo : MonoBehaviour
 		}
 		// Quality 0 items drop the description (for equipment only), the gem text and the score,
 		// and hide the second consume button.
-		if (iv.itemQuality == (int)0)
+		if (iv.itemQuality == 0)
 		{
-			if (UnityBuiltins.parseInt(inv.itemID.Substring((int)0, (int)1)) < (int)7)
+			if (UnityBuiltins.parseInt(inv.itemID.Substring(0, 1)) < 7)
 			{
 				LabelInfo.text = string.Empty;
 			}
@@ -795,8 +795,8 @@ public class EquepmentItemInfo : MonoBehaviour
 		// Items opened from the storehouse get no action buttons.
 		if ((null != obt) && obt.myType == SlotType.Cangku)
 		{
-			buttonsBijiao.localPosition = new Vector3(buttonsBijiao.localPosition.x, (float)3000, buttonsBijiao.localPosition.z);
-			buttons4.localPosition = new Vector3(buttons4.localPosition.x, (float)3000, buttons4.localPosition.z);
+			buttonsBijiao.localPosition = new Vector3(buttonsBijiao.localPosition.x, 3000f, buttonsBijiao.localPosition.z);
+			buttons4.localPosition = new Vector3(buttons4.localPosition.x, 3000f, buttons4.localPosition.z);
 		}
 		ShowGem();
 	}
@@ -809,9 +809,9 @@ public class EquepmentItemInfo : MonoBehaviour
 	{
 		if (hole == "00")
 		{
-			return (int)0;
+			return 0;
 		}
-		int temInt = (int)0;
+		int temInt = 0;
 		foreach (YuanRow row in InventoryControl.GameItem.Rows)
 		{
 			string wp = null;
@@ -822,7 +822,7 @@ public class EquepmentItemInfo : MonoBehaviour
 				return temInt;
 			}
 		}
-		return (int)0;
+		return 0;
 	}
 	/// <summary>
 	/// Builds the ID of the next upgrade step. The quality digit at position 4 (reduced by 4 when
@@ -832,50 +832,50 @@ public class EquepmentItemInfo : MonoBehaviour
 	/// </summary>
 	public virtual string getNewItemID(string oldID)
 	{
-		int num = (int)6;
-		int temInt = (int)0;
+		int num = 6;
+		int temInt = 0;
 		string endStr = null;
-		int temInt2 = (int)0;
-		temInt2 = UnityBuiltins.parseInt(oldID.Substring((int)4, (int)1));
-		if (temInt2 >= (int)6)
+		int temInt2 = 0;
+		temInt2 = UnityBuiltins.parseInt(oldID.Substring(4, 1));
+		if (temInt2 >= 6)
 		{
-			temInt2 = temInt2 - (int)4;
+			temInt2 = temInt2 - 4;
 		}
-		int temj = (int)0;
+		int temj = 0;
 		temj = temInt2;
 		if (1 == temj)
 		{
-			num = (int)0;
+			num = 0;
 		}
 		else
 		{
 			if (2 == temj)
 			{
-				num = (int)4;
+				num = 4;
 			}
 			else
 			{
 				if (3 == temj)
 				{
-					num = (int)8;
+					num = 8;
 				}
 				else
 				{
 					if (4 == temj)
 					{
-						num = (int)12;
+						num = 12;
 					}
 					else
 					{
 						if (5 == temj)
 						{
-							num = (int)12;
+							num = 12;
 						}
 					}
 				}
 			}
 		}
-		temInt = (UnityBuiltins.parseInt(oldID.Substring((int)15, (int)3)) + num);
+		temInt = (UnityBuiltins.parseInt(oldID.Substring(15, 3)) + num);
 		endStr = temInt.ToString();
 		// Pads the number back to three digits so the characters after it keep their positions. A
 		// sum of 1000 or more gives four digits and shifts the rest of the ID.
@@ -890,7 +890,7 @@ public class EquepmentItemInfo : MonoBehaviour
 				endStr = RuntimeServices.op_Addition("0", endStr);
 			}
 		}
-		oldID = RuntimeServices.op_Addition(RuntimeServices.op_Addition(oldID.Substring((int)0, (int)15), endStr), oldID.Substring((int)18, (int)7));
+		oldID = RuntimeServices.op_Addition(RuntimeServices.op_Addition(oldID.Substring(0, 15), endStr), oldID.Substring(18, 7));
 		return oldID;
 	}
 	/// <summary>
@@ -922,7 +922,7 @@ public class EquepmentItemInfo : MonoBehaviour
 	/// </summary>
 	public virtual void showHoleEquItemInfo(InventoryItem iv, BagItem obt)
 	{
-		int j = (int)0;
+		int j = 0;
 		OneBagItem = obt;
 		InfoObj.transform.localPosition = new Vector3(InfoObj.transform.localPosition.x, usey, InfoObj.transform.localPosition.z);
 		InfoObj.SetActiveRecursively(true);
@@ -931,9 +931,9 @@ public class EquepmentItemInfo : MonoBehaviour
 			DaoJuButton.SetActiveRecursively(false);
 		}
 		ButtonMoveOut(true);
-		if (oo == (int)1)
+		if (oo == 1)
 		{
-			bagParent.localPosition = new Vector3(bagParent.localPosition.x, (float)3000, bagParent.localPosition.z);
+			bagParent.localPosition = new Vector3(bagParent.localPosition.x, 3000f, bagParent.localPosition.z);
 		}
 		if (LaberQiangHuaHou)
 		{
@@ -951,7 +951,7 @@ public class EquepmentItemInfo : MonoBehaviour
 		}
 		if (ObjBagJiaoYi)
 		{
-			ObjBagJiaoYi.localPosition = new Vector3(ObjBagJiaoYi.localPosition.x, (float)3000, ObjBagJiaoYi.localPosition.z);
+			ObjBagJiaoYi.localPosition = new Vector3(ObjBagJiaoYi.localPosition.x, 3000f, ObjBagJiaoYi.localPosition.z);
 		}
 		inv = iv;
 		string temColor = null;
@@ -965,7 +965,7 @@ public class EquepmentItemInfo : MonoBehaviour
 				}
 				else
 				{
-					temColor = colors[inv.itemQuality - (int)4];
+					temColor = colors[inv.itemQuality - 4];
 				}
 			}
 			else
@@ -976,7 +976,7 @@ public class EquepmentItemInfo : MonoBehaviour
 				}
 				else
 				{
-					temColor = colors[inv.itemQuality - (int)4];
+					temColor = colors[inv.itemQuality - 4];
 				}
 			}
 		}
@@ -988,7 +988,7 @@ public class EquepmentItemInfo : MonoBehaviour
 		AllManage.AllMge.Keys.Add("meg0159");
 		if ((null != OneBagItem) && OneBagItem.isShangDian)
 		{
-			AllManage.AllMge.Keys.Add(RuntimeServices.op_Addition((ToInt.StrToInt(iv.costGold) * (int)2), string.Empty));
+			AllManage.AllMge.Keys.Add(RuntimeServices.op_Addition((ToInt.StrToInt(iv.costGold) * 2), string.Empty));
 		}
 		else
 		{
@@ -999,7 +999,7 @@ public class EquepmentItemInfo : MonoBehaviour
 		temInv = AllResources.InvmakerStatic.GetItemInfo(iv.itemID, iv);
 		// Unlike showEquItemInfo, this reads OneBagItem.isShangDian without a null check, so obt
 		// must not be null on this path.
-		if (ToInt.StrToInt(iv.costBlood) > (int)0 || OneBagItem.isShangDian)
+		if (ToInt.StrToInt(iv.costBlood) > 0 || OneBagItem.isShangDian)
 		{
 			if (temInv.costBlood != iv.costBlood)
 			{
@@ -1015,7 +1015,7 @@ public class EquepmentItemInfo : MonoBehaviour
 			{
 				AllManage.AllMge.Keys.Clear();
 				AllManage.AllMge.Keys.Add("meg0159");
-				AllManage.AllMge.Keys.Add(RuntimeServices.op_Addition(Mathf.Clamp(ToInt.StrToInt(iv.costGold) + (ToInt.StrToInt(iv.costBlood) * (int)500), (int)0, (int)20000), string.Empty));
+				AllManage.AllMge.Keys.Add(RuntimeServices.op_Addition(Mathf.Clamp(ToInt.StrToInt(iv.costGold) + (ToInt.StrToInt(iv.costBlood) * 500), 0, 20000), string.Empty));
 				AllManage.AllMge.SetLabelLanguageAsID(LabelJinBi);
 			}
 		}
@@ -1029,7 +1029,7 @@ public class EquepmentItemInfo : MonoBehaviour
 		}
 		invSprite.spriteName = inv.atlasStr;
 		LabelName.text = RuntimeServices.op_Addition(temColor, inv.itemName);
-		if (inv.itemHole > (int)0)
+		if (inv.itemHole > 0)
 		{
 			AllManage.AllMge.Keys.Clear();
 			AllManage.AllMge.Keys.Add(RuntimeServices.op_Addition(LabelName.text, string.Empty));
@@ -1107,28 +1107,28 @@ public class EquepmentItemInfo : MonoBehaviour
 			AllManage.AllMge.Keys.Add(RuntimeServices.op_Addition(inv.ATzongfen, string.Empty));
 			AllManage.AllMge.SetLabelLanguageAsID(Labeldefen);
 		}
-		if (LaberQiangHuaHou && UnityBuiltins.parseInt(inv.itemID.Substring((int)0, (int)1)) <= (int)6)
+		if (LaberQiangHuaHou && UnityBuiltins.parseInt(inv.itemID.Substring(0, 1)) <= 6)
 		{
 			newInv.itemID = getNewItemID(inv.itemID);
 			newInv = AllResources.InvmakerStatic.GetItemInfo(newInv.itemID, newInv);
 		}
-		int bsjiashu = (int)0;
+		int bsjiashu = 0;
 		bsjiashu = AllResources.InvmakerStatic.GetInvFenMuAsQuality(iv);
-		int temQuality = (int)0;
+		int temQuality = 0;
 		temQuality = iv.itemQuality;
-		if (temQuality >= (int)6)
+		if (temQuality >= 6)
 		{
-			temQuality = temQuality - (int)4;
+			temQuality = temQuality - 4;
 		}
 		if (null != iv.ATabt1)
 		{
 			temabtType = iv.ATabt1.iType;
-			if (temQuality >= (int)2)
+			if (temQuality >= 2)
 			{
 				labelGreen.text = RuntimeServices.op_Addition(labelGreen.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("[00ff00]", AllManage.AllMge.Loc.Get(iv.ATabt1.iStr[(int)(iv.ATabt1.iType)])), "+"), iv.ATabt1.iValue), "\n"));
-				if (LaberQiangHuaHou && UnityBuiltins.parseInt(inv.itemID.Substring((int)0, (int)1)) <= (int)6)
+				if (LaberQiangHuaHou && UnityBuiltins.parseInt(inv.itemID.Substring(0, 1)) <= 6)
 				{
-					LaberQiangHuaHou.text = RuntimeServices.op_Addition(LaberQiangHuaHou.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("[00ff00]+", AllResources.InvmakerStatic.getAtb(newInv.itemAbt1, newInv.ItemPinZhiLevel, newInv.slotType, newInv.professionType, newInv, (int)1, bsjiashu).ATabt1.iValue), AllManage.AllMge.Loc.Get(iv.ATabt1.iStr[(int)(iv.ATabt1.iType)])), "\n"));
+					LaberQiangHuaHou.text = RuntimeServices.op_Addition(LaberQiangHuaHou.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("[00ff00]+", AllResources.InvmakerStatic.getAtb(newInv.itemAbt1, newInv.ItemPinZhiLevel, newInv.slotType, newInv.professionType, newInv, 1, bsjiashu).ATabt1.iValue), AllManage.AllMge.Loc.Get(iv.ATabt1.iStr[(int)(iv.ATabt1.iType)])), "\n"));
 				}
 			}
 			else
@@ -1143,12 +1143,12 @@ public class EquepmentItemInfo : MonoBehaviour
 		if (null != iv.ATabt2)
 		{
 			temabtType = iv.ATabt2.iType;
-			if (temQuality >= (int)3)
+			if (temQuality >= 3)
 			{
 				labelGreen.text = RuntimeServices.op_Addition(labelGreen.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("[00ff00]", AllManage.AllMge.Loc.Get(iv.ATabt2.iStr[(int)(iv.ATabt2.iType)])), "+"), iv.ATabt2.iValue), "\n"));
-				if (LaberQiangHuaHou && UnityBuiltins.parseInt(inv.itemID.Substring((int)0, (int)1)) <= (int)6)
+				if (LaberQiangHuaHou && UnityBuiltins.parseInt(inv.itemID.Substring(0, 1)) <= 6)
 				{
-					LaberQiangHuaHou.text = RuntimeServices.op_Addition(LaberQiangHuaHou.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("[00ff00]+", AllResources.InvmakerStatic.getAtb(newInv.itemAbt2, newInv.ItemPinZhiLevel, newInv.slotType, newInv.professionType, newInv, (int)2, bsjiashu).ATabt2.iValue), AllManage.AllMge.Loc.Get(iv.ATabt2.iStr[(int)(iv.ATabt2.iType)])), "\n"));
+					LaberQiangHuaHou.text = RuntimeServices.op_Addition(LaberQiangHuaHou.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("[00ff00]+", AllResources.InvmakerStatic.getAtb(newInv.itemAbt2, newInv.ItemPinZhiLevel, newInv.slotType, newInv.professionType, newInv, 2, bsjiashu).ATabt2.iValue), AllManage.AllMge.Loc.Get(iv.ATabt2.iStr[(int)(iv.ATabt2.iType)])), "\n"));
 				}
 			}
 			else
@@ -1163,12 +1163,12 @@ public class EquepmentItemInfo : MonoBehaviour
 		if (null != iv.ATabt3)
 		{
 			temabtType = iv.ATabt3.iType;
-			if (temQuality >= (int)4)
+			if (temQuality >= 4)
 			{
 				labelGreen.text = RuntimeServices.op_Addition(labelGreen.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("[00ff00]", AllManage.AllMge.Loc.Get(iv.ATabt3.iStr[(int)(iv.ATabt3.iType)])), "+"), iv.ATabt3.iValue), "\n"));
-				if (LaberQiangHuaHou && UnityBuiltins.parseInt(inv.itemID.Substring((int)0, (int)1)) <= (int)6)
+				if (LaberQiangHuaHou && UnityBuiltins.parseInt(inv.itemID.Substring(0, 1)) <= 6)
 				{
-					LaberQiangHuaHou.text = RuntimeServices.op_Addition(LaberQiangHuaHou.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("[00ff00]+", AllResources.InvmakerStatic.getAtb(newInv.itemAbt3, newInv.ItemPinZhiLevel, newInv.slotType, newInv.professionType, newInv, (int)3, bsjiashu).ATabt3.iValue), AllManage.AllMge.Loc.Get(iv.ATabt3.iStr[(int)(iv.ATabt3.iType)])), "\n"));
+					LaberQiangHuaHou.text = RuntimeServices.op_Addition(LaberQiangHuaHou.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("[00ff00]+", AllResources.InvmakerStatic.getAtb(newInv.itemAbt3, newInv.ItemPinZhiLevel, newInv.slotType, newInv.professionType, newInv, 3, bsjiashu).ATabt3.iValue), AllManage.AllMge.Loc.Get(iv.ATabt3.iStr[(int)(iv.ATabt3.iType)])), "\n"));
 				}
 			}
 			else
@@ -1185,24 +1185,24 @@ public class EquepmentItemInfo : MonoBehaviour
 		// sockets are then overwritten with their gem sprite below.
 		for (j = 1; j < 4; j++)
 		{
-			if (j + (int)1 <= inv.itemHole)
+			if (j + 1 <= inv.itemHole)
 			{
-				spriteHoles[j - (int)1].spriteName = "UIM_Gem_Bar ";
+				spriteHoles[j - 1].spriteName = "UIM_Gem_Bar ";
 			}
 			else
 			{
-				spriteHoles[j - (int)1].spriteName = "UIB_Punch";
+				spriteHoles[j - 1].spriteName = "UIB_Punch";
 			}
 		}
-		int temHole1 = (int)0;
-		int temHole2 = (int)0;
+		int temHole1 = 0;
+		int temHole2 = 0;
 		if (inv.itemHole1 != "00")
 		{
 			spriteHolesAttr[0].spriteName = RuntimeServices.op_Addition("UIP_Gem_", inv.itemHole1);
 			spriteHoles[0].spriteName = RuntimeServices.op_Addition("UIP_Gem_", inv.itemHole1);
-			temHole1 = UnityBuiltins.parseInt(inv.itemHole1.Substring((int)0, (int)1));
-			temHole2 = UnityBuiltins.parseInt(inv.itemHole1.Substring((int)1, (int)1));
-			labelPurple.text = RuntimeServices.op_Addition(labelPurple.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("    [ff00ff]", temHole2), AllManage.AllMge.Loc.Get(AllResources.StoneTypeInfo[temHole1 - (int)1])), " + "), getHole(inv.holeAttr1, inv.itemHole1)), AllManage.AllMge.Loc.Get(AllResources.StoneValueInfo[temHole1 - (int)1])), "\n"));
+			temHole1 = UnityBuiltins.parseInt(inv.itemHole1.Substring(0, 1));
+			temHole2 = UnityBuiltins.parseInt(inv.itemHole1.Substring(1, 1));
+			labelPurple.text = RuntimeServices.op_Addition(labelPurple.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("    [ff00ff]", temHole2), AllManage.AllMge.Loc.Get(AllResources.StoneTypeInfo[temHole1 - 1])), " + "), getHole(inv.holeAttr1, inv.itemHole1)), AllManage.AllMge.Loc.Get(AllResources.StoneValueInfo[temHole1 - 1])), "\n"));
 		}
 		else
 		{
@@ -1213,9 +1213,9 @@ public class EquepmentItemInfo : MonoBehaviour
 		{
 			spriteHolesAttr[1].spriteName = RuntimeServices.op_Addition("UIP_Gem_", inv.itemHole2);
 			spriteHoles[1].spriteName = RuntimeServices.op_Addition("UIP_Gem_", inv.itemHole2);
-			temHole1 = UnityBuiltins.parseInt(inv.itemHole2.Substring((int)0, (int)1));
-			temHole2 = UnityBuiltins.parseInt(inv.itemHole2.Substring((int)1, (int)1));
-			labelPurple.text = RuntimeServices.op_Addition(labelPurple.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("    [ff00ff]", temHole2), AllManage.AllMge.Loc.Get(AllResources.StoneTypeInfo[temHole1 - (int)1])), " + "), getHole(inv.holeAttr2, inv.itemHole2)), AllManage.AllMge.Loc.Get(AllResources.StoneValueInfo[temHole1 - (int)1])), "\n"));
+			temHole1 = UnityBuiltins.parseInt(inv.itemHole2.Substring(0, 1));
+			temHole2 = UnityBuiltins.parseInt(inv.itemHole2.Substring(1, 1));
+			labelPurple.text = RuntimeServices.op_Addition(labelPurple.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("    [ff00ff]", temHole2), AllManage.AllMge.Loc.Get(AllResources.StoneTypeInfo[temHole1 - 1])), " + "), getHole(inv.holeAttr2, inv.itemHole2)), AllManage.AllMge.Loc.Get(AllResources.StoneValueInfo[temHole1 - 1])), "\n"));
 		}
 		else
 		{
@@ -1226,9 +1226,9 @@ public class EquepmentItemInfo : MonoBehaviour
 		{
 			spriteHolesAttr[2].spriteName = RuntimeServices.op_Addition("UIP_Gem_", inv.itemHole3);
 			spriteHoles[2].spriteName = RuntimeServices.op_Addition("UIP_Gem_", inv.itemHole3);
-			temHole1 = UnityBuiltins.parseInt(inv.itemHole3.Substring((int)0, (int)1));
-			temHole2 = UnityBuiltins.parseInt(inv.itemHole3.Substring((int)1, (int)1));
-			labelPurple.text = RuntimeServices.op_Addition(labelPurple.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("    [ff00ff]", temHole2), AllManage.AllMge.Loc.Get(AllResources.StoneTypeInfo[temHole1 - (int)1])), " + "), getHole(inv.holeAttr3, inv.itemHole3)), AllManage.AllMge.Loc.Get(AllResources.StoneValueInfo[temHole1 - (int)1])), "\n"));
+			temHole1 = UnityBuiltins.parseInt(inv.itemHole3.Substring(0, 1));
+			temHole2 = UnityBuiltins.parseInt(inv.itemHole3.Substring(1, 1));
+			labelPurple.text = RuntimeServices.op_Addition(labelPurple.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("    [ff00ff]", temHole2), AllManage.AllMge.Loc.Get(AllResources.StoneTypeInfo[temHole1 - 1])), " + "), getHole(inv.holeAttr3, inv.itemHole3)), AllManage.AllMge.Loc.Get(AllResources.StoneValueInfo[temHole1 - 1])), "\n"));
 		}
 		else
 		{
@@ -1294,7 +1294,7 @@ public class EquepmentItemInfo : MonoBehaviour
 					// Packs with the "890" prefix, or "89" followed by 4 or more, open only when
 					// the level requirement is met. The level warning is separate, so a pack below
 					// the level requirement shows tips017 and is not opened here.
-					if (((inv.itemID.Substring((int)0, (int)3) == "890") || (inv.itemID.Substring((int)0, (int)2) == "89" && UnityBuiltins.parseInt(inv.itemID.Substring((int)2, (int)1)) >= (int)4)) && UnityBuiltins.parseInt(ps.Level) >= inv.LevelNum)
+					if (((inv.itemID.Substring(0, 3) == "890") || (inv.itemID.Substring(0, 2) == "89" && UnityBuiltins.parseInt(inv.itemID.Substring(2, 1)) >= 4)) && UnityBuiltins.parseInt(ps.Level) >= inv.LevelNum)
 					{
 						AllManage.InvclStatic.LookLiBaoItemAsID(inv.itemID);
 						InfoClose();
@@ -1303,12 +1303,12 @@ public class EquepmentItemInfo : MonoBehaviour
 					{
 						AllManage.tsStatic.Show("tips017");
 					}
-					if (inv.itemID.Substring((int)0, (int)3) == "891")
+					if (inv.itemID.Substring(0, 3) == "891")
 					{
 						// A "891" pack consumes one key item before opening. The key ID is built
 						// from the pack ID: the first two characters, then "2", then the fourth
 						// character, then ",01,", then the ninth character.
-						if (AllManage.InvclStatic.useBagItem(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(inv.itemID.Substring((int)0, (int)2), "2"), inv.itemID.Substring((int)3, (int)1)), ",01,"), inv.itemID.Substring((int)8, (int)1)), (int)1))
+						if (AllManage.InvclStatic.useBagItem(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(inv.itemID.Substring(0, 2), "2"), inv.itemID.Substring(3, 1)), ",01,"), inv.itemID.Substring(8, 1)), 1))
 						{
 							AllManage.InvclStatic.LookLiBaoItemAsID(inv.itemID);
 							InfoClose();
@@ -1318,7 +1318,7 @@ public class EquepmentItemInfo : MonoBehaviour
 							AllManage.tsStatic.Show("info996");
 						}
 					}
-					if (inv.itemID.Substring((int)0, (int)3) == "893")
+					if (inv.itemID.Substring(0, 3) == "893")
 					{
 						AllManage.InvclStatic.LookLiBaoItemAsID(inv.itemID);
 						InfoClose();
@@ -1345,7 +1345,7 @@ public class EquepmentItemInfo : MonoBehaviour
 						yield break;
 					}
 				}
-				if (inv.itemID.Substring((int)0, (int)2) == "83")
+				if (inv.itemID.Substring(0, 2) == "83")
 				{
 					// "83" items cannot be used while ps.battlemod is set.
 					if (!ps.battlemod)
@@ -1355,7 +1355,7 @@ public class EquepmentItemInfo : MonoBehaviour
 							StartCoroutine(ps.PlayerAction(inv.itemID));
 							StartCoroutine(AllManage.UIALLPCStatic.show0());
 						}
-						AllManage.InvclStatic.useBagItem(inv.itemID, (int)1);
+						AllManage.InvclStatic.useBagItem(inv.itemID, 1);
 						InfoClose();
 					}
 					else
@@ -1374,7 +1374,7 @@ public class EquepmentItemInfo : MonoBehaviour
 	{
 		if (Time.time >= ptime)
 		{
-			ptime = Time.time + (float)2;
+			ptime = Time.time + 2f;
 			object[] temObj = null;
 			Color temColor;
 			temColor = default(Color);
@@ -1384,7 +1384,7 @@ public class EquepmentItemInfo : MonoBehaviour
 			// 5.
 			if ((int)inv.slotType < 12)
 			{
-				int temInt = (int)0;
+				int temInt = 0;
 				if (inv.slotType == SlotType.Weapon1 || inv.slotType == SlotType.Weapon2)
 				{
 					if (inv.itemQuality < 6)
@@ -1393,9 +1393,9 @@ public class EquepmentItemInfo : MonoBehaviour
 					}
 					else
 					{
-						temInt = inv.itemQuality - (int)4;
+						temInt = inv.itemQuality - 4;
 					}
-					int temj = (int)0;
+					int temj = 0;
 					temj = temInt;
 					if (1 == temj)
 					{
@@ -1438,9 +1438,9 @@ public class EquepmentItemInfo : MonoBehaviour
 					}
 					else
 					{
-						temInt = inv.itemQuality - (int)4;
+						temInt = inv.itemQuality - 4;
 					}
-					int temj = (int)0;
+					int temj = 0;
 					temj = temInt;
 					if (1 == temj)
 					{
@@ -1481,20 +1481,20 @@ public class EquepmentItemInfo : MonoBehaviour
 			string temInt2 = null;
 			// Equipment (first digit 0 to 6) and "9…" IDs are cut at the first comma. Other IDs
 			// are cut to at most 9 characters before they are sent.
-			if (inv.itemID.Substring((int)0, (int)1) == "9" || UnityBuiltins.parseInt(inv.itemID.Substring((int)0, (int)1)) < (int)7)
+			if (inv.itemID.Substring(0, 1) == "9" || UnityBuiltins.parseInt(inv.itemID.Substring(0, 1)) < 7)
 			{
-				temInt2 = inv.itemID.Split(DStr.ToCharArray())[(int)0];
+				temInt2 = inv.itemID.Split(DStr.ToCharArray())[0];
 			}
 			else
 			{
 				temInt2 = inv.itemID;
-				if (temInt2.Length > (int)9)
+				if (temInt2.Length > 9)
 				{
-					temInt2 = temInt2.Substring((int)0, (int)9);
+					temInt2 = temInt2.Substring(0, 9);
 				}
 			}
-			temObjs[(int)0] = "33";
-			InRoom.GetInRoomInstantiate().SendMessage(temObjs, MessageType.Team, RuntimeServices.op_Addition(RuntimeServices.op_Addition("[", temInt2), "]"), BtnGameManager.yt.Rows[(int)0]["PlayerName"].YuanColumnText);
+			temObjs[0] = "33";
+			InRoom.GetInRoomInstantiate().SendMessage(temObjs, MessageType.Team, RuntimeServices.op_Addition(RuntimeServices.op_Addition("[", temInt2), "]"), BtnGameManager.yt.Rows[0]["PlayerName"].YuanColumnText);
 			StartCoroutine(AllManage.UIALLPCStatic.show0());
 		}
 	}
@@ -1505,9 +1505,9 @@ public class EquepmentItemInfo : MonoBehaviour
 	{
 		AllManage.InvclStatic.BagGuiWeiNoInfo();
 		OtherinvInfoObj.gameObject.SetActiveRecursively(true);
-		OtherinvInfoObj.transform.localPosition = new Vector3(OtherinvInfoObj.transform.localPosition.x, (float)0, OtherinvInfoObj.transform.localPosition.z);
+		OtherinvInfoObj.transform.localPosition = new Vector3(OtherinvInfoObj.transform.localPosition.x, 0f, OtherinvInfoObj.transform.localPosition.z);
 		OtherinvInfoObj.transform.localPosition = new Vector3((float)(-350), OtherinvInfoObj.transform.localPosition.y, OtherinvInfoObj.transform.localPosition.z);
-		EquepParent.localPosition = new Vector3(EquepParent.localPosition.x, (float)3000, EquepParent.localPosition.z);
+		EquepParent.localPosition = new Vector3(EquepParent.localPosition.x, 3000f, EquepParent.localPosition.z);
 		AllManage.InvclStatic.BiJiaoNewPes(inv);
 	}
 	/// <summary>
@@ -1521,7 +1521,7 @@ public class EquepmentItemInfo : MonoBehaviour
 		{
 			if (!@bool)
 			{
-				buttonsBijiao.localPosition = new Vector3(buttonsBijiao.localPosition.x, (float)3000, buttonsBijiao.localPosition.z);
+				buttonsBijiao.localPosition = new Vector3(buttonsBijiao.localPosition.x, 3000f, buttonsBijiao.localPosition.z);
 			}
 			else
 			{
@@ -1559,9 +1559,9 @@ public class EquepmentItemInfo : MonoBehaviour
 				// A confirmation is shown only when the "ConsumerTip" preference is 1 and quality
 				// is above 3. The dialog price uses the same clamped gold + blood × 500 formula as
 				// the label.
-				if (1 == PlayerPrefs.GetInt("ConsumerTip", (int)0) && inv.itemQuality > (int)3)
+				if (1 == PlayerPrefs.GetInt("ConsumerTip", 0) && inv.itemQuality > 3)
 				{
-					AllManage.qrStatic.ShowBuyQueRen1(gameObject, "YesMaiChu", "NoMai", RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(AllManage.AllMge.Loc.Get("info295"), inv.itemName), AllManage.AllMge.Loc.Get("info285")), Mathf.Clamp(ToInt.StrToInt(inv.costGold) + (ToInt.StrToInt(inv.costBlood) * (int)500), (int)0, (int)20000)), AllManage.AllMge.Loc.Get("info296")), (int)1);
+					AllManage.qrStatic.ShowBuyQueRen1(gameObject, "YesMaiChu", "NoMai", RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(AllManage.AllMge.Loc.Get("info295"), inv.itemName), AllManage.AllMge.Loc.Get("info285")), Mathf.Clamp(ToInt.StrToInt(inv.costGold) + (ToInt.StrToInt(inv.costBlood) * 500), 0, 20000)), AllManage.AllMge.Loc.Get("info296")), 1);
 				}
 				else
 				{
@@ -1573,7 +1573,7 @@ public class EquepmentItemInfo : MonoBehaviour
 		{
 			AllManage.inv = inv;
 			// Buying skips the confirmation during step 1 of tutorial 5.
-			if (1 == PlayerPrefs.GetInt("ConsumerTip", (int)0) && (5 != AllManage.jiaochengCLStatic.JiaoChengID || 1 != AllManage.jiaochengCLStatic.step))
+			if (1 == PlayerPrefs.GetInt("ConsumerTip", 0) && (5 != AllManage.jiaochengCLStatic.JiaoChengID || 1 != AllManage.jiaochengCLStatic.step))
 			{
 				if (SlotType.Formula == AllManage.inv.slotType)
 				{
@@ -1589,7 +1589,7 @@ public class EquepmentItemInfo : MonoBehaviour
 					}
 					else
 					{
-						if (ToInt.StrToInt(inv.costBlood) != (int)0)
+						if (ToInt.StrToInt(inv.costBlood) != 0)
 						{
 							useBuyStr = RuntimeServices.op_Addition(ToInt.StrToInt(inv.costBlood), AllManage.AllMge.Loc.Get("info297"));
 						}
@@ -1598,7 +1598,7 @@ public class EquepmentItemInfo : MonoBehaviour
 							useBuyStr = string.Empty;
 						}
 						// The prompt shows gold × 2, matching the doubled shop price.
-						AllManage.qrStatic.ShowBuyQueRen1(gameObject, "YesMaiRu", "NoMai", RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(AllManage.AllMge.Loc.Get("info298"), string.Empty), (ToInt.StrToInt(inv.costGold) * (int)2)), AllManage.AllMge.Loc.Get("info296")), useBuyStr), AllManage.AllMge.Loc.Get("messages072")), inv.itemName), "？"));
+						AllManage.qrStatic.ShowBuyQueRen1(gameObject, "YesMaiRu", "NoMai", RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(AllManage.AllMge.Loc.Get("info298"), string.Empty), (ToInt.StrToInt(inv.costGold) * 2)), AllManage.AllMge.Loc.Get("info296")), useBuyStr), AllManage.AllMge.Loc.Get("messages072")), inv.itemName), "？"));
 					}
 				}
 			}
@@ -1611,34 +1611,34 @@ public class EquepmentItemInfo : MonoBehaviour
 	}
 	public virtual void YesMaiChuTips(object[] objs)
 	{
-		AllManage.qrStatic.ShowBuyQueRen1(gameObject, "YesMaiChu", "NoMai", RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(AllManage.AllMge.Loc.Get("info295"), inv.itemName), AllManage.AllMge.Loc.Get("info285")), objs[(int)1]), AllManage.AllMge.Loc.Get("info296")));
+		AllManage.qrStatic.ShowBuyQueRen1(gameObject, "YesMaiChu", "NoMai", RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(AllManage.AllMge.Loc.Get("info295"), inv.itemName), AllManage.AllMge.Loc.Get("info285")), objs[1]), AllManage.AllMge.Loc.Get("info296")));
 	}
 	public virtual void YesMaiChuTipsneedHeroBadge(object[] objs)
 	{
-		AllManage.qrStatic.ShowBuyQueRen1(gameObject, "YesMaiRu", "NoMai", RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(AllManage.AllMge.Loc.Get("info298"), string.Empty), objs[(int)5]), AllManage.AllMge.Loc.Get("info1064")), string.Empty), AllManage.AllMge.Loc.Get("messages072")), inv.itemName), "？"));
+		AllManage.qrStatic.ShowBuyQueRen1(gameObject, "YesMaiRu", "NoMai", RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(AllManage.AllMge.Loc.Get("info298"), string.Empty), objs[5]), AllManage.AllMge.Loc.Get("info1064")), string.Empty), AllManage.AllMge.Loc.Get("messages072")), inv.itemName), "？"));
 	}
 	public virtual void YesMaiChuTipsneedConquerBadge(object[] objs)
 	{
-		AllManage.qrStatic.ShowBuyQueRen1(gameObject, "YesMaiRu", "NoMai", RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(AllManage.AllMge.Loc.Get("info298"), string.Empty), objs[(int)6]), AllManage.AllMge.Loc.Get("info1065")), string.Empty), AllManage.AllMge.Loc.Get("messages072")), inv.itemName), "？"));
+		AllManage.qrStatic.ShowBuyQueRen1(gameObject, "YesMaiRu", "NoMai", RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(AllManage.AllMge.Loc.Get("info298"), string.Empty), objs[6]), AllManage.AllMge.Loc.Get("info1065")), string.Empty), AllManage.AllMge.Loc.Get("messages072")), inv.itemName), "？"));
 	}
 	public virtual void YesMaiRuTips(object[] objs)
 	{
-		if (!RuntimeServices.EqualityOperator(objs[(int)1], (int)0))
+		if (!RuntimeServices.EqualityOperator(objs[1], 0))
 		{
-			useBuyStr = RuntimeServices.op_Addition(objs[(int)1], AllManage.AllMge.Loc.Get("info297"));
+			useBuyStr = RuntimeServices.op_Addition(objs[1], AllManage.AllMge.Loc.Get("info297"));
 		}
 		else
 		{
 			useBuyStr = string.Empty;
 		}
-		AllManage.qrStatic.ShowBuyQueRen1(gameObject, "YesMaiRu", "NoMai", RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(AllManage.AllMge.Loc.Get("info298"), string.Empty), objs[(int)2]), AllManage.AllMge.Loc.Get("info296")), useBuyStr), AllManage.AllMge.Loc.Get("messages072")), inv.itemName), "？"));
+		AllManage.qrStatic.ShowBuyQueRen1(gameObject, "YesMaiRu", "NoMai", RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(AllManage.AllMge.Loc.Get("info298"), string.Empty), objs[2]), AllManage.AllMge.Loc.Get("info296")), useBuyStr), AllManage.AllMge.Loc.Get("messages072")), inv.itemName), "？"));
 	}
 	/// <summary>
 	/// Sale goes through UseNewMoney, which calls realYesMaiChu back by name on this GameObject.
 	/// </summary>
 	public virtual void YesMaiChu()
 	{
-		AllManage.AllMge.UseNewMoney(UseMoneyType.Friends, (int)500, (int)0, AllManage.inv.itemID, gameObject, "realYesMaiChu");
+		AllManage.AllMge.UseNewMoney(UseMoneyType.Friends, 500, 0, AllManage.inv.itemID, gameObject, "realYesMaiChu");
 	}
 	/// <summary>
 	/// The item is reported and the bag refreshed only when DesBagItem removes it. AllManage.inv is
@@ -1669,11 +1669,11 @@ public class EquepmentItemInfo : MonoBehaviour
 			ps = (PlayerStatus)PlayerStatus.MainCharacter.gameObject.GetComponent(typeof(PlayerStatus));
 		}
 		string wp = null;
-		if ((int)5 == AllManage.jiaochengCLStatic.JiaoChengID && (int)1 == AllManage.jiaochengCLStatic.step)
+		if (5 == AllManage.jiaochengCLStatic.JiaoChengID && 1 == AllManage.jiaochengCLStatic.step)
 		{
-			if (((int)5 == AllManage.jiaochengCLStatic.JiaoChengID && (int)1 == AllManage.jiaochengCLStatic.step && AllManage.InvclStatic.TutorialsDetectionAsID("51")) || (ps.isBlood(ToInt.StrToInt(AllManage.inv.costBlood)) && ps.isMoney(ToInt.StrToInt(AllManage.inv.costGold))))
+			if ((5 == AllManage.jiaochengCLStatic.JiaoChengID && 1 == AllManage.jiaochengCLStatic.step && AllManage.InvclStatic.TutorialsDetectionAsID("51")) || (ps.isBlood(ToInt.StrToInt(AllManage.inv.costBlood)) && ps.isMoney(ToInt.StrToInt(AllManage.inv.costGold))))
 			{
-				if ((int)5 == AllManage.jiaochengCLStatic.JiaoChengID && (int)1 == AllManage.jiaochengCLStatic.step && !AllManage.InvclStatic.TutorialsDetectionAsID("51"))
+				if (5 == AllManage.jiaochengCLStatic.JiaoChengID && 1 == AllManage.jiaochengCLStatic.step && !AllManage.InvclStatic.TutorialsDetectionAsID("51"))
 				{
 					wp = null;
 				}
@@ -1682,39 +1682,39 @@ public class EquepmentItemInfo : MonoBehaviour
 				// Quality 0 equipment is a random roll. Range(1, 1000) returns 1 to 999: 999 gives
 				// quality 4 (1 in 999), 901 to 998 give 3 (98), 201 to 900 give 2 (700), and 1 to
 				// 200 give 1 (200).
-				if ((int)0 == AllManage.inv.itemQuality && UnityBuiltins.parseInt(AllManage.inv.itemID.Substring((int)0, (int)1)) < (int)7)
+				if (0 == AllManage.inv.itemQuality && UnityBuiltins.parseInt(AllManage.inv.itemID.Substring(0, 1)) < 7)
 				{
-					int rtem = (int)0;
-					int qint = (int)0;
-					rtem = UnityEngine.Random.Range((int)1, (int)1000);
-					if (rtem > (int)998)
+					int rtem = 0;
+					int qint = 0;
+					rtem = UnityEngine.Random.Range(1, 1000);
+					if (rtem > 998)
 					{
-						qint = (int)4;
+						qint = 4;
 					}
 					else
 					{
-						if (rtem > (int)900)
+						if (rtem > 900)
 						{
-							qint = (int)3;
+							qint = 3;
 						}
 						else
 						{
-							if (rtem > (int)200)
+							if (rtem > 200)
 							{
-								qint = (int)2;
+								qint = 2;
 							}
 							else
 							{
-								qint = (int)1;
+								qint = 1;
 							}
 						}
 					}
-					wp = AllResources.staticLT.MakeItemID2(wp, qint, UnityBuiltins.parseInt(AllManage.inv.itemID.Substring((int)0, (int)1)), UnityBuiltins.parseInt(AllManage.inv.itemID.Substring((int)1, (int)1)));
+					wp = AllResources.staticLT.MakeItemID2(wp, qint, UnityBuiltins.parseInt(AllManage.inv.itemID.Substring(0, 1)), UnityBuiltins.parseInt(AllManage.inv.itemID.Substring(1, 1)));
 					temInv = AllResources.InvmakerStatic.GetItemInfo(wp, temInv);
 					// The granted copy's gold and blood costs are halved with integer division.
 					// For example, 301 becomes 150.
-					temInv.costGold = ToInt.IntToStr(ToInt.StrToInt(temInv.costGold) / (int)2);
-					temInv.costBlood = ToInt.IntToStr(ToInt.StrToInt(temInv.costBlood) / (int)2);
+					temInv.costGold = ToInt.IntToStr(ToInt.StrToInt(temInv.costGold) / 2);
+					temInv.costBlood = ToInt.IntToStr(ToInt.StrToInt(temInv.costBlood) / 2);
 					AllManage.InvclStatic.AddBagItem(temInv);
 					InRoom.GetInRoomInstantiate().SetSetPlayerBehavior(PlayerBehaviorType.copyinventory, temInv.itemID);
 					InRoom.GetInRoomInstantiate().SetSetPlayerBehavior(PlayerBehaviorType.copyinventoryshop, temInv.itemID);
@@ -1723,8 +1723,8 @@ public class EquepmentItemInfo : MonoBehaviour
 				{
 					wp = AllManage.inv.itemID;
 					temInv = AllResources.InvmakerStatic.GetItemInfo(wp, temInv);
-					temInv.costGold = ToInt.IntToStr(ToInt.StrToInt(temInv.costGold) / (int)2);
-					temInv.costBlood = ToInt.IntToStr(ToInt.StrToInt(temInv.costBlood) / (int)2);
+					temInv.costGold = ToInt.IntToStr(ToInt.StrToInt(temInv.costGold) / 2);
+					temInv.costBlood = ToInt.IntToStr(ToInt.StrToInt(temInv.costBlood) / 2);
 					AllManage.InvclStatic.AddBagItem(temInv);
 					InRoom.GetInRoomInstantiate().SetSetPlayerBehavior(PlayerBehaviorType.copyinventory, AllManage.inv.itemID);
 					InRoom.GetInRoomInstantiate().SetSetPlayerBehavior(PlayerBehaviorType.copyinventoryshop, AllManage.inv.itemID);
@@ -1742,26 +1742,26 @@ public class EquepmentItemInfo : MonoBehaviour
 		else
 		{
 			// Formulas and Rear items skip the local money and blood check.
-			if (SlotType.Formula == AllManage.inv.slotType || SlotType.Rear == AllManage.inv.slotType || ((int)5 == AllManage.jiaochengCLStatic.JiaoChengID && (int)1 == AllManage.jiaochengCLStatic.step && AllManage.InvclStatic.TutorialsDetectionAsID("51") || ps.isBlood(ToInt.StrToInt(AllManage.inv.costBlood)) && ps.isMoney(ToInt.StrToInt(AllManage.inv.costGold))))
+			if (SlotType.Formula == AllManage.inv.slotType || SlotType.Rear == AllManage.inv.slotType || (5 == AllManage.jiaochengCLStatic.JiaoChengID && 1 == AllManage.jiaochengCLStatic.step && AllManage.InvclStatic.TutorialsDetectionAsID("51") || ps.isBlood(ToInt.StrToInt(AllManage.inv.costBlood)) && ps.isMoney(ToInt.StrToInt(AllManage.inv.costGold))))
 			{
-				if ((int)5 == AllManage.jiaochengCLStatic.JiaoChengID && (int)1 == AllManage.jiaochengCLStatic.step && AllManage.InvclStatic.TutorialsDetectionAsID("51"))
+				if (5 == AllManage.jiaochengCLStatic.JiaoChengID && 1 == AllManage.jiaochengCLStatic.step && AllManage.InvclStatic.TutorialsDetectionAsID("51"))
 				{
 					PanelStatic.StaticBtnGameManager.RunOpenLoading((Action)delegate
 					{
-						InRoom.GetInRoomInstantiate().BuyStoreClient(AllManage.invCangKuStatic.nowSelectStoreType, NowClickItemIndex, (int)0, (int)0, DungeonControl.level, AllManage.inv.itemID);
+						InRoom.GetInRoomInstantiate().BuyStoreClient(AllManage.invCangKuStatic.nowSelectStoreType, NowClickItemIndex, 0, 0, DungeonControl.level, AllManage.inv.itemID);
 					}
 					);
 				}
 				else
 				{
-					if ((int)0 == AllManage.inv.itemQuality && UnityBuiltins.parseInt(AllManage.inv.itemID.Substring((int)0, (int)1)) < (int)7)
+					if (0 == AllManage.inv.itemQuality && UnityBuiltins.parseInt(AllManage.inv.itemID.Substring(0, 1)) < 7)
 					{
 						PanelStatic.StaticBtnGameManager.RunOpenLoading((Action)delegate
 						{
 							// Amounts are sent as negative deltas, with gold doubled to match the
 							// shop price. For example, cost 150 becomes -300 gold. Random items
 							// use a store index 12 lower than the clicked slot.
-							InRoom.GetInRoomInstantiate().GetRandomItem(NowClickItemIndex - (int)12, DungeonControl.level, (ToInt.StrToInt(AllManage.inv.costGold) * (int)-1 * (int)2), ToInt.StrToInt(AllManage.inv.costBlood) * (int)-1);
+							InRoom.GetInRoomInstantiate().GetRandomItem(NowClickItemIndex - 12, DungeonControl.level, (ToInt.StrToInt(AllManage.inv.costGold) * (int)-1 * 2), ToInt.StrToInt(AllManage.inv.costBlood) * (int)-1);
 						}
 						);
 					}
@@ -1769,7 +1769,7 @@ public class EquepmentItemInfo : MonoBehaviour
 					{
 						PanelStatic.StaticBtnGameManager.RunOpenLoading((Action)delegate
 						{
-							InRoom.GetInRoomInstantiate().BuyStoreClient(AllManage.invCangKuStatic.nowSelectStoreType, NowClickItemIndex, ToInt.StrToInt(AllManage.inv.costGold) * (int)-1 * (int)2, ToInt.StrToInt(AllManage.inv.costBlood) * (int)-1, DungeonControl.level, AllManage.inv.itemID);
+							InRoom.GetInRoomInstantiate().BuyStoreClient(AllManage.invCangKuStatic.nowSelectStoreType, NowClickItemIndex, ToInt.StrToInt(AllManage.inv.costGold) * (int)-1 * 2, ToInt.StrToInt(AllManage.inv.costBlood) * (int)-1, DungeonControl.level, AllManage.inv.itemID);
 						}
 						);
 					}
@@ -1786,37 +1786,37 @@ public class EquepmentItemInfo : MonoBehaviour
 		string wp = null;
 		InventoryItem temInv = null;
 		temInv = new InventoryItem();
-		if ((int)0 == AllManage.inv.itemQuality && UnityBuiltins.parseInt(AllManage.inv.itemID.Substring((int)0, (int)1)) < (int)7)
+		if (0 == AllManage.inv.itemQuality && UnityBuiltins.parseInt(AllManage.inv.itemID.Substring(0, 1)) < 7)
 		{
-			int rtem = (int)0;
-			int qint = (int)0;
-			rtem = UnityEngine.Random.Range((int)1, (int)1000);
-			if (rtem > (int)998)
+			int rtem = 0;
+			int qint = 0;
+			rtem = UnityEngine.Random.Range(1, 1000);
+			if (rtem > 998)
 			{
-				qint = (int)4;
+				qint = 4;
 			}
 			else
 			{
-				if (rtem > (int)900)
+				if (rtem > 900)
 				{
-					qint = (int)3;
+					qint = 3;
 				}
 				else
 				{
-					if (rtem > (int)200)
+					if (rtem > 200)
 					{
-						qint = (int)2;
+						qint = 2;
 					}
 					else
 					{
-						qint = (int)1;
+						qint = 1;
 					}
 				}
 			}
-			wp = AllResources.staticLT.MakeItemID2(wp, qint, UnityBuiltins.parseInt(AllManage.inv.itemID.Substring((int)0, (int)1)), UnityBuiltins.parseInt(AllManage.inv.itemID.Substring((int)1, (int)1)));
+			wp = AllResources.staticLT.MakeItemID2(wp, qint, UnityBuiltins.parseInt(AllManage.inv.itemID.Substring(0, 1)), UnityBuiltins.parseInt(AllManage.inv.itemID.Substring(1, 1)));
 			temInv = AllResources.InvmakerStatic.GetItemInfo(wp, temInv);
-			temInv.costGold = ToInt.IntToStr(ToInt.StrToInt(temInv.costGold) / (int)2);
-			temInv.costBlood = ToInt.IntToStr(ToInt.StrToInt(temInv.costBlood) / (int)2);
+			temInv.costGold = ToInt.IntToStr(ToInt.StrToInt(temInv.costGold) / 2);
+			temInv.costBlood = ToInt.IntToStr(ToInt.StrToInt(temInv.costBlood) / 2);
 			AllManage.InvclStatic.AddBagItem(temInv);
 			InRoom.GetInRoomInstantiate().SetSetPlayerBehavior(PlayerBehaviorType.copyinventory, temInv.itemID);
 			InRoom.GetInRoomInstantiate().SetSetPlayerBehavior(PlayerBehaviorType.copyinventoryshop, temInv.itemID);
@@ -1825,8 +1825,8 @@ public class EquepmentItemInfo : MonoBehaviour
 		{
 			wp = AllManage.inv.itemID;
 			temInv = AllResources.InvmakerStatic.GetItemInfo(wp, temInv);
-			temInv.costGold = ToInt.IntToStr(ToInt.StrToInt(temInv.costGold) / (int)2);
-			temInv.costBlood = ToInt.IntToStr(ToInt.StrToInt(temInv.costBlood) / (int)2);
+			temInv.costGold = ToInt.IntToStr(ToInt.StrToInt(temInv.costGold) / 2);
+			temInv.costBlood = ToInt.IntToStr(ToInt.StrToInt(temInv.costBlood) / 2);
 			AllManage.InvclStatic.AddBagItem(temInv);
 			InRoom.GetInRoomInstantiate().SetSetPlayerBehavior(PlayerBehaviorType.copyinventory, AllManage.inv.itemID);
 			InRoom.GetInRoomInstantiate().SetSetPlayerBehavior(PlayerBehaviorType.copyinventoryshop, AllManage.inv.itemID);
@@ -1873,7 +1873,7 @@ public class EquepmentItemInfo : MonoBehaviour
 		}
 		if (buttons4)
 		{
-			buttons4.localPosition = new Vector3(buttons4.localPosition.x, (float)0, buttons4.localPosition.z);
+			buttons4.localPosition = new Vector3(buttons4.localPosition.x, 0f, buttons4.localPosition.z);
 		}
 		inv = new InventoryItem();
 		DaoJuid = id;
@@ -1916,12 +1916,12 @@ public class EquepmentItemInfo : MonoBehaviour
 		{
 			if (!@bool)
 			{
-				buttons4.localPosition = new Vector3(buttons4.localPosition.x, (float)3000, buttons4.localPosition.z);
+				buttons4.localPosition = new Vector3(buttons4.localPosition.x, 3000f, buttons4.localPosition.z);
 			}
 			else
 			{
 				buttonsBijiao.localPosition = new Vector3(buttonsBijiao.localPosition.x, (float)-240, buttonsBijiao.localPosition.z);
-				buttons4.localPosition = new Vector3(buttons4.localPosition.x, (float)0, buttons4.localPosition.z);
+				buttons4.localPosition = new Vector3(buttons4.localPosition.x, 0f, buttons4.localPosition.z);
 			}
 		}
 	}
@@ -1948,12 +1948,12 @@ public class EquepmentItemInfo : MonoBehaviour
 			{
 				if (EquepParent)
 				{
-					EquepParent.localPosition = new Vector3(EquepParent.localPosition.x, (float)0, EquepParent.localPosition.z);
+					EquepParent.localPosition = new Vector3(EquepParent.localPosition.x, 0f, EquepParent.localPosition.z);
 				}
 			}
 		}
-		bagParent.localPosition = new Vector3(bagParent.localPosition.x, (float)0, bagParent.localPosition.z);
-		InfoObj.transform.localPosition = new Vector3(InfoObj.transform.localPosition.x, (float)3000, InfoObj.transform.localPosition.z);
+		bagParent.localPosition = new Vector3(bagParent.localPosition.x, 0f, bagParent.localPosition.z);
+		InfoObj.transform.localPosition = new Vector3(InfoObj.transform.localPosition.x, 3000f, InfoObj.transform.localPosition.z);
 		InfoObj.SetActiveRecursively(false);
 		if (invInfoObj)
 		{
@@ -1970,10 +1970,10 @@ public class EquepmentItemInfo : MonoBehaviour
 	/// </summary>
 	public virtual void ShowGem()
 	{
-		int i = (int)0;
+		int i = 0;
 		if (gem != null)
 		{
-			if (UnityBuiltins.parseInt(inv.itemID.Substring((int)0, (int)1)) < (int)7)
+			if (UnityBuiltins.parseInt(inv.itemID.Substring(0, 1)) < 7)
 			{
 				for (i = 0; i < gem.Length; i++)
 				{

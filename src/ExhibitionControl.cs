@@ -94,7 +94,7 @@ public class ExhibitionControl : MonoBehaviour
 				}
 			}
 			// The ring is cleared and the icon brightened two seconds before the view opens.
-			yield return new WaitForSeconds((float)2);
+			yield return new WaitForSeconds(2f);
 			StartCoroutine_Auto(AllManage.UIALLPCStatic.show0());
 		}
 	}

@@ -13,7 +13,7 @@ public class HelpControl : MonoBehaviour
 	{
 		// Waits one frame so Loading.GameHelp is filled before it is read.
 		yield return null;
-		WaitForSeconds dele = new WaitForSeconds((float)1);
+		WaitForSeconds dele = new WaitForSeconds(1f);
 		GetAllHelps();
 	}
 	

@@ -534,7 +534,7 @@ public partial class InventoryControl : Song
             catch (Exception)
             {
             }
-            yield return new WaitForSeconds((float)3);
+            yield return new WaitForSeconds(3f);
         }
     }
     
@@ -577,7 +577,7 @@ public partial class InventoryControl : Song
             // The row is updated before the two-second wait, so the stored value is current even
             // if the message is never shown.
             yt.Rows[0]["FishingExp"].YuanColumnText = expFishing.ToString();
-            yield return new WaitForSeconds((float)2);
+            yield return new WaitForSeconds(2f);
             AllManage.tsStatic.Show1(RuntimeServices.op_Addition(AllManage.AllMge.Loc.Get("messages145"), expFishing));
         }
         ShowFuYeLevel();
@@ -601,7 +601,7 @@ public partial class InventoryControl : Song
         {
             expMining++;
             yt.Rows[0]["MiningExp"].YuanColumnText = expMining.ToString();
-            yield return new WaitForSeconds((float)2);
+            yield return new WaitForSeconds(2f);
             AllManage.tsStatic.Show1(RuntimeServices.op_Addition(AllManage.AllMge.Loc.Get("tips019"), expMining));
         }
         ShowFuYeLevel();

@@ -59,7 +59,7 @@ public class JumpButton : UnityEngine.MonoBehaviour
 	public virtual IEnumerator SkillCoolDown(float o)
 	{
 		int num = (int)(UnityEngine.Time.time + o);
-		iconCD.fillAmount = (float)1;
+		iconCD.fillAmount = 1f;
 		while (iconCD.fillAmount > 0f) {
 			// The fill drops by 1/o each second, so it empties in about o seconds; o must not be
 			// zero.

@@ -395,7 +395,7 @@ public class MonsterApplyBuff : MonoBehaviour {
 		}
 		else if(bb){
 			if(aa){SendMessage("bingself",false);if(cc)SendMessage("down");aa=false;}
-			move=hitdirection*(float)3*houtui*Time.deltaTime;
+			move=hitdirection*3f*houtui*Time.deltaTime;
 			move+=transform.up*3*high*Time.deltaTime;
 			controller.Move(move);
 			high-=25*Time.deltaTime;

@@ -37,7 +37,7 @@ public class ObjectSpawn : UnityEngine.MonoBehaviour
         MakePop();
         // Period is reloadtime + 1 seconds, so with the default 300 a tick comes at 301 s, after
         // the 300 s cooldown has reset pp.
-        InvokeRepeating("MakePop", (float)0, (float)(reloadtime + 1));
+        InvokeRepeating("MakePop", 0f, (float)(reloadtime + 1));
     }
 
     /// <summary>
@@ -50,7 +50,7 @@ public class ObjectSpawn : UnityEngine.MonoBehaviour
         raycastHit = default(UnityEngine.RaycastHit);
         if ((bool)UnityEngine.Physics.Raycast(((UnityEngine.Component)this).transform.position, -UnityEngine.Vector3.up, out raycastHit, 200f) && ((UnityEngine.Component)raycastHit.collider).CompareTag("Ground"))
         {
-            ((UnityEngine.Component)this).transform.position = raycastHit.point + new UnityEngine.Vector3((float)0, 0.5f, (float)0);
+            ((UnityEngine.Component)this).transform.position = raycastHit.point + new UnityEngine.Vector3(0f, 0.5f, 0f);
         }
     }
 
@@ -84,7 +84,7 @@ public class ObjectSpawn : UnityEngine.MonoBehaviour
         if (PhotonNetwork.isMasterClient && pp && (UnityEngine.Object)currentObject == (UnityEngine.Object)null)
         {
             currentObject = PhotonNetwork.InstantiateSceneObject(((UnityEngine.Object)PopPrefab).name, ((UnityEngine.Component)this).transform.position, UnityEngine.Quaternion.identity, 0, (object[])null);
-            currentObject.transform.eulerAngles = new UnityEngine.Vector3((float)0, (float)UnityEngine.Random.Range(-90, 90), (float)0);
+            currentObject.transform.eulerAngles = new UnityEngine.Vector3(0f, (float)UnityEngine.Random.Range(-90, 90), 0f);
             pp = false;
             ObjectID = ((PhotonView)(object)currentObject.GetComponent(typeof(PhotonView))).viewID;
             StartCoroutine_Auto(cooldown());

@@ -23,7 +23,7 @@ public class ObjectbuffSpawn : UnityEngine.MonoBehaviour
         yield return null;
         MakePop();
         // With the default 90 s cooldown, the 91 s repeat lands just after pp is reset.
-        InvokeRepeating("MakePop", (float)0, (float)(reloadtime + 1));
+        InvokeRepeating("MakePop", 0f, (float)(reloadtime + 1));
     }
 
     public virtual void move()
@@ -32,7 +32,7 @@ public class ObjectbuffSpawn : UnityEngine.MonoBehaviour
         raycastHit = default(UnityEngine.RaycastHit);
         if ((bool)UnityEngine.Physics.Raycast(((UnityEngine.Component)this).transform.position, -UnityEngine.Vector3.up, out raycastHit, 200f) && ((UnityEngine.Component)raycastHit.collider).CompareTag("Ground"))
         {
-            ((UnityEngine.Component)this).transform.position = raycastHit.point + new UnityEngine.Vector3((float)0, 0.5f, (float)0);
+            ((UnityEngine.Component)this).transform.position = raycastHit.point + new UnityEngine.Vector3(0f, 0.5f, 0f);
         }
     }
 
@@ -44,7 +44,7 @@ public class ObjectbuffSpawn : UnityEngine.MonoBehaviour
         {
             photonView.RPC("ef", new object[]{(object)163});
             currentObject = PhotonNetwork.InstantiateSceneObject(((UnityEngine.Object)PopPrefab).name, ((UnityEngine.Component)this).transform.position, UnityEngine.Quaternion.identity, 0, (object[])null);
-            currentObject.transform.eulerAngles = new UnityEngine.Vector3((float)0, (float)UnityEngine.Random.Range(-90, 90), (float)0);
+            currentObject.transform.eulerAngles = new UnityEngine.Vector3(0f, (float)UnityEngine.Random.Range(-90, 90), 0f);
             // AllBuffered keeps the latest flag value for clients that join later.
             photonView.RPC("TongBupp", PhotonTargets.AllBuffered, new object[]{(object)false});
             StartCoroutine_Auto(cooldown());

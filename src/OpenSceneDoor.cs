@@ -24,7 +24,7 @@ public class OpenSceneDoor : UnityEngine.MonoBehaviour
         {
             // ptime is truncated to whole seconds, so the interval can be slightly under two
             // seconds.
-            ptime = (int)(UnityEngine.Time.time + (float)2);
+            ptime = (int)(UnityEngine.Time.time + 2f);
             if (LookMSPIsClear())
             {
                 StartCoroutine_Auto(OpenDoor());
@@ -74,7 +74,7 @@ public class OpenSceneDoor : UnityEngine.MonoBehaviour
         num2 = default(float);
         UnityEngine.Vector3 vector2;
         vector2 = default(UnityEngine.Vector3);
-        while (((UnityEngine.Component)this).transform.position.y < (float)37)
+        while (((UnityEngine.Component)this).transform.position.y < 37f)
         {
             // Only y changes; x and z are copied from the current position.
             num = (num2 = ((UnityEngine.Component)this).transform.position.y + moveSpeed * UnityEngine.Time.deltaTime);

@@ -150,7 +150,7 @@ public class Skillobject : MonoBehaviour {
 			(skillID == 304 || skillID == 305) && (addbuffvalue != 0)
 			) 
 			if( PlayerUtil.isMine(PlayerID) || !Status.isMine)
-			col.SendMessage("ApplyBuff", new int[] { PlayerID, 11, addbuffvalue, (int)6 }, SendMessageOptions.DontRequireReceiver);
+			col.SendMessage("ApplyBuff", new int[] { PlayerID, 11, addbuffvalue, 6 }, SendMessageOptions.DontRequireReceiver);
 		
 		if (Enemytaget(col)==Tagettype.Enemy && damage > 0) 
 			if( PlayerUtil.isMine(PlayerID) || !Status.isMine)

@@ -219,7 +219,7 @@ public class SoulPetAI : MonoBehaviour {
 
     public virtual void Openr() {
         if (Soul.quality > 3)
-            StartCoroutine(Soulskill.OpenRing((int)1));
+            StartCoroutine(Soulskill.OpenRing(1));
     }
 
     /// <summary>

@@ -39,7 +39,7 @@ public class TMonsterControl : UnityEngine.MonoBehaviour
         photonView = ((UnityEngine.Component)this).GetComponent<PhotonView>();
         // The delays and extra frames give DungeonControl.level and the scene time to be ready
         // before health is derived.
-        yield return new UnityEngine.WaitForSeconds((float)5);
+        yield return new UnityEngine.WaitForSeconds(5f);
         yield return null;
         yield return null;
         yield return null;
@@ -53,10 +53,10 @@ public class TMonsterControl : UnityEngine.MonoBehaviour
         ShowLightBallHP = (ShowMonsterHP)(object)UnityEngine.Object.FindObjectOfType(typeof(ShowMonsterHP));
         // MaxHealth is captured here from Health, not from the argument.
         SetMaxHP(Health);
-        yield return new UnityEngine.WaitForSeconds((float)5);
+        yield return new UnityEngine.WaitForSeconds(5f);
         CallStart();
-        InvokeRepeating("Settarget", (float)5, (float)2);
-        InvokeRepeating("SendDamage", (float)5, 0.2f);
+        InvokeRepeating("Settarget", 5f, 2f);
+        InvokeRepeating("SendDamage", 5f, 0.2f);
     }
 
     private void Update()
@@ -66,10 +66,10 @@ public class TMonsterControl : UnityEngine.MonoBehaviour
             // One wave every 45 s; the overflow carries over, so a 46 s accumulation leaves 1 s
             // toward the next wave.
             TimeFlage += UnityEngine.Time.deltaTime;
-            if (!(TimeFlage <= (float)45))
+            if (!(TimeFlage <= 45f))
             {
                 attacktime++;
-                TimeFlage -= (float)45;
+                TimeFlage -= 45f;
                 Callattack();
             }
         }
@@ -77,7 +77,7 @@ public class TMonsterControl : UnityEngine.MonoBehaviour
         // remains, sending the request only once.
         if ((canFinish && (!(UnityEngine.Time.time <= ptime))) && !alFinish)
         {
-            ptime = UnityEngine.Time.time + (float)3;
+            ptime = UnityEngine.Time.time + 3f;
             AllMonster = (MonsterStatus[])(object)UnityEngine.Object.FindObjectsOfType(typeof(MonsterStatus));
             if ((Boo.Lang.Runtime.RuntimeServices.op_Equality((System.Array)AllMonster, (System.Array)null)) || (UnityScript.Lang.Extensions.get_length((System.Array)AllMonster) == 0))
             {
@@ -113,10 +113,10 @@ public class TMonsterControl : UnityEngine.MonoBehaviour
     /// </summary>
     private void ComputeAttackTime()
     {
-        while ((float)45 < TimeFlage)
+        while (45f < TimeFlage)
         {
             attacktime++;
-            TimeFlage -= (float)45;
+            TimeFlage -= 45f;
         }
     }
 
@@ -202,7 +202,7 @@ public class TMonsterControl : UnityEngine.MonoBehaviour
     {
         // Because settime is set to the current time, the condition stays true, so the effect and
         // retarget run on every Enemy entry.
-        if (((UnityEngine.Component)other).CompareTag("Enemy") && !(settime >= UnityEngine.Time.time + (float)3))
+        if (((UnityEngine.Component)other).CompareTag("Enemy") && !(settime >= UnityEngine.Time.time + 3f))
         {
             ((UnityEngine.Component)this).SendMessage("PlayEffect", (object)133);
             settime = UnityEngine.Time.time;
@@ -270,7 +270,7 @@ public class TMonsterControl : UnityEngine.MonoBehaviour
         }
         else
         {
-            AllResources.FontpoolStatic.SpawnEffect(6, ((UnityEngine.Component)this).transform, "暴击!", (float)2);
+            AllResources.FontpoolStatic.SpawnEffect(6, ((UnityEngine.Component)this).transform, "暴击!", 2f);
             AllResources.FontpoolStatic.SpawnEffect(4, ((UnityEngine.Component)this).transform, Boo.Lang.Runtime.RuntimeServices.op_Addition((object)damage, string.Empty), 2.5f);
         }
         ((UnityEngine.Component)this).SendMessage("hitanimation");

@@ -223,7 +223,7 @@ public class ThirdPersonController : MonoBehaviour
 		forward.y = 0;
 		forward = forward.normalized;
 		// Perpendicular to forward on the ground plane, e.g. forward (0,0,1) gives right (1,0,0).
-		right = new Vector3(forward.z, (float)0, -forward.x);
+		right = new Vector3(forward.z, 0f, -forward.x);
 		bool wasMoving = isMoving;
 		ThirdPersonController thirdPersonController = this;
 		bool flag = Mathf.Abs(alljoy.h) > 0.1f;
@@ -251,7 +251,7 @@ public class ThirdPersonController : MonoBehaviour
 				}
 				else
 				{
-					moveDirection = Vector3.RotateTowards(moveDirection, targetDirection, rotateSpeed * Mathf.Deg2Rad * Time.deltaTime, (float)1000);
+					moveDirection = Vector3.RotateTowards(moveDirection, targetDirection, rotateSpeed * Mathf.Deg2Rad * Time.deltaTime, 1000f);
 					moveDirection = moveDirection.normalized;
 				}
 			}
@@ -452,7 +452,7 @@ public class ThirdPersonController : MonoBehaviour
 			if (isControllable && !yun && !bing && !down)
 			{
 				// Stun, freeze and knockdown skip Move entirely, so gravity is not applied either.
-				movement += new Vector3((float)0, verticalSpeed, (float)0);
+				movement += new Vector3(0f, verticalSpeed, 0f);
 				movement *= Time.deltaTime;
 				if (!(((Behaviour)agent_).enabled))
 				{
@@ -562,7 +562,7 @@ public class ThirdPersonController : MonoBehaviour
 		}
 		Remontemovement = Vector3.Lerp(Remontemovement, newRemontemovement, Time.deltaTime * 0.3f / GetsetTime());
 		useMovement = Remontemovement;
-		useMovement += new Vector3((float)0, verticalSpeed, (float)0);
+		useMovement += new Vector3(0f, verticalSpeed, 0f);
 		useMovement *= Time.deltaTime;
 		collisionFlags = controller.Move(useMovement);
 		RemontexzMove = useMovement;

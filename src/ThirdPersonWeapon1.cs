@@ -193,15 +193,15 @@ public class ThirdPersonWeapon1 : MonoBehaviour
 		// at unit scale.
 		if (RuntimeServices.NotEqualityOperator(inventoryItem.itemmodle1, null))
 		{
-			inventoryItem.itemmodle1.transform.localPosition = new Vector3((float)0, (float)0, (float)0);
-			inventoryItem.itemmodle1.transform.localScale = new Vector3((float)1, (float)1, (float)1);
+			inventoryItem.itemmodle1.transform.localPosition = new Vector3(0f, 0f, 0f);
+			inventoryItem.itemmodle1.transform.localScale = new Vector3(1f, 1f, 1f);
 			inventoryItem.itemmodle1.transform.localRotation = Quaternion.identity;
 			inventoryItem.itemmodle1.SetActiveRecursively(true);
 		}
 		if (RuntimeServices.NotEqualityOperator(inventoryItem.itemmodle2, null))
 		{
-			inventoryItem.itemmodle2.transform.localPosition = new Vector3((float)0, (float)0, (float)0);
-			inventoryItem.itemmodle2.transform.localScale = new Vector3((float)1, (float)1, (float)1);
+			inventoryItem.itemmodle2.transform.localPosition = new Vector3(0f, 0f, 0f);
+			inventoryItem.itemmodle2.transform.localScale = new Vector3(1f, 1f, 1f);
 			inventoryItem.itemmodle2.transform.localRotation = Quaternion.identity;
 			inventoryItem.itemmodle2.SetActiveRecursively(true);
 		}

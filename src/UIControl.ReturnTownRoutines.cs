@@ -910,7 +910,7 @@ public partial class UIControl : Song
                 InventoryControl.yt.Rows[0]["pvp1Num"].YuanColumnText = 0.ToString();
                 // The tip appears only after one real second, so it shows after the reset rather
                 // than with it.
-                return Yield(2, new WaitForSeconds((float)1));
+                return Yield(2, new WaitForSeconds(1f));
             }
         }
     }

@@ -146,12 +146,12 @@ public class alljoy : Photon.MonoBehaviour
 
 	public virtual float GetJoyStickV()
 	{
-		return !(bool)moveJoystick ? (float)0 : moveJoystick.position.y;
+		return !(bool)moveJoystick ? 0f : moveJoystick.position.y;
 	}
 
 	public virtual float GetJoyStickH()
 	{
-		return !(bool)moveJoystick ? (float)0 : moveJoystick.position.x;
+		return !(bool)moveJoystick ? 0f : moveJoystick.position.x;
 	}
 
 	public virtual void Main()

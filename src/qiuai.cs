@@ -29,21 +29,21 @@ public class qiuai : MonoBehaviour
 	/// Best score so far, where lower is better; 28 is the reset value, so a candidate must score
 	/// below 28 to be picked.
 	/// </summary>
-	private float Feno = (float)28;
+	private float Feno = 28f;
 	
 	private Vector3 targetDir;
 	
 	private float angle;
 	
-	private float distance = (float)31;
+	private float distance = 31f;
 
 	public virtual void Start()
 	{
 		canFindTarget = true;
 		Status = (PlayerStatus)GetComponent(typeof(PlayerStatus));
-		cc = (Transform)Instantiate(biao, new Vector3((float)0, (float)(-1000), (float)0), Quaternion.identity);
+		cc = (Transform)Instantiate(biao, new Vector3(0f, (float)(-1000), 0f), Quaternion.identity);
 		ccuv = (AutoUV)cc.GetComponent(typeof(AutoUV));
-		InvokeRepeating("FindEnemys", (float)2, 0.3f);
+		InvokeRepeating("FindEnemys", 2f, 0.3f);
 	}
 
 	private void FindEnemys()
@@ -57,7 +57,7 @@ public class qiuai : MonoBehaviour
 		{
 			if (canFindTarget)
 			{
-				Collider[] _all = Physics.OverlapSphere(transform.position, (float)31);
+				Collider[] _all = Physics.OverlapSphere(transform.position, 31f);
 				int i = 0;
 				Collider[] tempArray = _all;
 				for (int ien = tempArray.Length; i < ien; i++)
@@ -77,7 +77,7 @@ public class qiuai : MonoBehaviour
 		{
 			ptime = Time.time + 0.5f;
 			// A target farther than 32 is dropped. The check runs only every 0.5 seconds.
-			if ((bool)objs && (objs.position - transform.position).magnitude > (float)32)
+			if ((bool)objs && (objs.position - transform.position).magnitude > 32f)
 			{
 				objs = (Transform)null;
 			}
@@ -90,9 +90,9 @@ public class qiuai : MonoBehaviour
 		else if (!(bool)objs && aa)
 		{
 			Status.SetNowMonster();
-			Feno = (float)28;
+			Feno = 28f;
 			// Moving the marker far below the scene hides it without destroying it.
-			cc.transform.position = new Vector3((float)0, (float)(-1000), (float)0);
+			cc.transform.position = new Vector3(0f, (float)(-1000), 0f);
 			aa = false;
 		}
 	}
@@ -109,7 +109,7 @@ public class qiuai : MonoBehaviour
 		distance = targetDir.magnitude;
 		// Targets behind the player (more than 90°) or farther than 30 are rejected, and a current
 		// target that is rejected this way is cleared.
-		if (angle > (float)90 || !(distance <= (float)30))
+		if (angle > 90f || !(distance <= 30f))
 		{
 			if (target == objs)
 			{
