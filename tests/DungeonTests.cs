@@ -167,6 +167,9 @@ public class DungeonTests
         var other = new OtherPlayer();
         other.Send(GameServer.Op.PlayerInMap, "Map911");
         other.Send(GameServer.Op.ActivityHitBoss, 30000);
+        // One of the boss's blows (about 100) fells her at level 5 (60), and now and then it lands before her first: she is kept up.
+        var her = PlayerStatus.MainCharacter.GetComponent<PlayerStatus>();
+        her.Maxhealth = her.Health = "100000";
         Input.SetAxis("Vertical", 1);
         Frames(22);
         Input.SetAxis("Vertical", 0);
