@@ -44,7 +44,7 @@ public class ArenaItem : MonoBehaviour
         else if (tmppro == "2")
             Spriteicon.spriteName = "head-youxia";
         else if (tmppro == "3")
-            Spriteicon.spriteName = "head-zhanshi";
+            Spriteicon.spriteName = "head-fashi";
     }
 
     public virtual void SetOneKill() {

@@ -257,7 +257,8 @@ public class SoulPetAI : MonoBehaviour {
         yield return StartCoroutine("Timer", 1); else  yield return new WaitForSeconds(2);
         if (beattack) yield break;
         while (targetm == null) yield return null;
-        StartCoroutine(Findway(targetm.position + targetm.right));
+        StopCoroutine("Findway");
+        StartCoroutine("Findway", targetm.position + targetm.right);
         
         // The default threshold is 26 units. Disabling the agent lets the transform move freely.
         // It also makes the Findway started above skip setting a destination and end after its
@@ -300,7 +301,8 @@ public class SoulPetAI : MonoBehaviour {
         // attacked flag.
         if ((transform.position - targetm.position).magnitude > attackRange) {
             agent.speed = 2 * Starspeed;
-            StartCoroutine(Findway(targetm.position + targetm.right));
+            StopCoroutine("Findway");
+            StartCoroutine("Findway", targetm.position + targetm.right);
             yield return new WaitForSeconds(2);
             beattack = false;
             yield break;
@@ -369,7 +371,8 @@ public class SoulPetAI : MonoBehaviour {
             agent.Resume();
             agent.destination = targetPosition;
         }
-        // This runs until something else disables the agent, for example an attack or a teleport.
+        // This runs until something else disables the agent, for example an attack or a teleport,
+        // or the next Idle or Attack stops it to start its own.
         // The blend updates every few frames.
         while (agent.enabled == enabl) {
             yield return StartCoroutine("UpdateAnimationBlend");

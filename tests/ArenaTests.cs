@@ -246,6 +246,12 @@ public class ArenaTests
         AllManage.UICLStatic.ButtonShowPVPInfo();
         Frames(5);
         Assert.Equal(new[] { "Ayla head-zhanshi", "Borin head-youxia" }, AllManage.areCLStatic.invItemArray.Select(x => x.Labelname.text + " " + x.Spriteicon.spriteName));
+        // A mage's row shows the mage's portrait.
+        Boot.Server.Players.Rows[1]["ProID"].YuanColumnText = "3";
+        AllManage.UICLStatic.ButtonShowPVPInfo();
+        Frames(5);
+        Assert.Equal("Borin head-fashi", AllManage.areCLStatic.invItemArray.Select(x => x.Labelname.text + " " + x.Spriteicon.spriteName).Last());
+        Boot.Server.Players.Rows[1]["ProID"].YuanColumnText = "2";
         // A flag of the map that Borin takes is marked his side's; she walks to it, takes it once (JIQIAO 20), it is hers, and taking it again gives nothing.
         borin.Send(Op.BattlefieldGetFlag, "1");
         Frames(3);

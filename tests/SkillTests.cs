@@ -241,6 +241,9 @@ public class SkillTests
         Frames(30);
         // Its strength comes from the worn soul (level 5, quality 2).
         Assert.Equal(60, pet.damage);
+        // Idling beside her in town, it follows her with one path search at a time, not one more each pass.
+        Frames(600);
+        Assert.Single(pet.m_Coroutines, c => c.m_Routine.GetType().Name.Contains("Findway"));
         soul.reMoveSoul();
         Frames(2);
         Assert.False(soul.cc);
